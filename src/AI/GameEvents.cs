@@ -1,0 +1,5 @@
+using UnityEngine.Audio;
+using UnityEngine;
+
+public class EventBobStep : EventBase {
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SoundGrillen : MonoBehaviour
+{
+	void Start ()
+	{
+
+	}
+	
+	void Update ()
+	{
+
+	}
+}

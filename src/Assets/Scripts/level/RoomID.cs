@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RoomID : MonoBehaviour {
+
+    public int roomID = -1;
+
+}

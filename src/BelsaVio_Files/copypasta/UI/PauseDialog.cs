@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public enum PauseDialogAction
+{
+    None,
+    ButtonContinueClicked,
+    ButtonOptionsClicked,
+    ButtonQuitClicked
+}

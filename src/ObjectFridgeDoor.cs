@@ -1,0 +1,90 @@
+using Rewired;
+using UnityEngine;
+
+public class ObjectFridgeDoor : MonoBehaviour
+{
+	public bool Left;
+
+	public string Highlight_Object_Name;
+
+	private HighlightableObject highlightFridgedoor;
+
+	private BoxCollider colliderFridgedoor;
+
+	public int mode;
+
+	private Vector3 pos;
+
+	private float movePos;
+
+	private float moveRange = 90f;
+
+	private void Start()
+	{
+		this.highlightFridgedoor = base.transform.Find(Highlight_Object_Name).GetComponent<HighlightableObject>();
+		this.colliderFridgedoor = base.transform.Find(Highlight_Object_Name).GetComponent<BoxCollider>();
+		this.colliderFridgedoor.enabled = true;
+		this.pos = base.transform.localPosition;
+		this.movePos = 0f;
+		this.mode = 0;
+	}
+
+	private void Update()
+	{
+		if (this.mode == 0)
+		{
+			if (this.highlightFridgedoor.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
+			{
+				this.colliderFridgedoor.enabled = false;
+				this.movePos = 0f;
+				MasterAudio.soundPlayAtPosition("fridgeOpen", base.transform.position, 1f, 0.01f);
+				this.mode = 1;
+			}
+		}
+		else if (this.mode == 1)
+		{
+			this.movePos += Time.deltaTime * 90f;
+			if (this.movePos >= this.moveRange)
+			{
+				this.movePos = this.moveRange;
+				this.colliderFridgedoor.enabled = true;
+				this.mode = 2;
+			}
+			if (this.Left)
+			{
+				base.transform.localEulerAngles = new Vector3(0f, this.pos.y + this.movePos, 0f);
+			}
+			else
+			{
+				base.transform.localEulerAngles = new Vector3(0f, this.pos.y - this.movePos, 0f);
+			}
+		}
+		else if (this.mode == 2)
+		{
+			if (this.highlightFridgedoor.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
+			{
+				MasterAudio.soundPlayAtPosition("fridgeClose", base.transform.position, 1f, 0.01f);
+				this.colliderFridgedoor.enabled = false;
+				this.mode = 3;
+			}
+		}
+		else if (this.mode == 3)
+		{
+			this.movePos -= Time.deltaTime * 110f;
+			if (this.movePos <= -1f)
+			{
+				this.movePos = 0f;
+				this.colliderFridgedoor.enabled = true;
+				this.mode = 0;
+			}
+			else if (this.Left)
+			{
+				base.transform.localEulerAngles = new Vector3(0f, this.pos.y + this.movePos, 0f);
+			}
+			else
+			{
+				base.transform.localEulerAngles = new Vector3(0f, this.pos.y - this.movePos, 0f);
+			}
+		}
+	}
+}

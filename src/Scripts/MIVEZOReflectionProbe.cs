@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MIVEZOReflectionProbe : MonoBehaviour {
+
+    public int roomID = -1;
+}
