@@ -980,7 +980,7 @@ public class Atari2600Game02Fragman : MonoBehaviour
 
 	void Update () 
 	{
-		if(GameGlobals.mainGameState==MainGameState.Idle) return;
+		if(GameGlobals.mainGameState==GameGlobals.MainGameState.PAUSE) return;
 		int i;
 		if(mode==0)
 		{

@@ -151,7 +151,7 @@ public class ShockHamster : MonoBehaviour {
 					GameGlobals.hudDisplay.questTextSample = MasterAudio.vocalPlay(VocalManager.VocalSample.ID_WIFE_15, 1.0f);
 					GameGlobals.hudDisplay.questTextSampleBasedFadeOut = true;
 				
-					if (GameGlobals.objectHerd.objectInOfen == ObjectHerd.ObjectInOfen.NONE){
+					if (GameGlobals.objectHerd.objectInOfen == ObjectHerd.ObjectInOfen.None){
 						if (Random.Range(0, 2) == 0){
 							GameGlobals.objectHerd.setBackofenInhalt(ObjectHerd.ObjectInOfen.Hamster);
 							
@@ -309,7 +309,7 @@ public class ShockHamster : MonoBehaviour {
 			
 			if (highlightKaefig.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact")){
 				if (GameGlobals.inventoryController.selectedInventoryIcon == InventoryController.InventoryIcon.Hamster){
-					GameGlobals.inventoryController.releaseInventoryItem(InventoryController.InventoryIcon.Hamster);	
+					GameGlobals.inventoryController.releaseInventoryItem(InventoryController.InventoryIcon.Hamster, -1);	
 					
 					GameGlobals.hudDisplay.showQuestText = true;
 					GameGlobals.hudDisplay.questText = Localization.Get("ID_WIFE_19");

@@ -145,7 +145,7 @@ public class C64 : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		if (GameGlobals.mainGameState == MainGame.MainGameState.START_SCREEN)
+		if (GameGlobals.mainGameState == GameGlobals.MainGameState.PAUSE)
 		{
 			return;
 		}

@@ -47,7 +47,7 @@ public class SetTerrainDetailLevel : MonoBehaviour
 			setDetailLevel();
 		}
 		else if (	lastTimeDetailLevel == 0 &&
-					Settings.objectDetail != ObjectDetail.Off)
+					Settings.objectDetail != ObjectDetail.Low)
 		{
 			setDetailLevel();
 		}

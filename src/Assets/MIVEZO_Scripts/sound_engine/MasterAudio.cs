@@ -235,7 +235,7 @@ public class MasterAudio
     /// vocalPlay()
     /// play a Vocal (special Sound) at 2D i.e. main menu (a button clicked)
     /// Type: fadeInTime obsolete !
-    public static GameObject vocalPlay(VocalManager.VocalSample sampleID, float volume)
+    public static GameObject vocalPlay(VocalManager.VocalSample sampleID, float volume = 1.0f)
     {
         return vocalManager.play((int)sampleID, Vector3.zero, null, 1.0f, false, true);
     }

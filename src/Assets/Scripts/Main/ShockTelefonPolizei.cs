@@ -265,7 +265,7 @@ public class ShockTelefonPolizei : MonoBehaviour
 			if (sound == null)
 			{
 				sound = MasterAudio.soundPlayAtPosition("phoneBusy", telefon.transform.position, 1, 1);
-				MasterAudio.soundPlayClipAtPosition("clownLaughLong", "nf_clown_laugh_01", telefon.transform.position, 0.44f);
+				MasterAudio.soundPlayClipAtPosition("clownLaughLong", "nf_clown_laugh_01", telefon.transform.position, 0.44f, 0.01f);
 				delay = 3;
 				
 				mode = 15;

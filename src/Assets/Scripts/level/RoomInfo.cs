@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class RoomInfo : MonoBehaviour
 {
+    public static class Room
+    {
+        public const int KUECHE = 3;
+        public const int BADEZIMMER = 6;
+        public const int SCHLAFZIMMER = 15;
+        public const int ENDING = 18;
+    }
+
     public enum GROUNDTYPE {NONE = 0, CARPET_MEDIUM = 1,
         CARPET_WOOD = 2, CARPET_THIN = 3,
         CONCRETE = 4, DIRT = 5, FOLIAGE = 6,

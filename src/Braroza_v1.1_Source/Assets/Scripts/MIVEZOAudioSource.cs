@@ -8,7 +8,7 @@ public class MIVEZOAudioSource : MonoBehaviour
 	public float sfxVolume = 1f;
 	public float minDistance = 10f;
 	public float maxDistToCamera = 50f;
-	public MasterAudio.BUSNAME bus = MasterAudio.BUSNAME.SFX;
+	public MasterAudio.BUSNAME bus = MasterAudio.BUSNAME.EFFECTS;
 	
 	public bool sourceIsActive;
    public bool playNow = false;

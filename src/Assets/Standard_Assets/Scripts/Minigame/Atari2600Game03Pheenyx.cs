@@ -1270,7 +1270,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		if(GameGlobals.mainGameState == MainGameState.MainMenu)
+		if(GameGlobals.mainGameState == GameGlobals.MainGameState.PAUSE)
 		{
 			return;
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using rewiredHelper;
 
 public class Chapter12: ChapterDefines
 {
