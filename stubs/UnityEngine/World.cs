@@ -96,18 +96,24 @@ namespace UnityEngine
 			Run("LateUpdate");
 			AudioSource.Advance(AudioListener.pause ? 0f : deltaTime);
 			Animation.Advance(Time.deltaTime);
-			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
-				if (d.Value <= Time.time)
-				{
-					destroyQueue.Remove(d);
-					DestroyNow(d.Key);
-				}
+			DestroyDue();
 			if (pendingScene != null)
 			{
 				string name = pendingScene;
 				pendingScene = null;
 				Load(name);
 			}
+		}
+
+		// the end of the frame: what Destroy asked for goes (also after a load, before the new scene's first Start)
+		static void DestroyDue()
+		{
+			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
+				if (d.Value <= Time.time)
+				{
+					destroyQueue.Remove(d);
+					DestroyNow(d.Key);
+				}
 		}
 
 		static void Run(string message)
@@ -136,6 +142,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null)
 					Refresh(go);
+			DestroyDue();
 		}
 
 		internal static void Clear()

@@ -17,9 +17,7 @@ public class LODManager : MonoBehaviour {
 		instance = this;
 	}
 
-	/// <summary>
-	/// Registers an object for distance culling. Returns false if it has no renderers to cull.
-	/// </summary>
+	// Registers an object for distance culling; false if it has no renderers to cull
 	public bool insertStaticObject(GameObject obj, float distFar) {
 		if (obj == null) {
 			return false;

@@ -1,0 +1,235 @@
+// The main scene's chapters: ChapterController with chapter_01 .. chapter_20 (each with its level-end note), and
+// ShockEffects with every effect ChapterDefines configures, each with the children its own script finds.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using HighlightingSystem;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// the parts a child carries in the tables below ("path:part+part")
+	static readonly Dictionary<string, Action<GameObject>> parts = new Dictionary<string, Action<GameObject>>
+	{
+		{ "audio", g => g.AddComponent<MIVEZOAudioSource>() },
+		{ "anim", g => g.AddComponent<Animation>() },
+		{ "renderer", g => g.AddComponent<Renderer>() },
+		{ "highlight", g => g.AddComponent<HighlightableObject>() },
+		{ "box", g => g.AddComponent<BoxCollider>() },
+		{ "mesh", g => g.AddComponent<MeshCollider>() },
+		{ "capsule", g => g.AddComponent<CapsuleCollider>() },
+		{ "room", g => g.AddComponent<RoomID>() },
+		{ "light", g => g.AddComponent<Light>() },
+		{ "door", g => g.AddComponent<ObjectDoor>() },
+	};
+
+	// an animated figure with its body's renderer
+	static string Figure(string name) { return name + ":anim " + name + "/Body:renderer"; }
+
+	// a door of the house with the handles and the leaf ObjectDoor finds
+	static string Door(string name) { return name + ":door+renderer " + name + "/griff_vorne:highlight " + name + "/griff_hinten:highlight " + name + "/tuere:box"; }
+
+	// ShockEffects' children as ChapterDefines finds them: name, the effect's script, and the children that script finds
+	// (a child named after a public field of the script is what the inspector puts in that field)
+	static readonly (string name, Func<GameObject, MonoBehaviour> add, string children)[] effects =
+	{
+		("EffectPrisonedInHouse", g => g.AddComponent<ShockPrisonedInHouse>(), ""),
+		("SoundCarPassby", g => g.AddComponent<SoundCarPassby>(), "sound1:audio sound2:audio sound3:audio positions/pos"),
+		("SoundChurchBells", g => g.AddComponent<SoundChurchbells>(), "pos"),
+		("SoundGrassMove", g => g.AddComponent<SoundGrassMove>(), "pos"),
+		("SoundGrillen", g => g.AddComponent<SoundGrillen>(), ""),
+		("SoundOwl", g => g.AddComponent<SoundOwl>(), "pos"),
+		("EffectChildCry", g => g.AddComponent<ShockChildCry>(), "insideList/pos:room outsideList/pos"),
+		("EffectFootstepFollower", g => g.AddComponent<ShockFootstepFollower>(), ""),
+		("EffectRumbleInTheHouse", g => g.AddComponent<RandomSoundRumbleInTheHouse>(), "pos"),
+		("EffectWasserhahnTropft", g => g.AddComponent<ShockWasserhahnTropfen>(), ""),
+		("EffectPhoneRing", g => g.AddComponent<ShockPhoneRing>(), "phone"),
+		("EffectDoorbell", g => g.AddComponent<ShockDoorbell>(), Figure("clown") + " refPos1 refPos2 door refObjectRenderer:renderer"),
+		("EffectPianoDing", g => g.AddComponent<ShockPianoDing>(), "piano"),
+		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
+		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), ""),
+		("EffectBuesten", g => g.AddComponent<ShockBuesten>(), ""),
+		("EffectSmallDog", g => g.AddComponent<ShockSmallDog>(), "pos " + Figure("clown")),
+		("EffectSpiegelSchlafzimmer", g => g.AddComponent<ShockSpiegelSchlafzimmer>(), "spiegel:renderer+box+highlight"),
+		("EffectSenso", g => g.AddComponent<ShockSenso>(), "senso:renderer+capsule+highlight"
+			+ " senso/button_blau:highlight+mesh senso/button_rot:highlight+mesh senso/button_gruen:highlight+mesh senso/button_gelb:highlight+mesh"
+			+ " senso/button_blau/light senso/button_rot/light senso/button_gruen/light senso/button_gelb/light"
+			+ " sensoPos0 sensoPos1 sensoPos2 sensoPos3 sensoPos4 sensoPos5 sensoPos6 sensoPos7 sensoPos8 sensoPos9"),
+		("EffectToyTrain", g => g.AddComponent<ShockToyTrain>(), "refPos1 refPos2 refPos3 path/pos_00 path/pos_01 tunnel"),
+		("EffectChicken", g => g.AddComponent<ShockChicken>(), "chicken:anim"),
+		("EffectDoors", g => g.AddComponent<ShockDoors>(), ""),
+		("EffectDreirad", g => g.AddComponent<ShockDreirad>(), "dreiradPos1:audio dreiradPos1/main/lenker/rad_vorne:renderer dreiradPos1/main/rad_hinten"
+			+ " dreiradPos2:audio dreiradPos2/main/lenker/rad_vorne:renderer dreiradPos2/main/rad_hinten refPos1 refPos2 dreiradBase "
+			+ Door("garagentuere") + " " + Door("kuechenTuere")),
+		("EffectEiswagen", g => g.AddComponent<ShockEiswagen>(), "waypoints/pos_00 waypoints/pos_01 Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2"
+			+ " Eiswagen/reifen3 Eiswagen/reifen4 Eiswagen/lights Eiswagen/soundMotor:audio"),
+		("EffectHamster", g => g.AddComponent<ShockHamster>(), "hamster:anim kaefig:renderer+highlight+box kaefig/kaefigTuere hamsterPosList/pos"),
+		("EffectMorsezeichen", g => g.AddComponent<ShockMorsezeichen>(), "flare:renderer"),
+		("EffectNewtonCradle", g => g.AddComponent<ShockNewtonCradle>(), ""),
+		("EffectSchaukelstuhl", g => g.AddComponent<ShockSchaukelstuhl>(), "schaukelstuhl"),
+		("EffectToyCubes", g => g.AddComponent<ShockToyCubes>(), ""),
+		("EffectWindowSlam", g => g.AddComponent<ShockWindowSlam>(), ""),
+		("EffectEroticScare", g => g.AddComponent<ShockEroticScare>(), ""),
+		("EffectLeichensaecke", g => g.AddComponent<ShockLeichensaecke>(), "leichensaecke/sack:anim blood"),
+		("EffectSchuhspur", g => g.AddComponent<ShockSchuhspur>(), "schuhe"),
+		("EffectKleiderpuppe", g => g.AddComponent<ShockKleiderpuppe>(), "kleiderpuppen/puppe:room+renderer"),
+		("EffectBuecherstapel", g => g.AddComponent<ShockBuecherstapel>(), "stapel stapelExplode"),
+		("EffectMoebelStapel", g => g.AddComponent<ShockMoebelStapel>(), "furniture soundPos"),
+		("EffectNachbar", g => g.AddComponent<ShockNachbar>(), "Nachbar:anim refPos " + Figure("clown") + " door"),
+		("EffectAnrufbeantworter", g => g.AddComponent<ShockAnrufbeantworter>(), "anrufbeantworter:highlight+box flare refPos"),
+		("EffectTelefonPolizei", g => g.AddComponent<ShockTelefonPolizei>(), "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
+		("EffectCritters", g => g.AddComponent<ShockCritters>(), ""),
+		("EffectShadows", g => g.AddComponent<ShockShadows>(), ""),
+		("EffectGirlInDoor", g => g.AddComponent<ShockGirlInDoor>(), ""),
+		("EffectClown", g => g.AddComponent<ShockClown>(), Figure("ClownDigging")),
+		("EffectClownInMirror", g => g.AddComponent<ShockClownInMirror>(), ""),
+		("EffectClownHorn", g => g.AddComponent<ShockClownHorn>(), ""),
+		("EffectLuftballons", g => g.AddComponent<ShockLuftballons>(), "ballons/ballon"),
+		("DollBaby", g => g.AddComponent<ShockDollBaby>(), "BabyDoll:anim"),
+		("DollBoy", g => g.AddComponent<ShockDollBoy>(), "BoyDoll:anim"),
+		("DollDemonic", g => g.AddComponent<ShockDollDemonic>(), "DemonicDoll:anim"),
+		("DollHalloween", g => g.AddComponent<ShockDollHalloween>(), "HalloweenDoll:anim"),
+		("DollJackInTheBox", g => g.AddComponent<ShockDollJackInTheBox>(), "JackBadOben:anim JackBadUnten:anim JackInTheBoxDoll:anim"
+			+ " JackInTheBoxDoll/JackInTheBox_M_G/M_Box:highlight+box"),
+		("DollLaughing", g => g.AddComponent<ShockDollLaughing>(), "LaughingDoll:anim"),
+		("DollMonkey", g => g.AddComponent<ShockDollMonkey>(), "Monkey:anim"),
+		("EffectDollsExtreme", g => g.AddComponent<ShockDollsExtreme>(), "BoyDoll:anim BabyDoll:anim HalloweenDoll:anim LaughingDoll:anim"
+			+ " DemonicDoll:anim Monkey:anim"),
+	};
+
+	// the fireplace of chapters 19 and 20, with the children ObjectKamin finds
+	const string kamin = "feuerholz:highlight+box light:light fireParticles sound:audio kreisel spieluhr";
+
+	public static void BuildChapters()
+	{
+		GameObject shockEffects = new GameObject("ShockEffects");
+		foreach (var effect in effects)
+		{
+			GameObject go = Make(effect.name, shockEffects.transform);
+			MonoBehaviour script = effect.add(go);
+			Build(go, effect.children);
+			Inspect(script);
+			if (script is ShockSenso senso)
+				senso.sensoRoomList = new int[10];
+		}
+		// the doors' places among the saved door states
+		ObjectDoor[] doors = shockEffects.GetComponentsInChildren<ObjectDoor>();
+		for (int i = 0; i < doors.Length; i++)
+			doors[i].itemDoorID = i;
+
+		GameObject controllerObject = new GameObject("ChapterController");
+		controllerObject.AddComponent<ChapterController>().introductionTexts = new[] { "ID_INTRODUCTION_01", "ID_INTRODUCTION_02", "ID_INTRODUCTION_03", "ID_INTRODUCTION_04" };
+		GameObject player = GameObject.Find("Player");
+		for (int i = 0; i < 20; i++)
+		{
+			string number = (i + 1).ToString("00");
+			GameObject chapter = Make("chapter_" + number, controllerObject.transform);
+			ChapterDefines defines = AddChapter(chapter, i + 1);
+			Inspect(defines);
+			defines.chapterTrackList = new[] { (MusicManager.SoundTrackName)(i % 10), MusicManager.SoundTrackName.TRACK_AMBIENCE_01 + i % 12 };
+
+			// the level-end note: read, it ends the chapter; chapters with their own script show it when a scare asks for it
+			// (notizToFind), plain ones when the player is in its room (room 1, where the player starts)
+			GameObject note = Make("note_" + number, chapter.transform);
+			Build(note, ":renderer+box+highlight");
+			note.transform.position = player.transform.position + player.transform.forward + Vector3.up * 1.5f;
+			ObjectLetter letter = note.AddComponent<ObjectLetter>();
+			letter.chapterToAppear = (ObjectLetter.FirstAppearanceInChapter)i;
+			letter.enabledChapterEndAfterReading = true;
+			letter.autoReadText = true;
+			letter.hasHeadline = true;
+			letter.headlineText = "ID_NOTIZ_" + number + "_1";
+			letter.textIDs = Array.FindAll(Enum.GetNames(typeof(VocalManager.VocalSample)), n => n.StartsWith("ID_NOTIZ_" + number + "_"));
+			if (defines.GetType() == typeof(ChapterDefines))
+			{
+				letter.appearWhenPlayerIsInRoom = true;
+				letter.roomID = 1;
+			}
+			else
+				defines.notizToFind = new[] { note };
+		}
+	}
+
+	static ChapterDefines AddChapter(GameObject chapter, int number)
+	{
+		switch (number)
+		{
+			case 7: return chapter.AddComponent<Chapter07>();
+			case 8: return chapter.AddComponent<Chapter08>();
+			case 9: return chapter.AddComponent<Chapter09>();
+			case 10:
+				Chapter10 chapter10 = chapter.AddComponent<Chapter10>();
+				chapter10.atariGame = UnityEngine.Object.FindObjectsOfType<Atari2600Game01Nightfall>().FirstOrDefault();
+				return chapter10;
+			case 11: return chapter.AddComponent<Chapter11>();
+			case 12: return chapter.AddComponent<Chapter12>();
+			case 13: return chapter.AddComponent<Chapter13>();
+			case 14: return chapter.AddComponent<Chapter14>();
+			case 15: return chapter.AddComponent<Chapter15>();
+			case 16: return chapter.AddComponent<Chapter16>();
+			case 17: return chapter.AddComponent<Chapter17>();
+			case 18: return chapter.AddComponent<Chapter18>();
+			case 19:
+				Chapter19 chapter19 = chapter.AddComponent<Chapter19>();
+				chapter19.objectKamin = Kamin();
+				return chapter19;
+			case 20:
+				Chapter20 chapter20 = chapter.AddComponent<Chapter20>();
+				chapter20.objectKamin = Kamin();
+				return chapter20;
+			default: return chapter.AddComponent<ChapterDefines>();
+		}
+	}
+
+	static ObjectKamin Kamin()
+	{
+		GameObject go = GameObject.Find("Kamin");
+		if (go != null)
+			return go.GetComponent<ObjectKamin>();
+		go = new GameObject("Kamin");
+		ObjectKamin objectKamin = go.AddComponent<ObjectKamin>();
+		Build(go, kamin);
+		Inspect(objectKamin);
+		return objectKamin;
+	}
+
+	// makes "path:part+part" children below go (an empty path: the parts go on go itself)
+	static void Build(GameObject go, string children)
+	{
+		foreach (string child in children.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] pathAndParts = child.Split(':');
+			GameObject target = pathAndParts[0].Length > 0 ? Make(pathAndParts[0], go.transform) : go;
+			if (pathAndParts.Length > 1)
+				foreach (string part in pathAndParts[1].Split('+'))
+					parts[part](target);
+		}
+	}
+
+	// what the inspector gives a script: public arrays are never null, and a field named like a child holds that child
+	// (an array: that child's children)
+	static void Inspect(MonoBehaviour script)
+	{
+		foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Type type = field.FieldType;
+			Transform named = script.transform.Find(field.Name) ?? Array.Find(script.GetComponentsInChildren<Transform>(), t => t.name == field.Name);
+			if (type.IsArray && named != null)
+			{
+				Type element = type.GetElementType();
+				Array array = Array.CreateInstance(element, named.childCount);
+				int i = 0;
+				foreach (Transform t in named)
+					array.SetValue(element == typeof(GameObject) ? t.gameObject : (object)Array.Find(t.GetComponentsInChildren<Component>(), element.IsInstanceOfType), i++);
+				field.SetValue(script, array);
+			}
+			else if (type.IsArray && field.GetValue(script) == null)
+				field.SetValue(script, Array.CreateInstance(type.GetElementType(), 0));
+			else if (named != null && type == typeof(GameObject))
+				field.SetValue(script, named.gameObject);
+			else if (named != null && typeof(Component).IsAssignableFrom(type))
+				field.SetValue(script, Array.Find(named.GetComponentsInChildren<Component>(), type.IsInstanceOfType));
+		}
+	}
+}

@@ -1,0 +1,125 @@
+// The start's typed commands: what the player of the console start does with keys, mouse and NGUI buttons.
+using System;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+
+public static class Commands
+{
+	public const float FrameStep = 1f / 30f;
+
+	// runs one command line; returns false on "quit" or when the game has quit
+	public static bool Run(string line)
+	{
+		string[] words = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return true;
+		switch (words[0])
+		{
+			case "wait":
+				Wait(Number(words[1]));
+				break;
+			case "press":
+				EngineHost.Press(Key(words[1]));
+				Wait(FrameStep);
+				break;
+			case "hold":
+				EngineHost.Hold(Key(words[1]));
+				Wait(Number(words[2]));
+				EngineHost.Release(Key(words[1]));
+				break;
+			case "click":
+				Click(words[1]);
+				Wait(FrameStep);
+				break;
+			case "set":
+				Set(words[1], words.Length > 2 ? words[2] : "");
+				Wait(FrameStep);
+				break;
+			case "look":
+				Look(words[1]);
+				break;
+			case "quit":
+				return false;
+			default:
+				EngineHost.output("unknown command: " + words[0]);
+				break;
+		}
+		return !EngineHost.quitRequested;
+	}
+
+	public static void Wait(float seconds)
+	{
+		for (float t = 0f; t < seconds - 0.0001f && !EngineHost.quitRequested; t += FrameStep)
+			EngineHost.Frame(FrameStep);
+	}
+
+	static float Number(string word)
+	{
+		return float.Parse(word, CultureInfo.InvariantCulture);
+	}
+
+	static KeyCode Key(string word)
+	{
+		return (KeyCode)Enum.Parse(typeof(KeyCode), word, true);
+	}
+
+	// what an NGUI button does: calls the public method on the active script that has it
+	static void Click(string method)
+	{
+		foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+		{
+			MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+			if (m != null && script.enabled && script.gameObject.activeInHierarchy)
+			{
+				m.Invoke(script, null);
+				return;
+			}
+		}
+		EngineHost.output("nothing to click: " + method);
+	}
+
+	// what dragging a slider, ticking a box or picking from a list does
+	static void Set(string widget, string value)
+	{
+		GameObject go = GameObject.Find(widget);
+		UISlider slider = go != null ? go.GetComponent<UISlider>() : null;
+		UIToggle toggle = go != null ? go.GetComponent<UIToggle>() : null;
+		UIPopupList list = go != null ? go.GetComponent<UIPopupList>() : null;
+		if (slider != null)
+			slider.value = Number(value);
+		else if (toggle != null)
+			toggle.value = bool.Parse(value);
+		else if (list != null)
+			list.value = value;
+		else
+			EngineHost.output("no widget: " + widget);
+	}
+
+	// what moving the mouse does: turns the player and the camera until they face the named object
+	static void Look(string name)
+	{
+		GameObject target = GameObject.Find(name);
+		Camera cam = Camera.main;
+		if (target == null || cam == null)
+		{
+			EngineHost.output("nothing to look at: " + name);
+			return;
+		}
+		MouseLook[] looks = UnityEngine.Object.FindObjectsOfType<MouseLook>();
+		float perUnit = (looks.Length > 0 ? looks[0].sensitivityX : 15f) * Settings.mouseSensitivityFactor / 4f;
+		for (int i = 0; i < 30; i++)
+		{
+			Vector3 to = Quaternion.Inverse(cam.transform.rotation) * (target.transform.position - cam.transform.position);
+			float yaw = MathF.Atan2(to.x, to.z) * 180f / MathF.PI;
+			float pitch = MathF.Atan2(to.y, MathF.Sqrt(to.x * to.x + to.z * to.z)) * 180f / MathF.PI;
+			if (Mathf.Abs(yaw) < 0.5f && Mathf.Abs(pitch) < 0.5f)
+				break;
+			EngineHost.SetAxis("Mouse X", yaw / perUnit);
+			EngineHost.SetAxis("Mouse Y", pitch / perUnit * (Settings.invertMouseAxis ? -1f : 1f));
+			EngineHost.Frame(FrameStep);
+		}
+		EngineHost.SetAxis("Mouse X", 0f);
+		EngineHost.SetAxis("Mouse Y", 0f);
+	}
+}

@@ -1,0 +1,108 @@
+// The start's menu scenes: the main menu (with its options and savegame dialogs), the story intro after New game, and the outtro after chapter 20.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static void BuildMainMenu()
+	{
+		GameObject uiRoot = Make("UI Root");
+		uiRoot.AddComponent<UIRoot>();
+		GameObject uiCamera = Make("UI Camera", uiRoot.transform);
+		uiCamera.AddComponent<UICamera>();
+
+		Panel(uiCamera, "PanelMainMenu", true);
+
+		GameObject options = Panel(uiCamera, "PanelOptionsDialog", false);
+		foreach (string slider in new[] { "SliderBrightness", "SliderVolume", "SliderMouseSensitivity" })
+			Make(slider, options.transform).AddComponent<UISlider>();
+		foreach (string list in new[] { "PopupListLanguage", "PopupListSpeakerMode", "PopupListGraphicsQuality", "PopupListShadowQuality", "PopupListObjectDetail", "PopupListReflectionsQuality" })
+			Make(list, options.transform).AddComponent<UIPopupList>();
+		Make("ToggleInvertMouse", options.transform).AddComponent<UIToggle>();
+		Make("WarningQuality", options.transform).AddComponent<UILabel>();
+		options.AddComponent<OptionsDialog>();
+
+		GameObject savegames = Panel(uiCamera, "PanelSavegameDialog", false);
+		Make("PopupListSlot", savegames.transform).AddComponent<UIPopupList>();
+		savegames.AddComponent<SavegameDialog>();
+
+		foreach (string panel in new[] { "PanelDimmer", "PanelBlack", "PanelLoadingScreen" })
+			Make("Texture", Panel(uiCamera, panel, panel == "PanelBlack").transform).AddComponent<UITexture>();
+
+		Make("UI Camera/anchorCredits/line1", uiRoot.transform).AddComponent<UILabel>();
+		Make("UI Camera/anchorCredits/line2", uiRoot.transform).AddComponent<UILabel>();
+		CreditsMenu credits = uiRoot.AddComponent<CreditsMenu>();
+		credits.creditsTexts = new[] { "ID_CREDITS_LINE_1", "ID_CREDITS_LINE_2" };
+
+		// the houses behind the menu, their six windows lit and unlit at random
+		GameObject houses = Make("BgHouses");
+		Renderer windows = Make("fenster", houses.transform).AddComponent<MeshRenderer>();
+		windows.materials = new Material[7];
+		for (int i = 0; i < windows.materials.Length; i++)
+			windows.materials[i] = new Material();
+		for (int i = 1; i <= 6; i++)
+			Make("lightRoom" + i, houses.transform).AddComponent<Light>();
+		BgHousesLight housesLight = houses.AddComponent<BgHousesLight>();
+		housesLight.isMenu = true;
+		housesLight.matLightsOff = new Material();
+		housesLight.matLightsOn = new Material();
+		housesLight.matIndexRoom1 = 1;
+		housesLight.matIndexRoom2 = 2;
+		housesLight.matIndexRoom3 = 3;
+		housesLight.matIndexRoom4 = 4;
+		housesLight.matIndexRoom5 = 5;
+		housesLight.matIndexRoom6 = 6;
+
+		GameObject menu = Make("MainMenu");
+		AudioSource music = menu.AddComponent<AudioSource>();
+		music.clip = Resources.Load<AudioClip>("menu_music");
+		music.loop = true;
+		menu.AddComponent<MainMenu>().menuMusicVolume = 0.5f;
+	}
+
+	public static void BuildStoryIntro()
+	{
+		Make("UIRoot/LoadingScreen/plane").AddComponent<UITexture>();
+		GameObject sarah = Make("Sarah");
+		sarah.AddComponent<Animation>();
+		sarah.AddComponent<SarahIntro>();
+		Make("StoryIntro").AddComponent<StoryIntro>();
+	}
+
+	public static void BuildOuttro()
+	{
+		BuildAudio();
+		Make("MainCamera").AddComponent<Camera>();
+
+		BuildWeather();
+
+		GameObject uiRoot = Make("UIRoot");
+		foreach (string plane in new[] { "LoadingScreen/plane", "ScreenFader/fadeplane", "Jumpscare/plane" })
+			Make(plane, uiRoot.transform).AddComponent<UITexture>();
+		Make("AnchorUpscroll/upscrollText", uiRoot.transform);
+
+		// the camera's way: along the street to the house, then through the music room, then the ice-cream van
+		Make("CameraDestPos").transform.position = new Vector3(0f, 2f, 40f);
+		Make("CameraTargetPos").transform.position = new Vector3(0f, 5f, 60f);
+		Make("musicRoomCamPosStart").transform.position = new Vector3(10f, 4f, 55f);
+		Make("musicRoomCamPosEnd").transform.position = new Vector3(14f, 4f, 55f);
+		Make("CameraEndCutPosition").transform.position = new Vector3(0f, 2f, 20f);
+		Make("Effect_Eiswagen");
+
+		GameObject outtro = Make("Outtro");
+		outtro.AddComponent<LODManager>();
+		RoomInfo roomInfo = outtro.AddComponent<RoomInfo>();
+		roomInfo.useStaticValues = true;
+		roomInfo.roomIdMaps = new Texture2D[0];
+		roomInfo.undergroundMaps = new Texture2D[0];
+		roomInfo.yStartMaps = new float[0];
+		outtro.AddComponent<MainOuttro>();
+	}
+
+	static GameObject Panel(GameObject uiCamera, string name, bool active)
+	{
+		GameObject panel = Make(name, uiCamera.transform);
+		panel.AddComponent<UIPanel>();
+		panel.SetActive(active);
+		return panel;
+	}
+}

@@ -1,0 +1,21 @@
+// The start: does the Unity player's part. Registers the scenes, loads the main menu, then runs frames and reads
+// typed commands from standard input, one a line (see README.md).
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		EngineHost.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "house");
+		Directory.CreateDirectory(EngineHost.persistentDataPath);
+		Scenes.Register();
+		EngineHost.LoadScene(GameGlobals.LevelMainMenu);
+		Commands.Wait(Commands.FrameStep);
+		string line;
+		while ((line = Console.ReadLine()) != null && Commands.Run(line))
+		{
+		}
+	}
+}

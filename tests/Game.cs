@@ -1,0 +1,70 @@
+// Test helper: a clean engine with the start's scenes, savegames and settings in a temp folder emptied of files, printed lines kept.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+	public static readonly List<string> lines = new List<string>();
+
+	// loads a scene afresh: chapter -1 lets MainGame start the chapter its scene names
+	public static void Start(string scene, int chapterIndex = -1)
+	{
+		EngineHost.Reset();
+		EngineHost.output = lines.Add;
+		lines.Clear();
+		EngineHost.persistentDataPath = Path.Combine(Path.GetTempPath(), "house-tests-" + System.Environment.ProcessId);
+		Directory.CreateDirectory(EngineHost.persistentDataPath);
+		foreach (string file in Directory.GetFiles(EngineHost.persistentDataPath, "*", SearchOption.AllDirectories))
+			File.Delete(file);
+		EngineHost.Seed(1);
+		Scenes.Register();
+		GameGlobals.chapterIndex = chapterIndex;
+		EngineHost.LoadScene(scene);
+		Commands.Wait(Commands.FrameStep);
+	}
+
+	// runs frames until the condition holds or the time is up; true if it held
+	public static bool WaitFor(System.Func<bool> condition, float seconds)
+	{
+		for (float t = 0f; t < seconds; t += Commands.FrameStep)
+		{
+			if (condition())
+				return true;
+			EngineHost.Frame(Commands.FrameStep);
+		}
+		return condition();
+	}
+
+	public static bool Printed(string text)
+	{
+		return lines.Exists(l => l.Contains(text));
+	}
+
+	// the main scene at a chapter, faded in and playable
+	public static void Play(int chapterIndex)
+	{
+		Start(GameGlobals.LevelMainScene, chapterIndex);
+		Xunit.Assert.True(WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
+	}
+
+	// an inactive object with the named children (paths): add its script, set the inspector values, then SetActive(true)
+	public static GameObject Place(string name, Vector3 position, params string[] children)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.position = position;
+		foreach (string child in children)
+			Scenes.Make(child, go.transform);
+		return go;
+	}
+
+	// what the player does to use an object: looks at it and presses Interact
+	public static void Use(string name)
+	{
+		Commands.Run("look " + name);
+		Commands.Run("press E");
+	}
+}

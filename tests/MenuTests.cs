@@ -1,0 +1,146 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static GameObject Panel(string name)
+	{
+		return GameObject.Find("UI Root").transform.Find("UI Camera/" + name).gameObject;
+	}
+
+	static bool Loaded<T>() where T : Object
+	{
+		return Object.FindObjectsOfType<T>().Length > 0;
+	}
+
+	// the main menu after its fade in
+	static void StartMenu()
+	{
+		Game.Start(GameGlobals.LevelMainMenu);
+		Commands.Wait(2.1f);
+	}
+
+	[Fact]
+	public void MainMenuFadesInWithItsMusic()
+	{
+		Game.Start(GameGlobals.LevelMainMenu);
+		UITexture black = Panel("PanelBlack").transform.Find("Texture").GetComponent<UITexture>();
+		Assert.True(black.alpha > 0.9f);
+		Assert.True(Game.Printed("[sound] menu_music"));
+		Commands.Wait(2.1f);
+		Assert.False(Panel("PanelBlack").activeSelf);
+		Assert.True(Panel("PanelMainMenu").activeSelf);
+	}
+
+	[Fact]
+	public void NewGameGoesThroughTheStoryIntroToChapter1()
+	{
+		StartMenu();
+		Commands.Run("click OnButtonNewGameClicked");
+		Assert.True(Game.WaitFor(() => Loaded<StoryIntro>(), 3f));
+		Assert.Equal(0, GameGlobals.chapterIndex);
+		Assert.True(Game.WaitFor(() => Loaded<MainGame>(), 20f));
+		Assert.Equal(0, GameGlobals.chapterIndex);
+	}
+
+	[Fact]
+	public void LoadGameListsTheSavedChaptersAndLoadsTheChosenOne()
+	{
+		Game.Start(GameGlobals.LevelMainScene, 0);
+		Savegames.Save(2);
+		Savegames.Save(4);
+		EngineHost.LoadScene(GameGlobals.LevelMainMenu);
+		Commands.Wait(2.1f);
+		Commands.Run("click OnButtonLoadGameClicked");
+		UIPopupList slots = GameObject.Find("PopupListSlot").GetComponent<UIPopupList>();
+		Assert.Equal(new[] { "ID_GAMETIME_01", "ID_GAMETIME_03", "ID_GAMETIME_05" }, slots.items);
+		Commands.Run("set PopupListSlot ID_GAMETIME_03");
+		Commands.Run("click OnButtonOkClicked");
+		Assert.True(Game.WaitFor(() => Loaded<MainGame>(), 3f));
+		Assert.Equal(2, GameGlobals.chapterIndex);
+	}
+
+	[Fact]
+	public void LoadGameWithNoneChosenGoesBack()
+	{
+		StartMenu();
+		Commands.Run("click OnButtonLoadGameClicked");
+		Assert.Empty(GameObject.Find("PopupListSlot").GetComponent<UIPopupList>().items);
+		Commands.Run("click OnButtonOkClicked");
+		Commands.Wait(2.1f);
+		Assert.True(Panel("PanelMainMenu").activeSelf);
+		Assert.False(Panel("PanelSavegameDialog").activeSelf);
+		Assert.False(Panel("PanelLoadingScreen").activeSelf);
+	}
+
+	static void ChangeOptions()
+	{
+		Settings.Restore();
+		StartMenu();
+		Commands.Run("click OnButtonOptionsClicked");
+		Commands.Run("set SliderBrightness 0.8");
+		Commands.Run("set SliderVolume 0.3");
+		Commands.Run("set PopupListLanguage German");
+		Commands.Run("set PopupListGraphicsQuality High");
+		Commands.Run("set SliderMouseSensitivity 1");
+		Commands.Run("set ToggleInvertMouse true");
+	}
+
+	[Fact]
+	public void OptionsOkSavesAndAppliesTheSettings()
+	{
+		ChangeOptions();
+		Commands.Run("click OnButtonOkClicked");
+		Assert.True(Panel("PanelMainMenu").activeSelf);
+		Assert.Equal(0.8f, GameGlobals.globalBrightness);
+		Assert.Equal(0.5f * 0.3f, GameObject.Find("MainMenu").GetComponent<AudioSource>().volume, 3);
+		Assert.Equal("German", Localization.language);
+		Settings.Restore();
+		Assert.True(Settings.Load());
+		Assert.Equal(0.8f, Settings.brightness);
+		Assert.Equal(0.3f, Settings.userVolume);
+		Assert.Equal(Language.German, Settings.language);
+		Assert.Equal(GraphicsQuality.High, Settings.graphicsQuality);
+		Assert.Equal(7f, Settings.mouseSensitivityFactor);
+		Assert.True(Settings.invertMouseAxis);
+		Settings.Restore();
+		Settings.SetLanguage(Settings.language);
+	}
+
+	[Fact]
+	public void OptionsCancelKeepsTheOldSettings()
+	{
+		ChangeOptions();
+		Assert.Equal(0.8f, Settings.brightness);
+		Commands.Run("click OnButtonCancelClicked");
+		Assert.True(Panel("PanelMainMenu").activeSelf);
+		Assert.Equal(0.5f, Settings.brightness);
+		Assert.Equal(1f, Settings.userVolume);
+		Assert.Equal(Language.English, Settings.language);
+		Assert.Equal(GraphicsQuality.Medium, Settings.graphicsQuality);
+		Assert.Equal(4f, Settings.mouseSensitivityFactor);
+		Assert.False(Settings.invertMouseAxis);
+		Assert.False(File.Exists(Path.Combine(EngineHost.persistentDataPath, "settings.dat")));
+	}
+
+	[Theory]
+	[InlineData("press Escape")]
+	[InlineData("click OnButtonQuitClicked")]
+	public void QuitFadesOutAndEndsTheProgram(string command)
+	{
+		StartMenu();
+		Commands.Run(command);
+		Assert.True(Panel("PanelDimmer").activeSelf);
+		Assert.False(EngineHost.quitRequested);
+		Assert.True(Game.WaitFor(() => EngineHost.quitRequested, 2.1f));
+	}
+
+	[Fact]
+	public void OuttroPlaysAndReturnsToTheMainMenu()
+	{
+		Game.Start(GameGlobals.LevelOuttro);
+		Assert.True(Game.WaitFor(() => Loaded<MainMenu>(), 1000f));
+		Assert.True(Game.Printed("[sound] shock_instant_02"));
+	}
+}
