@@ -1,6 +1,7 @@
 // Test helper: a clean engine with the start's scenes, savegames and settings in a temp folder emptied of files, printed lines kept.
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +22,11 @@ public static class Game
 			File.Delete(file);
 		EngineHost.Seed(1);
 		Scenes.Register();
+		foreach (FieldInfo f in typeof(GameGlobals).GetFields(BindingFlags.Public | BindingFlags.Static))
+			if (!f.IsLiteral)
+				f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
+		typeof(GameGlobals).TypeInitializer.Invoke(null, null);	// the globals of a fresh process
+		Settings.Restore();
 		GameGlobals.chapterIndex = chapterIndex;
 		EngineHost.LoadScene(scene);
 		Commands.Wait(Commands.FrameStep);
