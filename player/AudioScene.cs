@@ -18,7 +18,7 @@ public static partial class Scenes
 		"doorGetLocked", "doorHardClose", "doorKnock", "doorMetalClose", "doorMetalLocked",
 		"doorMetalOpen:door_metal_open_03", "doorMetalUnlock", "doorSlowOpen", "doorWoodClose", "doorWoodLocked",
 		"doorWoodOpen", "doorWoodUnlock", "doorbellDouble", "doorbellSingle", "doorbellTripple", "drawerClose",
-		"drawerOpen", "eiswagen:motor_start,motor_stop", "electricAnomaly", "electroshock", "eroticScare", "fensterladen",
+		"drawerOpen", "eggExplosion", "eiswagen:motor_start,motor_stop", "electricAnomaly", "electroshock", "eroticScare", "fensterladen",
 		"fireworkExplode", "fireworkStart", "flashlightSwitchOff", "flashlightSwitchOn", "foliageMove",
 		"footstepCarpetMediumFast", "footstepCarpetMediumSlow", "footstepCarpetThinFast", "footstepCarpetThinSlow",
 		"footstepCarpetWoodFast", "footstepCarpetWoodSlow", "footstepConcreteFast", "footstepConcreteSlow",

@@ -12,7 +12,7 @@ public static partial class Scenes
 	// the parts a child carries in the tables below ("path:part+part")
 	static readonly Dictionary<string, Action<GameObject>> parts = new Dictionary<string, Action<GameObject>>
 	{
-		{ "audio", g => g.AddComponent<MIVEZOAudioSource>() },
+		{ "audio", g => g.AddComponent<MIVEZOAudioSource>().soundFile = Resources.Load<AudioClip>(g.name) },
 		{ "anim", g => g.AddComponent<Animation>() },
 		{ "renderer", g => g.AddComponent<Renderer>() },
 		{ "highlight", g => g.AddComponent<HighlightableObject>() },
@@ -22,6 +22,11 @@ public static partial class Scenes
 		{ "room", g => g.AddComponent<RoomID>() },
 		{ "light", g => g.AddComponent<Light>() },
 		{ "door", g => g.AddComponent<ObjectDoor>() },
+		{ "blocked", g => g.AddComponent<FurnitureXChangeBlockedRoomList>().blockedRooms = new[] { RoomInfo.Room.KUECHE } },
+		{ "rigidbody", g => g.AddComponent<Rigidbody>() },
+		{ "augen", g => { ShockBuestenAugen augen = g.AddComponent<ShockBuestenAugen>(); augen.augeLinks = Make("augeLinks", g.transform).transform; augen.augeRechts = Make("augeRechts", g.transform).transform; } },
+		{ "move", g => g.AddComponent<ShockBuestenMove>() },
+		{ "rise", g => g.AddComponent<ShockBuestenRise>().buesteRenderer = g.GetComponent<Renderer>() },
 	};
 
 	// an animated figure with its body's renderer
@@ -34,7 +39,7 @@ public static partial class Scenes
 	// (a child named after a public field of the script is what the inspector puts in that field)
 	static readonly (string name, Func<GameObject, MonoBehaviour> add, string children)[] effects =
 	{
-		("EffectPrisonedInHouse", g => g.AddComponent<ShockPrisonedInHouse>(), ""),
+		("EffectPrisonedInHouse", g => g.AddComponent<ShockPrisonedInHouse>(), "brett_00 brett_01"),
 		("SoundCarPassby", g => g.AddComponent<SoundCarPassby>(), "sound1:audio sound2:audio sound3:audio positions/pos"),
 		("SoundChurchBells", g => g.AddComponent<SoundChurchbells>(), "pos"),
 		("SoundGrassMove", g => g.AddComponent<SoundGrassMove>(), "pos"),
@@ -48,42 +53,44 @@ public static partial class Scenes
 		("EffectDoorbell", g => g.AddComponent<ShockDoorbell>(), Figure("clown") + " refPos1 refPos2 door refObjectRenderer:renderer"),
 		("EffectPianoDing", g => g.AddComponent<ShockPianoDing>(), "piano"),
 		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
-		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), ""),
-		("EffectBuesten", g => g.AddComponent<ShockBuesten>(), ""),
+		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), "groupVar1/chairs:blocked groupVar1/chairs/chair groupVar2/chairs groupVar2/chairs/chair"),
+		("EffectBuesten", g => g.AddComponent<ShockBuesten>(), "buestenAugen/bueste:augen buestenMove/bueste:anim+move buestenRise/bueste:renderer+anim+rise"),
 		("EffectSmallDog", g => g.AddComponent<ShockSmallDog>(), "pos " + Figure("clown")),
 		("EffectSpiegelSchlafzimmer", g => g.AddComponent<ShockSpiegelSchlafzimmer>(), "spiegel:renderer+box+highlight"),
 		("EffectSenso", g => g.AddComponent<ShockSenso>(), "senso:renderer+capsule+highlight"
 			+ " senso/button_blau:highlight+mesh senso/button_rot:highlight+mesh senso/button_gruen:highlight+mesh senso/button_gelb:highlight+mesh"
 			+ " senso/button_blau/light senso/button_rot/light senso/button_gruen/light senso/button_gelb/light"
 			+ " sensoPos0 sensoPos1 sensoPos2 sensoPos3 sensoPos4 sensoPos5 sensoPos6 sensoPos7 sensoPos8 sensoPos9"),
-		("EffectToyTrain", g => g.AddComponent<ShockToyTrain>(), "refPos1 refPos2 refPos3 path/pos_00 path/pos_01 tunnel"),
+		("EffectToyTrain", g => g.AddComponent<ShockToyTrain>(), "refPos1 refPos2 refPos3 path/pos_00 path/pos_01 tunnel partList/part_00 partList/part_01"
+			+ " zug/lok zug/wagen1 zug/wagen2 " + Door("door1") + " " + Door("door2") + " " + Door("door3")),
 		("EffectChicken", g => g.AddComponent<ShockChicken>(), "chicken:anim"),
-		("EffectDoors", g => g.AddComponent<ShockDoors>(), ""),
+		("EffectDoors", g => g.AddComponent<ShockDoors>(), Door("doors/door")),
 		("EffectDreirad", g => g.AddComponent<ShockDreirad>(), "dreiradPos1:audio dreiradPos1/main/lenker/rad_vorne:renderer dreiradPos1/main/rad_hinten"
 			+ " dreiradPos2:audio dreiradPos2/main/lenker/rad_vorne:renderer dreiradPos2/main/rad_hinten refPos1 refPos2 dreiradBase "
 			+ Door("garagentuere") + " " + Door("kuechenTuere")),
-		("EffectEiswagen", g => g.AddComponent<ShockEiswagen>(), "waypoints/pos_00 waypoints/pos_01 Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2"
+		("EffectEiswagen", g => g.AddComponent<ShockEiswagen>(), "waypoints/pos_00 waypoints/pos_01 waypoints/pos_02 waypoints/pos_03 waypoints/pos_04 waypoints/pos_05 waypoints/pos_06"
+			+ " waypoints/pos_07 waypoints/pos_08 waypoints/pos_09 Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2"
 			+ " Eiswagen/reifen3 Eiswagen/reifen4 Eiswagen/lights Eiswagen/soundMotor:audio"),
 		("EffectHamster", g => g.AddComponent<ShockHamster>(), "hamster:anim kaefig:renderer+highlight+box kaefig/kaefigTuere hamsterPosList/pos"),
-		("EffectMorsezeichen", g => g.AddComponent<ShockMorsezeichen>(), "flare:renderer"),
+		("EffectMorsezeichen", g => g.AddComponent<ShockMorsezeichen>(), "flare:renderer " + Door("roomDoor")),
 		("EffectNewtonCradle", g => g.AddComponent<ShockNewtonCradle>(), ""),
 		("EffectSchaukelstuhl", g => g.AddComponent<ShockSchaukelstuhl>(), "schaukelstuhl"),
-		("EffectToyCubes", g => g.AddComponent<ShockToyCubes>(), ""),
+		("EffectToyCubes", g => g.AddComponent<ShockToyCubes>(), "cubeGroups/cubes_00 cubeGroups/cubes_01 " + Door("door")),
 		("EffectWindowSlam", g => g.AddComponent<ShockWindowSlam>(), ""),
 		("EffectEroticScare", g => g.AddComponent<ShockEroticScare>(), ""),
 		("EffectLeichensaecke", g => g.AddComponent<ShockLeichensaecke>(), "leichensaecke/sack:anim blood"),
 		("EffectSchuhspur", g => g.AddComponent<ShockSchuhspur>(), "schuhe"),
-		("EffectKleiderpuppe", g => g.AddComponent<ShockKleiderpuppe>(), "kleiderpuppen/puppe:room+renderer"),
-		("EffectBuecherstapel", g => g.AddComponent<ShockBuecherstapel>(), "stapel stapelExplode"),
+		("EffectKleiderpuppe", g => g.AddComponent<ShockKleiderpuppe>(), "kleiderpuppen/puppe_00:room+renderer kleiderpuppen/puppe_01:room+renderer"),
+		("EffectBuecherstapel", g => g.AddComponent<ShockBuecherstapel>(), "stapel stapelExplode/buch_00:rigidbody stapelExplode/buch_01:rigidbody"),
 		("EffectMoebelStapel", g => g.AddComponent<ShockMoebelStapel>(), "furniture soundPos"),
-		("EffectNachbar", g => g.AddComponent<ShockNachbar>(), "Nachbar:anim refPos " + Figure("clown") + " door"),
-		("EffectAnrufbeantworter", g => g.AddComponent<ShockAnrufbeantworter>(), "anrufbeantworter:highlight+box flare refPos"),
+		("EffectNachbar", g => g.AddComponent<ShockNachbar>(), "Nachbar:anim refPos " + Figure("clown") + " door vicky"),
+		("EffectAnrufbeantworter", g => g.AddComponent<ShockAnrufbeantworter>(), "anrufbeantworter:highlight+box flare refPos " + Door("door")),
 		("EffectTelefonPolizei", g => g.AddComponent<ShockTelefonPolizei>(), "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
-		("EffectCritters", g => g.AddComponent<ShockCritters>(), ""),
-		("EffectShadows", g => g.AddComponent<ShockShadows>(), ""),
-		("EffectGirlInDoor", g => g.AddComponent<ShockGirlInDoor>(), ""),
+		("EffectCritters", g => g.AddComponent<ShockCritters>(), "flyGroups/flies_00 flyGroups/flies_01 flyGroups/flies_02 flyGroups/flies_03 flyGroups/flies_04"),
+		("EffectShadows", g => g.AddComponent<ShockShadows>(), "shadowAnims/shadow:anim"),
+		("EffectGirlInDoor", g => g.AddComponent<ShockGirlInDoor>(), ":renderer " + Door("door")),
 		("EffectClown", g => g.AddComponent<ShockClown>(), Figure("ClownDigging")),
-		("EffectClownInMirror", g => g.AddComponent<ShockClownInMirror>(), ""),
+		("EffectClownInMirror", g => ClownInMirror(g.AddComponent<ShockClownInMirror>()), "mirror/spiegel:renderer"),
 		("EffectClownHorn", g => g.AddComponent<ShockClownHorn>(), ""),
 		("EffectLuftballons", g => g.AddComponent<ShockLuftballons>(), "ballons/ballon"),
 		("DollBaby", g => g.AddComponent<ShockDollBaby>(), "BabyDoll:anim"),
@@ -95,14 +102,24 @@ public static partial class Scenes
 		("DollLaughing", g => g.AddComponent<ShockDollLaughing>(), "LaughingDoll:anim"),
 		("DollMonkey", g => g.AddComponent<ShockDollMonkey>(), "Monkey:anim"),
 		("EffectDollsExtreme", g => g.AddComponent<ShockDollsExtreme>(), "BoyDoll:anim BabyDoll:anim HalloweenDoll:anim LaughingDoll:anim"
-			+ " DemonicDoll:anim Monkey:anim"),
+			+ " DemonicDoll:anim Monkey:anim refPos1:renderer refPos2:renderer refPos3:renderer refPos4:renderer refPos5:renderer objectToRemove " + Door("door")),
 	};
+
+	// the bathroom mirror the clown flashes in, its first material
+	static ShockClownInMirror ClownInMirror(ShockClownInMirror shock)
+	{
+		shock.roomID = new[] { RoomInfo.Room.BADEZIMMER };
+		shock.materialID = new[] { 0 };
+		return shock;
+	}
 
 	// the fireplace of chapters 19 and 20, with the children ObjectKamin finds
 	const string kamin = "feuerholz:highlight+box light:light fireParticles sound:audio kreisel spieluhr";
 
 	public static void BuildChapters()
 	{
+		// the chapter wakes first: its ChapterDefines sets the effects' values before their Awake reads them
+		GameObject controllerObject = new GameObject("ChapterController");
 		GameObject shockEffects = new GameObject("ShockEffects");
 		foreach (var effect in effects)
 		{
@@ -118,7 +135,6 @@ public static partial class Scenes
 		for (int i = 0; i < doors.Length; i++)
 			doors[i].itemDoorID = i;
 
-		GameObject controllerObject = new GameObject("ChapterController");
 		controllerObject.AddComponent<ChapterController>().introductionTexts = new[] { "ID_INTRODUCTION_01", "ID_INTRODUCTION_02", "ID_INTRODUCTION_03", "ID_INTRODUCTION_04" };
 		GameObject player = GameObject.Find("Player");
 		for (int i = 0; i < 20; i++)

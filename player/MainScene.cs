@@ -89,6 +89,7 @@ public static partial class Scenes
 		player.AddComponent<FPSInputController>();
 		player.AddComponent<WhereIsObjectToPlayer>();
 		player.AddComponent<Footsteps>();
+		player.AddComponent<ScareDetection>();
 		player.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseX;
 		string[] refs = { "refLeft", "refRight", "refFront", "refBack", "refBackLeft", "refBackRight", "refFrontLeft", "refFrontRight" };
 		Vector3[] places = { new Vector3(-1f, 0f, 0f), Vector3.right, Vector3.forward, new Vector3(0f, 0f, -1f), new Vector3(-1f, 0f, -1f), new Vector3(1f, 0f, -1f), new Vector3(-1f, 0f, 1f), new Vector3(1f, 0f, 1f) };

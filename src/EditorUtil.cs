@@ -32,9 +32,9 @@ public static class EditorUtil {
 					bounds_ws.Encapsulate( rends[n].bounds );
 			}
 		}
-		go.transform.root.position = localPos;
-		go.transform.root.rotation = localRot;
 		go.transform.parent = p;
+		go.transform.localPosition = localPos;
+		go.transform.localRotation = localRot;
 
 		obbCenter = 0.5f * (bounds_ws.min + bounds_ws.max); 
 		obbCenter = MathUtil.ReduceDecimals( obbCenter, 1000f);

@@ -24,7 +24,7 @@ public class ObjectFridgeDoor : MonoBehaviour
 		this.highlightFridgedoor = base.transform.Find(Highlight_Object_Name).GetComponent<HighlightableObject>();
 		this.colliderFridgedoor = base.transform.Find(Highlight_Object_Name).GetComponent<BoxCollider>();
 		this.colliderFridgedoor.enabled = true;
-		this.pos = base.transform.localPosition;
+		this.pos = base.transform.localEulerAngles;
 		this.movePos = 0f;
 		this.mode = 0;
 	}

@@ -287,7 +287,7 @@ public class ObjectElectricalLight : MonoBehaviour
 			this.lightSource.intensity = this.baseIntensity;
 			if (this.lightStatus == ObjectElectricalLight.LightStatus.ON && GameGlobals.weatherController != null && GameGlobals.weatherController)
 			{
-				this.lightSource.intensity = Mathf.Clamp01(1f - GameGlobals.weatherController.lightningIntensity * 2f + UnityEngine.Random.Range(0f, 0.4f));
+				this.lightSource.intensity = this.baseIntensity * Mathf.Clamp01(1f - GameGlobals.weatherController.lightningIntensity * 2f + UnityEngine.Random.Range(0f, 0.4f));
 				if (GameGlobals.roomInfo.roomID == this.roomID && GameGlobals.weatherController.lightningIntensity >= 0.3f)
 				{
 					this.soundDelay -= Time.deltaTime;

@@ -27,7 +27,7 @@ public class MovingGate : MonoBehaviour {
         sinIndex1 = sinIndex1 + speed1 * Time.deltaTime % 360;
         sinIndex2 = sinIndex2 - speed2 * Time.deltaTime % 360;
 
-        a = a + 0.5f;
+        a = a * 0.5f + 0.5f;
 
         a = a * range + minAngle;
 

@@ -91,7 +91,7 @@ public class ObjectHerd : MonoBehaviour
 		{
 			pizzaUnfertig.SetActive(true);
 			objectInOfen = ObjectInOfen.Pizza_unfertig;
-			colliderBackblech.enabled = true;
+			colliderBackblech.enabled = false;
 		} 
 		else if (GameGlobals.pizzaBackofenStatus == 2) 
 		{

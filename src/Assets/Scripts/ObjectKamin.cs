@@ -237,7 +237,7 @@ public class ObjectKamin : MonoBehaviour
 		
 		}
 
-		GameGlobals.kaminfeuerActive = (mode != 0);
+		GameGlobals.kaminfeuerActive = (mode == 2);
 	}
 
 }

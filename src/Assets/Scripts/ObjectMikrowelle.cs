@@ -1,4 +1,5 @@
-// The kitchen microwave (GameGlobals.microwave): door opens and closes on Interact; runs and bursts the hamster for ShockHamster; eggs sit at eggPos
+// The kitchen microwave (GameGlobals.microwave): door opens and closes on Interact; an egg from the inventory goes in at eggPos,
+// closing the door runs it and the egg bursts; runs and bursts the hamster for ShockHamster
 using UnityEngine;
 using Rewired;
 
@@ -9,10 +10,13 @@ public class ObjectMikrowelle : MonoBehaviour
 	// 1 = door opens
 	// 2 = door open
 	// 3 = door closes
-	// 4 = running with the hamster inside, until it bursts
+	// 4 = running, until the egg or the hamster inside bursts
 	public int mode;
 
 	public Transform eggPos;
+
+	// Egg prefabs in the order of GameGlobals.eggInMicrowave 1..6 (InventoryIcon Egg01Brown..Egg06White)
+	public GameObject[] itemEgg;
 
 	public bool doHamsterExplosion;
 	public bool hamsterExplosionDone;
@@ -107,8 +111,25 @@ public class ObjectMikrowelle : MonoBehaviour
 		}
 		else if (mode == 2)
 		{
+			InventoryController.InventoryIcon icon = GameGlobals.inventoryController.selectedInventoryIcon;
+			bool eggSelected = icon >= InventoryController.InventoryIcon.Egg01Brown && icon <= InventoryController.InventoryIcon.Egg06White;
+
+			if (eggSelected && eggPos.childCount == 0 && highlightTuere.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
+			{
+				GameGlobals.eggInMicrowave = 1 + (icon - InventoryController.InventoryIcon.Egg01Brown);
+				GameObject egg = itemEgg[GameGlobals.eggInMicrowave - 1];
+				GameGlobals.inventoryController.releaseInventoryItem(icon, egg.GetComponent<ItemID>().itemID);
+
+				GameObject eggObj = Instantiate<GameObject>(egg);
+				eggObj.transform.parent = eggPos;
+				eggObj.transform.localEulerAngles = Vector3.zero;
+				eggObj.transform.localPosition = Vector3.zero;
+				eggObj.transform.localScale = Vector3.one;
+
+				MasterAudio.sound2DPlay("takeObject", 1.0f, 0.01f);
+			}
 			// An open door shuts by itself when the hamster's turn comes
-			if (doHamsterExplosion || (highlightTuere.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact")))
+			else if (doHamsterExplosion || (highlightTuere.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact")))
 			{
 				MasterAudio.soundPlayAtPosition("mikrowelleZu", transform.position, 1.0f, 0.01f);
 				colliderTuere.enabled = false;
@@ -123,6 +144,15 @@ public class ObjectMikrowelle : MonoBehaviour
 				angle = 0.0f;
 				colliderTuere.enabled = true;
 				mode = 0;
+
+				// Door shut on an egg: it runs (only with power)
+				if (eggPos.childCount != 0 && GameGlobals.electricalLightEnabled)
+				{
+					sound = MasterAudio.soundPlayAtPosition("mikrowelleRun", transform.position, 1.0f, 0.01f);
+					colliderTuere.enabled = false;
+					delay = runTime;
+					mode = 4;
+				}
 			}
 			tuere.localEulerAngles = new Vector3(0.0f, angle, 0.0f);
 		}
@@ -135,16 +165,36 @@ public class ObjectMikrowelle : MonoBehaviour
 				{
 					Destroy(sound);
 				}
-				MasterAudio.soundPlayAtPosition("hamsterExplosion", transform.position, 1.0f, 0.01f);
+				if (doHamsterExplosion)
+				{
+					MasterAudio.soundPlayAtPosition("hamsterExplosion", transform.position, 1.0f, 0.01f);
 
-				hamsterExploded.SetActive(true);
+					hamsterExploded.SetActive(true);
 
-				doHamsterExplosion = false;
-				hamsterExplosionDone = true;
+					doHamsterExplosion = false;
+					hamsterExplosionDone = true;
+				}
+
+				// The egg is gone for good
+				if (eggPos.childCount != 0)
+				{
+					GameObject egg = eggPos.GetChild(0).gameObject;
+					GameGlobals.itemCollected[egg.GetComponent<ItemID>().itemID] = true;
+					Destroy(egg);
+					MasterAudio.soundPlayAtPosition("eggExplosion", transform.position, 1.0f, 0.01f);
+					GameGlobals.explodedEggs = GameGlobals.explodedEggs + 1;
+					GameGlobals.eggInMicrowave = 0;
+				}
 
 				colliderTuere.enabled = true;
 				mode = 0;
 			}
+		}
+
+		// Egg taken out again
+		if (eggPos.childCount == 0)
+		{
+			GameGlobals.eggInMicrowave = 0;
 		}
 
 		GameGlobals.statusMikrowelle = (mode == 1 || mode == 2) ? 1 : 0;

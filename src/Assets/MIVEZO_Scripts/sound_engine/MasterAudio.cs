@@ -237,7 +237,7 @@ public class MasterAudio
     /// Type: fadeInTime obsolete !
     public static GameObject vocalPlay(VocalManager.VocalSample sampleID, float volume = 1.0f)
     {
-        return vocalManager.play((int)sampleID, Vector3.zero, null, 1.0f, false, true);
+        return vocalManager.play((int)sampleID, Vector3.zero, null, volume, false, true);
     }
     /// vocalPlayAtPosition()
     /// play a Vocal (special Sound) at a position-Vector

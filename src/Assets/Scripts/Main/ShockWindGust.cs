@@ -36,12 +36,9 @@ public class ShockWindGust : MonoBehaviour
 		
 		if (mode == 0)
 		{
-			if (GameGlobals.gameTimeHours >= startTimeHours)
+			if (GameGlobals.gameTimeHours * 60 + GameGlobals.gameTimeMinutes >= startTimeHours * 60 + startTimeMinutes)
 			{
-				if (GameGlobals.gameTimeMinutes >= startTimeMinutes)
-				{
-					mode = 1;
-				}
+				mode = 1;
 			}
 		}
 		

@@ -31,7 +31,7 @@ public class ShockBuestenAugen : MonoBehaviour
 		}
 		if (this.mode == 0)
 		{
-			if (GameGlobals.gameTimeHours >= this.startTimeHours && GameGlobals.gameTimeMinutes >= this.startTimeMinutes)
+			if (GameGlobals.gameTimeHours * 60 + GameGlobals.gameTimeMinutes >= this.startTimeHours * 60 + this.startTimeMinutes)
 			{
 				this.mode = 1;
 			}

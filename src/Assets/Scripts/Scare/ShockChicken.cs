@@ -27,6 +27,7 @@ public class ShockChicken : MonoBehaviour
 			{
 				this.chickenAnimation.Stop();
 				this.mode = -1;
+				return;
 			}
 			if (!this.chickenAnimation.isPlaying)
 			{

@@ -255,12 +255,12 @@ public class MIVEZOAudioSource : MonoBehaviour
 	      {
 	         
 	         Destroy(audioSourceObj);
-	         sourceIsActive = false;
 	         isPlaying = false;
 	       
 	         fadeVolume = 0.0f;
 	         fadeTimer = fadeInTime;
 	      }
+	      sourceIsActive = false;
 	      
 	      stopNow=false;
 	      

@@ -47,15 +47,14 @@ public class SoundFXGroup : MonoBehaviour
 
 	public void createShuffleList()
 	{		
+		// Keep track of the last value from last time around
+		int lastValue = shuffleList.Length > 0 ? shuffleList[shuffleList.Length -1] : 0;
+
 		for( int i = 0; i < shuffleList.Length; i ++)
 			shuffleList[i] = i;
 
 		if (shuffleList.Length < 3)
 			return;
-
-		// Keep track of the lastIndex from last time around
-		int lastIndex = shuffleList.Length -1;
-		int lastValue = shuffleList[lastIndex];
 
 		// Array Shuffle
 		for( int i = 0; i < shuffleList.Length; i ++)

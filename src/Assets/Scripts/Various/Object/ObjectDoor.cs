@@ -389,7 +389,6 @@ public class ObjectDoor : MonoBehaviour
 			doorAngle -= Time.deltaTime * 150f;
 			if(doorAngle <= 0f)
 			{
-				dontPlayOwnSound = false;
 				doorAngle = 0;
 				doorMode = 0;
 				doorIsClosed = true;
@@ -398,6 +397,7 @@ public class ObjectDoor : MonoBehaviour
 				{
 					MasterAudio.soundPlayAtPosition("doorMetalClose", handleLeft.position, 1f, 0.01f);
 				}
+				dontPlayOwnSound = false;
 			}
 
 			if(doorLeftSide)

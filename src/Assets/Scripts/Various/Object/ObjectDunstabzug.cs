@@ -27,7 +27,7 @@ public class ObjectDunstabzug : MonoBehaviour
 		//Setting original status
 		lampeAn.SetActive(false);
 		lampeAus.SetActive(true);
-		schalter.transform.localEulerAngles = new Vector3(0f, -5f, 0f);
+		schalter.transform.localEulerAngles = new Vector3(0f, GameGlobals.statusDunstabzug && GameGlobals.electricalLightEnabled ? -5f : 5f, 0f);
 		if(GameGlobals.statusDunstabzug)
 		{
 			if(GameGlobals.electricalLightEnabled)

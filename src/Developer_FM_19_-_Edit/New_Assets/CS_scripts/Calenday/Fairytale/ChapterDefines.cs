@@ -466,7 +466,7 @@ public class ChapterDefines : MonoBehaviour
 		if(effectChildCryInsideEnabled == true || effectChildCryOutsideEnabled == true)
 		{
 			shockChildCry.minDelay = childCryMinTime;
-			shockChildCry.minDelay = childCryMaxTime;
+			shockChildCry.maxDelay = childCryMaxTime;
 		}
 		else Destroy(shockChildCry.gameObject);
 

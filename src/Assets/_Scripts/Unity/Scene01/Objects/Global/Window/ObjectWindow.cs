@@ -696,7 +696,7 @@ public class ObjectWindow : MonoBehaviour
 		else
 		{
 			windowOpenValue = (Mathf.Clamp(angleFensterfluegelLinks1, 0f, 75f) / 75f + Mathf.Clamp(angleFensterfluegelRechts1, 0f, 75f) / 75f +
-				Mathf.Clamp(angleFensterfluegelLinks2, 0f, 75f) / 75f + Mathf.Clamp(angleFensterfluegelRechts2, 0f, 75f) / 75f) / 2f;
+				Mathf.Clamp(angleFensterfluegelLinks2, 0f, 75f) / 75f + Mathf.Clamp(angleFensterfluegelRechts2, 0f, 75f) / 75f) / 4f;
 		}
 
 		//FENSTERLÄDEN

@@ -1,0 +1,118 @@
+// Tests of the chapter scripts Chapter07 .. Chapter20: chapter music, the level-end note's conditions, power failure,
+// locked windows, chicken and critters, and the fireplace endings.
+using UnityEngine;
+using Xunit;
+
+public class ChapterScriptTests
+{
+	// the chapter as ChapterController leaves it once its introduction is done
+	static ChapterDefines Chapter(int chapterIndex, System.Action<ChapterDefines> configure = null)
+	{
+		ScaresCTests.Play(chapterIndex, configure ?? (c => { }));
+		GameGlobals.chapterController.chapterInitDone = true;
+		Commands.Wait(Commands.FrameStep);
+		return GameGlobals.chapterDefines;
+	}
+
+	static GameObject Note()
+	{
+		return GameGlobals.chapterDefines.notizToFind[0];
+	}
+
+	[Fact]
+	public void APlainChapterPlaysItsMusicOnceItsIntroductionIsDone()
+	{
+		ChapterDefines chapter = Chapter(13);
+		Assert.IsType<Chapter14>(chapter);
+		Assert.True(chapter.chapterMusicControllerEnabled);
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(MasterAudio.musicIsAnyChanelPlaying());
+		Assert.Equal(0, chapter.currentTrack);
+	}
+
+	[Fact]
+	public void ChapterElevenShowsTheNoteOnlyOutsideTheRoomsWhereItWouldBeSeenAppearing()
+	{
+		ChapterDefines chapter = Chapter(10);
+		ScaresCTests.Room(4);
+		chapter.createLevelEndNotizNow = true;
+		Commands.Wait(0.2f);
+		Assert.False(Note().activeSelf);
+		ScaresCTests.Room(5);
+		Assert.True(Note().activeSelf);
+		Assert.False(chapter.createLevelEndNotizNow);
+	}
+
+	[Fact]
+	public void ChapterTwelveCutsThePowerDimsTheHouseAndShowsTheNoteOutsideTheFirstRooms()
+	{
+		ChapterDefines chapter = Chapter(11);
+		Assert.True(Game.WaitFor(() => GameGlobals.hudDisplay.questText == "ID_WIFE_48", 3f));
+		Assert.True(Game.Printed("[sound] ID_WIFE_48"));
+		Assert.False(GameGlobals.electricalLightEnabled);
+		Assert.Equal(0.6f, chapter.generalGIBrighness);
+		ScaresCTests.Room(2);
+		Commands.Wait(0.2f);
+		Assert.False(Note().activeSelf);
+		ScaresCTests.Room(5);
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(Note().activeSelf);
+	}
+
+	[Fact]
+	public void ChapterFifteenLocksTheWindowsAfterItsDelayOnceThePlayerLeavesBathAndGarage()
+	{
+		Chapter15 chapter = (Chapter15)Chapter(14, c => ((Chapter15)c).windowLockMinDelay = ((Chapter15)c).windowLockMaxDelay = 0.5f);
+		ShockPrisonedInHouse prison = GameObject.Find("ShockEffects/EffectPrisonedInHouse").GetComponent<ShockPrisonedInHouse>();
+		ScaresCTests.Room(6);
+		Commands.Wait(1f);
+		Assert.Equal(2, chapter.chapterMode);
+		Assert.False(prison.blockWindowsNow);
+		ScaresCTests.Room(1);
+		Assert.Equal(3, chapter.chapterMode);
+		Assert.True(prison.blockWindowsNow || prison.mode == 2);
+	}
+
+	[Fact]
+	public void ChapterSeventeensNoteStartsTheChickenAndReadingItStopsChickenAndCritters()
+	{
+		ChapterDefines chapter = Chapter(16, c => { c.effectChickenEnabled = true; c.effectCrittersEnabled = true; });
+		ShockChicken chicken = GameObject.Find("ShockEffects/EffectChicken").GetComponent<ShockChicken>();
+		chapter.createLevelEndNotizNow = true;
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(Note().activeSelf);
+		Assert.True(chicken.enableChicken);
+		GameGlobals.player.transform.position = Note().transform.position + new Vector3(0f, -1.5f, -1f);
+		Game.Use(Note().name);
+		Commands.Wait(Commands.FrameStep);
+		Assert.False(chicken.enableChicken);
+		Assert.Null(GameObject.Find("ShockEffects/EffectCritters"));
+	}
+
+	[Fact]
+	public void ChapterNineteenEndsWhenTheSpinningTopHasBurntTenSeconds()
+	{
+		ChapterDefines chapter = Chapter(18);
+		Assert.Equal("ID_WIFE_50", GameGlobals.hudDisplay.questText);
+		Assert.True(Game.Printed("[sound] ID_WIFE_50"));
+		ObjectKamin kamin = ((Chapter19)chapter).objectKamin;
+		kamin.kreiselImKamin = true;
+		kamin.fireIsOn = true;
+		Commands.Wait(9.5f);
+		Assert.False(chapter.chapterEndEnabled);
+		Assert.True(Game.WaitFor(() => chapter.chapterEndEnabled, 1f));
+	}
+
+	[Fact]
+	public void ChapterTwentyEndsWhenTheMusicBoxHasBurntTenSecondsInALitFire()
+	{
+		ChapterDefines chapter = Chapter(19);
+		ObjectKamin kamin = ((Chapter20)chapter).objectKamin;
+		kamin.spieluhrImKamin = true;
+		kamin.fireIsOn = false;
+		Commands.Wait(1f);
+		Assert.Equal(10f, ((Chapter20)chapter).burnDelay);
+		kamin.fireIsOn = true;
+		Assert.True(Game.WaitFor(() => chapter.chapterEndEnabled, 10.5f));
+	}
+}

@@ -1,0 +1,553 @@
+// Tests of the house's appliances, lights and clocks in the main scene (chapter 1): cooker, coffee machine, toaster,
+// fireplace, lamps and switches, candles, radio, tape deck, microwave, alarm clock and wall clock.
+using System.Reflection;
+using HighlightingSystem;
+using UnityEngine;
+using Xunit;
+
+public class HouseholdTests
+{
+	// the player in the kitchen (room 3, west of x = 0, where the kitchen's sounds are heard) or in the hall, away
+	// from the chapter's note at the start
+	static void InKitchen()
+	{
+		GameGlobals.player.transform.position = new Vector3(-2f, 0f, 0f);
+		Commands.Wait(Commands.FrameStep);
+	}
+
+	static void InHall()
+	{
+		GameGlobals.player.transform.position = new Vector3(5f, 0f, -5f);
+		Commands.Wait(Commands.FrameStep);
+	}
+
+	// about 1.2 m in front of the player's eyes
+	static Vector3 Front(float x = 0f)
+	{
+		return GameGlobals.player.transform.position + new Vector3(x, 1.6f, 1.2f);
+	}
+
+	// what a chapter end does: the next chapter's savegame written, the main scene loaded afresh from it
+	static void SaveAndReload()
+	{
+		GameGlobals.chapterIndex = 1;
+		Assert.Equal(0, Savegames.Save(1));
+		EngineHost.LoadScene(GameGlobals.LevelMainScene);
+		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
+	}
+
+	static GameObject Usable(GameObject go, bool collider = false)
+	{
+		go.AddComponent<HighlightableObject>();
+		if (collider)
+			go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	static bool Active(GameObject root, string path)
+	{
+		return root.transform.Find(path).gameObject.activeSelf;
+	}
+
+	static GameObject PlaceCooker()
+	{
+		string[] lamps = { "backofen", "herdplatte1", "herdplatte2", "herdplatte3", "herdplatte4" };
+		GameObject herd = Game.Place("Herd", Front(), "pizza_unfertig", "pizza_fertig", "pizza_verbrannt", "backofenLicht", "backofen_tuere/griff_backofen");
+		for (int i = 0; i < lamps.Length; i++)
+		{
+			Scenes.Make(lamps[i] + "_lampe_an", herd.transform);
+			Scenes.Make(lamps[i] + "_lampe_aus", herd.transform);
+			Usable(Scenes.Make("schalter_" + lamps[i], herd.transform)).transform.localPosition = new Vector3(-0.6f + 0.3f * i, 0f, 0f);
+		}
+		Usable(Scenes.Make("backblech", herd.transform), true).transform.localPosition = new Vector3(0f, -0.6f, 0f);
+		Usable(herd.transform.Find("backofen_tuere/griff_backofen").gameObject, true).transform.localPosition = new Vector3(0f, -0.3f, 0f);
+		herd.AddComponent<MIVEZOAudioSource>().soundFile = Resources.Load<AudioClip>("backofen");
+		herd.AddComponent<ObjectHerd>();
+		herd.SetActive(true);
+		return herd;
+	}
+
+	// the main scene's fireplace (built where the level's effects crowd the origin) in front of the player
+	static ObjectKamin AtFireplace()
+	{
+		InHall();
+		GameObject kamin = GameObject.Find("Kamin");
+		kamin.transform.position = Front();
+		return kamin.GetComponent<ObjectKamin>();
+	}
+
+	static ObjectElectricalLight PlaceLamp(int id)
+	{
+		GameObject lamp = Game.Place("Lamp", Front(0.5f) + Vector3.up, "lightsource", "lampe");
+		lamp.transform.Find("lightsource").gameObject.AddComponent<Light>();
+		ObjectElectricalLight script = lamp.AddComponent<ObjectElectricalLight>();
+		script.itemElectricLightID = id;
+		script.lightIntensity = 0.6f;
+		script.windows = new ObjectWindow[0];
+		script.lampOff = Resources.Load<GameObject>("lamp_off");
+		script.lampOn = Resources.Load<GameObject>("lamp_on");
+		script.lampDestroyed = Resources.Load<GameObject>("lamp_destroyed");
+		lamp.SetActive(true);
+		return script;
+	}
+
+	static GameObject PlaceSwitch(GameObject lamp)
+	{
+		GameObject wall = Usable(Game.Place("Lightswitch", Front(-0.5f)));
+		wall.AddComponent<ObjectLightswitch>().lampen = new[] { lamp };
+		wall.SetActive(true);
+		return wall;
+	}
+
+	static ObjectCandleHolder PlaceCandle(int id)
+	{
+		GameObject holder = Usable(Game.Place("Candle", Front(), "kerzenPos", "light"));
+		holder.transform.Find("light").gameObject.AddComponent<Light>();
+		ObjectCandleHolder candle = holder.AddComponent<ObjectCandleHolder>();
+		candle.itemCandleID = id;
+		// the candle's stages lit and out (kerzeAnStufe1 .. kerzeAusStufe5), each a prefab of that name
+		foreach (FieldInfo stage in typeof(ObjectCandleHolder).GetFields())
+			if (stage.FieldType == typeof(GameObject))
+				stage.SetValue(candle, Resources.Load<GameObject>(stage.Name));
+		holder.SetActive(true);
+		return candle;
+	}
+
+	// the egg Brown02 (item 40) as it lies in the house and as the microwave's prefab
+	static GameObject Egg(GameObject egg)
+	{
+		Usable(egg);
+		egg.AddComponent<ItemID>().itemID = 40;
+		egg.AddComponent<Egg>().eggtype = global::Egg.EggType.Brown02;
+		return egg;
+	}
+
+	static ObjectMikrowelle PlaceMicrowave()
+	{
+		GameObject microwave = Game.Place("Mikrowelle", Front(), "tuere", "eggPos", "hamsterExploded");
+		Usable(microwave.transform.Find("tuere").gameObject, true);
+		microwave.transform.Find("eggPos").localPosition = new Vector3(0.6f, 0f, 0.3f);
+		ObjectMikrowelle script = microwave.AddComponent<ObjectMikrowelle>();
+		script.runTime = 1f;
+		script.itemEgg = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+			script.itemEgg[i] = Resources.Load<GameObject>("item_egg_0" + (i + 1));
+		Egg(script.itemEgg[1]);
+		microwave.SetActive(true);
+		return script;
+	}
+
+	[Fact]
+	public void CookerSwitchesTheOvenOnAndBakesThePizzaOnTheTray()
+	{
+		Game.Play(0);
+		InKitchen();
+		GameObject herd = PlaceCooker();
+		Commands.Wait(Commands.FrameStep);
+
+		Game.Use("Herd/schalter_backofen");
+		Assert.True(GameGlobals.statusBackofen);
+		Assert.True(Active(herd, "backofen_lampe_an") && Active(herd, "backofenLicht"));
+		Assert.False(Active(herd, "backofen_lampe_aus"));
+		Assert.True(Game.Printed("[sound] herdSchalter"));
+
+		Game.Use("Herd/backofen_tuere/griff_backofen");
+		Assert.True(Game.WaitFor(() => herd.GetComponent<ObjectHerd>().mode == 2, 1f));
+		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Pizza);
+		Game.Use("Herd/backblech");
+		Assert.True(Active(herd, "pizza_unfertig"));
+		Assert.Equal(1, GameGlobals.pizzaBackofenStatus);
+		Assert.False(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Pizza]);
+
+		// done after 600 s in the oven, when the player is out of the kitchen
+		herd.GetComponent<ObjectHerd>().pizzaBakingTime = 599.9f;
+		GameGlobals.player.transform.position = new Vector3(2f, 0f, 0f);
+		Assert.True(Game.WaitFor(() => GameGlobals.pizzaBackofenStatus == 2, 1f));
+		Assert.True(Active(herd, "pizza_fertig"));
+		Assert.False(Active(herd, "pizza_unfertig"));
+	}
+
+	[Fact]
+	public void CookerLoadedWithAnUnbakedPizzaTakesNoSecondOne()
+	{
+		Game.Play(0);
+		GameGlobals.pizzaBackofenStatus = 1;
+		SaveAndReload();
+		InKitchen();
+		GameObject herd = PlaceCooker();
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(Active(herd, "pizza_unfertig"));
+
+		Game.Use("Herd/backofen_tuere/griff_backofen");
+		Assert.True(Game.WaitFor(() => herd.GetComponent<ObjectHerd>().mode == 2, 1f));
+		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Pizza);
+		Game.Use("Herd/backblech");
+		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Pizza]);
+	}
+
+	[Fact]
+	public void TenthCoffeeGivesTheAchievement()
+	{
+		Game.Play(0);
+		InKitchen();
+		GameObject machine = Usable(Game.Place("Kaffeemaschine", Front()), true);
+		machine.AddComponent<ObjectKaffeemaschine>();
+		machine.SetActive(true);
+		GameGlobals.numCoffeemachineUsage = 8;
+
+		Game.Use("Kaffeemaschine");
+		Assert.True(Game.Printed("[sound] kaffeemaschine"));
+		Assert.False(Game.Printed("[achievement]"));
+		Assert.True(Game.WaitFor(() => machine.GetComponent<BoxCollider>().enabled, 20f));
+		Game.Use("Kaffeemaschine");
+		Assert.Equal(10, GameGlobals.numCoffeemachineUsage);
+		Assert.True(Game.Printed("[achievement] ACH_0015_COFFEEJUNKIE"));
+	}
+
+	[Fact]
+	public void ToasterToastsAndIsReadyAgainAfterASecond()
+	{
+		Game.Play(0);
+		InKitchen();
+		GameObject toaster = Usable(Game.Place("Toaster", Front()), true);
+		toaster.AddComponent<ObjectToaster>();
+		toaster.SetActive(true);
+
+		Game.Use("Toaster");
+		Assert.True(Game.Printed("[sound] toaster"));
+		Assert.False(toaster.GetComponent<BoxCollider>().enabled);
+		Commands.Wait(1.3f);
+		Assert.True(toaster.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void WithoutPowerTheKitchenAppliancesStayDead()
+	{
+		Game.Play(0);
+		InKitchen();
+		GameObject machine = Usable(Game.Place("Kaffeemaschine", Front(-1.1f)), true);
+		machine.AddComponent<ObjectKaffeemaschine>();
+		machine.SetActive(true);
+		GameObject toaster = Usable(Game.Place("Toaster", Front(1.1f)), true);
+		toaster.AddComponent<ObjectToaster>();
+		toaster.SetActive(true);
+		GameGlobals.statusBackofen = true;
+		GameObject herd = PlaceCooker();
+		GameGlobals.statusMikrowelle = 1;
+		ObjectMikrowelle microwave = PlaceMicrowave();
+		microwave.transform.position = Front() + Vector3.up * 0.9f;
+		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Egg02Brown);
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(Active(herd, "backofen_lampe_an"));
+
+		GameGlobals.electricalLightEnabled = false;
+		Game.Use("Kaffeemaschine");
+		Game.Use("Toaster");
+		Assert.False(Game.Printed("[sound] kaffeemaschine") || Game.Printed("[sound] toaster"));
+		Assert.Equal(0, GameGlobals.numCoffeemachineUsage);
+		// the cooker's lamps go out, its switch stays on
+		Assert.False(Active(herd, "backofen_lampe_an") || Active(herd, "backofenLicht"));
+		Assert.True(GameGlobals.statusBackofen);
+		// the microwave's door shuts on the egg, but it does not run
+		Game.Use("Mikrowelle/tuere");
+		Game.Use("Mikrowelle/tuere");
+		Assert.True(Game.WaitFor(() => microwave.mode == 0, 1f));
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(0, microwave.mode);
+		Assert.Equal(2, GameGlobals.eggInMicrowave);
+	}
+
+	[Fact]
+	public void FireplaceIsLitWithAMatchAndPutOutByHandOrByTheWind()
+	{
+		Game.Play(0);
+		ObjectKamin kamin = AtFireplace();
+		GameGlobals.matches = 2;
+
+		Game.Use("Kamin/feuerholz");
+		Assert.True(kamin.fireIsOn && GameGlobals.kaminfeuerActive);
+		Assert.True(Active(kamin.gameObject, "light") && Active(kamin.gameObject, "fireParticles"));
+		Assert.Equal(1, GameGlobals.matches);
+		Assert.True(Game.Printed("[sound] matchIgnite"));
+
+		// the spinning top goes into the burning fire (chapter 19)
+		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Kreisel);
+		Game.Use("Kamin/feuerholz");
+		Assert.True(kamin.kreiselImKamin && kamin.fireIsOn && Active(kamin.gameObject, "kreisel"));
+
+		Game.Use("Kamin/feuerholz");
+		Assert.False(kamin.fireIsOn || GameGlobals.kaminfeuerActive || Active(kamin.gameObject, "light"));
+		Assert.True(Game.Printed("[sound] candleBlowout"));
+
+		// lit again, then a strong wind through the open windows
+		Game.Use("Kamin/feuerholz");
+		kamin.windows = new ObjectWindow[3];
+		for (int i = 0; i < 3; i++)
+		{
+			kamin.windows[i] = Game.Place("Window" + i, Vector3.zero).AddComponent<ObjectWindow>();
+			kamin.windows[i].windowOpenValue = 1f;
+		}
+		GameGlobals.weatherController.globalWindIntensity = 1f;
+		kamin.fireOutDelay = 0f;
+		Commands.Wait(Commands.FrameStep);
+		Assert.False(kamin.fireIsOn || Active(kamin.gameObject, "light"));
+		Assert.True(Game.Printed("[sound] windGust"));
+	}
+
+	[Fact]
+	public void FireplaceWithoutMatchesStaysOut()
+	{
+		Game.Play(0);
+		ObjectKamin kamin = AtFireplace();
+		GameGlobals.matches = 0;
+
+		Game.Use("Kamin/feuerholz");
+		Assert.Equal("ID_WIFE_05", GameGlobals.hudDisplay.questText);
+		Assert.False(kamin.fireIsOn || GameGlobals.kaminfeuerActive);
+	}
+
+	[Fact]
+	public void LightswitchTurnsItsLampOnAndOff()
+	{
+		Game.Play(0);
+		InHall();
+		ObjectElectricalLight lamp = PlaceLamp(5);
+		PlaceSwitch(lamp.gameObject);
+		Commands.Wait(Commands.FrameStep);
+		Light light = lamp.transform.Find("lightsource").GetComponent<Light>();
+		Assert.False(light.enabled);
+
+		Game.Use("Lightswitch");
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(ObjectElectricalLight.LightStatus.ON, lamp.lightStatus);
+		Assert.True(light.enabled);
+		Assert.Equal(0.6f, light.intensity, 3);
+		Assert.NotNull(lamp.transform.Find("lamp_on(Clone)"));
+		Assert.Equal(1, GameGlobals.electricLightStatus[5]);
+		Assert.True(Game.Printed("[sound] lightswitchOn"));
+
+		Game.Use("Lightswitch");
+		Commands.Wait(Commands.FrameStep);
+		Assert.False(light.enabled);
+		Assert.Equal(0, GameGlobals.electricLightStatus[5]);
+		Assert.True(Game.Printed("[sound] lightswitchOff"));
+	}
+
+	[Fact]
+	public void WithoutPowerLampsAreDeadAndTheSwitchClicksDead()
+	{
+		Game.Play(0);
+		InHall();
+		GameGlobals.electricalLightEnabled = false;
+		ObjectElectricalLight lamp = PlaceLamp(5);
+		PlaceSwitch(lamp.gameObject);
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(2, GameGlobals.electricLightStatus[5]);
+		Assert.NotNull(lamp.transform.Find("lamp_destroyed(Clone)"));
+
+		Game.Use("Lightswitch");
+		Assert.True(Game.Printed("[sound] lightswitchDeadOn"));
+		Assert.Equal(2, GameGlobals.electricLightStatus[5]);
+	}
+
+	[Fact]
+	public void CandleIsLitWithAMatchAndBlownOut()
+	{
+		Game.Play(0);
+		InHall();
+		ObjectCandleHolder candle = PlaceCandle(3);
+		GameGlobals.matches = 1;
+		Commands.Wait(Commands.FrameStep);
+
+		Game.Use("Candle");
+		Assert.Equal(ObjectCandleHolder.LightStatus.ON, candle.lightStatus);
+		Assert.True(GameGlobals.candleStatus[3] && Active(candle.gameObject, "light"));
+		Assert.NotNull(candle.transform.Find("kerzenPos/kerzeAnStufe1(Clone)"));
+		Assert.Equal(0, GameGlobals.matches);
+
+		Game.Use("Candle");
+		Assert.False(GameGlobals.candleStatus[3] || Active(candle.gameObject, "light"));
+		Assert.True(Game.Printed("[sound] candleBlowout"));
+	}
+
+	[Fact]
+	public void CandleNeedsAMatchAndABurntOutOneIsReplaced()
+	{
+		Game.Play(0);
+		InHall();
+		ObjectCandleHolder candle = PlaceCandle(3);
+		GameGlobals.matches = 0;
+		Commands.Wait(Commands.FrameStep);
+		Game.Use("Candle");
+		Assert.Equal("ID_WIFE_05", GameGlobals.hudDisplay.questText);
+		Assert.False(GameGlobals.candleStatus[3]);
+
+		candle.kerzenBrenndauer = 0f;
+		GameGlobals.candles = 1;
+		Game.Use("Candle");
+		Assert.Equal(1f, candle.kerzenBrenndauer);
+		Assert.Equal(0, GameGlobals.candles);
+		Assert.True(Game.Printed("[sound] placeCandle"));
+	}
+
+	[Fact]
+	public void RadioPlaysWhileOn()
+	{
+		Game.Play(0);
+		GameGlobals.player.transform.position = new Vector3(-4f, 0f, 6.8f);
+		ObjectRadio radio = GameObject.Find("Radio").GetComponent<ObjectRadio>();
+
+		Game.Use("Radio");
+		Assert.True(GameGlobals.radioActive && radio.mode == 1 && Active(radio.gameObject, "light"));
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(Game.Printed("[sound] atariOn") && Game.Printed("[sound] radio"));
+
+		Game.Use("Radio");
+		Assert.False(GameGlobals.radioActive || Active(radio.gameObject, "light"));
+		Assert.Equal(0, radio.mode);
+	}
+
+	[Fact]
+	public void TapedeckPlaysTheInsertedTape()
+	{
+		Game.Play(0);
+		GameGlobals.player.transform.position = new Vector3(-2f, 0f, 6.8f);
+		Tapedeck deck = GameGlobals.mainGame.objectTapedeck;
+		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Tape03Rock);
+
+		Game.Use("Tapedeck");
+		Assert.Equal(3, GameGlobals.tape);
+		Assert.False(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Tape03Rock]);
+		Game.Use("Tapedeck");
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(2, deck.mode);
+		Assert.True(GameGlobals.tapedeckActive && Game.Printed("[sound] tape03Rock"));
+
+		Game.Use("Tapedeck");
+		Assert.Equal(1, deck.mode);
+		Assert.False(GameGlobals.tapedeckActive);
+	}
+
+	[Fact]
+	public void WithoutPowerRadioAndTapedeckAreDead()
+	{
+		Game.Play(0);
+		GameGlobals.radioActive = true;
+		GameGlobals.tape = 1;
+		GameGlobals.tapedeckActive = true;
+		SaveAndReload();
+		Assert.Equal(2, GameGlobals.mainGame.objectTapedeck.mode);
+
+		GameGlobals.electricalLightEnabled = false;
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(-1, GameGlobals.mainGame.objectRadio.mode);
+		Assert.Equal(-1, GameGlobals.mainGame.objectTapedeck.mode);
+		Assert.False(GameGlobals.radioActive || GameGlobals.tapedeckActive);
+		Assert.False(Active(GameGlobals.mainGame.objectRadio.gameObject, "light"));
+	}
+
+	[Fact]
+	public void MicrowaveBurstsTheEggPutIn()
+	{
+		Game.Play(0);
+		InKitchen();
+		ObjectMikrowelle microwave = PlaceMicrowave();
+		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Egg02Brown);
+		Commands.Wait(Commands.FrameStep);
+
+		Game.Use("Mikrowelle/tuere");
+		Assert.True(Game.WaitFor(() => microwave.mode == 2, 1f));
+		Game.Use("Mikrowelle/tuere");
+		Assert.Equal(2, GameGlobals.eggInMicrowave);
+		Assert.Equal(1, microwave.eggPos.childCount);
+		Assert.False(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Egg02Brown]);
+
+		Game.Use("Mikrowelle/tuere");
+		Assert.True(Game.WaitFor(() => microwave.mode == 4, 1f));
+		Assert.True(Game.Printed("[sound] mikrowelleRun"));
+		Assert.True(Game.WaitFor(() => GameGlobals.explodedEggs == 1, 2f));
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(0, microwave.eggPos.childCount);
+		Assert.Equal(0, GameGlobals.eggInMicrowave);
+		Assert.True(GameGlobals.itemCollected[40]);
+		Assert.True(Game.Printed("[sound] eggExplosion"));
+	}
+
+	[Fact]
+	public void SavedLampCandleCookerFireRadioTapeAndMicrowaveComeBack()
+	{
+		Game.Play(0);
+		GameGlobals.electricLightStatus[5] = 1;
+		GameGlobals.candleStatus[3] = true;
+		GameGlobals.kerzenBrenndauer[3] = 0.6f;
+		GameGlobals.statusBackofen = true;
+		GameGlobals.kaminfeuerActive = true;
+		GameGlobals.radioActive = true;
+		GameGlobals.tape = 2;
+		GameGlobals.tapedeckActive = true;
+		GameGlobals.statusMikrowelle = 1;
+		GameGlobals.eggInMicrowave = 2;
+		SaveAndReload();
+
+		ObjectElectricalLight lamp = PlaceLamp(5);
+		ObjectCandleHolder candle = PlaceCandle(3);
+		GameObject herd = PlaceCooker();
+		ObjectKamin kamin = GameObject.Find("Kamin").GetComponent<ObjectKamin>();
+		ObjectMikrowelle microwave = PlaceMicrowave();
+		GameObject egg = Egg(Game.Place("Egg", Front(2f)));
+		egg.SetActive(true);
+		Commands.Wait(Commands.FrameStep);
+
+		Assert.True(lamp.transform.Find("lightsource").GetComponent<Light>().enabled);
+		Assert.NotNull(candle.transform.Find("kerzenPos/kerzeAnStufe2(Clone)"));
+		Assert.True(Active(herd, "backofen_lampe_an"));
+		Assert.True(kamin.fireIsOn && Active(kamin.gameObject, "light"));
+		Assert.True(GameGlobals.mainGame.objectRadio.mode == 1 && Active(GameGlobals.mainGame.objectRadio.gameObject, "light"));
+		Assert.Equal(2, GameGlobals.mainGame.objectTapedeck.mode);
+		Assert.Equal(2, microwave.mode);
+		Assert.Equal(microwave.eggPos, egg.transform.parent);
+	}
+
+	[Fact]
+	public void AlarmClockBlinksUntilThePowerFails()
+	{
+		Game.Play(0);
+		InHall();
+		GameObject wecker = Game.Place("Wecker", Front(), "light");
+		wecker.AddComponent<MeshRenderer>().materials = new[] { new Material(), new Material() };
+		Light light = wecker.transform.Find("light").gameObject.AddComponent<Light>();
+		wecker.AddComponent<ObjectWecker>();
+		wecker.SetActive(true);
+
+		float brightest = 0f, darkest = 1f;
+		for (int i = 0; i < 40; i++)
+		{
+			Commands.Wait(Commands.FrameStep);
+			brightest = Mathf.Max(brightest, light.intensity);
+			darkest = Mathf.Min(darkest, light.intensity);
+		}
+		Assert.Equal(1f, brightest);
+		Assert.Equal(0f, darkest);
+
+		GameGlobals.electricalLightEnabled = false;
+		Commands.Wait(1f);
+		Assert.False(light.gameObject.activeSelf);
+		Assert.Equal(Color.black, wecker.GetComponent<Renderer>().materials[1].GetColor("_Color"));
+	}
+
+	[Fact]
+	public void WallClockShowsTheGameTimeAndTicks()
+	{
+		Game.Play(0);
+		InHall();
+		GameObject clock = Game.Place("Wanduhr", Front(), "minutenzeiger", "stundenzeiger");
+		clock.AddComponent<Wanduhr>().roomID = GameGlobals.roomInfo.roomID;
+		clock.SetActive(true);
+
+		Commands.Wait(2.1f);
+		int hours = GameGlobals.gameTimeHours, minutes = GameGlobals.gameTimeMinutes;
+		Assert.Equal(0f, Mathf.DeltaAngle(6f * minutes, clock.transform.Find("minutenzeiger").localEulerAngles.z), 2);
+		Assert.Equal(0f, Mathf.DeltaAngle(30f * hours + 0.5f * minutes, clock.transform.Find("stundenzeiger").localEulerAngles.z), 2);
+		Assert.True(Game.Printed("[sound] wallclockTick") && Game.Printed("[sound] wallclockTock"));
+	}
+}

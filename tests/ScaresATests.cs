@@ -1,0 +1,512 @@
+using System;
+using HighlightingSystem;
+using UnityEngine;
+using Xunit;
+
+public class ScaresATests
+{
+	// the main scene at a chapter whose ChapterDefines has the given values (as its inspector would hold them)
+	static void Play(int chapterIndex, Action<ChapterDefines> values)
+	{
+		Game.Start(GameGlobals.LevelMainMenu);
+		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () =>
+		{
+			Scenes.BuildMainScene();
+			values(GameObject.Find("ChapterController/chapter_" + (chapterIndex + 1).ToString("00")).GetComponent<ChapterDefines>());
+		});
+		GameGlobals.chapterIndex = chapterIndex;
+		EngineHost.LoadScene(GameGlobals.LevelMainScene);
+		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
+	}
+
+	static T Effect<T>(string name) where T : Component
+	{
+		return GameObject.Find("ShockEffects/" + name).GetComponent<T>();
+	}
+
+	// the player's room as RoomInfo reports it
+	static void Room(int roomID)
+	{
+		GameGlobals.roomInfo.useStaticValues = true;
+		GameGlobals.roomInfo.staticRoomID = roomID;
+		Commands.Wait(Commands.FrameStep);
+	}
+
+	static Vector3 InFront(float up)
+	{
+		return GameGlobals.player.transform.position + GameGlobals.player.transform.forward * 1.2f + Vector3.up * up;
+	}
+
+	static bool Said(string textID)
+	{
+		return GameGlobals.hudDisplay.questText == Localization.Get(textID) || GameGlobals.hudDisplay.questText == Localization.Get(textID, true);
+	}
+
+	static GameObject Active(GameObject go)
+	{
+		go.SetActive(true);
+		return go;
+	}
+
+	[Fact]
+	public void ThePliersRepairThePhoneAndThePoliceCallEndsInTheNote()
+	{
+		Play(1, d => d.effectTelefonPolizeiEnabled = true);
+		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
+		phone.telefon.transform.position = InFront(1.2f);
+		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
+		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Zange);
+		GameGlobals.inventoryController.selectedInventoryIcon = InventoryController.InventoryIcon.Zange;
+		Game.Use("telefon");
+		Assert.True(Game.Printed("[sound] phoneRepair"));
+		Assert.True(Game.WaitFor(() => phone.mode == 3, 10f));
+		Assert.True(phone.transform.Find("kabel_heil").gameObject.activeSelf);
+		Game.Use("telefon");
+		Assert.True(Game.Printed("[sound] phoneDial"));
+		Assert.True(GameGlobals.playerDisabled);
+		Assert.True(Game.WaitFor(() => Said("ID_POLICE_01"), 5f));
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 60f));
+		Assert.False(GameGlobals.playerDisabled);
+	}
+
+	[Fact]
+	public void WithoutThePliersThePhoneStaysBroken()
+	{
+		Play(1, d => { });
+		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
+		phone.telefon.transform.position = InFront(1.2f);
+		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
+		GameGlobals.inventoryController.selectedInventoryIcon = InventoryController.InventoryIcon.NONE;
+		Commands.Wait(0.1f);
+		Game.Use("telefon");
+		Assert.True(Said("ID_WIFE_41"));
+		Assert.Equal(0, phone.mode);
+		Assert.True(phone.transform.Find("kabel_los").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheHusbandCallsOnTheAnsweringMachineAndPutsThePlayerUnderPressure()
+	{
+		Play(1, d => { d.effectAnrufbeantworterEhemannEnabled = true; d.anrufbeantworterMinDelay = d.anrufbeantworterMaxDelay = 0.1f; });
+		ShockAnrufbeantworter machine = Effect<ShockAnrufbeantworter>("EffectAnrufbeantworter");
+		Room(8);
+		Assert.True(Game.WaitFor(() => machine.mode == 2, 1f));
+		GameGlobals.player.transform.position = Vector3.zero;
+		Room(7);
+		Assert.True(Game.WaitFor(() => Said("ID_HUSBAND_CALL_01"), 5f));
+		Assert.True(GameGlobals.playerUnderPressure && GameGlobals.playerCantMove);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 60f));
+		Assert.False(GameGlobals.playerUnderPressure || GameGlobals.playerCantMove);
+	}
+
+	[Fact]
+	public void ThePowerFailureRemovesTheAnsweringMachine()
+	{
+		Play(1, d => { d.electricityEnabled = false; d.effectAnrufbeantworterEhemannEnabled = true; });
+		Assert.Null(GameObject.Find("ShockEffects/EffectAnrufbeantworter"));
+	}
+
+	// the hamster vanishes from its cage and turns up burst in the microwave
+	static ShockHamster HamsterToKill()
+	{
+		Play(1, d => { d.effectHamsterKillEnabled = true; d.hamsterKillMinDelay = d.hamsterKillMaxDelay = 60f; });
+		ShockHamster hamster = Effect<ShockHamster>("EffectHamster");
+		hamster.delayKill = 0.1f;
+		GameObject microwave = Game.Place("Mikrowelle", InFront(1.2f) + Vector3.right * 0.5f, "eggPos", "tuere", "hamsterExploded");
+		microwave.transform.Find("tuere").gameObject.AddComponent<HighlightableObject>();
+		microwave.transform.Find("tuere").gameObject.AddComponent<BoxCollider>();
+		hamster.mikrowelle = microwave.AddComponent<ObjectMikrowelle>();
+		hamster.mikrowelle.runTime = 0.5f;
+		Active(microwave);
+		return hamster;
+	}
+
+	[Fact]
+	public void TheHamsterVanishesAndIsFoundBurstInTheMicrowave()
+	{
+		ShockHamster hamster = HamsterToKill();
+		Room(1);
+		Assert.True(Game.WaitFor(() => hamster.mode == 11, 1f));
+		Assert.False(hamster.transform.Find("hamster").gameObject.activeSelf);
+		Room(14);
+		hamster.kaefigTuere.parent.position = GameGlobals.player.transform.position + GameGlobals.player.transform.forward + Vector3.up * 0.8f;
+		Commands.Run("look kaefig");
+		Assert.True(Game.WaitFor(() => Said("ID_WIFE_24"), 3f));
+		Assert.True(Game.WaitFor(() => hamster.mikrowelle.hamsterExplosionDone, 3f));
+		Assert.True(Game.Printed("[sound] hamsterExplosion"));
+		Game.Use("Mikrowelle/tuere");
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 5f));
+		Assert.True(Said("ID_WIFE_22"));
+		Assert.True(hamster.transform.Find("hamster").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheHamsterStaysWhileThePlayerIsInItsRoom()
+	{
+		ShockHamster hamster = HamsterToKill();
+		Room(14);
+		Commands.Wait(0.5f);
+		Assert.Equal(10, hamster.mode);
+		Assert.True(hamster.transform.Find("hamster").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheToyCubesRearrangeWhileThePlayerIsAway()
+	{
+		Play(1, d => { d.effectToyCubesEnabled = true; d.toyCubesMinDelay = d.toyCubesMaxDelay = 0.5f; });
+		ShockToyCubes cubes = Effect<ShockToyCubes>("EffectToyCubes");
+		Room(14);
+		int group = GameGlobals.currentActiveToyCubeGroup;
+		Commands.Wait(1f);
+		Assert.True(cubes.cubeGroups[group].activeSelf);
+		Room(1);
+		Assert.True(Game.WaitFor(() => cubes.cubeGroups[1 - group].activeSelf && !cubes.cubeGroups[group].activeSelf, 1f));
+		Assert.Equal(1 - group, GameGlobals.currentActiveToyCubeGroup);
+	}
+
+	[Fact]
+	public void TheToyTrainOpensTheDoorsLaysItsTrackAndRidesAtThePlayer()
+	{
+		Play(1, d => { d.effectToyTrainEnabled = true; d.toyTrainMinDelay = d.toyTrainMaxDelay = 60f; });
+		ShockToyTrain train = Effect<ShockToyTrain>("EffectToyTrain");
+		GameGlobals.player.transform.position = new Vector3(2f, 0f, 0f);
+		train.delay = 0.1f;
+		Commands.Wait(1f);
+		Assert.Equal(1, train.mode);
+		GameGlobals.player.transform.position = Vector3.zero;
+		Assert.True(Game.WaitFor(() => train.mode == 5, 6f));
+		Assert.True(GameGlobals.playerDisabled && GameGlobals.playerUnderPressure);
+		Assert.True(train.door1.doorMode != 0 && train.door2.doorMode != 0 && train.door3.doorMode != 0);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 3f));
+		Assert.True(train.partList[1].activeSelf);
+		Assert.True(Game.Printed("[sound] toyTrainAppear") && Game.Printed("[sound] shock_instant_04"));
+		Assert.False(GameGlobals.playerDisabled);
+		Assert.False(train.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheCymbalMonkeyPlaysAndLaughs()
+	{
+		Game.Play(1);
+		GameObject monkey = Game.Place("Monkey", InFront(1f));
+		monkey.AddComponent<Animation>();
+		monkey.AddComponent<ToyTrainMonkey>();
+		Active(monkey);
+		Commands.Wait(0.2f);
+		Assert.True(monkey.GetComponent<Animation>().IsPlaying("cymbals"));
+		Assert.True(Game.Printed("[sound] monkeyCymbals"));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] monkeyLaugh"), 3f));
+	}
+
+	[Fact]
+	public void ATapStartsDripping()
+	{
+		Play(1, d => { d.effectWasserhahnTropftEnabled = true; d.wasserhahnMinTime = d.wasserhahnMaxTime = 0.5f; });
+		GameObject tap = Game.Place("Waschbecken", InFront(1f), "particlesWasserhahn", "wasserhahn_01", "wasserhahn_02");
+		foreach (string lever in new[] { "wasserhahn_01", "wasserhahn_02" })
+		{
+			tap.transform.Find(lever).gameObject.AddComponent<HighlightableObject>();
+			tap.transform.Find(lever).gameObject.AddComponent<BoxCollider>();
+		}
+		tap.AddComponent<MIVEZOAudioSource>();
+		ObjectWasserhahn wasserhahn = tap.AddComponent<ObjectWasserhahn>();
+		wasserhahn.waschbeckenType = ObjectWasserhahn.WaschbeckenType.BAD_OBEN;
+		Active(tap);
+		Effect<ShockWasserhahnTropfen>("EffectWasserhahnTropft").wasserhaehne = new[] { wasserhahn };
+		Assert.True(Game.WaitFor(() => wasserhahn.doDripping, 1f));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] wasserhahnTropft"), 4f));
+	}
+
+	static ShockWindGust WindGust(bool useStartingTime)
+	{
+		Game.Play(1);
+		GameObject go = Game.Place("WindGust", Vector3.zero);
+		ShockWindGust gust = go.AddComponent<ShockWindGust>();
+		gust.useStartingTime = useStartingTime;
+		gust.startTimeHours = 16;
+		gust.startTimeMinutes = 30;
+		Active(go);
+		Commands.Wait(Commands.FrameStep);
+		gust.delay = 0.1f;
+		return gust;
+	}
+
+	[Fact]
+	public void AWindGustBlowsThroughThePlayersRoom()
+	{
+		WindGust(false);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] windGust"), 1f));
+	}
+
+	[Fact]
+	public void TheWindGustWaitsForItsStartingTime()
+	{
+		ShockWindGust gust = WindGust(true);
+		GameGlobals.gameTimeHours = 16;
+		GameGlobals.gameTimeMinutes = 0;
+		Commands.Wait(0.5f);
+		Assert.Equal(0, gust.mode);
+		Assert.False(Game.Printed("[sound] windGust"));
+		GameGlobals.gameTimeHours = 17;
+		GameGlobals.gameTimeMinutes = 10;
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(1, gust.mode);
+	}
+
+	// a small window with the sash and shutters ObjectWindow finds, in the given room
+	static ObjectWindow Window(int roomID)
+	{
+		GameObject go = Game.Place("Fenster", InFront(1f), "fensterfluegel_links/griff", "fensterladen_links", "fensterladen_rechts");
+		go.transform.Find("fensterfluegel_links/griff").gameObject.AddComponent<HighlightableObject>();
+		ObjectWindow window = go.AddComponent<ObjectWindow>();
+		window.itemWindowID = 0;
+		window.roomID = roomID;
+		Active(go);
+		return window;
+	}
+
+	[Fact]
+	public void AWindowInThePlayersRoomSlamsOpen()
+	{
+		Play(1, d => { d.effectWindowSlamEnabled = true; d.windowSlamMinDelay = d.windowSlamMaxDelay = 0.3f; });
+		Room(1);
+		ShockWindowSlam slam = Effect<ShockWindowSlam>("EffectWindowSlam");
+		slam.windows = new[] { Window(3) };
+		Commands.Wait(1f);
+		Assert.False(Game.Printed("[sound] windowSlamOpen"));
+		slam.windows = new[] { Window(1) };
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] windowSlamOpen"), 1f));
+		Assert.Equal(ObjectWindow.WINDOW_MODE.WINDOW_SLAM_OPEN, slam.windows[0].windowModeLeft1);
+	}
+
+	[Fact]
+	public void ACarPassesByOutside()
+	{
+		Play(1, d => { d.soundCarPassbyMinTime = 0.1f; d.soundCarPassbyMaxTime = 0.2f; });
+		Assert.True(Game.WaitFor(() => Game.lines.Exists(l => l.StartsWith("[sound] sound")), 1f));
+	}
+
+	[Fact]
+	public void TheChurchBellRings()
+	{
+		Game.Play(1);
+		Room(0);
+		Effect<SoundChurchbells>("SoundChurchBells").delay = 0.1f;
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] churchbell"), 1f));
+	}
+
+	[Fact]
+	public void TheGrassRustles()
+	{
+		Play(1, d => { d.soundGrassMoveMinTime = 0.1f; d.soundGrassMoveMaxTime = 0.2f; });
+		Room(0);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] foliageMove"), 1f));
+	}
+
+	[Fact]
+	public void TheHamsterSqueaks()
+	{
+		Game.Play(1);
+		GameObject go = Active(Game.Place("Hamster", InFront(1f)));
+		SoundHamsterSqweese squeak = go.AddComponent<SoundHamsterSqweese>();
+		Commands.Wait(Commands.FrameStep);
+		squeak.delay = 0.1f;
+		Room(14);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] ratSqueak"), 1f));
+	}
+
+	[Fact]
+	public void AnOwlCalls()
+	{
+		Play(1, d => { d.soundOwlMinTime = 0.1f; d.soundOwlMaxTime = 0.2f; });
+		Room(0);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] owl"), 1f));
+	}
+
+	[Fact]
+	public void TheHouseRumblesWithTheAllowedNoiseAndReportsTheScare()
+	{
+		Play(1, d =>
+		{
+			d.effectRumbleInTheHouseEnabled = true;
+			d.rumbleInTheHouseRumble1Allowed = d.rumbleInTheHouseRumble2Allowed = d.rumbleInTheHouseRattleAllowed = false;
+			d.rumbleInTheHouseSqueakAllowed = d.rumbleInTheHouseTockAllowed = d.rumbleInTheHouseWinchAllowed = false;
+		});
+		Effect<RandomSoundRumbleInTheHouse>("EffectRumbleInTheHouse").delay = 0.1f;
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] randomNoiseCreak"), 1f));
+		Assert.False(Game.Printed("[sound] rumble"));
+		Assert.True(GameGlobals.scareDetection.isBusy);
+	}
+
+	static GameObject Balloon(params string[] children)
+	{
+		GameObject go = Game.Place("Ballon", InFront(1f), children);
+		go.AddComponent<MeshRenderer>();
+		go.AddComponent<LODDynamics>();
+		return go;
+	}
+
+	[Fact]
+	public void ABalloonInflatesNearThePlayerAndPops()
+	{
+		Game.Play(1);
+		GameObject go = Balloon();
+		ShockBallon balloon = go.AddComponent<ShockBallon>();
+		balloon.inflateOnTime = balloon.explodeOnTime = balloon.doScareSound = true;
+		balloon.explodeEffect = Resources.Load<GameObject>("balloon_explosion");
+		Active(go);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] balloon_inflate"), 5f));
+		Assert.True(Game.WaitFor(() => balloon.mode == 2, 4f));
+		balloon.delay = 0.1f;
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] balloon_pop"), 1f));
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+		Assert.False(go.GetComponent<Renderer>().enabled);
+		Assert.True(Game.WaitFor(() => go == null, 4f));
+	}
+
+	static ShockBallonSchnur BalloonOnAString(Vector3 position)
+	{
+		Game.Play(1);
+		GameObject go = Balloon("ballon");
+		go.transform.position = position;
+		ShockBallonSchnur balloon = go.AddComponent<ShockBallonSchnur>();
+		balloon.explodeOnTime = true;
+		balloon.delay = 0.2f;
+		balloon.explodeEffect = Resources.Load<GameObject>("balloon_explosion");
+		Active(go);
+		return balloon;
+	}
+
+	[Fact]
+	public void ABalloonOnAStringPopsNearThePlayer()
+	{
+		ShockBallonSchnur balloon = BalloonOnAString(InFront(1f));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] balloon_pop"), 1f));
+		Assert.Equal(1, balloon.mode);
+		Assert.Null(balloon.transform.Find("ballon"));
+	}
+
+	[Fact]
+	public void ABalloonOnAStringWaitsForThePlayerToComeNear()
+	{
+		ShockBallonSchnur balloon = BalloonOnAString(new Vector3(8f, 1f, 0f));
+		Commands.Wait(1f);
+		Assert.Equal(0, balloon.mode);
+		GameGlobals.player.transform.position = new Vector3(7f, 0f, 0f);
+		Assert.True(Game.WaitFor(() => balloon.mode == 1, 5f));
+	}
+
+	// bats or ravens: each flies from its place to its destPos
+	static GameObject Flock(string name, Vector3 position)
+	{
+		GameObject go = Game.Place(name, position, "bird/destPos");
+		go.transform.Find("bird").gameObject.AddComponent<Animation>();
+		go.transform.Find("bird/destPos").position = position + new Vector3(0f, 5f, 20f);
+		return go;
+	}
+
+	[Fact]
+	public void BatsTakeOffWhenThePlayerComesNear()
+	{
+		Game.Play(1);
+		GameObject go = Flock("Bats", new Vector3(2f, 1f, 8f));
+		ShockBatStart bats = go.AddComponent<ShockBatStart>();
+		Active(go);
+		Commands.Wait(0.5f);
+		Assert.Equal(0, bats.mode);
+		GameGlobals.player.transform.position = new Vector3(2f, 0f, 6f);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] owlWingFlap"), 1f));
+		Assert.True(Game.Printed("[sound] shock_subtle_0"));
+		Assert.True(GameGlobals.scareDetection.isBusy);
+		Assert.True(Game.WaitFor(() => bats.mode == -1, 10f));
+		Assert.Null(go.transform.Find("bird"));
+	}
+
+	[Fact]
+	public void RavensTakeOffWhenTriggered()
+	{
+		Game.Play(1);
+		GameObject go = Flock("Ravens", new Vector3(2f, 1f, 30f));
+		ShockRavenStart ravens = go.AddComponent<ShockRavenStart>();
+		Active(go);
+		ravens.triggerNow = true;
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] crowsTakeoff"), 1f));
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+		Assert.True(Game.WaitFor(() => ravens.mode == -1, 10f));
+	}
+
+	[Fact]
+	public void APaintingChangesOnlyBehindThePlayer()
+	{
+		Game.Play(1);
+		GameObject go = Game.Place("Paintings", Vector3.zero, "painting/var1", "painting/var2");
+		go.transform.Find("painting").position = InFront(1f);
+		ShockPaintingsXChange paintings = go.AddComponent<ShockPaintingsXChange>();
+		paintings.minDelay = paintings.maxDelay = 0.3f;
+		Active(go);
+		Commands.Wait(1f);
+		Assert.True(go.transform.Find("painting/var1").gameObject.activeSelf);
+		go.transform.Find("painting").position = GameGlobals.player.transform.position - GameGlobals.player.transform.forward * 2f;
+		Assert.True(Game.WaitFor(() => go.transform.Find("painting/var2").gameObject.activeSelf, 1f));
+		Assert.False(go.transform.Find("painting/var1").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ThePhoneRingsAndScaresAPlayerNearIt()
+	{
+		Play(1, d => { d.effectPhoneRingEnabled = true; d.phoneRingMinDelay = d.phoneRingMaxDelay = 0.3f; });
+		ShockPhoneRing ring = Effect<ShockPhoneRing>("EffectPhoneRing");
+		Room(ring.roomID + 1);
+		Commands.Wait(0.5f);
+		Assert.False(GameGlobals.scareDetection.isBusy);
+		Room(ring.roomID);
+		GameGlobals.player.transform.position = ring.phone.transform.position;
+		Assert.True(Game.WaitFor(() => GameGlobals.scareDetection.isBusy, 1f));
+		Assert.True(Game.Printed("[sound] phoneRing") && GameGlobals.hudDisplay.showScreenFlash);
+	}
+
+	[Fact]
+	public void ThePianoStrikesOnceWhenThePlayerIsInItsRoom()
+	{
+		Play(1, d => { d.effectPianoEnabled = true; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
+		ShockPianoDing piano = Effect<ShockPianoDing>("EffectPianoDing");
+		Room(piano.roomID + 1);
+		Commands.Wait(5f);
+		Assert.Equal(1, piano.mode);
+		Room(piano.roomID);
+		Assert.True(Game.WaitFor(() => piano.mode == -1, 5f));
+		Assert.True(Game.Printed("[sound] shockPiano") && GameGlobals.scareDetection.isBusy);
+	}
+
+	[Fact]
+	public void TheSoftPianoHitDoesNotScare()
+	{
+		Play(1, d => { d.effectPianoEnabled = true; d.effectPianoHardEnabled = false; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
+		Room(Effect<ShockPianoDing>("EffectPianoDing").roomID);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shockPianoHit"), 5f));
+		Assert.False(GameGlobals.scareDetection.isBusy);
+	}
+
+	[Fact]
+	public void InChapterFifteenTheWindowsAreBoardedUpAndTheNoteAppears()
+	{
+		Play(14, d =>
+		{
+			Chapter15 chapter = (Chapter15)d;
+			chapter.windowLockMinDelay = chapter.windowLockMaxDelay = 0.1f;
+			d.prisonStateLockInThisChapter = true;
+			d.minDelayToLockWindowsAfterClose = d.maxDelayToLockWindowsAfterClose = 0.1f;
+		});
+		ShockPrisonedInHouse prison = Effect<ShockPrisonedInHouse>("EffectPrisonedInHouse");
+		Room(6);
+		Commands.Wait(1f);
+		Assert.Equal(1, prison.mode);
+		Room(1);
+		Assert.True(Game.WaitFor(() => prison.mode == 4, 20f));
+		Assert.True(GameGlobals.playerUnderPressure);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.notizToFind[0].activeSelf, 12f));
+		Assert.True(prison.transform.Find("brett_00").gameObject.activeSelf);
+		Assert.True(Game.Printed("[sound] windowBretter"));
+		Assert.False(GameGlobals.playerUnderPressure);
+	}
+}

@@ -1,0 +1,496 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class ScaresBTests
+{
+	// the main scene at chapter 1 whose ChapterDefines (and house objects) have the given values, as the inspector would hold them
+	static void Play(Action<ChapterDefines> values)
+	{
+		Game.Start(GameGlobals.LevelMainMenu);
+		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () =>
+		{
+			Scenes.BuildMainScene();
+			values(GameObject.Find("ChapterController/chapter_01").GetComponent<ChapterDefines>());
+		});
+		GameGlobals.chapterIndex = 0;
+		EngineHost.LoadScene(GameGlobals.LevelMainScene);
+		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
+	}
+
+	// ShockEffects' child at that path, active or not
+	static GameObject Child(string path)
+	{
+		return GameObject.Find("ShockEffects").transform.Find(path).gameObject;
+	}
+
+	static T Effect<T>(string path) where T : Component
+	{
+		return Child(path).GetComponent<T>();
+	}
+
+	// the player's room as RoomInfo's static values give it (also while the scene is built)
+	static RoomInfo StaticRoom(int roomID)
+	{
+		RoomInfo roomInfo = GameObject.Find("Main").GetComponent<RoomInfo>();
+		roomInfo.useStaticValues = true;
+		roomInfo.staticRoomID = roomID;
+		return roomInfo;
+	}
+
+	static void Room(int roomID)
+	{
+		StaticRoom(roomID);
+		Commands.Wait(Commands.FrameStep);
+	}
+
+	// a spot on the camera's line of sight (negative: behind the player)
+	static Vector3 Ahead(float metres)
+	{
+		return Camera.main.transform.position + Camera.main.transform.forward * metres;
+	}
+
+	// sounds played in a room are heard in the player's room through a direct connection, as the level's rooms have
+	static void Connect(int room, int playerRoom)
+	{
+		GameObject.Find("MasterAudio/RoomCullingSystem/roomID_" + room.ToString("000")).GetComponent<RoomAudioDefinition>().roomConnection =
+			new[] { new RoomAudioDefinition.RoomConnection { connectedRoom = playerRoom, connectionType = RoomAudioDefinition.ConnectionType.DIRECT } };
+	}
+
+	static bool Waits(Func<bool> fired)
+	{
+		Commands.Wait(0.5f);
+		return !fired();
+	}
+
+	[Fact]
+	public void PsstIsWhisperedOnceTheDelayIsOverWhilePlaying()
+	{
+		Play(d => { d.effectPsstEnabled = true; d.psstMinDelay = d.psstMaxDelay = 0.3f; });
+		Commands.Run("press Escape");
+		Assert.True(Waits(() => Game.Printed("[sound] psst")));
+		Commands.Run("press Escape");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] psst"), 2f));
+	}
+
+	static ShockRatRun Rats(Vector3 position)
+	{
+		GameObject go = Game.Place("ratRun", position, "rat/pos_01", "rat/pos_02", "rat/pos_03", "rat/pos_04");
+		for (int i = 1; i <= 4; i++)
+			go.transform.Find("rat/pos_0" + i).localPosition = new Vector3(i * 1.5f, 0f, 0f);
+		go.transform.Find("rat").gameObject.AddComponent<Animation>();
+		return go.AddComponent<ShockRatRun>();
+	}
+
+	[Fact]
+	public void RatsRunAlongTheirWaypointsWhenThePlayerComesNear()
+	{
+		Play(d => { });
+		ShockRatRun rats = Rats(GameGlobals.player.transform.position + new Vector3(0f, 0f, 5f));
+		rats.gameObject.SetActive(true);
+		Assert.True(Waits(() => rats.mode != 0));
+		GameGlobals.player.transform.position += new Vector3(0f, 0f, 3f);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_subtle_0") && Game.Printed("[sound] ratSqueak"), 2f));
+		Assert.True(GameGlobals.scareDetection.isBusy);
+		Assert.True(Game.WaitFor(() => rats.mode == -1 && rats.transform.childCount == 0, 5f));
+	}
+
+	[Fact]
+	public void RatsWaitingForADoorRunWhenItOpens()
+	{
+		Play(d => { });
+		ShockRatRun rats = Rats(GameGlobals.player.transform.position);
+		rats.useTriggerZone = false;
+		rats.useDoorTrigger = true;
+		rats.door = Game.Place("door", Vector3.zero).AddComponent<ObjectDoor>();
+		rats.gameObject.SetActive(true);
+		Assert.True(Waits(() => rats.mode != 0));
+		rats.door.doorIsOpening = true;
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_riser_05"), 1f));
+	}
+
+	[Fact]
+	public void TheRockingChairSwingsWithCreaksAndComesToRest()
+	{
+		Play(d =>
+		{
+			d.effectSchaukelstuhlEnabled = true;
+			d.schaukelstuhlMinDelay = d.schaukelstuhlMaxDelay = 0.2f;
+			GameObject.Find("ShockEffects/EffectSchaukelstuhl").GetComponent<ShockSchaukelstuhl>().maxSwings = 1;
+			StaticRoom(0);
+		});
+		ShockSchaukelstuhl chair = Effect<ShockSchaukelstuhl>("EffectSchaukelstuhl");
+		Assert.True(Game.WaitFor(() => chair.schaukelstuhl.localEulerAngles.x > 5f, 4f));
+		Assert.True(Game.Printed("[sound] swingForth"));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] swingBack") && chair.mode == 3, 3f));
+		Assert.True(Game.WaitFor(() => chair.mode == 0, 1f));
+		Assert.Equal(0f, chair.schaukelstuhl.localEulerAngles.x);
+		Assert.True(chair.delay > 0.1f);
+	}
+
+	[Fact]
+	public void ShoePrintsAppearInTheirRoomsAndAskForTheNote()
+	{
+		Play(d => { d.effectSchuhspurEnabled = true; d.schuhspurMinDelay = d.schuhspurMaxDelay = 0.2f; });
+		GameObject shoes = Child("EffectSchuhspur/schuhe");
+		Assert.True(Waits(() => shoes.activeSelf));
+		Room(RoomInfo.Room.BADEZIMMER);
+		Commands.Wait(0.1f);
+		Assert.True(shoes.activeSelf);
+		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
+	}
+
+	static ShockBlockPlayer Block(Vector3 position)
+	{
+		ShockBlockPlayer block = Game.Place("blockPlayer", position).AddComponent<ShockBlockPlayer>();
+		block.distance = 2f;
+		return block;
+	}
+
+	[Fact]
+	public void ThePlayerIsHeldUnderPressureNearTheSpotThenReleasedWithAShock()
+	{
+		Play(d => { });
+		ShockBlockPlayer block = Block(GameGlobals.player.transform.position + new Vector3(0f, 0f, 3f));
+		block.gameObject.SetActive(true);
+		Assert.True(Waits(() => GameGlobals.playerCantMove));
+		GameGlobals.player.transform.position += new Vector3(0f, 0f, 2f);
+		Assert.True(Game.WaitFor(() => GameGlobals.playerCantMove && GameGlobals.playerUnderPressure, 1f));
+		Assert.True(Game.Printed("[sound] shock_subtle_06"));
+		Assert.True(Game.WaitFor(() => !GameGlobals.playerCantMove, 3f));
+		Assert.True(Game.Printed("[sound] shock_instant_12"));
+		Assert.False(GameGlobals.playerUnderPressure);
+	}
+
+	[Fact]
+	public void ABlockTiedToARoomIgnoresThePlayerInAnother()
+	{
+		Play(d => { });
+		ShockBlockPlayer block = Block(GameGlobals.player.transform.position);
+		block.useRoomID = true;
+		block.roomID = RoomInfo.Room.KUECHE;
+		block.gameObject.SetActive(true);
+		Assert.True(Waits(() => GameGlobals.playerCantMove));
+	}
+
+	[Fact]
+	public void TheBookPileAppearsUnseenAndBurstsWhenThePlayerComesNear()
+	{
+		Play(d => { d.effectBuecherstapel = true; d.buecherstapelMinDelay = d.buecherstapelMaxDelay = 0.2f; StaticRoom(8).roomlist_08 = new[] { 8 }; });
+		GameObject pile = Child("EffectBuecherstapel/stapelExplode");
+		Assert.True(Waits(() => pile.activeSelf));
+		Room(1);
+		Assert.True(pile.activeSelf);
+		Room(8);
+		GameGlobals.player.transform.position = pile.transform.position + new Vector3(1f, 0f, 0f);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_09"), 1f));
+		Assert.False(pile.transform.Find("buch_00").GetComponent<Rigidbody>().isKinematic);
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+	}
+
+	[Fact]
+	public void TheChapterEnablesOnlyTheBustEffectsItNames()
+	{
+		Play(d => d.effectBuestenAugenEnabled = true);
+		ShockBuesten busts = Effect<ShockBuesten>("EffectBuesten");
+		Assert.True(busts.buestenAugen[0].enabled);
+		Assert.False(busts.buestenMove[0].enabled);
+		Assert.False(busts.buestenRise[0].enabled);
+	}
+
+	[Fact]
+	public void TheBustsEyesTurnWithAGrindWhileThePlayerIsInItsRoom()
+	{
+		Play(d => d.effectBuestenAugenEnabled = true);
+		ShockBuestenAugen eyes = Effect<ShockBuesten>("EffectBuesten").buestenAugen[0];
+		eyes.delay = 0.2f;
+		Assert.True(Waits(() => eyes.mode != 1));
+		Room(eyes.roomID);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] statueMove") && GameGlobals.scareDetection.isBusy, 1f));
+		Assert.True(Game.WaitFor(() => eyes.mode == 3, 2f));
+		Assert.InRange(eyes.augeLinks.localEulerAngles.y, 14f, 15f);
+	}
+
+	[Fact]
+	public void TheBustsEyesStartAtTheirTimeOfDay()
+	{
+		Play(d =>
+		{
+			d.effectBuestenAugenEnabled = true;
+			d.startTimeHours = 17;
+			d.startTimeMinutes = 10;
+			ShockBuestenAugen eyes = GameObject.Find("ShockEffects/EffectBuesten/buestenAugen/bueste").GetComponent<ShockBuestenAugen>();
+			eyes.useStartingTime = true;
+			eyes.startTimeHours = 16;
+			eyes.startTimeMinutes = 30;
+		});
+		Assert.Equal(1, Effect<ShockBuesten>("EffectBuesten").buestenAugen[0].mode);
+	}
+
+	[Fact]
+	public void TheBustTurnsLeftAndLaterRightInItsRoom()
+	{
+		Play(d => d.effectBuestenMoveEnabled = true);
+		ShockBuestenMove bust = Effect<ShockBuesten>("EffectBuesten").buestenMove[0];
+		Animation animation = bust.GetComponent<Animation>();
+		bust.delay = 0.2f;
+		Room(5);
+		Assert.True(Waits(() => bust.mode != 0));
+		Room(bust.roomID);
+		Assert.True(Game.WaitFor(() => animation.IsPlaying("left") && Game.Printed("[sound] statueMove"), 1f));
+		Assert.True(Game.WaitFor(() => bust.mode == 2, 3f));
+		bust.delay = 0.1f;
+		Assert.True(Game.WaitFor(() => animation.IsPlaying("right"), 1f));
+	}
+
+	[Fact]
+	public void TheBustRisesWhenSeenUpClose()
+	{
+		Play(d => d.effectBuestenRiseEnabled = true);
+		ShockBuestenRise bust = Effect<ShockBuesten>("EffectBuesten").buestenRise[0];
+		Room(bust.roomID);
+		bust.transform.position = GameGlobals.player.transform.position + new Vector3(0f, 0.6f, -0.7f);
+		bust.delay = 0.1f;
+		Assert.True(Game.WaitFor(() => bust.mode == 1, 1f));
+		Assert.True(Waits(() => bust.mode != 1));
+		bust.transform.position = GameGlobals.player.transform.position + new Vector3(0f, 0.6f, 0.7f);
+		Commands.Run("look EffectBuesten/buestenRise/bueste");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_06"), 6f));
+		Assert.True(bust.GetComponent<Animation>().IsPlaying("rise"));
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+	}
+
+	[Fact]
+	public void CandlesGoOutOneByOneWhenThePlayerComesNear()
+	{
+		Play(d => { });
+		GameObject go = Game.Place("candles", GameGlobals.player.transform.position + new Vector3(0f, 0f, 3f));
+		ShockCandleBlowOutControlled shock = go.AddComponent<ShockCandleBlowOutControlled>();
+		shock.candles = new ObjectCandleHolder[2];
+		for (int i = 0; i < 2; i++)
+		{
+			shock.candles[i] = Game.Place("candle" + i, go.transform.position).AddComponent<ObjectCandleHolder>();
+			shock.candles[i].lightStatus = ObjectCandleHolder.LightStatus.ON;
+		}
+		go.SetActive(true);
+		Assert.True(Waits(() => shock.candles[0].lightStatus == ObjectCandleHolder.LightStatus.OFF));
+		GameGlobals.player.transform.position += new Vector3(0f, 0f, 2f);
+		Assert.True(Game.WaitFor(() => shock.candles[0].lightStatus == ObjectCandleHolder.LightStatus.OFF, 0.2f));
+		Assert.True(Game.Printed("[sound] shockAnounceChange"));
+		Assert.Equal(ObjectCandleHolder.LightStatus.ON, shock.candles[1].lightStatus);
+		Assert.True(Game.WaitFor(() => shock.candles[1].lightStatus == ObjectCandleHolder.LightStatus.OFF, 1f));
+	}
+
+	[Fact]
+	public void TheChickenMovesWithAHeartbeatUntilItIsStopped()
+	{
+		Play(d => d.effectChickenEnabled = true);
+		ShockChicken chicken = Effect<ShockChicken>("EffectChicken");
+		Animation animation = chicken.transform.Find("chicken").GetComponent<Animation>();
+		Room(RoomInfo.Room.KUECHE);
+		chicken.enableChicken = true;
+		Assert.True(Game.WaitFor(() => animation.isPlaying && Game.Printed("[sound] heartbeat"), 2f));
+		chicken.enableChicken = false;
+		Commands.Wait(Commands.FrameStep);
+		Assert.False(animation.isPlaying);
+	}
+
+	[Fact]
+	public void TheChaptersChildCryTimesAreItsDelays()
+	{
+		Play(d => { d.effectChildCryInsideEnabled = true; d.childCryMinTime = 0.2f; d.childCryMaxTime = 0.4f; });
+		ShockChildCry cry = Effect<ShockChildCry>("EffectChildCry");
+		Assert.Equal(0.2f, cry.minDelay);
+		Assert.Equal(0.4f, cry.maxDelay);
+	}
+
+	[Fact]
+	public void AChildCriesInAnotherRoomButNotInThePlayers()
+	{
+		Play(d =>
+		{
+			d.effectChildCryInsideEnabled = true;
+			d.childCryMinTime = d.childCryMaxTime = 0.2f;
+			Effect<ShockChildCry>("EffectChildCry").insideEnabled = true;
+			Effect<RoomID>("EffectChildCry/insideList/pos").roomID = 5;
+			StaticRoom(5);
+		});
+		Connect(5, 1);
+		Commands.Wait(2f);
+		Assert.False(Game.Printed("[sound] childCryInside"));
+		Room(1);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] childCryInside"), 3f));
+	}
+
+	[Fact]
+	public void TheClownDigsInTheBackyardWhileThePlayerIsInTheBedroom()
+	{
+		Play(d => { d.effectClownEnabled = true; d.clownDigging = true; d.clownMinDelay = d.clownMaxDelay = 0.2f; });
+		GameObject clown = Child("EffectClown/ClownDigging");
+		Connect(0, RoomInfo.Room.SCHLAFZIMMER);
+		Assert.True(Waits(() => clown.activeSelf));
+		Room(RoomInfo.Room.SCHLAFZIMMER);
+		Assert.True(Game.WaitFor(() => clown.activeSelf && clown.GetComponent<Animation>().isPlaying && Game.Printed("[sound] clownDiggingDown"), 2f));
+		Room(1);
+		Assert.False(clown.activeSelf);
+		Room(RoomInfo.Room.SCHLAFZIMMER);
+		Assert.True(clown.activeSelf);
+	}
+
+	[Fact]
+	public void TheClownHornSoundsBehindThePlayer()
+	{
+		Play(d => { d.effectClownHornEnabled = true; d.clownHornMinDelay = d.clownHornMaxDelay = 0.2f; });
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] clownHorn"), 1f));
+	}
+
+	[Fact]
+	public void TheClownFlashesInTheMirrorOnlyWhenItIsSeenUpClose()
+	{
+		Play(d => { d.effectClownInMirrorEnabled = true; d.clownInMirrorMinDelay = d.clownInMirrorMaxDelay = 0.2f; });
+		GameObject mirror = Child("EffectClownInMirror/mirror/spiegel");
+		mirror.transform.position = Ahead(-1.5f);
+		Room(RoomInfo.Room.BADEZIMMER);
+		Commands.Wait(5f);
+		Assert.False(Game.Printed("[sound] shock_instant_0"));
+		mirror.transform.position = Ahead(1.5f);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_0"), 0.5f));
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+	}
+
+	[Fact]
+	public void FliesComeGroupByGroupAndThenTheNote()
+	{
+		Play(d => { d.effectCrittersEnabled = true; d.crittersMinDelay = d.crittersMaxDelay = 0.2f; StaticRoom(17); });
+		ShockCritters critters = Effect<ShockCritters>("EffectCritters");
+		Assert.True(Waits(() => critters.flyGroups[0].activeSelf));
+		Room(5);
+		for (int i = 0; i < 5; i++)
+		{
+			critters.delay = 0f;
+			Assert.True(Game.WaitFor(() => critters.flyGroups[i].activeSelf, 0.2f));
+		}
+		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
+	}
+
+	[Fact]
+	public void TheMannequinMovesOnlyWhileUnseen()
+	{
+		Play(d =>
+		{
+			d.effectKleiderpuppe = true;
+			d.kleiderpuppeMinDelay = d.kleiderpuppeMaxDelay = 0.2f;
+			StaticRoom(1).roomlist_00 = new int[0];
+			foreach (Transform puppet in Child("EffectKleiderpuppe/kleiderpuppen").transform)
+				puppet.position = GameObject.Find("Player").transform.position + new Vector3(0f, 1f, 2f);
+		});
+		ShockKleiderpuppe shock = Effect<ShockKleiderpuppe>("EffectKleiderpuppe");
+		GameObject seen = shock.kleiderpuppen[shock.currentActiveKleiderpuppe];
+		Assert.True(Waits(() => !seen.activeSelf));
+		seen.transform.position = Ahead(-2f);
+		shock.delay = 0f;
+		Assert.True(Game.WaitFor(() => !seen.activeSelf, 0.5f));
+		Assert.True(shock.kleiderpuppen[GameGlobals.currentActiveKleiderpuppe].activeSelf);
+		Assert.NotSame(seen, shock.kleiderpuppen[GameGlobals.currentActiveKleiderpuppe]);
+	}
+
+	[Fact]
+	public void BodyBagsHangTenSecondsAtTheirSpotThenTheNote()
+	{
+		Play(d => { d.effectLeichensaeckeEnabled = true; d.leichensaeckeMinDelay = d.leichensaeckeMaxDelay = 0.2f; });
+		ShockLeichensaecke shock = Effect<ShockLeichensaecke>("EffectLeichensaecke");
+		GameObject bags = shock.transform.Find("leichensaecke").gameObject;
+		Room(1);
+		Assert.True(Waits(() => bags.activeSelf));
+		GameGlobals.player.transform.position = new Vector3(-58.842f, 0f, 20.792f);
+		Assert.True(Game.WaitFor(() => bags.activeSelf && Game.Printed("[sound] event_stinger_01"), 0.5f));
+		Assert.True(GameGlobals.playerUnderPressure && GameGlobals.postFxFilmGrain.enabled);
+		Assert.True(shock.transform.Find("blood").gameObject.activeSelf);
+		Assert.InRange(shock.delay, 9f, 10f);
+		shock.delay = 0.1f;
+		Assert.True(Game.WaitFor(() => !bags.activeSelf, 0.5f));
+		Assert.True(Game.Printed("[sound] shock_instant_11"));
+		Assert.False(GameGlobals.playerUnderPressure);
+		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
+	}
+
+	[Fact]
+	public void BalloonsAppearBehindThePlayerThenTheNoteOutsideTheBedroom()
+	{
+		Play(d => { d.effectLuftballonsEnabled = true; d.luftballonsMinDelay = d.luftballonsMaxDelay = 0.2f; });
+		GameObject balloon = Child("EffectLuftballons/ballons/ballon");
+		balloon.transform.position = Ahead(2f);
+		Room(RoomInfo.Room.SCHLAFZIMMER);
+		Assert.True(Waits(() => balloon.activeSelf));
+		balloon.transform.position = Ahead(-2f);
+		Commands.Wait(0.1f);
+		Assert.True(balloon.activeSelf);
+		Assert.True(Waits(() => GameGlobals.chapterDefines.createLevelEndNotizNow));
+		Room(1);
+		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
+	}
+
+	[Fact]
+	public void TheBabyDollLaughsAtCreepLevelThreeInItsRoom()
+	{
+		Play(d => { d.dollBabyEnabled = true; d.dollBabyLevel = ShockDollBaby.DollLevel.CreepLevel03; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; });
+		ShockDollBaby doll = Effect<ShockDollBaby>("DollBaby");
+		Room(5);
+		Assert.True(Waits(() => Game.Printed("[sound] babyDollLaugh")));
+		Room(doll.baseRoomID);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] babyDollLaugh"), 0.5f));
+		Assert.True(doll.transform.Find("BabyDoll").GetComponent<Animation>().isPlaying);
+	}
+
+	[Fact]
+	public void TheBabyDollAppearsOnlyWhileItsRoomIsOutOfSight()
+	{
+		Play(d => { d.dollBabyEnabled = true; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; StaticRoom(1).roomlist_00 = new[] { 0, 1 }; });
+		GameObject doll = Child("DollBaby/BabyDoll");
+		Assert.True(Waits(() => doll.activeSelf));
+		Room(5);
+		Assert.True(doll.activeSelf);
+	}
+
+	[Fact]
+	public void TheBoyDollCreepsAndLaughs()
+	{
+		Play(d => { d.dollBoyEnabled = true; d.dollBoyLevel = ShockDollBoy.DollLevel.CreepLevel01; d.dollBoyMinDelay = d.dollBoyMaxDelay = 0.2f; });
+		ShockDollBoy doll = Effect<ShockDollBoy>("DollBoy");
+		Room(doll.baseRoomID);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] dollBoyLaugh"), 1f));
+		Assert.True(doll.transform.Find("BoyDoll").GetComponent<Animation>().IsPlaying("sittingCreep02"));
+	}
+
+	[Fact]
+	public void TheDemonicDollLaughsInItsRoom()
+	{
+		Play(d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel03; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; });
+		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
+		Room(doll.baseRoomID);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicLaugh"), 1f));
+		Assert.True(doll.transform.Find("DemonicDoll").GetComponent<Animation>().isPlaying);
+	}
+
+	[Fact]
+	public void TheDemonicDollTurnsItsNeckAndBackAtCreepLevelTwo()
+	{
+		Play(d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel02; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; });
+		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
+		Room(doll.baseRoomID);
+		Assert.True(Game.WaitFor(() => doll.mode == 22 || doll.mode == 23, 10f));
+		Assert.True(Game.Printed("[sound] demonicNeckStart"));
+		doll.delay = 0.1f;
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicNeckEnd"), 3f));
+	}
+
+	[Fact]
+	public void TheHalloweenDollCreepsAndLaughsInItsRoom()
+	{
+		Play(d => { d.dollHalloweenEnabled = true; d.dollHalloweenLevel = ShockDollHalloween.DollLevel.CreepLevel03; d.dollHalloweenMinDelay = d.dollHalloweenMaxDelay = 0.2f; });
+		ShockDollHalloween doll = Effect<ShockDollHalloween>("DollHalloween");
+		Room(doll.baseRoomID);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] halloweenLaugh2"), 1f));
+		Assert.True(doll.transform.Find("HalloweenDoll").GetComponent<Animation>().isPlaying);
+	}
+}
