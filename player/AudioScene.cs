@@ -83,7 +83,7 @@ public static partial class Scenes
 		MusicManager musicManager = music.AddComponent<MusicManager>();
 		musicManager.soundtracks = new AudioClip[(int)MusicManager.SoundTrackName.TRACK_LOADING_SCARE + 1];
 		for (int i = 0; i < musicManager.soundtracks.Length; i++)
-			musicManager.soundtracks[i] = Resources.Load<AudioClip>(((MusicManager.SoundTrackName)i).ToString());
+			musicManager.soundtracks[i] = AudioClip.Create(((MusicManager.SoundTrackName)i).ToString(), 180 * 8000, 1, 8000, false);	// three minutes of placeholder music
 		Template("_audioTrack", music).AddComponent<AudioSource>();
 
 		GameObject sfx = Make("SoundFXManager", root.transform);

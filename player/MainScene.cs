@@ -60,6 +60,7 @@ public static partial class Scenes
 			}
 		roomInfo.roomIdMaps = new[] { rooms };
 		roomInfo.undergroundMaps = new[] { ground };
+		Inspect(roomInfo);
 	}
 
 	static void BuildMainCamera()

@@ -11,6 +11,13 @@ public class AudioTests
 	}
 
 	// the clips started whose names begin so (the chapter's own sounds left out)
+	// the scene's tracks last three minutes: these get two-second placeholder clips, so that a test hears them end
+	static void ShortTracks(MusicManager.SoundTrackName[] list)
+	{
+		foreach (MusicManager.SoundTrackName track in list)
+			MasterAudio.musicManager.soundtracks[(int)track] = Resources.Load<AudioClip>(track.ToString());
+	}
+
 	static string[] Sounds(string prefix = "")
 	{
 		return Game.lines.Where(l => l.StartsWith("[sound] " + prefix)).Select(l => l.Substring(8)).ToArray();
@@ -123,6 +130,7 @@ public class AudioTests
 		Game.Start(GameGlobals.LevelMainScene);
 		Game.lines.Clear();
 		MusicManager.SoundTrackName[] list = { MusicManager.SoundTrackName.TRACK_PINEVIEW_01, MusicManager.SoundTrackName.TRACK_PINEVIEW_02, MusicManager.SoundTrackName.TRACK_PINEVIEW_03 };
+		ShortTracks(list);
 		MasterAudio.musicPlayTracklist(list, 0, 1, 1f, true);
 		Commands.Wait(6.5f);
 		Assert.Equal(new[] { "TRACK_PINEVIEW_01", "TRACK_PINEVIEW_02", "TRACK_PINEVIEW_03", "TRACK_PINEVIEW_02" }, Sounds("TRACK_"));
@@ -133,6 +141,7 @@ public class AudioTests
 	{
 		Game.Start(GameGlobals.LevelMainScene);
 		MusicManager.SoundTrackName[] list = { MusicManager.SoundTrackName.TRACK_ANGUISH_01, MusicManager.SoundTrackName.TRACK_ANGUISH_02, MusicManager.SoundTrackName.TRACK_ANGUISH_03 };
+		ShortTracks(list);
 		MasterAudio.musicPlayAtmoTracklist(list, 1f, 1f);
 		Assert.Equal((int)list[2], MasterAudio.musicManager.trackIDchanel0);
 		MasterAudio.masterAudioController.musicAtmo = 0.4f;

@@ -90,11 +90,12 @@ public class ScaresCTests
 	[Fact]
 	public void ADollOnItsAppearLevelShowsOnlyWhileItsRoomIsOutOfSight()
 	{
-		Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 0.5f; });
+		Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 60f; });
 		ShockDollLaughing doll = Effect<ShockDollLaughing>("DollLaughing");
 		GameGlobals.roomInfo.roomlist_04 = new[] { 4, 1 };
 		doll.baseRoomID = 4;
 		Room(1);
+		doll.delay = 0f;
 		Commands.Wait(1f);
 		Assert.False(doll.transform.Find("LaughingDoll").gameObject.activeSelf);
 		Room(5);

@@ -5,8 +5,15 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		// a placeholder clip lasts a fixed time
-		public float length { get { return 2f; } }
+		float createdLength = 2f;
+
+		// a placeholder clip lasts a fixed time; a created one as long as its samples
+		public float length { get { return createdLength; } }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip { name = name, createdLength = (float)lengthSamples / frequency };
+		}
 	}
 
 	public class AudioSource : Behaviour
