@@ -128,7 +128,15 @@ public static partial class Scenes
 			Build(go, effect.children);
 			Inspect(script);
 			if (script is ShockSenso senso)
+			{
 				senso.sensoRoomList = new int[10];
+				// the toy in the hall, its four buttons apart enough to be looked at one by one
+				go.transform.position = new Vector3(4f, 1f, 3f);
+				Vector3[] buttons = { new Vector3(-0.3f, 0f, 0f), new Vector3(0.3f, 0f, 0f), new Vector3(0f, 0.3f, 0f), new Vector3(0f, -0.3f, 0f) };
+				string[] colours = { "blau", "rot", "gruen", "gelb" };
+				for (int i = 0; i < 4; i++)
+					go.transform.Find("senso/button_" + colours[i]).localPosition = buttons[i];
+			}
 		}
 		// the doors' places among the saved door states
 		ObjectDoor[] doors = shockEffects.GetComponentsInChildren<ObjectDoor>();

@@ -24,8 +24,8 @@ public static partial class Scenes
 		BuildWeather();
 		Make("LODManager").AddComponent<LODManager>();
 
-		mainGame.objectC64 = BuildC64(new Vector3(-8f, 1f, 8f));
-		mainGame.objectAtari2600 = BuildAtari2600(new Vector3(-6f, 1f, 8f));
+		mainGame.objectC64 = BuildC64(new Vector3(8f, 1f, 8f));
+		mainGame.objectAtari2600 = BuildAtari2600(new Vector3(6f, 1f, 8f));
 		mainGame.objectRadio = BuildRadio(new Vector3(-4f, 1f, 8f));
 		mainGame.objectTapedeck = BuildTapedeck(new Vector3(-2f, 1f, 8f));
 
@@ -138,13 +138,7 @@ public static partial class Scenes
 		GameObject options = Make("AnchorCenter/PanelOptionsDialog", pause.transform);
 		options.SetActive(false);
 		options.AddComponent<UIPanel>();
-		foreach (string slider in new[] { "SliderBrightness", "SliderVolume", "SliderMouseSensitivity" })
-			Make(slider, options.transform).AddComponent<UISlider>();
-		foreach (string list in new[] { "PopupListLanguage", "PopupListSpeakerMode", "PopupListGraphicsQuality", "PopupListShadowQuality", "PopupListObjectDetail", "PopupListReflectionsQuality" })
-			Make(list, options.transform).AddComponent<UIPopupList>();
-		Make("ToggleInvertMouse", options.transform).AddComponent<UIToggle>();
-		Make("WarningQuality", options.transform).AddComponent<UILabel>();
-		options.AddComponent<OptionsDialog>();
+		OptionsWidgets(options);
 		pause.AddComponent<IngameMenu>();
 	}
 
@@ -186,6 +180,8 @@ public static partial class Scenes
 		weather.AddComponent<WeatherController>();
 	}
 
+	// the C64 with its floppy drive beside it (apart enough to be looked at alone), the 14 demo diskettes in the house
+	// and their prefabs that the drive takes from the inventory
 	static C64 BuildC64(Vector3 position)
 	{
 		GameObject c64 = Make("C64");
@@ -194,11 +190,12 @@ public static partial class Scenes
 		c64.AddComponent<MIVEZOAudioSource>();
 		c64.AddComponent<MeshRenderer>().materials = NewMaterials(2);
 		GameObject floppy = Make("floppyDrive", c64.transform);
+		floppy.transform.localPosition = new Vector3(0.4f, 0f, 0f);
 		floppy.AddComponent<HighlightableObject>();
 		floppy.AddComponent<BoxCollider>();
 		floppy.AddComponent<MeshRenderer>().materials = NewMaterials(3);
 		Make("monitor", c64.transform).AddComponent<MeshRenderer>().materials = NewMaterials(3);
-		Make("diskPos", c64.transform);
+		Make("diskPos", c64.transform).transform.localPosition = floppy.transform.localPosition;
 		Make("floppySwitch", c64.transform);
 		C64 script = c64.AddComponent<C64>();
 		script.monitorScreenOff = new Material();
@@ -214,29 +211,109 @@ public static partial class Scenes
 			string name = ((C64.Diskette)(i + 1)).ToString();
 			script.demoSoundtracks[i] = Resources.Load<AudioClip>("demo_" + name);
 			script.demoVideos[i] = Resources.Load<MovieTexture>("demo_" + name);
-			script.itemDiskette[i] = DeviceItem("item_" + name, 10 + i);
+			script.itemDiskette[i] = Resources.Load<GameObject>("item_" + name);
+			DeviceItem<C64_Diskette>(script.itemDiskette[i], 10 + i).diskette = (C64_Diskette.Diskette)i;
+			GameObject disk = Make("item_" + name);
+			disk.transform.position = new Vector3(1f + 0.5f * i, 1f, 9.5f);
+			DeviceItem<C64_Diskette>(disk, 10 + i).diskette = (C64_Diskette.Diskette)i;
 		}
 		return script;
 	}
 
+	// the console with its TV and the cartridge slot beside it; AtariGames (made after the console, which switches them
+	// off in its Awake) holds the digits the games copy for their score and the three games; the cartridges lie in the
+	// house, their prefabs go into the slot; Nightfall's safe key waits hidden beside the console
 	static Atari2600 BuildAtari2600(Vector3 position)
 	{
-		GameObject games = Make("AtariGames");
-		foreach (string game in new[] { "Game01Nightfall", "Game02Fragman", "Game03Pheenyx" })
-			Make(game, games.transform);
 		GameObject atari = Make("Atari2600");
 		atari.transform.position = position;
 		atari.AddComponent<HighlightableObject>();
-		Make("cardridgePos", atari.transform);
+		atari.AddComponent<BoxCollider>();
+		Make("cardridgePos", atari.transform).transform.localPosition = new Vector3(0.3f, 0.1f, 0f);
 		Atari2600 script = atari.AddComponent<Atari2600>();
 		script.tv = Make("tv", atari.transform);
 		script.tv.AddComponent<MeshRenderer>();
 		script.materialTVOff = new Material();
 		script.materialTVOn = new Material();
-		script.itemCardridge01Nightfall = DeviceItem("item_00_atari_cardridge_01_nightfall", 30);
-		script.itemCardridge02Fragman = DeviceItem("item_00_atari_cardridge_02_fragman", 31);
-		script.itemCardridge03Pheenyx = DeviceItem("item_00_atari_cardridge_03_pheenyx", 32);
+		string[] names = { "item_00_atari_cardridge_01_nightfall", "item_00_atari_cardridge_02_fragman", "item_00_atari_cardridge_03_pheenyx" };
+		GameObject[] prefabs = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			prefabs[i] = Resources.Load<GameObject>(names[i]);
+			DeviceItem<Atari2600_Cardridge>(prefabs[i], 30 + i).cardridge = (Atari2600_Cardridge.AtariCardridge)i;
+			GameObject cartridge = Make(names[i]);
+			cartridge.transform.position = new Vector3(3f + 0.5f * i, 1f, 6f);
+			DeviceItem<Atari2600_Cardridge>(cartridge, 30 + i).cardridge = (Atari2600_Cardridge.AtariCardridge)i;
+		}
+		script.itemCardridge01Nightfall = prefabs[0];
+		script.itemCardridge02Fragman = prefabs[1];
+		script.itemCardridge03Pheenyx = prefabs[2];
+
+		GameObject games = Make("AtariGames");
+		for (int i = 0; i < 10; i++)
+			Make("font/" + i, games.transform);
+		const string screens = "titleScreen gameOver life1 life2 life3 bgImage gameMusic:audio ";
+
+		GameObject key = Make("tresorSchluessel");
+		key.transform.position = position + new Vector3(-1.5f, 0f, 0f);
+		key.SetActive(false);
+		DeviceItem<ObjectKey>(key, 33).keyID = 10;
+		GameObject nightfall = Make("Game01Nightfall", games.transform);
+		Build(nightfall, screens);
+		Atari2600Game01Nightfall game01 = nightfall.AddComponent<Atari2600Game01Nightfall>();
+		game01.atari2600 = atari;
+		game01.tresorSchluessel = key;
+
+		GameObject fragman = Make("Game02Fragman", games.transform);
+		Build(fragman, screens + "score pill1 pill2 pill3 pill4 fragmanPlayer:renderer fragmanPlayerKill:renderer");
+		for (int i = 1; i <= 4; i++)
+			Build(fragman, "ghost" + i + ":renderer ghost" + i + "blue:renderer ghostKill" + i + ":renderer");
+		Atari2600Game02Fragman game02 = fragman.AddComponent<Atari2600Game02Fragman>();
+		game02.atari2600 = atari;
+		game02.levelMap = FragmanLevel(fragman.transform);
+
+		GameObject pheenyx = Make("Game03Pheenyx", games.transform);
+		Build(pheenyx, screens + "score pheenyxPlayer:renderer shot_player shot_enemy shot_blue shot_red enemy:renderer");
+		foreach (string bird in new[] { "bird_blue", "bird_red" })
+			Build(pheenyx, bird + ":renderer " + bird + "/explode:renderer " + bird + "/" + bird + "_left:renderer " + bird + "/" + bird + "_left/explode:renderer "
+				+ bird + "/" + bird + "_right:renderer " + bird + "/" + bird + "_right/explode:renderer");
+		pheenyx.AddComponent<Atari2600Game03Pheenyx>().atari2600 = atari;
 		return script;
+	}
+
+	// Fragman's maze, a placeholder: a ring of corridors 8 pixels wide (the sprites' size) with the player's start
+	// (76, 22) in the top one and a shaft down from the ghosts' base (76, 42) to the bottom one; opaque pixels are
+	// walls; cookies along the long corridors and a pill in each corner, placed where the game draws its sprites
+	static Texture2D FragmanLevel(Transform fragman)
+	{
+		Texture2D map = new Texture2D(168, 92);
+		for (int x = 0; x < 168; x++)
+			for (int y = 0; y < 92; y++)
+			{
+				bool ring = x >= 20 && x < 148 && y >= 22 && y < 70 && (x < 28 || x >= 140 || y < 30 || y >= 62);
+				bool shaft = x >= 76 && x < 84 && y >= 42 && y < 70;
+				map.SetPixel(x, y, new Color(0f, 0f, 0f, ring || shaft ? 0f : 1f));
+			}
+		int[] cookieX = { 36, 52, 100, 116 };
+		for (int i = 0; i < 8; i++)
+			FragmanSprite(Make("cookies/cookie" + i, fragman), cookieX[i % 4], i < 4 ? 22 : 62);
+		for (int i = 0; i < 4; i++)
+			FragmanSprite(fragman.Find("pill" + (i + 1)).gameObject, i % 2 == 0 ? 20 : 140, i < 2 ? 22 : 62);
+		return map;
+	}
+
+	static void FragmanSprite(GameObject sprite, int x, int y)
+	{
+		sprite.transform.localPosition = new Vector3(-4.75f + x * 0.0625f, 2.875f - y * 0.0625f, 4.649f);
+	}
+
+	// a cartridge, diskette or key: usable, saved as collected under its item id, with the script that takes it
+	static T DeviceItem<T>(GameObject item, int itemID) where T : MonoBehaviour
+	{
+		item.AddComponent<HighlightableObject>();
+		item.AddComponent<BoxCollider>();
+		item.AddComponent<ItemID>().itemID = itemID;
+		return item.AddComponent<T>();
 	}
 
 	static ObjectRadio BuildRadio(Vector3 position)
@@ -267,14 +344,6 @@ public static partial class Scenes
 		pickup.AddComponent<HighlightableObject>();
 		pickup.AddComponent<ItemID>().itemID = itemID;
 		return pickup;
-	}
-
-	// a prefab of an item that a device takes from the inventory
-	static GameObject DeviceItem(string name, int itemID)
-	{
-		GameObject item = Resources.Load<GameObject>(name);
-		item.AddComponent<ItemID>().itemID = itemID;
-		return item;
 	}
 
 	static Material[] NewMaterials(int count)

@@ -13,13 +13,7 @@ public static partial class Scenes
 		Panel(uiCamera, "PanelMainMenu", true);
 
 		GameObject options = Panel(uiCamera, "PanelOptionsDialog", false);
-		foreach (string slider in new[] { "SliderBrightness", "SliderVolume", "SliderMouseSensitivity" })
-			Make(slider, options.transform).AddComponent<UISlider>();
-		foreach (string list in new[] { "PopupListLanguage", "PopupListSpeakerMode", "PopupListGraphicsQuality", "PopupListShadowQuality", "PopupListObjectDetail", "PopupListReflectionsQuality" })
-			Make(list, options.transform).AddComponent<UIPopupList>();
-		Make("ToggleInvertMouse", options.transform).AddComponent<UIToggle>();
-		Make("WarningQuality", options.transform).AddComponent<UILabel>();
-		options.AddComponent<OptionsDialog>();
+		OptionsWidgets(options);
 
 		GameObject savegames = Panel(uiCamera, "PanelSavegameDialog", false);
 		Make("PopupListSlot", savegames.transform).AddComponent<UIPopupList>();

@@ -26,4 +26,16 @@ public static partial class Scenes
 		}
 		return go;
 	}
+
+	// the options dialog on its panel, with the widgets it finds and the quality warning its menus show
+	static void OptionsWidgets(GameObject options)
+	{
+		foreach (string slider in new[] { "SliderBrightness", "SliderVolume", "SliderMouseSensitivity" })
+			Make(slider, options.transform).AddComponent<UISlider>();
+		foreach (string list in new[] { "PopupListLanguage", "PopupListSpeakerMode", "PopupListGraphicsQuality", "PopupListShadowQuality", "PopupListObjectDetail", "PopupListReflectionsQuality" })
+			Make(list, options.transform).AddComponent<UIPopupList>();
+		Make("ToggleInvertMouse", options.transform).AddComponent<UIToggle>();
+		Make("WarningQuality", options.transform).AddComponent<UILabel>();
+		options.AddComponent<OptionsDialog>();
+	}
 }

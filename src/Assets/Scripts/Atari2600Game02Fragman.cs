@@ -492,12 +492,12 @@ public class Atari2600Game02Fragman : MonoBehaviour
 													{
 														if(leftIsPossible(i))
 														{
-															ghostMode[i]=3;
+															ghostMode[i]=4;
 															return;
 														}
 														if(rightIsPossible(i))
 														{
-															ghostMode[i]=4;
+															ghostMode[i]=3;
 															return;
 														}
 														ghostYPos[i]++;
@@ -559,12 +559,12 @@ public class Atari2600Game02Fragman : MonoBehaviour
 												{
 													if(leftIsPossible(i))
 													{
-														ghostMode[i]=3;
+														ghostMode[i]=4;
 														return;
 													}
 													if(rightIsPossible(i))
 													{
-														ghostMode[i]=4;
+														ghostMode[i]=3;
 														return;
 													}
 													ghostYPos[i]--;

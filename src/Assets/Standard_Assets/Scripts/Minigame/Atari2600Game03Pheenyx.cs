@@ -1188,7 +1188,6 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 					}
 				}
 			}
-			else
 			{
 				playerShotDelay -= Time.deltaTime;
 				if(playerShotDelay < 0)

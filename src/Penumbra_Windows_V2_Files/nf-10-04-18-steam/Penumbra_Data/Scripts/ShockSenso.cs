@@ -335,7 +335,7 @@ public class ShockSenso : MonoBehaviour {
                         int j = -1;
                         for (int i = 0; (i < 10) && (j == -1); i++) {
                             int k = UnityEngine.Random.Range(0, 10);
-                            if (sensoRoomList[k] != sensoPos) {
+                            if (k != sensoPos) {
                                 if (!GameGlobals.roomInfo.isRoomVisibleFromPlayer(sensoRoomList[k])) {
                                     j = sensoRoomList[k];
                                     senso.transform.position = sensoPositions[k];
