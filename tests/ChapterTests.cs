@@ -32,6 +32,13 @@ public class ChapterTests
 		GameGlobals.player.transform.position = GameObject.Find("note_08").transform.position + new Vector3(0f, -1.5f, -1f);
 		Commands.Run("look note_08");
 		Commands.Run("press E");
+		Assert.True(Game.WaitFor(() => GameGlobals.hudDisplay.showChapterEndScreen, 60f));
+		Commands.Wait(Commands.FrameStep);
+		Transform clock = GameGlobals.uiRoot.transform.Find("ChapterEndScreen");
+		ChapterController chapter = GameGlobals.chapterController;
+		float hour = 30f * chapter.endTimeHour + (chapter.endTimeMinutes == 30 ? 15f : 0f);
+		Assert.Equal(0f, Mathf.DeltaAngle(-hour, clock.Find("zeigerStunde").localEulerAngles.z), 2);
+		Assert.Equal(chapter.endTimeMinutes == 30 ? 180f : 0f, clock.Find("zeigerMinute").localEulerAngles.z, 2);
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterIndex == 8, 120f));
 		Assert.True(Savegames.Exists(8));
 		Commands.Run("wait 0.1");
