@@ -365,4 +365,172 @@ public class ScaresCTests
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] ghostBreath"), 25f));
 		Assert.Equal(10, Count("[sound] footstepWoodFast"));
 	}
+
+	[Fact]
+	public void TheDollsLockThePlayerInTheirRoomOneByOneLaughAndVanishLeavingTheNote()
+	{
+		Play(6, c => { c.effectDollsExtremeEnabled = true; c.dollsExtremeMinDelay = c.dollsExtremeMaxDelay = 100f; });
+		ShockDollsExtreme dolls = Effect<ShockDollsExtreme>("EffectDollsExtreme");
+		GameObject monkey = dolls.transform.Find("Monkey").gameObject;
+		dolls.roomID = 4;
+		GameGlobals.roomInfo.roomlist_04 = new[] { 4 };
+		Room(4);
+		dolls.delay = 0f;
+		Commands.Wait(0.5f);
+		Assert.False(monkey.activeSelf);
+		Room(1);
+		Assert.True(monkey.activeSelf);
+		Assert.True(dolls.objectToRemove == null);
+		Room(4);
+		Assert.True(dolls.door.doorTempLocked);
+		Assert.True(Game.Printed("[sound] doorGetLocked"));
+		// every doll's place just below the player's eyes, looked at
+		Vector3 place = GameGlobals.player.transform.position + GameGlobals.player.transform.forward * 0.6f + Vector3.up;
+		foreach (Renderer r in new[] { dolls.refPos1, dolls.refPos2, dolls.refPos3, dolls.refPos4, dolls.refPos5 })
+			r.transform.position = place;
+		Commands.Run("look EffectDollsExtreme/refPos1");
+		foreach (string doll in new[] { "BoyDoll", "BabyDoll", "HalloweenDoll", "LaughingDoll", "DemonicDoll" })
+		{
+			dolls.delay = 0f;
+			Commands.Wait(Commands.FrameStep);
+			Assert.True(dolls.transform.Find(doll).gameObject.activeSelf);
+		}
+		dolls.delay = 0f;
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(GameGlobals.playerUnderPressure);
+		Assert.True(Game.Printed("[sound] event_stinger_01") && Game.Printed("[sound] monkeyCymbals"));
+		dolls.delay = 0f;
+		Commands.Wait(Commands.FrameStep);
+		Assert.False(GameGlobals.playerUnderPressure);
+		Assert.False(dolls.transform.Find("BoyDoll").gameObject.activeSelf);
+		Assert.False(dolls.door.doorTempLocked);
+		Assert.True(Game.Printed("[sound] shock_instant_11"));
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.notizToFind[0].activeSelf, 0.2f));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] nf_clown_laugh_01"), 3.5f));
+	}
+
+	[Fact]
+	public void TheTricycleRollsUnseenInTheGarageThenRacesAtThePlayerInTheKitchen()
+	{
+		Play(6, c => c.dreiradMinDelay = c.dreiradMaxDelay = 100f);
+		ShockDreirad dreirad = Effect<ShockDreirad>("EffectDreirad");
+		GameObject trike = dreirad.transform.Find("dreiradPos1").gameObject;
+		Room(9);
+		dreirad.delay = 0f;
+		Commands.Wait(0.5f);
+		Assert.False(trike.activeSelf);
+		Room(1);
+		Assert.True(trike.activeSelf);
+		Assert.False(dreirad.dreiradBase.activeSelf);
+		// the player in the garage with the tricycle behind them
+		GameGlobals.player.transform.position = dreirad.transform.position + new Vector3(0f, 0f, 25f);
+		Room(9);
+		Assert.True(Game.Printed("[sound] dreiradPos1"));
+		Assert.True(Game.WaitFor(() => dreirad.mode == 4, 9f));
+		Assert.True(trike.transform.localPosition.z >= 20.2f);
+		GameGlobals.player.transform.position = dreirad.transform.Find("refPos1").position;
+		Commands.Wait(Commands.FrameStep);
+		Assert.False(trike.activeSelf);
+		Room(4);
+		GameGlobals.player.transform.position = dreirad.transform.Find("refPos2").position;
+		InFront(dreirad.garagentuere.transform);
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(GameGlobals.playerCantMove);
+		Assert.True(Game.Printed("[sound] shock_riser_1s_01"));
+		Assert.True(Game.WaitFor(() => dreirad.dreiradBase.activeSelf, 2f));
+		Assert.False(GameGlobals.playerCantMove);
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.notizToFind[0].activeSelf, 0.2f));
+	}
+
+	[Fact]
+	public void MorseSignalsLockThePlayerInUntilAnsweredThreeTimesWithTheFlashlight()
+	{
+		Play(6, c => { c.effectMorsezeichenEnabled = true; c.morsezeichenMinDelay = c.morsezeichenMaxDelay = 100f; });
+		ShockMorsezeichen morse = Effect<ShockMorsezeichen>("EffectMorsezeichen");
+		InFront(morse.transform.Find("flare"));
+		Room(13);
+		morse.delay = 0f;
+		Assert.True(Game.WaitFor(() => morse.roomDoor.doorTempLocked, 1f));
+		Assert.True(Game.Printed("[sound] doorGetLocked"));
+		morse.delay = 0f;
+		Assert.True(Game.WaitFor(() => morse.mode == 4, 0.2f));
+		for (int round = 0; round < 3; round++)
+		{
+			// one blink, then five answers
+			morse.blinkCount = 1;
+			Assert.True(Game.WaitFor(() => morse.mode == 6, 2f));
+			for (int i = 0; i < 5; i++)
+			{
+				GameGlobals.flashlightActive = true;
+				Commands.Wait(Commands.FrameStep);
+				GameGlobals.flashlightActive = false;
+				Commands.Wait(Commands.FrameStep);
+			}
+		}
+		Assert.True(Game.Printed("[sound] morsezeichenKnocking"));
+		Assert.False(morse.roomDoor.doorTempLocked);
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+		Assert.True(GameGlobals.scareDetection.isBusy);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.notizToFind[0].activeSelf, 0.2f));
+	}
+
+	[Fact]
+	public void TheNeighbourKnocksTalksThroughTheDoorAndTheClownAppears()
+	{
+		Play(6, c => { c.effectNachbarEnabled = true; c.nachbarMinDelay = c.nachbarMaxDelay = 100f; });
+		ShockNachbar shock = Effect<ShockNachbar>("EffectNachbar");
+		GameObject neighbour = shock.transform.Find("Nachbar").gameObject;
+		Room(1);
+		shock.delay = 0f;
+		Commands.Wait(0.5f);
+		Assert.False(neighbour.activeSelf);
+		Room(2);
+		Assert.True(neighbour.activeSelf);
+		Room(4);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] doorKnock"), 2f));
+		// the player at the door, the neighbour in front
+		GameGlobals.player.transform.position = shock.transform.position;
+		InFront(neighbour.transform);
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(GameGlobals.playerDisabled);
+		Assert.True(Game.Printed("[sound] ID_NEIGHBOR_02"));
+		Assert.Equal(Localization.Get("ID_NEIGHBOR_02", true), GameGlobals.hudDisplay.questText);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] clownLaughShort"), 60f));
+		Assert.True(Game.Printed("[sound] ID_WIFE_35") && Game.Printed("[sound] ID_NEIGHBOR_06"));
+		Assert.True(shock.transform.Find("clown").gameObject.activeSelf);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_03"), 1f));
+		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.notizToFind[0].activeSelf, 1f));
+		Assert.False(GameGlobals.playerDisabled);
+		Assert.True(shock.vicky.activeSelf);
+	}
+
+	[Fact]
+	public void TheGirlShowsInTheOpeningDoorOnHerOneInEightRollThenTheShockComes()
+	{
+		GameObject girl = null;
+		Play(6, c =>
+		{
+			c.effectGirlInDoorEnabled = true;
+			girl = GameObject.Find("ShockEffects/EffectGirlInDoor");
+			girl.SetActive(false);
+		});
+		// her roll is the first random number drawn after this seed
+		EngineHost.Seed(14);
+		girl.SetActive(true);
+		Commands.Wait(Commands.FrameStep);
+		ShockGirlInDoor shock = girl.GetComponent<ShockGirlInDoor>();
+		Assert.False(girl.GetComponent<Renderer>().enabled);
+		shock.roomID = 4;
+		shock.delay = 0f;
+		Room(4);
+		InFront(shock.door.transform);
+		Game.Use("EffectGirlInDoor/door/griff_vorne");
+		Assert.True(Game.WaitFor(() => girl.GetComponent<Renderer>().enabled, 0.6f));
+		Assert.True(Game.WaitFor(() => GameGlobals.hudDisplay.showScreenFlash, 1f));
+		Assert.True(Game.Printed("[sound] shock_instant_0"));
+		Assert.True(GameGlobals.scareDetection.isBusy);
+		Assert.True(Game.WaitFor(() => girl == null, 0.5f));
+	}
 }
