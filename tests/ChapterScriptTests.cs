@@ -8,7 +8,7 @@ public class ChapterScriptTests
 	// the chapter as ChapterController leaves it once its introduction is done
 	static ChapterDefines Chapter(int chapterIndex, System.Action<ChapterDefines> configure = null)
 	{
-		ScaresCTests.Play(chapterIndex, configure ?? (c => { }));
+		Game.Play(chapterIndex, configure);
 		GameGlobals.chapterController.chapterInitDone = true;
 		Commands.Wait(Commands.FrameStep);
 		return GameGlobals.chapterDefines;
@@ -34,11 +34,11 @@ public class ChapterScriptTests
 	public void ChapterElevenShowsTheNoteOnlyOutsideTheRoomsWhereItWouldBeSeenAppearing()
 	{
 		ChapterDefines chapter = Chapter(10);
-		ScaresCTests.Room(4);
+		Game.Room(4);
 		chapter.createLevelEndNotizNow = true;
 		Commands.Wait(0.2f);
 		Assert.False(Note().activeSelf);
-		ScaresCTests.Room(5);
+		Game.Room(5);
 		Assert.True(Note().activeSelf);
 		Assert.False(chapter.createLevelEndNotizNow);
 	}
@@ -51,10 +51,10 @@ public class ChapterScriptTests
 		Assert.True(Game.Printed("[sound] ID_WIFE_48"));
 		Assert.False(GameGlobals.electricalLightEnabled);
 		Assert.Equal(0.6f, chapter.generalGIBrighness);
-		ScaresCTests.Room(2);
+		Game.Room(2);
 		Commands.Wait(0.2f);
 		Assert.False(Note().activeSelf);
-		ScaresCTests.Room(5);
+		Game.Room(5);
 		Commands.Wait(Commands.FrameStep);
 		Assert.True(Note().activeSelf);
 	}
@@ -64,11 +64,11 @@ public class ChapterScriptTests
 	{
 		Chapter15 chapter = (Chapter15)Chapter(14, c => ((Chapter15)c).windowLockMinDelay = ((Chapter15)c).windowLockMaxDelay = 0.5f);
 		ShockPrisonedInHouse prison = GameObject.Find("ShockEffects/EffectPrisonedInHouse").GetComponent<ShockPrisonedInHouse>();
-		ScaresCTests.Room(6);
+		Game.Room(6);
 		Commands.Wait(1f);
 		Assert.Equal(2, chapter.chapterMode);
 		Assert.False(prison.blockWindowsNow);
-		ScaresCTests.Room(1);
+		Game.Room(1);
 		Assert.Equal(3, chapter.chapterMode);
 		Assert.True(prison.blockWindowsNow || prison.mode == 2);
 	}

@@ -10,8 +10,9 @@ public static class Game
 {
 	public static readonly List<string> lines = new List<string>();
 
-	// loads a scene afresh: chapter -1 lets MainGame start the chapter its scene names
-	public static void Start(string scene, int chapterIndex = -1)
+	// loads a scene afresh: chapter -1 lets MainGame start the chapter its scene names; chapterValues, if any, are the
+	// chapter's inspector values, set on its ChapterDefines before Awake
+	public static void Start(string scene, int chapterIndex = -1, System.Action<ChapterDefines> chapterValues = null)
 	{
 		EngineHost.Reset();
 		EngineHost.output = lines.Add;
@@ -22,6 +23,12 @@ public static class Game
 			File.Delete(file);
 		EngineHost.Seed(1);
 		Scenes.Register();
+		if (chapterValues != null)
+			EngineHost.RegisterScene(GameGlobals.LevelMainScene, () =>
+			{
+				Scenes.BuildMainScene();
+				chapterValues(GameObject.Find("ChapterController").transform.Find("chapter_" + (chapterIndex + 1).ToString("00")).GetComponent<ChapterDefines>());
+			});
 		foreach (FieldInfo f in typeof(GameGlobals).GetFields(BindingFlags.Public | BindingFlags.Static))
 			if (!f.IsLiteral)
 				f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
@@ -50,10 +57,18 @@ public static class Game
 	}
 
 	// the main scene at a chapter, faded in and playable
-	public static void Play(int chapterIndex)
+	public static void Play(int chapterIndex, System.Action<ChapterDefines> chapterValues = null)
 	{
-		Start(GameGlobals.LevelMainScene, chapterIndex);
+		Start(GameGlobals.LevelMainScene, chapterIndex, chapterValues);
 		Xunit.Assert.True(WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
+	}
+
+	// the player's room as RoomInfo reports it
+	public static void Room(int roomID)
+	{
+		GameGlobals.roomInfo.useStaticValues = true;
+		GameGlobals.roomInfo.staticRoomID = roomID;
+		Commands.Wait(Commands.FrameStep);
 	}
 
 	// an inactive object with the named children (paths): add its script, set the inspector values, then SetActive(true)

@@ -5,31 +5,9 @@ using Xunit;
 
 public class ScaresATests
 {
-	// the main scene at a chapter whose ChapterDefines has the given values (as its inspector would hold them)
-	static void Play(int chapterIndex, Action<ChapterDefines> values)
-	{
-		Game.Start(GameGlobals.LevelMainMenu);
-		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () =>
-		{
-			Scenes.BuildMainScene();
-			values(GameObject.Find("ChapterController/chapter_" + (chapterIndex + 1).ToString("00")).GetComponent<ChapterDefines>());
-		});
-		GameGlobals.chapterIndex = chapterIndex;
-		EngineHost.LoadScene(GameGlobals.LevelMainScene);
-		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
-	}
-
 	static T Effect<T>(string name) where T : Component
 	{
 		return GameObject.Find("ShockEffects/" + name).GetComponent<T>();
-	}
-
-	// the player's room as RoomInfo reports it
-	static void Room(int roomID)
-	{
-		GameGlobals.roomInfo.useStaticValues = true;
-		GameGlobals.roomInfo.staticRoomID = roomID;
-		Commands.Wait(Commands.FrameStep);
 	}
 
 	static Vector3 InFront(float up)
@@ -51,7 +29,7 @@ public class ScaresATests
 	[Fact]
 	public void ThePliersRepairThePhoneAndThePoliceCallEndsInTheNote()
 	{
-		Play(1, d => d.effectTelefonPolizeiEnabled = true);
+		Game.Play(1, d => d.effectTelefonPolizeiEnabled = true);
 		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
 		phone.telefon.transform.position = InFront(1.2f);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
@@ -72,7 +50,7 @@ public class ScaresATests
 	[Fact]
 	public void WithoutThePliersThePhoneStaysBroken()
 	{
-		Play(1, d => { });
+		Game.Play(1);
 		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
 		phone.telefon.transform.position = InFront(1.2f);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
@@ -87,12 +65,12 @@ public class ScaresATests
 	[Fact]
 	public void TheHusbandCallsOnTheAnsweringMachineAndPutsThePlayerUnderPressure()
 	{
-		Play(1, d => { d.effectAnrufbeantworterEhemannEnabled = true; d.anrufbeantworterMinDelay = d.anrufbeantworterMaxDelay = 0.1f; });
+		Game.Play(1, d => { d.effectAnrufbeantworterEhemannEnabled = true; d.anrufbeantworterMinDelay = d.anrufbeantworterMaxDelay = 0.1f; });
 		ShockAnrufbeantworter machine = Effect<ShockAnrufbeantworter>("EffectAnrufbeantworter");
-		Room(8);
+		Game.Room(8);
 		Assert.True(Game.WaitFor(() => machine.mode == 2, 1f));
 		GameGlobals.player.transform.position = Vector3.zero;
-		Room(7);
+		Game.Room(7);
 		Assert.True(Game.WaitFor(() => Said("ID_HUSBAND_CALL_01"), 5f));
 		Assert.True(GameGlobals.playerUnderPressure && GameGlobals.playerCantMove);
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 60f));
@@ -102,14 +80,14 @@ public class ScaresATests
 	[Fact]
 	public void ThePowerFailureRemovesTheAnsweringMachine()
 	{
-		Play(1, d => { d.electricityEnabled = false; d.effectAnrufbeantworterEhemannEnabled = true; });
+		Game.Play(1, d => { d.electricityEnabled = false; d.effectAnrufbeantworterEhemannEnabled = true; });
 		Assert.Null(GameObject.Find("ShockEffects/EffectAnrufbeantworter"));
 	}
 
 	// the hamster vanishes from its cage and turns up burst in the microwave
 	static ShockHamster HamsterToKill()
 	{
-		Play(1, d => { d.effectHamsterKillEnabled = true; d.hamsterKillMinDelay = d.hamsterKillMaxDelay = 60f; });
+		Game.Play(1, d => { d.effectHamsterKillEnabled = true; d.hamsterKillMinDelay = d.hamsterKillMaxDelay = 60f; });
 		ShockHamster hamster = Effect<ShockHamster>("EffectHamster");
 		hamster.delayKill = 0.1f;
 		GameObject microwave = Game.Place("Mikrowelle", InFront(1.2f) + Vector3.right * 0.5f, "eggPos", "tuere", "hamsterExploded");
@@ -125,10 +103,10 @@ public class ScaresATests
 	public void TheHamsterVanishesAndIsFoundBurstInTheMicrowave()
 	{
 		ShockHamster hamster = HamsterToKill();
-		Room(1);
+		Game.Room(1);
 		Assert.True(Game.WaitFor(() => hamster.mode == 11, 1f));
 		Assert.False(hamster.transform.Find("hamster").gameObject.activeSelf);
-		Room(14);
+		Game.Room(14);
 		hamster.kaefigTuere.parent.position = GameGlobals.player.transform.position + GameGlobals.player.transform.forward + Vector3.up * 0.8f;
 		Commands.Run("look kaefig");
 		Assert.True(Game.WaitFor(() => Said("ID_WIFE_24"), 3f));
@@ -144,7 +122,7 @@ public class ScaresATests
 	public void TheHamsterStaysWhileThePlayerIsInItsRoom()
 	{
 		ShockHamster hamster = HamsterToKill();
-		Room(14);
+		Game.Room(14);
 		Commands.Wait(0.5f);
 		Assert.Equal(10, hamster.mode);
 		Assert.True(hamster.transform.Find("hamster").gameObject.activeSelf);
@@ -153,13 +131,13 @@ public class ScaresATests
 	[Fact]
 	public void TheToyCubesRearrangeWhileThePlayerIsAway()
 	{
-		Play(1, d => { d.effectToyCubesEnabled = true; d.toyCubesMinDelay = d.toyCubesMaxDelay = 0.5f; });
+		Game.Play(1, d => { d.effectToyCubesEnabled = true; d.toyCubesMinDelay = d.toyCubesMaxDelay = 0.5f; });
 		ShockToyCubes cubes = Effect<ShockToyCubes>("EffectToyCubes");
-		Room(14);
+		Game.Room(14);
 		int group = GameGlobals.currentActiveToyCubeGroup;
 		Commands.Wait(1f);
 		Assert.True(cubes.cubeGroups[group].activeSelf);
-		Room(1);
+		Game.Room(1);
 		Assert.True(Game.WaitFor(() => cubes.cubeGroups[1 - group].activeSelf && !cubes.cubeGroups[group].activeSelf, 1f));
 		Assert.Equal(1 - group, GameGlobals.currentActiveToyCubeGroup);
 	}
@@ -167,7 +145,7 @@ public class ScaresATests
 	[Fact]
 	public void TheToyTrainOpensTheDoorsLaysItsTrackAndRidesAtThePlayer()
 	{
-		Play(1, d => { d.effectToyTrainEnabled = true; d.toyTrainMinDelay = d.toyTrainMaxDelay = 60f; });
+		Game.Play(1, d => { d.effectToyTrainEnabled = true; d.toyTrainMinDelay = d.toyTrainMaxDelay = 60f; });
 		ShockToyTrain train = Effect<ShockToyTrain>("EffectToyTrain");
 		GameGlobals.player.transform.position = new Vector3(2f, 0f, 0f);
 		train.delay = 0.1f;
@@ -201,7 +179,7 @@ public class ScaresATests
 	[Fact]
 	public void ATapStartsDripping()
 	{
-		Play(1, d => { d.effectWasserhahnTropftEnabled = true; d.wasserhahnMinTime = d.wasserhahnMaxTime = 0.5f; });
+		Game.Play(1, d => { d.effectWasserhahnTropftEnabled = true; d.wasserhahnMinTime = d.wasserhahnMaxTime = 0.5f; });
 		GameObject tap = Game.Place("Waschbecken", InFront(1f), "particlesWasserhahn", "wasserhahn_01", "wasserhahn_02");
 		foreach (string lever in new[] { "wasserhahn_01", "wasserhahn_02" })
 		{
@@ -268,8 +246,8 @@ public class ScaresATests
 	[Fact]
 	public void AWindowInThePlayersRoomSlamsOpen()
 	{
-		Play(1, d => { d.effectWindowSlamEnabled = true; d.windowSlamMinDelay = d.windowSlamMaxDelay = 0.3f; });
-		Room(1);
+		Game.Play(1, d => { d.effectWindowSlamEnabled = true; d.windowSlamMinDelay = d.windowSlamMaxDelay = 0.3f; });
+		Game.Room(1);
 		ShockWindowSlam slam = Effect<ShockWindowSlam>("EffectWindowSlam");
 		slam.windows = new[] { Window(3) };
 		Commands.Wait(1f);
@@ -282,7 +260,7 @@ public class ScaresATests
 	[Fact]
 	public void ACarPassesByOutside()
 	{
-		Play(1, d => { d.soundCarPassbyMinTime = 0.1f; d.soundCarPassbyMaxTime = 0.2f; });
+		Game.Play(1, d => { d.soundCarPassbyMinTime = 0.1f; d.soundCarPassbyMaxTime = 0.2f; });
 		Assert.True(Game.WaitFor(() => Game.lines.Exists(l => l.StartsWith("[sound] sound")), 1f));
 	}
 
@@ -290,7 +268,7 @@ public class ScaresATests
 	public void TheChurchBellRings()
 	{
 		Game.Play(1);
-		Room(0);
+		Game.Room(0);
 		Effect<SoundChurchbells>("SoundChurchBells").delay = 0.1f;
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] churchbell"), 1f));
 	}
@@ -298,8 +276,8 @@ public class ScaresATests
 	[Fact]
 	public void TheGrassRustles()
 	{
-		Play(1, d => { d.soundGrassMoveMinTime = 0.1f; d.soundGrassMoveMaxTime = 0.2f; });
-		Room(0);
+		Game.Play(1, d => { d.soundGrassMoveMinTime = 0.1f; d.soundGrassMoveMaxTime = 0.2f; });
+		Game.Room(0);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] foliageMove"), 1f));
 	}
 
@@ -311,22 +289,22 @@ public class ScaresATests
 		SoundHamsterSqweese squeak = go.AddComponent<SoundHamsterSqweese>();
 		Commands.Wait(Commands.FrameStep);
 		squeak.delay = 0.1f;
-		Room(14);
+		Game.Room(14);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] ratSqueak"), 1f));
 	}
 
 	[Fact]
 	public void AnOwlCalls()
 	{
-		Play(1, d => { d.soundOwlMinTime = 0.1f; d.soundOwlMaxTime = 0.2f; });
-		Room(0);
+		Game.Play(1, d => { d.soundOwlMinTime = 0.1f; d.soundOwlMaxTime = 0.2f; });
+		Game.Room(0);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] owl"), 1f));
 	}
 
 	[Fact]
 	public void TheHouseRumblesWithTheAllowedNoiseAndReportsTheScare()
 	{
-		Play(1, d =>
+		Game.Play(1, d =>
 		{
 			d.effectRumbleInTheHouseEnabled = true;
 			d.rumbleInTheHouseRumble1Allowed = d.rumbleInTheHouseRumble2Allowed = d.rumbleInTheHouseRattleAllowed = false;
@@ -454,12 +432,12 @@ public class ScaresATests
 	[Fact]
 	public void ThePhoneRingsAndScaresAPlayerNearIt()
 	{
-		Play(1, d => { d.effectPhoneRingEnabled = true; d.phoneRingMinDelay = d.phoneRingMaxDelay = 0.3f; });
+		Game.Play(1, d => { d.effectPhoneRingEnabled = true; d.phoneRingMinDelay = d.phoneRingMaxDelay = 0.3f; });
 		ShockPhoneRing ring = Effect<ShockPhoneRing>("EffectPhoneRing");
-		Room(ring.roomID + 1);
+		Game.Room(ring.roomID + 1);
 		Commands.Wait(0.5f);
 		Assert.False(GameGlobals.scareDetection.isBusy);
-		Room(ring.roomID);
+		Game.Room(ring.roomID);
 		GameGlobals.player.transform.position = ring.phone.transform.position;
 		Assert.True(Game.WaitFor(() => GameGlobals.scareDetection.isBusy, 1f));
 		Assert.True(Game.Printed("[sound] phoneRing") && GameGlobals.hudDisplay.showScreenFlash);
@@ -468,12 +446,12 @@ public class ScaresATests
 	[Fact]
 	public void ThePianoStrikesOnceWhenThePlayerIsInItsRoom()
 	{
-		Play(1, d => { d.effectPianoEnabled = true; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
+		Game.Play(1, d => { d.effectPianoEnabled = true; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
 		ShockPianoDing piano = Effect<ShockPianoDing>("EffectPianoDing");
-		Room(piano.roomID + 1);
+		Game.Room(piano.roomID + 1);
 		Commands.Wait(5f);
 		Assert.Equal(1, piano.mode);
-		Room(piano.roomID);
+		Game.Room(piano.roomID);
 		Assert.True(Game.WaitFor(() => piano.mode == -1, 5f));
 		Assert.True(Game.Printed("[sound] shockPiano") && GameGlobals.scareDetection.isBusy);
 	}
@@ -481,8 +459,8 @@ public class ScaresATests
 	[Fact]
 	public void TheSoftPianoHitDoesNotScare()
 	{
-		Play(1, d => { d.effectPianoEnabled = true; d.effectPianoHardEnabled = false; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
-		Room(Effect<ShockPianoDing>("EffectPianoDing").roomID);
+		Game.Play(1, d => { d.effectPianoEnabled = true; d.effectPianoHardEnabled = false; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
+		Game.Room(Effect<ShockPianoDing>("EffectPianoDing").roomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shockPianoHit"), 5f));
 		Assert.False(GameGlobals.scareDetection.isBusy);
 	}
@@ -490,7 +468,7 @@ public class ScaresATests
 	[Fact]
 	public void InChapterFifteenTheWindowsAreBoardedUpAndTheNoteAppears()
 	{
-		Play(14, d =>
+		Game.Play(14, d =>
 		{
 			Chapter15 chapter = (Chapter15)d;
 			chapter.windowLockMinDelay = chapter.windowLockMaxDelay = 0.1f;
@@ -498,10 +476,10 @@ public class ScaresATests
 			d.minDelayToLockWindowsAfterClose = d.maxDelayToLockWindowsAfterClose = 0.1f;
 		});
 		ShockPrisonedInHouse prison = Effect<ShockPrisonedInHouse>("EffectPrisonedInHouse");
-		Room(6);
+		Game.Room(6);
 		Commands.Wait(1f);
 		Assert.Equal(1, prison.mode);
-		Room(1);
+		Game.Room(1);
 		Assert.True(Game.WaitFor(() => prison.mode == 4, 20f));
 		Assert.True(GameGlobals.playerUnderPressure);
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.notizToFind[0].activeSelf, 12f));

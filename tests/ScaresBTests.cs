@@ -4,20 +4,6 @@ using Xunit;
 
 public class ScaresBTests
 {
-	// the main scene at chapter 1 whose ChapterDefines (and house objects) have the given values, as the inspector would hold them
-	static void Play(Action<ChapterDefines> values)
-	{
-		Game.Start(GameGlobals.LevelMainMenu);
-		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () =>
-		{
-			Scenes.BuildMainScene();
-			values(GameObject.Find("ChapterController/chapter_01").GetComponent<ChapterDefines>());
-		});
-		GameGlobals.chapterIndex = 0;
-		EngineHost.LoadScene(GameGlobals.LevelMainScene);
-		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
-	}
-
 	// ShockEffects' child at that path, active or not
 	static GameObject Child(string path)
 	{
@@ -36,12 +22,6 @@ public class ScaresBTests
 		roomInfo.useStaticValues = true;
 		roomInfo.staticRoomID = roomID;
 		return roomInfo;
-	}
-
-	static void Room(int roomID)
-	{
-		StaticRoom(roomID);
-		Commands.Wait(Commands.FrameStep);
 	}
 
 	// a spot on the camera's line of sight (negative: behind the player)
@@ -66,7 +46,7 @@ public class ScaresBTests
 	[Fact]
 	public void PsstIsWhisperedOnceTheDelayIsOverWhilePlaying()
 	{
-		Play(d => { d.effectPsstEnabled = true; d.psstMinDelay = d.psstMaxDelay = 0.3f; });
+		Game.Play(0, d => { d.effectPsstEnabled = true; d.psstMinDelay = d.psstMaxDelay = 0.3f; });
 		Commands.Run("press Escape");
 		Assert.True(Waits(() => Game.Printed("[sound] psst")));
 		Commands.Run("press Escape");
@@ -85,7 +65,7 @@ public class ScaresBTests
 	[Fact]
 	public void RatsRunAlongTheirWaypointsWhenThePlayerComesNear()
 	{
-		Play(d => { });
+		Game.Play(0);
 		ShockRatRun rats = Rats(GameGlobals.player.transform.position + new Vector3(0f, 0f, 5f));
 		rats.gameObject.SetActive(true);
 		Assert.True(Waits(() => rats.mode != 0));
@@ -98,7 +78,7 @@ public class ScaresBTests
 	[Fact]
 	public void RatsWaitingForADoorRunWhenItOpens()
 	{
-		Play(d => { });
+		Game.Play(0);
 		ShockRatRun rats = Rats(GameGlobals.player.transform.position);
 		rats.useTriggerZone = false;
 		rats.useDoorTrigger = true;
@@ -112,7 +92,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheRockingChairSwingsWithCreaksAndComesToRest()
 	{
-		Play(d =>
+		Game.Play(0, d =>
 		{
 			d.effectSchaukelstuhlEnabled = true;
 			d.schaukelstuhlMinDelay = d.schaukelstuhlMaxDelay = 0.2f;
@@ -131,10 +111,10 @@ public class ScaresBTests
 	[Fact]
 	public void ShoePrintsAppearInTheirRoomsAndAskForTheNote()
 	{
-		Play(d => { d.effectSchuhspurEnabled = true; d.schuhspurMinDelay = d.schuhspurMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.effectSchuhspurEnabled = true; d.schuhspurMinDelay = d.schuhspurMaxDelay = 0.2f; });
 		GameObject shoes = Child("EffectSchuhspur/schuhe");
 		Assert.True(Waits(() => shoes.activeSelf));
-		Room(RoomInfo.Room.BADEZIMMER);
+		Game.Room(RoomInfo.Room.BADEZIMMER);
 		Commands.Wait(0.1f);
 		Assert.True(shoes.activeSelf);
 		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
@@ -150,7 +130,7 @@ public class ScaresBTests
 	[Fact]
 	public void ThePlayerIsHeldUnderPressureNearTheSpotThenReleasedWithAShock()
 	{
-		Play(d => { });
+		Game.Play(0);
 		ShockBlockPlayer block = Block(GameGlobals.player.transform.position + new Vector3(0f, 0f, 3f));
 		block.gameObject.SetActive(true);
 		Assert.True(Waits(() => GameGlobals.playerCantMove));
@@ -165,7 +145,7 @@ public class ScaresBTests
 	[Fact]
 	public void ABlockTiedToARoomIgnoresThePlayerInAnother()
 	{
-		Play(d => { });
+		Game.Play(0);
 		ShockBlockPlayer block = Block(GameGlobals.player.transform.position);
 		block.useRoomID = true;
 		block.roomID = RoomInfo.Room.KUECHE;
@@ -176,12 +156,12 @@ public class ScaresBTests
 	[Fact]
 	public void TheBookPileAppearsUnseenAndBurstsWhenThePlayerComesNear()
 	{
-		Play(d => { d.effectBuecherstapel = true; d.buecherstapelMinDelay = d.buecherstapelMaxDelay = 0.2f; StaticRoom(8).roomlist_08 = new[] { 8 }; });
+		Game.Play(0, d => { d.effectBuecherstapel = true; d.buecherstapelMinDelay = d.buecherstapelMaxDelay = 0.2f; StaticRoom(8).roomlist_08 = new[] { 8 }; });
 		GameObject pile = Child("EffectBuecherstapel/stapelExplode");
 		Assert.True(Waits(() => pile.activeSelf));
-		Room(1);
+		Game.Room(1);
 		Assert.True(pile.activeSelf);
-		Room(8);
+		Game.Room(8);
 		GameGlobals.player.transform.position = pile.transform.position + new Vector3(1f, 0f, 0f);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_09"), 1f));
 		Assert.False(pile.transform.Find("buch_00").GetComponent<Rigidbody>().isKinematic);
@@ -191,7 +171,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheChapterEnablesOnlyTheBustEffectsItNames()
 	{
-		Play(d => d.effectBuestenAugenEnabled = true);
+		Game.Play(0, d => d.effectBuestenAugenEnabled = true);
 		ShockBuesten busts = Effect<ShockBuesten>("EffectBuesten");
 		Assert.True(busts.buestenAugen[0].enabled);
 		Assert.False(busts.buestenMove[0].enabled);
@@ -201,11 +181,11 @@ public class ScaresBTests
 	[Fact]
 	public void TheBustsEyesTurnWithAGrindWhileThePlayerIsInItsRoom()
 	{
-		Play(d => d.effectBuestenAugenEnabled = true);
+		Game.Play(0, d => d.effectBuestenAugenEnabled = true);
 		ShockBuestenAugen eyes = Effect<ShockBuesten>("EffectBuesten").buestenAugen[0];
 		eyes.delay = 0.2f;
 		Assert.True(Waits(() => eyes.mode != 1));
-		Room(eyes.roomID);
+		Game.Room(eyes.roomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] statueMove") && GameGlobals.scareDetection.isBusy, 1f));
 		Assert.True(Game.WaitFor(() => eyes.mode == 3, 2f));
 		Assert.InRange(eyes.augeLinks.localEulerAngles.y, 14f, 15f);
@@ -214,7 +194,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheBustsEyesStartAtTheirTimeOfDay()
 	{
-		Play(d =>
+		Game.Play(0, d =>
 		{
 			d.effectBuestenAugenEnabled = true;
 			d.startTimeHours = 17;
@@ -230,13 +210,13 @@ public class ScaresBTests
 	[Fact]
 	public void TheBustTurnsLeftAndLaterRightInItsRoom()
 	{
-		Play(d => d.effectBuestenMoveEnabled = true);
+		Game.Play(0, d => d.effectBuestenMoveEnabled = true);
 		ShockBuestenMove bust = Effect<ShockBuesten>("EffectBuesten").buestenMove[0];
 		Animation animation = bust.GetComponent<Animation>();
 		bust.delay = 0.2f;
-		Room(5);
+		Game.Room(5);
 		Assert.True(Waits(() => bust.mode != 0));
-		Room(bust.roomID);
+		Game.Room(bust.roomID);
 		Assert.True(Game.WaitFor(() => animation.IsPlaying("left") && Game.Printed("[sound] statueMove"), 1f));
 		Assert.True(Game.WaitFor(() => bust.mode == 2, 3f));
 		bust.delay = 0.1f;
@@ -246,9 +226,9 @@ public class ScaresBTests
 	[Fact]
 	public void TheBustRisesWhenSeenUpClose()
 	{
-		Play(d => d.effectBuestenRiseEnabled = true);
+		Game.Play(0, d => d.effectBuestenRiseEnabled = true);
 		ShockBuestenRise bust = Effect<ShockBuesten>("EffectBuesten").buestenRise[0];
-		Room(bust.roomID);
+		Game.Room(bust.roomID);
 		bust.transform.position = GameGlobals.player.transform.position + new Vector3(0f, 0.6f, -0.7f);
 		bust.delay = 0.1f;
 		Assert.True(Game.WaitFor(() => bust.mode == 1, 1f));
@@ -263,7 +243,7 @@ public class ScaresBTests
 	[Fact]
 	public void CandlesGoOutOneByOneWhenThePlayerComesNear()
 	{
-		Play(d => { });
+		Game.Play(0);
 		GameObject go = Game.Place("candles", GameGlobals.player.transform.position + new Vector3(0f, 0f, 3f));
 		ShockCandleBlowOutControlled shock = go.AddComponent<ShockCandleBlowOutControlled>();
 		shock.candles = new ObjectCandleHolder[2];
@@ -284,10 +264,10 @@ public class ScaresBTests
 	[Fact]
 	public void TheChickenMovesWithAHeartbeatUntilItIsStopped()
 	{
-		Play(d => d.effectChickenEnabled = true);
+		Game.Play(0, d => d.effectChickenEnabled = true);
 		ShockChicken chicken = Effect<ShockChicken>("EffectChicken");
 		Animation animation = chicken.transform.Find("chicken").GetComponent<Animation>();
-		Room(RoomInfo.Room.KUECHE);
+		Game.Room(RoomInfo.Room.KUECHE);
 		chicken.enableChicken = true;
 		Assert.True(Game.WaitFor(() => animation.isPlaying && Game.Printed("[sound] heartbeat"), 2f));
 		chicken.enableChicken = false;
@@ -298,7 +278,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheChaptersChildCryTimesAreItsDelays()
 	{
-		Play(d => { d.effectChildCryInsideEnabled = true; d.childCryMinTime = 0.2f; d.childCryMaxTime = 0.4f; });
+		Game.Play(0, d => { d.effectChildCryInsideEnabled = true; d.childCryMinTime = 0.2f; d.childCryMaxTime = 0.4f; });
 		ShockChildCry cry = Effect<ShockChildCry>("EffectChildCry");
 		Assert.Equal(0.2f, cry.minDelay);
 		Assert.Equal(0.4f, cry.maxDelay);
@@ -307,7 +287,7 @@ public class ScaresBTests
 	[Fact]
 	public void AChildCriesInAnotherRoomButNotInThePlayers()
 	{
-		Play(d =>
+		Game.Play(0, d =>
 		{
 			d.effectChildCryInsideEnabled = true;
 			d.childCryMinTime = d.childCryMaxTime = 0.2f;
@@ -318,39 +298,39 @@ public class ScaresBTests
 		Connect(5, 1);
 		Commands.Wait(2f);
 		Assert.False(Game.Printed("[sound] childCryInside"));
-		Room(1);
+		Game.Room(1);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] childCryInside"), 3f));
 	}
 
 	[Fact]
 	public void TheClownDigsInTheBackyardWhileThePlayerIsInTheBedroom()
 	{
-		Play(d => { d.effectClownEnabled = true; d.clownDigging = true; d.clownMinDelay = d.clownMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.effectClownEnabled = true; d.clownDigging = true; d.clownMinDelay = d.clownMaxDelay = 0.2f; });
 		GameObject clown = Child("EffectClown/ClownDigging");
 		Connect(0, RoomInfo.Room.SCHLAFZIMMER);
 		Assert.True(Waits(() => clown.activeSelf));
-		Room(RoomInfo.Room.SCHLAFZIMMER);
+		Game.Room(RoomInfo.Room.SCHLAFZIMMER);
 		Assert.True(Game.WaitFor(() => clown.activeSelf && clown.GetComponent<Animation>().isPlaying && Game.Printed("[sound] clownDiggingDown"), 2f));
-		Room(1);
+		Game.Room(1);
 		Assert.False(clown.activeSelf);
-		Room(RoomInfo.Room.SCHLAFZIMMER);
+		Game.Room(RoomInfo.Room.SCHLAFZIMMER);
 		Assert.True(clown.activeSelf);
 	}
 
 	[Fact]
 	public void TheClownHornSoundsBehindThePlayer()
 	{
-		Play(d => { d.effectClownHornEnabled = true; d.clownHornMinDelay = d.clownHornMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.effectClownHornEnabled = true; d.clownHornMinDelay = d.clownHornMaxDelay = 0.2f; });
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] clownHorn"), 1f));
 	}
 
 	[Fact]
 	public void TheClownFlashesInTheMirrorOnlyWhenItIsSeenUpClose()
 	{
-		Play(d => { d.effectClownInMirrorEnabled = true; d.clownInMirrorMinDelay = d.clownInMirrorMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.effectClownInMirrorEnabled = true; d.clownInMirrorMinDelay = d.clownInMirrorMaxDelay = 0.2f; });
 		GameObject mirror = Child("EffectClownInMirror/mirror/spiegel");
 		mirror.transform.position = Ahead(-1.5f);
-		Room(RoomInfo.Room.BADEZIMMER);
+		Game.Room(RoomInfo.Room.BADEZIMMER);
 		Commands.Wait(5f);
 		Assert.False(Game.Printed("[sound] shock_instant_0"));
 		mirror.transform.position = Ahead(1.5f);
@@ -361,10 +341,10 @@ public class ScaresBTests
 	[Fact]
 	public void FliesComeGroupByGroupAndThenTheNote()
 	{
-		Play(d => { d.effectCrittersEnabled = true; d.crittersMinDelay = d.crittersMaxDelay = 0.2f; StaticRoom(17); });
+		Game.Play(0, d => { d.effectCrittersEnabled = true; d.crittersMinDelay = d.crittersMaxDelay = 0.2f; StaticRoom(17); });
 		ShockCritters critters = Effect<ShockCritters>("EffectCritters");
 		Assert.True(Waits(() => critters.flyGroups[0].activeSelf));
-		Room(5);
+		Game.Room(5);
 		for (int i = 0; i < 5; i++)
 		{
 			critters.delay = 0f;
@@ -376,7 +356,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheMannequinMovesOnlyWhileUnseen()
 	{
-		Play(d =>
+		Game.Play(0, d =>
 		{
 			d.effectKleiderpuppe = true;
 			d.kleiderpuppeMinDelay = d.kleiderpuppeMaxDelay = 0.2f;
@@ -397,10 +377,10 @@ public class ScaresBTests
 	[Fact]
 	public void BodyBagsHangTenSecondsAtTheirSpotThenTheNote()
 	{
-		Play(d => { d.effectLeichensaeckeEnabled = true; d.leichensaeckeMinDelay = d.leichensaeckeMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.effectLeichensaeckeEnabled = true; d.leichensaeckeMinDelay = d.leichensaeckeMaxDelay = 0.2f; });
 		ShockLeichensaecke shock = Effect<ShockLeichensaecke>("EffectLeichensaecke");
 		GameObject bags = shock.transform.Find("leichensaecke").gameObject;
-		Room(1);
+		Game.Room(1);
 		Assert.True(Waits(() => bags.activeSelf));
 		GameGlobals.player.transform.position = new Vector3(-58.842f, 0f, 20.792f);
 		Assert.True(Game.WaitFor(() => bags.activeSelf && Game.Printed("[sound] event_stinger_01"), 0.5f));
@@ -417,27 +397,27 @@ public class ScaresBTests
 	[Fact]
 	public void BalloonsAppearBehindThePlayerThenTheNoteOutsideTheBedroom()
 	{
-		Play(d => { d.effectLuftballonsEnabled = true; d.luftballonsMinDelay = d.luftballonsMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.effectLuftballonsEnabled = true; d.luftballonsMinDelay = d.luftballonsMaxDelay = 0.2f; });
 		GameObject balloon = Child("EffectLuftballons/ballons/ballon");
 		balloon.transform.position = Ahead(2f);
-		Room(RoomInfo.Room.SCHLAFZIMMER);
+		Game.Room(RoomInfo.Room.SCHLAFZIMMER);
 		Assert.True(Waits(() => balloon.activeSelf));
 		balloon.transform.position = Ahead(-2f);
 		Commands.Wait(0.1f);
 		Assert.True(balloon.activeSelf);
 		Assert.True(Waits(() => GameGlobals.chapterDefines.createLevelEndNotizNow));
-		Room(1);
+		Game.Room(1);
 		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
 	}
 
 	[Fact]
 	public void TheBabyDollLaughsAtCreepLevelThreeInItsRoom()
 	{
-		Play(d => { d.dollBabyEnabled = true; d.dollBabyLevel = ShockDollBaby.DollLevel.CreepLevel03; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.dollBabyEnabled = true; d.dollBabyLevel = ShockDollBaby.DollLevel.CreepLevel03; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; });
 		ShockDollBaby doll = Effect<ShockDollBaby>("DollBaby");
-		Room(5);
+		Game.Room(5);
 		Assert.True(Waits(() => Game.Printed("[sound] babyDollLaugh")));
-		Room(doll.baseRoomID);
+		Game.Room(doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] babyDollLaugh"), 0.5f));
 		Assert.True(doll.transform.Find("BabyDoll").GetComponent<Animation>().isPlaying);
 	}
@@ -445,19 +425,19 @@ public class ScaresBTests
 	[Fact]
 	public void TheBabyDollAppearsOnlyWhileItsRoomIsOutOfSight()
 	{
-		Play(d => { d.dollBabyEnabled = true; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; StaticRoom(1).roomlist_00 = new[] { 0, 1 }; });
+		Game.Play(0, d => { d.dollBabyEnabled = true; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; StaticRoom(1).roomlist_00 = new[] { 0, 1 }; });
 		GameObject doll = Child("DollBaby/BabyDoll");
 		Assert.True(Waits(() => doll.activeSelf));
-		Room(5);
+		Game.Room(5);
 		Assert.True(doll.activeSelf);
 	}
 
 	[Fact]
 	public void TheBoyDollCreepsAndLaughs()
 	{
-		Play(d => { d.dollBoyEnabled = true; d.dollBoyLevel = ShockDollBoy.DollLevel.CreepLevel01; d.dollBoyMinDelay = d.dollBoyMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.dollBoyEnabled = true; d.dollBoyLevel = ShockDollBoy.DollLevel.CreepLevel01; d.dollBoyMinDelay = d.dollBoyMaxDelay = 0.2f; });
 		ShockDollBoy doll = Effect<ShockDollBoy>("DollBoy");
-		Room(doll.baseRoomID);
+		Game.Room(doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] dollBoyLaugh"), 1f));
 		Assert.True(doll.transform.Find("BoyDoll").GetComponent<Animation>().IsPlaying("sittingCreep02"));
 	}
@@ -465,9 +445,9 @@ public class ScaresBTests
 	[Fact]
 	public void TheDemonicDollLaughsInItsRoom()
 	{
-		Play(d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel03; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel03; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; });
 		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
-		Room(doll.baseRoomID);
+		Game.Room(doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicLaugh"), 1f));
 		Assert.True(doll.transform.Find("DemonicDoll").GetComponent<Animation>().isPlaying);
 	}
@@ -475,9 +455,9 @@ public class ScaresBTests
 	[Fact]
 	public void TheDemonicDollTurnsItsNeckAndBackAtCreepLevelTwo()
 	{
-		Play(d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel02; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel02; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; StaticRoom(0); });
 		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
-		Room(doll.baseRoomID);
+		Assert.Equal(0, doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => doll.mode == 22 || doll.mode == 23, 10f));
 		Assert.True(Game.Printed("[sound] demonicNeckStart"));
 		doll.delay = 0.1f;
@@ -487,9 +467,9 @@ public class ScaresBTests
 	[Fact]
 	public void TheHalloweenDollCreepsAndLaughsInItsRoom()
 	{
-		Play(d => { d.dollHalloweenEnabled = true; d.dollHalloweenLevel = ShockDollHalloween.DollLevel.CreepLevel03; d.dollHalloweenMinDelay = d.dollHalloweenMaxDelay = 0.2f; });
+		Game.Play(0, d => { d.dollHalloweenEnabled = true; d.dollHalloweenLevel = ShockDollHalloween.DollLevel.CreepLevel03; d.dollHalloweenMinDelay = d.dollHalloweenMaxDelay = 0.2f; });
 		ShockDollHalloween doll = Effect<ShockDollHalloween>("DollHalloween");
-		Room(doll.baseRoomID);
+		Game.Room(doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] halloweenLaugh2"), 1f));
 		Assert.True(doll.transform.Find("HalloweenDoll").GetComponent<Animation>().isPlaying);
 	}

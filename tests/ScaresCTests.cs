@@ -6,28 +6,6 @@ using Xunit;
 
 public class ScaresCTests
 {
-	// the main scene at a chapter whose inspector values configure sets (before the chapter's Awake), faded in and playable
-	internal static void Play(int chapterIndex, Action<ChapterDefines> configure)
-	{
-		Game.Start(GameGlobals.LevelMainMenu);
-		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () =>
-		{
-			Scenes.BuildMainScene();
-			configure(GameObject.Find("ChapterController").transform.Find("chapter_" + (chapterIndex + 1).ToString("00")).GetComponent<ChapterDefines>());
-		});
-		GameGlobals.chapterIndex = chapterIndex;
-		EngineHost.LoadScene(GameGlobals.LevelMainScene);
-		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
-	}
-
-	// the player's room as RoomInfo reports it
-	internal static void Room(int roomID)
-	{
-		GameGlobals.roomInfo.useStaticValues = true;
-		GameGlobals.roomInfo.staticRoomID = roomID;
-		Commands.Wait(Commands.FrameStep);
-	}
-
 	static T Effect<T>(string name) where T : Component
 	{
 		return GameObject.Find("ShockEffects/" + name).GetComponent<T>();
@@ -47,10 +25,10 @@ public class ScaresCTests
 	[Fact]
 	public void JackInTheBoxPlaysItsTuneWhenCrankedAndJumpsOut()
 	{
-		Play(6, c => c.dollJackInTheBoxEnabled = true);
+		Game.Play(6, c => c.dollJackInTheBoxEnabled = true);
 		Transform box = GameObject.Find("ShockEffects/DollJackInTheBox/JackInTheBoxDoll").transform;
 		InFront(box);
-		Room(16);
+		Game.Room(16);
 		Game.Use("M_Box");
 		Assert.True(Game.Printed("[sound] jackMusic"));
 		Assert.True(box.GetComponent<Animation>().IsPlaying("handle"));
@@ -61,15 +39,15 @@ public class ScaresCTests
 	[Fact]
 	public void JackInTheBoxOnFirstAppearanceComesOnlyAfterItsDelayAndOutsideTheNursery()
 	{
-		Play(6, c => { c.dollJackInTheBoxEnabled = true; c.jackFirstAppearance = true; });
+		Game.Play(6, c => { c.dollJackInTheBoxEnabled = true; c.jackFirstAppearance = true; });
 		ShockDollJackInTheBox jack = Effect<ShockDollJackInTheBox>("DollJackInTheBox");
 		GameObject box = jack.transform.Find("JackInTheBoxDoll").gameObject;
 		Assert.False(box.activeSelf);
 		jack.jackDelay = 0f;
-		Room(16);
+		Game.Room(16);
 		Commands.Wait(0.5f);
 		Assert.False(box.activeSelf);
-		Room(1);
+		Game.Room(1);
 		Assert.True(box.activeSelf);
 		Assert.Equal(2, jack.mode);
 	}
@@ -77,35 +55,35 @@ public class ScaresCTests
 	[Fact]
 	public void LaughingDollBreathesWhenThePlayerIsInItsRoom()
 	{
-		Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingLevel = ShockDollLaughing.DollLevel.CreepLevel01; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 0.5f; });
+		Game.Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingLevel = ShockDollLaughing.DollLevel.CreepLevel01; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 0.5f; });
 		ShockDollLaughing doll = Effect<ShockDollLaughing>("DollLaughing");
 		doll.baseRoomID = 4;
 		Commands.Wait(1f);
 		Animation anim = doll.transform.Find("LaughingDoll").GetComponent<Animation>();
 		Assert.False(anim.IsPlaying("breath"));
-		Room(4);
+		Game.Room(4);
 		Assert.True(anim.IsPlaying("breath"));
 	}
 
 	[Fact]
 	public void ADollOnItsAppearLevelShowsOnlyWhileItsRoomIsOutOfSight()
 	{
-		Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 60f; });
+		Game.Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 60f; });
 		ShockDollLaughing doll = Effect<ShockDollLaughing>("DollLaughing");
 		GameGlobals.roomInfo.roomlist_04 = new[] { 4, 1 };
 		doll.baseRoomID = 4;
-		Room(1);
+		Game.Room(1);
 		doll.delay = 0f;
 		Commands.Wait(1f);
 		Assert.False(doll.transform.Find("LaughingDoll").gameObject.activeSelf);
-		Room(5);
+		Game.Room(5);
 		Assert.True(doll.transform.Find("LaughingDoll").gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void MonkeyLaughsInItsRoomAndWaitsAgainOutsideIt()
 	{
-		Play(6, c => { c.dollMonkeyEnabled = true; c.dollMonkeyLevel = ShockDollMonkey.DollLevel.CreepLevel02; c.dollMonkeyMinDelay = c.dollMonkeyMaxDelay = 0.5f; });
+		Game.Play(6, c => { c.dollMonkeyEnabled = true; c.dollMonkeyLevel = ShockDollMonkey.DollLevel.CreepLevel02; c.dollMonkeyMinDelay = c.dollMonkeyMaxDelay = 0.5f; });
 		ShockDollMonkey monkey = Effect<ShockDollMonkey>("DollMonkey");
 		monkey.baseRoomID = 4;
 		monkey.delay = 0f;
@@ -113,7 +91,7 @@ public class ScaresCTests
 		Assert.False(Game.Printed("[sound] monkeyLaugh"));
 		Assert.InRange(monkey.delay, 2.9f, 7f);
 		monkey.delay = 0f;
-		Room(4);
+		Game.Room(4);
 		Assert.True(Game.Printed("[sound] monkeyLaugh"));
 		Assert.True(monkey.transform.Find("Monkey").GetComponent<Animation>().IsPlaying("breath"));
 	}
@@ -121,11 +99,11 @@ public class ScaresCTests
 	[Fact]
 	public void DoorbellRingsWhenThePlayerEntersARoomAndFlashesInTheHall()
 	{
-		Play(6, c => { c.effectDoorbellEnabled = true; c.doorbellMinDelay = c.doorbellMaxDelay = 0.5f; });
-		Room(5);
+		Game.Play(6, c => { c.effectDoorbellEnabled = true; c.doorbellMinDelay = c.doorbellMaxDelay = 0.5f; });
+		Game.Room(5);
 		Commands.Wait(1f);
 		Assert.False(Game.Printed("[sound] doorbellSingle"));
-		Room(4);
+		Game.Room(4);
 		Assert.True(Game.Printed("[sound] doorbellSingle"));
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
 		Assert.Equal(0, Effect<ShockDoorbell>("EffectDoorbell").mode);
@@ -134,7 +112,7 @@ public class ScaresCTests
 	[Fact]
 	public void ADoorCreaksOpenABitWhenThePlayerComesNearIt()
 	{
-		Play(6, c => { c.effectDoorsEnabled = true; c.doorsMinDelay = c.doorsMaxDelay = 0.5f; });
+		Game.Play(6, c => { c.effectDoorsEnabled = true; c.doorsMinDelay = c.doorsMaxDelay = 0.5f; });
 		ObjectDoor door = GameObject.Find("ShockEffects/EffectDoors/doors/door").GetComponent<ObjectDoor>();
 		door.scareOpenDoorABitTriggerPos = new GameObject("trigger").transform;
 		door.scareOpenDoorABitTriggerPos.position = GameGlobals.player.transform.position + new Vector3(0f, 0f, 4f);
@@ -148,7 +126,7 @@ public class ScaresCTests
 	[Fact]
 	public void ShadowsPlayWhenTheChapterEnablesThemAndGoOtherwise()
 	{
-		Play(6, c =>
+		Game.Play(6, c =>
 		{
 			c.effectShadowsEnabled = true;
 			GameObject.Find("ShockEffects/EffectShadows/shadowAnims/shadow").GetComponent<Animation>()[""].speed = 0.01f;
@@ -157,7 +135,7 @@ public class ScaresCTests
 		Assert.True(shadows.transform.Find("shadowAnims/shadow").GetComponent<Animation>().isPlaying);
 		Assert.Null(shadows.GetComponent<ShockShadows>());
 
-		Play(6, c => { });
+		Game.Play(6);
 		Assert.Null(GameObject.Find("ShockEffects/EffectShadows"));
 	}
 
@@ -200,8 +178,8 @@ public class ScaresCTests
 	[Fact]
 	public void TheSmallDogBarksAfterItsDelay()
 	{
-		Play(6, c => { c.shockSmallDogKillEnabled = false; c.shockSmallDogMinTime = c.shockSmallDogMaxTime = 0.5f; });
-		Room(0);
+		Game.Play(6, c => { c.shockSmallDogKillEnabled = false; c.shockSmallDogMinTime = c.shockSmallDogMaxTime = 0.5f; });
+		Game.Room(0);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] smallDog"), 2f));
 		Assert.Null(GameObject.Find("ShockEffects/EffectSmallDog/clown"));
 	}
@@ -209,27 +187,27 @@ public class ScaresCTests
 	[Fact]
 	public void TheKilledDogDiesOnlyWhileThePlayerIsInTheKitchen()
 	{
-		Play(6, c => { c.shockSmallDogMinTime = c.shockSmallDogMaxTime = 100f; });
+		Game.Play(6, c => { c.shockSmallDogMinTime = c.shockSmallDogMaxTime = 100f; });
 		ShockSmallDog dog = Effect<ShockSmallDog>("EffectSmallDog");
-		Room(0);
+		Game.Room(0);
 		dog.killDelay = 0f;
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] smallDogAgressive"), 1f));
 		Commands.Wait(3f);
 		Assert.Equal(2, dog.mode);
-		Room(2);
+		Game.Room(2);
 		Assert.True(Game.WaitFor(() => dog.mode == 5, 3f));
 	}
 
 	[Fact]
 	public void TheBedroomMirrorFallsWhenSeenAndTiltedBackShowsTheClown()
 	{
-		Play(6, c => { c.effectSpiegelSchlafzimmerEnabled = true; c.spiegelSchlafzimmerClownEnabled = true; c.spiegelSchlafzimmerMinDelay = c.spiegelSchlafzimmerMaxDelay = 0.2f; });
+		Game.Play(6, c => { c.effectSpiegelSchlafzimmerEnabled = true; c.spiegelSchlafzimmerClownEnabled = true; c.spiegelSchlafzimmerMinDelay = c.spiegelSchlafzimmerMaxDelay = 0.2f; });
 		ShockSpiegelSchlafzimmer mirror = Effect<ShockSpiegelSchlafzimmer>("EffectSpiegelSchlafzimmer");
 		mirror.roomID = 15;
 		InFront(mirror.spiegel);
 		Commands.Wait(1f);
 		Assert.Equal(0, mirror.mode);
-		Room(15);
+		Game.Room(15);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] mirrorDown"), 5f));
 		Assert.True(Game.WaitFor(() => mirror.mode == 4, 2f));
 		Game.Use("spiegel");
@@ -291,13 +269,13 @@ public class ScaresCTests
 	[Fact]
 	public void StackedFurnitureAppearsOutsideTheHallAndAsksForTheNote()
 	{
-		Play(6, c => { c.effectMoebelStapelEnabled = true; c.moebelStapelMinDelay = c.moebelStapelMaxDelay = 0.5f; });
+		Game.Play(6, c => { c.effectMoebelStapelEnabled = true; c.moebelStapelMinDelay = c.moebelStapelMaxDelay = 0.5f; });
 		ShockMoebelStapel stapel = Effect<ShockMoebelStapel>("EffectMoebelStapel");
 		GameObject chair = new GameObject("chair");
 		stapel.objectsToDeactivate = new[] { chair };
 		Commands.Wait(1f);
 		Assert.False(stapel.transform.Find("furniture").gameObject.activeSelf);
-		Room(5);
+		Game.Room(5);
 		Assert.True(stapel.transform.Find("furniture").gameObject.activeSelf);
 		Assert.False(chair.activeSelf);
 		Assert.True(Game.Printed("[sound] rumble"));
@@ -307,7 +285,7 @@ public class ScaresCTests
 	[Fact]
 	public void EroticScareShowsOnceAfterItsDelayButNotDuringAnAtariGame()
 	{
-		Play(6, c => { c.effectEroticScare = true; c.eroticScareMinDelay = c.eroticScareMaxDelay = 0.5f; });
+		Game.Play(6, c => { c.effectEroticScare = true; c.eroticScareMinDelay = c.eroticScareMaxDelay = 0.5f; });
 		GameGlobals.atariGameIsPlaying = true;
 		Commands.Wait(1f);
 		Assert.False(Game.Printed("[sound] eroticScare"));
@@ -320,11 +298,11 @@ public class ScaresCTests
 	[Fact]
 	public void TheIceCreamVanStopsAtAWaypointAndRestartsWithItsMelodyAskingForChapterElevensNote()
 	{
-		Play(10, c => c.effectEiswagenEnabled = true);
+		Game.Play(10, c => c.effectEiswagenEnabled = true);
 		ShockEiswagen van = Effect<ShockEiswagen>("EffectEiswagen");
 		// the van draws its first delay in its own Awake, before the chapter sets its delays
 		van.delay = 0f;
-		Room(1);
+		Game.Room(1);
 		Assert.True(Game.WaitFor(() => van.mode == 2, 2f));
 		Assert.True(van.transform.Find("Eiswagen").gameObject.activeSelf);
 		Assert.False(van.transform.Find("Eiswagen/lights").gameObject.activeSelf);
@@ -338,13 +316,13 @@ public class ScaresCTests
 	[Fact]
 	public void FurnitureSwapsItsGroupAfterTheDelayButNotWhileThePlayerIsInABlockedRoom()
 	{
-		Play(6, c => { c.effectFurnitureXChangeEnabled = true; c.furnitureXChangeMinDelay = c.furnitureXChangeMaxDelay = 0.3f; });
+		Game.Play(6, c => { c.effectFurnitureXChangeEnabled = true; c.furnitureXChangeMinDelay = c.furnitureXChangeMaxDelay = 0.3f; });
 		ShockFurnitureXChange xchange = Effect<ShockFurnitureXChange>("EffectFurnitureXChange");
 		Assert.True(xchange.groupVar1[0].activeSelf);
-		Room(RoomInfo.Room.KUECHE);
+		Game.Room(RoomInfo.Room.KUECHE);
 		Commands.Wait(1f);
 		Assert.True(xchange.groupVar1[0].activeSelf);
-		Room(1);
+		Game.Room(1);
 		Assert.False(xchange.groupVar1[0].activeSelf);
 		Assert.True(xchange.groupVar2[0].activeSelf);
 		Assert.False(GameGlobals.furnitureGroup1Active[0]);
@@ -354,7 +332,7 @@ public class ScaresCTests
 	[Fact]
 	public void FootstepsFollowThePlayerOverTheGroundTheyWalkedAndBreatheWhenTheFlashlightIsOn()
 	{
-		Play(6, c =>
+		Game.Play(6, c =>
 		{
 			c.footstepFollowerMinTime = c.footstepFollowerMaxTime = 0.2f;
 			RoomInfo roomInfo = GameObject.Find("Main").GetComponent<RoomInfo>();
@@ -369,19 +347,19 @@ public class ScaresCTests
 	[Fact]
 	public void TheDollsLockThePlayerInTheirRoomOneByOneLaughAndVanishLeavingTheNote()
 	{
-		Play(6, c => { c.effectDollsExtremeEnabled = true; c.dollsExtremeMinDelay = c.dollsExtremeMaxDelay = 100f; });
+		Game.Play(6, c => { c.effectDollsExtremeEnabled = true; c.dollsExtremeMinDelay = c.dollsExtremeMaxDelay = 100f; });
 		ShockDollsExtreme dolls = Effect<ShockDollsExtreme>("EffectDollsExtreme");
 		GameObject monkey = dolls.transform.Find("Monkey").gameObject;
 		dolls.roomID = 4;
 		GameGlobals.roomInfo.roomlist_04 = new[] { 4 };
-		Room(4);
+		Game.Room(4);
 		dolls.delay = 0f;
 		Commands.Wait(0.5f);
 		Assert.False(monkey.activeSelf);
-		Room(1);
+		Game.Room(1);
 		Assert.True(monkey.activeSelf);
 		Assert.True(dolls.objectToRemove == null);
-		Room(4);
+		Game.Room(4);
 		Assert.True(dolls.door.doorTempLocked);
 		Assert.True(Game.Printed("[sound] doorGetLocked"));
 		// every doll's place just below the player's eyes, looked at
@@ -412,26 +390,26 @@ public class ScaresCTests
 	[Fact]
 	public void TheTricycleRollsUnseenInTheGarageThenRacesAtThePlayerInTheKitchen()
 	{
-		Play(6, c => c.dreiradMinDelay = c.dreiradMaxDelay = 100f);
+		Game.Play(6, c => c.dreiradMinDelay = c.dreiradMaxDelay = 100f);
 		ShockDreirad dreirad = Effect<ShockDreirad>("EffectDreirad");
 		GameObject trike = dreirad.transform.Find("dreiradPos1").gameObject;
-		Room(9);
+		Game.Room(9);
 		dreirad.delay = 0f;
 		Commands.Wait(0.5f);
 		Assert.False(trike.activeSelf);
-		Room(1);
+		Game.Room(1);
 		Assert.True(trike.activeSelf);
 		Assert.False(dreirad.dreiradBase.activeSelf);
 		// the player in the garage with the tricycle behind them
 		GameGlobals.player.transform.position = dreirad.transform.position + new Vector3(0f, 0f, 25f);
-		Room(9);
+		Game.Room(9);
 		Assert.True(Game.Printed("[sound] dreiradPos1"));
 		Assert.True(Game.WaitFor(() => dreirad.mode == 4, 9f));
 		Assert.True(trike.transform.localPosition.z >= 20.2f);
 		GameGlobals.player.transform.position = dreirad.transform.Find("refPos1").position;
 		Commands.Wait(Commands.FrameStep);
 		Assert.False(trike.activeSelf);
-		Room(4);
+		Game.Room(4);
 		GameGlobals.player.transform.position = dreirad.transform.Find("refPos2").position;
 		InFront(dreirad.garagentuere.transform);
 		Commands.Wait(Commands.FrameStep);
@@ -446,10 +424,10 @@ public class ScaresCTests
 	[Fact]
 	public void MorseSignalsLockThePlayerInUntilAnsweredThreeTimesWithTheFlashlight()
 	{
-		Play(6, c => { c.effectMorsezeichenEnabled = true; c.morsezeichenMinDelay = c.morsezeichenMaxDelay = 100f; });
+		Game.Play(6, c => { c.effectMorsezeichenEnabled = true; c.morsezeichenMinDelay = c.morsezeichenMaxDelay = 100f; });
 		ShockMorsezeichen morse = Effect<ShockMorsezeichen>("EffectMorsezeichen");
 		InFront(morse.transform.Find("flare"));
-		Room(13);
+		Game.Room(13);
 		morse.delay = 0f;
 		Assert.True(Game.WaitFor(() => morse.roomDoor.doorTempLocked, 1f));
 		Assert.True(Game.Printed("[sound] doorGetLocked"));
@@ -478,16 +456,16 @@ public class ScaresCTests
 	[Fact]
 	public void TheNeighbourKnocksTalksThroughTheDoorAndTheClownAppears()
 	{
-		Play(6, c => { c.effectNachbarEnabled = true; c.nachbarMinDelay = c.nachbarMaxDelay = 100f; });
+		Game.Play(6, c => { c.effectNachbarEnabled = true; c.nachbarMinDelay = c.nachbarMaxDelay = 100f; });
 		ShockNachbar shock = Effect<ShockNachbar>("EffectNachbar");
 		GameObject neighbour = shock.transform.Find("Nachbar").gameObject;
-		Room(1);
+		Game.Room(1);
 		shock.delay = 0f;
 		Commands.Wait(0.5f);
 		Assert.False(neighbour.activeSelf);
-		Room(2);
+		Game.Room(2);
 		Assert.True(neighbour.activeSelf);
-		Room(4);
+		Game.Room(4);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] doorKnock"), 2f));
 		// the player at the door, the neighbour in front
 		GameGlobals.player.transform.position = shock.transform.position;
@@ -510,7 +488,7 @@ public class ScaresCTests
 	public void TheGirlShowsInTheOpeningDoorOnHerOneInEightRollThenTheShockComes()
 	{
 		GameObject girl = null;
-		Play(6, c =>
+		Game.Play(6, c =>
 		{
 			c.effectGirlInDoorEnabled = true;
 			girl = GameObject.Find("ShockEffects/EffectGirlInDoor");
@@ -524,7 +502,7 @@ public class ScaresCTests
 		Assert.False(girl.GetComponent<Renderer>().enabled);
 		shock.roomID = 4;
 		shock.delay = 0f;
-		Room(4);
+		Game.Room(4);
 		InFront(shock.door.transform);
 		Game.Use("EffectGirlInDoor/door/griff_vorne");
 		Assert.True(Game.WaitFor(() => girl.GetComponent<Renderer>().enabled, 0.6f));
