@@ -100,6 +100,9 @@ public static partial class Scenes
 		camPos.transform.localPosition = new Vector3(0f, 1.6f, 0f);
 		camPos.AddComponent<FirstPersonCamSet>();
 		camPos.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
+		// the player's own body, Sarah, whose clips follow what the player does
+		Make("sarah", player.transform).AddComponent<Animation>();
+		player.AddComponent<SarahController>();
 	}
 
 	static void BuildHud()

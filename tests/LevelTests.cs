@@ -594,4 +594,17 @@ public class LevelTests
 			EngineHost.isEditor = false;
 		}
 	}
+
+	[Fact]
+	public void AVolumeMovingWithThePlayerKeepsItsHeight()
+	{
+		Game.Play(0);
+		GameObject rain = Game.Place("RainVolume", new Vector3(0f, 5f, 0f));
+		rain.AddComponent<MoveWithPlayer>();
+		rain.SetActive(true);
+		Commands.Run("hold D 1");
+		Commands.Wait(Commands.FrameStep);
+		Vector3 player = GameGlobals.player.transform.position;
+		Assert.Equal(new Vector3(player.x, 5f, player.z), rain.transform.position);
+	}
 }

@@ -52,6 +52,8 @@ public class MainGameTests
 		Commands.Run("hold W 1");
 		float walked = player.position.z - z;
 		Assert.InRange(walked, 1.5f, 2.1f);
+		Animation sarah = player.Find("sarah").GetComponent<Animation>();
+		Assert.True(sarah.IsPlaying("walk_inplace"));
 
 		z = player.position.z;
 		EngineHost.Hold(KeyCode.LeftShift);
@@ -59,6 +61,7 @@ public class MainGameTests
 		EngineHost.Release(KeyCode.LeftShift);
 		Assert.True(GameGlobals.playerRunning);
 		Assert.True(player.position.z - z > 2f * walked);
+		Assert.True(sarah.IsPlaying("run_inplace"));
 	}
 
 	[Fact]

@@ -40,8 +40,23 @@ public class MenuTests
 		Commands.Run("click OnButtonNewGameClicked");
 		Assert.True(Game.WaitFor(() => Loaded<StoryIntro>(), 3f));
 		Assert.Equal(0, GameGlobals.chapterIndex);
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(GameObject.Find("Sarah").GetComponent<Animation>().IsPlaying("idle"));
 		Assert.True(Game.WaitFor(() => Loaded<MainGame>(), 20f));
 		Assert.Equal(0, GameGlobals.chapterIndex);
+	}
+
+	[Fact]
+	public void CreditsFadeTwoLinesInAndOutInTurn()
+	{
+		Game.Start(GameGlobals.LevelMainMenu);
+		Object.FindObjectsOfType<CreditsMenu>()[0].creditsTexts = new[] { "A", "B", "C", "D" };
+		UILabel line1 = GameObject.Find("UI Root/UI Camera/anchorCredits/line1").GetComponent<UILabel>();
+		Assert.True(Game.WaitFor(() => line1.text == "A", 10f));
+		Assert.True(Game.WaitFor(() => line1.alpha >= 1f, 3f));
+		Assert.True(Game.WaitFor(() => line1.alpha <= 0f, 6f));
+		Assert.True(Game.WaitFor(() => line1.text == "C", 3f));
+		Assert.True(Game.Printed("[text] D"));
 	}
 
 	[Fact]
