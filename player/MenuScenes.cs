@@ -5,6 +5,8 @@ public static partial class Scenes
 {
 	public static void BuildMainMenu()
 	{
+		// the input's singleton: the first scene makes it, and it stays (DontDestroyOnLoad)
+		Make("InputManager").AddComponent<InputManager>();
 		GameObject uiRoot = Make("UI Root");
 		uiRoot.AddComponent<UIRoot>();
 		GameObject uiCamera = Make("UI Camera", uiRoot.transform);

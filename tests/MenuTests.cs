@@ -47,6 +47,22 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AJoystickConnectedAtTheStartIsAssignedToPlayerZero()
+	{
+		Rewired.Joystick pad = new Rewired.Joystick { id = 7 };
+		Rewired.ReInput.controllers.Joysticks.Add(pad);
+		try
+		{
+			Game.Start(GameGlobals.LevelMainMenu);
+			Assert.True(Rewired.ReInput.controllers.IsJoystickAssigned(pad));
+		}
+		finally
+		{
+			Rewired.ReInput.controllers.Joysticks.Remove(pad);
+		}
+	}
+
+	[Fact]
 	public void CreditsFadeTwoLinesInAndOutInTurn()
 	{
 		Game.Start(GameGlobals.LevelMainMenu);
