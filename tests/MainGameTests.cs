@@ -118,6 +118,7 @@ public class MainGameTests
 		Assert.Equal(0f, GameGlobals.batteryPower);
 		Assert.False(GameGlobals.flashlightActive);
 		Assert.True(Hud("AnchorBattery/flashlight_01_off").activeSelf);
+		Assert.True(GameGlobals.mainCameraTransform.Find("playerAmbientLight").gameObject.activeSelf);
 
 		Commands.Run("press R");
 		Assert.Equal(1.25f, GameGlobals.batteryPower);

@@ -579,6 +579,7 @@ public class MainGame : MonoBehaviour
 							GameGlobals.batteryPower = 0.0f;
 							GameGlobals.flashlightActive = false;
 							GameGlobals.flashlight.SetActive(false);
+							playerAmbientLight.SetActive(true);
 							MasterAudio.sound2DPlay("flashlightSwitchOff", 1.0f, 0.0f);
 						}
 					}
