@@ -113,7 +113,7 @@ public static partial class Scenes
 		return shock;
 	}
 
-	// the fireplace of chapters 19 and 20, with the children ObjectKamin finds
+	// the fireplace of chapters 19 and 20 in the hall behind the player's start, with the children ObjectKamin finds
 	const string kamin = "feuerholz:highlight+box light:light fireParticles sound:audio kreisel spieluhr";
 
 	public static void BuildChapters()
@@ -154,7 +154,7 @@ public static partial class Scenes
 			defines.chapterTrackList = new[] { (MusicManager.SoundTrackName)(i % 10), MusicManager.SoundTrackName.TRACK_AMBIENCE_01 + i % 12 };
 
 			// the level-end note: read, it ends the chapter; chapters with their own script show it when a scare asks for it
-			// (notizToFind), plain ones when the player is in its room (room 1, where the player starts)
+			// (notizToFind), plain ones and 19, 20 when the player is in its room (room 1, where the player starts)
 			GameObject note = Make("note_" + number, chapter.transform);
 			Build(note, ":renderer+box+highlight");
 			note.transform.position = player.transform.position + player.transform.forward + Vector3.up * 1.5f;
@@ -165,13 +165,20 @@ public static partial class Scenes
 			letter.hasHeadline = true;
 			letter.headlineText = "ID_NOTIZ_" + number + "_1";
 			letter.textIDs = Array.FindAll(Enum.GetNames(typeof(VocalManager.VocalSample)), n => n.StartsWith("ID_NOTIZ_" + number + "_"));
-			if (defines.GetType() == typeof(ChapterDefines))
+			if (defines.GetType() == typeof(ChapterDefines) || i >= 18)
 			{
 				letter.appearWhenPlayerIsInRoom = true;
 				letter.roomID = 1;
 			}
 			else
 				defines.notizToFind = new[] { note };
+			// chapters 19 and 20 end in the fire instead: their note shows what is to be burnt there
+			if (i >= 18)
+			{
+				letter.enabledChapterEndAfterReading = false;
+				letter.activeObjectAfterReading = true;
+				letter.objectToActivate = GameObject.Find(i == 18 ? "Kreisel" : "Spieluhr");
+			}
 		}
 	}
 
@@ -212,6 +219,7 @@ public static partial class Scenes
 		if (go != null)
 			return go.GetComponent<ObjectKamin>();
 		go = new GameObject("Kamin");
+		go.transform.position = new Vector3(3f, 0.8f, -1.2f);
 		ObjectKamin objectKamin = go.AddComponent<ObjectKamin>();
 		Build(go, kamin);
 		Inspect(objectKamin);

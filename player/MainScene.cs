@@ -32,6 +32,11 @@ public static partial class Scenes
 		// the pickups of chapter 1, within reach to the player's front and right
 		BuildPickup("Flashlight", new Vector3(2f, 1f, 1.2f), 0).AddComponent<ObjectFlashlight>();
 		BuildPickup("Battery", new Vector3(3.2f, 1f, 0.6f), 1).AddComponent<ObjectBattery>();
+		// behind them, by the fireplace: a matchbox, and what chapters 19 and 20 burn (their note shows it, each is gone
+		// outside its chapter)
+		BuildPickup("FireplaceMatchbox", new Vector3(3.3f, 1f, -0.4f), 2).AddComponent<ObjectMatchbox>();
+		BuildPickup("Kreisel", new Vector3(2.4f, 1f, -1.3f), 3).AddComponent<ObjectKreisel>().chapterToAppear = ObjectKreisel.FirstAppearanceInChapter.Chapter19;
+		BuildPickup("Spieluhr", new Vector3(2.4f, 1f, -1.3f), 4).AddComponent<ObjectSpieluhr>().chapterToAppear = ObjectSpieluhr.FirstAppearanceInChapter.Chapter20;
 
 		BuildChapters();
 	}

@@ -89,18 +89,25 @@ public class ChapterScriptTests
 		Assert.Null(GameObject.Find("ShockEffects/EffectCritters"));
 	}
 
+	// the player walks into the hall, reads the chapter's note, which shows the top, lights the fire and drops the top in
 	[Fact]
-	public void ChapterNineteenEndsWhenTheSpinningTopHasBurntTenSeconds()
+	public void ChapterNineteenEndsWhenTheSpinningTopItsNoteShowsHasBurntTenSecondsInTheLitFire()
 	{
-		ChapterDefines chapter = Chapter(18);
-		Assert.Equal("ID_WIFE_50", GameGlobals.hudDisplay.questText);
-		Assert.True(Game.Printed("[sound] ID_WIFE_50"));
-		ObjectKamin kamin = ((Chapter19)chapter).objectKamin;
-		kamin.kreiselImKamin = true;
-		kamin.fireIsOn = true;
-		Commands.Wait(9.5f);
-		Assert.False(chapter.chapterEndEnabled);
-		Assert.True(Game.WaitFor(() => chapter.chapterEndEnabled, 1f));
+		Game.Play(18);
+		Commands.Run("hold D 2");
+		Assert.Null(GameObject.Find("Kreisel"));
+		Game.Use("note_19");
+		Assert.True(Game.WaitFor(() => GameObject.Find("Kreisel") != null, 40f));
+		Assert.True(Game.Printed("[text] ID_WIFE_50"));
+		Game.Use("FireplaceMatchbox");
+		Game.Use("Kamin/feuerholz");
+		Game.Use("Kreisel");
+		Game.Use("Kamin/feuerholz");
+		Commands.Run("wait 9.5");
+		Assert.False(GameGlobals.chapterDefines.chapterEndEnabled);
+		Commands.Run("wait 0.6");
+		Assert.True(GameGlobals.chapterDefines.chapterEndEnabled);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines is Chapter20, 60f));
 	}
 
 	[Fact]
