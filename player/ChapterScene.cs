@@ -71,7 +71,7 @@ public static partial class Scenes
 		("EffectEiswagen", g => g.AddComponent<ShockEiswagen>(), "waypoints/pos_00 waypoints/pos_01 waypoints/pos_02 waypoints/pos_03 waypoints/pos_04 waypoints/pos_05 waypoints/pos_06"
 			+ " waypoints/pos_07 waypoints/pos_08 waypoints/pos_09 Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2"
 			+ " Eiswagen/reifen3 Eiswagen/reifen4 Eiswagen/lights Eiswagen/soundMotor:audio"),
-		("EffectHamster", g => g.AddComponent<ShockHamster>(), "hamster:anim kaefig:renderer+highlight+box kaefig/kaefigTuere hamsterPosList/pos"),
+		("EffectHamster", g => Hamster(g.AddComponent<ShockHamster>()), "hamster:anim kaefig:renderer+highlight+box kaefig/kaefigTuere hamsterPosList/pos"),
 		("EffectMorsezeichen", g => g.AddComponent<ShockMorsezeichen>(), "flare:renderer " + Door("roomDoor")),
 		("EffectNewtonCradle", g => g.AddComponent<ShockNewtonCradle>(), ""),
 		("EffectSchaukelstuhl", g => g.AddComponent<ShockSchaukelstuhl>(), "schaukelstuhl"),
@@ -110,6 +110,21 @@ public static partial class Scenes
 	{
 		shock.roomID = new[] { RoomInfo.Room.BADEZIMMER };
 		shock.materialID = new[] { 0 };
+		return shock;
+	}
+
+	// the kitchen's fridge door, microwave and hiding places; the hamster to take (kept inactive, as a prefab)
+	static ShockHamster Hamster(ShockHamster shock)
+	{
+		shock.kuehlschrankTuere = GameObject.Find("Kuehlschrank/kuehlschrank_tuere_oben").GetComponent<ObjectFridgeDoor>();
+		shock.mikrowelle = GameObject.Find("Mikrowelle").GetComponent<ObjectMikrowelle>();
+		shock.hamsterPosBackofen = GameObject.Find("Herd/backblech/hamsterPos").transform;
+		shock.hamsterPosKuehlschrank = GameObject.Find("Kuehlschrank/hamsterPos").transform;
+		shock.ItemHamster = Make("ItemHamster", shock.transform);
+		Build(shock.ItemHamster, ":anim hamster_mesh:highlight");
+		shock.ItemHamster.AddComponent<ItemID>().itemID = 34;
+		shock.ItemHamster.AddComponent<ObjectHamster>();
+		shock.ItemHamster.SetActive(false);
 		return shock;
 	}
 

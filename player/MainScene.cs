@@ -38,7 +38,37 @@ public static partial class Scenes
 		BuildPickup("Kreisel", new Vector3(2.4f, 1f, -1.3f), 3).AddComponent<ObjectKreisel>().chapterToAppear = ObjectKreisel.FirstAppearanceInChapter.Chapter19;
 		BuildPickup("Spieluhr", new Vector3(2.4f, 1f, -1.3f), 4).AddComponent<ObjectSpieluhr>().chapterToAppear = ObjectSpieluhr.FirstAppearanceInChapter.Chapter20;
 
+		BuildKitchen();
 		BuildChapters();
+	}
+
+	// the kitchen's cooker, microwave and fridge door, beyond reach of the kitchen's middle (-2, 0, 0); ShockHamster
+	// hides the hamster on the oven's tray or in the fridge
+	static void BuildKitchen()
+	{
+		GameObject herd = Make("Herd");
+		herd.transform.position = new Vector3(-2f, 1.2f, 3f);
+		string[] switches = { "backofen", "herdplatte1", "herdplatte2", "herdplatte3", "herdplatte4" };
+		for (int i = 0; i < switches.Length; i++)
+		{
+			Build(herd, switches[i] + "_lampe_an " + switches[i] + "_lampe_aus schalter_" + switches[i] + ":highlight");
+			herd.transform.Find("schalter_" + switches[i]).localPosition = new Vector3(-0.6f + 0.3f * i, 0.3f, 0f);
+		}
+		Build(herd, ":audio pizza_unfertig pizza_fertig pizza_verbrannt backofenLicht backofen_tuere/griff_backofen:highlight+box backblech:highlight+box backblech/hamsterPos");
+		herd.transform.Find("backblech").localPosition = new Vector3(0f, -0.3f, 0f);
+		herd.AddComponent<ObjectHerd>();
+
+		GameObject microwave = Make("Mikrowelle");
+		microwave.transform.position = new Vector3(-3.5f, 1.2f, 3f);
+		Build(microwave, "tuere:highlight+box eggPos hamsterExploded");
+		microwave.transform.Find("eggPos").localPosition = new Vector3(0.6f, 0f, 0.3f);
+		microwave.AddComponent<ObjectMikrowelle>();
+
+		GameObject fridge = Make("Kuehlschrank");
+		fridge.transform.position = new Vector3(-5f, 1.6f, 3f);
+		Build(fridge, "kuehlschrank_tuere_oben/griff:highlight+box hamsterPos");
+		fridge.transform.Find("hamsterPos").localPosition = new Vector3(0f, -0.3f, 0.3f);
+		fridge.transform.Find("kuehlschrank_tuere_oben").gameObject.AddComponent<ObjectFridgeDoor>().Highlight_Object_Name = "griff";
 	}
 
 	// the house's ground plan, one stage: x from -10 to 10, the kitchen (tiles) west of x = 0, the hall (room 1, wood)

@@ -49,21 +49,11 @@ public class HouseholdTests
 		return root.transform.Find(path).gameObject.activeSelf;
 	}
 
+	// the kitchen's cooker in front of the player
 	static GameObject PlaceCooker()
 	{
-		string[] lamps = { "backofen", "herdplatte1", "herdplatte2", "herdplatte3", "herdplatte4" };
-		GameObject herd = Game.Place("Herd", Front(), "pizza_unfertig", "pizza_fertig", "pizza_verbrannt", "backofenLicht", "backofen_tuere/griff_backofen");
-		for (int i = 0; i < lamps.Length; i++)
-		{
-			Scenes.Make(lamps[i] + "_lampe_an", herd.transform);
-			Scenes.Make(lamps[i] + "_lampe_aus", herd.transform);
-			Usable(Scenes.Make("schalter_" + lamps[i], herd.transform)).transform.localPosition = new Vector3(-0.6f + 0.3f * i, 0f, 0f);
-		}
-		Usable(Scenes.Make("backblech", herd.transform), true).transform.localPosition = new Vector3(0f, -0.6f, 0f);
-		Usable(herd.transform.Find("backofen_tuere/griff_backofen").gameObject, true).transform.localPosition = new Vector3(0f, -0.3f, 0f);
-		herd.AddComponent<MIVEZOAudioSource>().soundFile = Resources.Load<AudioClip>("backofen");
-		herd.AddComponent<ObjectHerd>();
-		herd.SetActive(true);
+		GameObject herd = GameObject.Find("Herd");
+		herd.transform.position = Front();
 		return herd;
 	}
 
@@ -122,18 +112,16 @@ public class HouseholdTests
 		return egg;
 	}
 
+	// the kitchen's microwave in front of the player, with its egg prefabs
 	static ObjectMikrowelle PlaceMicrowave()
 	{
-		GameObject microwave = Game.Place("Mikrowelle", Front(), "tuere", "eggPos", "hamsterExploded");
-		Usable(microwave.transform.Find("tuere").gameObject, true);
-		microwave.transform.Find("eggPos").localPosition = new Vector3(0.6f, 0f, 0.3f);
-		ObjectMikrowelle script = microwave.AddComponent<ObjectMikrowelle>();
+		ObjectMikrowelle script = GameObject.Find("Mikrowelle").GetComponent<ObjectMikrowelle>();
+		script.transform.position = Front();
 		script.runTime = 1f;
 		script.itemEgg = new GameObject[6];
 		for (int i = 0; i < 6; i++)
 			script.itemEgg[i] = Resources.Load<GameObject>("item_egg_0" + (i + 1));
 		Egg(script.itemEgg[1]);
-		microwave.SetActive(true);
 		return script;
 	}
 
@@ -224,6 +212,9 @@ public class HouseholdTests
 	public void WithoutPowerTheKitchenAppliancesStayDead()
 	{
 		Game.Play(0);
+		GameGlobals.statusBackofen = true;
+		GameGlobals.statusMikrowelle = 1;
+		SaveAndReload();
 		InKitchen();
 		GameObject machine = Usable(Game.Place("Kaffeemaschine", Front(-1.1f)), true);
 		machine.AddComponent<ObjectKaffeemaschine>();
@@ -231,9 +222,7 @@ public class HouseholdTests
 		GameObject toaster = Usable(Game.Place("Toaster", Front(1.1f)), true);
 		toaster.AddComponent<ObjectToaster>();
 		toaster.SetActive(true);
-		GameGlobals.statusBackofen = true;
 		GameObject herd = PlaceCooker();
-		GameGlobals.statusMikrowelle = 1;
 		ObjectMikrowelle microwave = PlaceMicrowave();
 		microwave.transform.position = Front() + Vector3.up * 0.9f;
 		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Egg02Brown);
@@ -487,6 +476,9 @@ public class HouseholdTests
 		GameGlobals.tapedeckActive = true;
 		GameGlobals.statusMikrowelle = 1;
 		GameGlobals.eggInMicrowave = 2;
+		// the egg lies in the house as the scene loads, as the microwave's does
+		GameObject egg = null;
+		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () => { Scenes.BuildMainScene(); egg = Egg(new GameObject("Egg")); });
 		SaveAndReload();
 
 		ObjectElectricalLight lamp = PlaceLamp(5);
@@ -494,8 +486,6 @@ public class HouseholdTests
 		GameObject herd = PlaceCooker();
 		ObjectKamin kamin = GameObject.Find("Kamin").GetComponent<ObjectKamin>();
 		ObjectMikrowelle microwave = PlaceMicrowave();
-		GameObject egg = Egg(Game.Place("Egg", Front(2f)));
-		egg.SetActive(true);
 		Commands.Wait(Commands.FrameStep);
 
 		Assert.True(lamp.transform.Find("lightsource").GetComponent<Light>().enabled);

@@ -90,12 +90,8 @@ public class ScaresATests
 		Game.Play(1, d => { d.effectHamsterKillEnabled = true; d.hamsterKillMinDelay = d.hamsterKillMaxDelay = 60f; });
 		ShockHamster hamster = Effect<ShockHamster>("EffectHamster");
 		hamster.delayKill = 0.1f;
-		GameObject microwave = Game.Place("Mikrowelle", InFront(1.2f) + Vector3.right * 0.5f, "eggPos", "tuere", "hamsterExploded");
-		microwave.transform.Find("tuere").gameObject.AddComponent<HighlightableObject>();
-		microwave.transform.Find("tuere").gameObject.AddComponent<BoxCollider>();
-		hamster.mikrowelle = microwave.AddComponent<ObjectMikrowelle>();
+		hamster.mikrowelle.transform.position = InFront(1.2f) + Vector3.right * 0.5f;
 		hamster.mikrowelle.runTime = 0.5f;
-		Active(microwave);
 		return hamster;
 	}
 
@@ -116,6 +112,37 @@ public class ScaresATests
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 5f));
 		Assert.True(Said("ID_WIFE_22"));
 		Assert.True(hamster.transform.Find("hamster").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheHamsterVanishesIsFoundInTheOvenOrTheFridgeAndGoesBackIntoItsCage()
+	{
+		Game.Play(1, d => { d.effectHamsterDisappearEnabled = true; d.hamsterDisappearMinDelay = d.hamsterDisappearMaxDelay = 0.1f; });
+		ShockHamster hamster = Effect<ShockHamster>("EffectHamster");
+		GameObject caged = hamster.transform.Find("hamster").gameObject;
+		Assert.False(caged.activeSelf);
+		Game.Room(14);
+		Vector3 start = GameGlobals.player.transform.position;
+		hamster.kaefigTuere.parent.position = start + GameGlobals.player.transform.forward + Vector3.up * 0.8f;
+		Commands.Run("look kaefig");
+		Assert.True(Game.WaitFor(() => Said("ID_WIFE_15"), 3f));
+		// in the kitchen: the oven or the fridge opened, the hamster in it taken
+		Transform found = hamster.hamsterPosBackofen.childCount > 0 ? hamster.hamsterPosBackofen : hamster.hamsterPosKuehlschrank;
+		GameGlobals.player.transform.position = found.position + new Vector3(0f, -1.6f, -1.2f);
+		Game.Use(found == hamster.hamsterPosBackofen ? "Herd/backofen_tuere/griff_backofen" : "Kuehlschrank/kuehlschrank_tuere_oben/griff");
+		Assert.True(Game.WaitFor(() => Said("ID_WIFE_16"), 3f));
+		Game.Use("ItemHamster(Clone)/hamster_mesh");
+		Assert.True(Game.Printed("[sound] takeHamster"));
+		Assert.True(Game.WaitFor(() => Said("ID_WIFE_17"), 10f));
+		// back at the cage with the hamster in hand
+		GameGlobals.player.transform.position = start;
+		GameGlobals.inventoryController.selectedInventoryIcon = InventoryController.InventoryIcon.Hamster;
+		Game.Use("kaefig");
+		Assert.True(Game.Printed("[sound] placeHamster"));
+		Assert.True(caged.activeSelf);
+		Assert.False(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Hamster]);
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 3f));
+		Assert.True(hamster.shockHamsterDisappearDone);
 	}
 
 	[Fact]
