@@ -1,4 +1,4 @@
-// The main scene's chapters: ChapterController with chapter_01 .. chapter_20 (each with its level-end note), and
+// The main scene: chapters: ChapterController with chapter_01 .. chapter_20 (each with its level-end note), and
 // ShockEffects with every effect ChapterDefines configures, each with the children its own script finds.
 using System;
 using System.Collections.Generic;

@@ -39,6 +39,9 @@ public static class Commands
 			case "look":
 				Look(words[1]);
 				break;
+			case "go":
+				Go(words[1]);
+				break;
 			case "quit":
 				return false;
 			default:
@@ -121,5 +124,35 @@ public static class Commands
 		}
 		EngineHost.SetAxis("Mouse X", 0f);
 		EngineHost.SetAxis("Mouse Y", 0f);
+	}
+
+	// what walking does: looks at the named object and walks, W held a frame at a time, until it is within the
+	// player's reach (2 m from the eyes, as CameraTargeting has it), or until the player gets no nearer
+	static void Go(string name)
+	{
+		GameObject target = GameObject.Find(name);
+		if (target == null || Camera.main == null)
+		{
+			EngineHost.output("nothing to go to: " + name);
+			return;
+		}
+		float nearest = float.MaxValue;
+		for (float stuck = 0f; stuck < 1f && !EngineHost.quitRequested; stuck += FrameStep)
+		{
+			Look(name);
+			float distance = Vector3.Distance(Camera.main.transform.position, target.transform.position);
+			if (distance < 1.8f)
+				break;
+			if (distance < nearest - 0.01f)
+			{
+				nearest = distance;
+				stuck = 0f;
+			}
+			EngineHost.Hold(KeyCode.W);
+			EngineHost.Frame(FrameStep);
+			EngineHost.Release(KeyCode.W);
+		}
+		Wait(FrameStep);
+		Look(name);
 	}
 }

@@ -39,7 +39,11 @@ public static partial class Scenes
 		BuildPickup("Spieluhr", new Vector3(2.4f, 1f, -1.3f), 4).AddComponent<ObjectSpieluhr>().chapterToAppear = ObjectSpieluhr.FirstAppearanceInChapter.Chapter20;
 
 		BuildKitchen();
+		BuildHouse();
+		BuildItems();
 		BuildChapters();
+		BuildLevelScares();
+		BuildLevelHelpers();
 	}
 
 	// the kitchen's cooker, microwave and fridge door, beyond reach of the kitchen's middle (-2, 0, 0); ShockHamster
@@ -71,31 +75,64 @@ public static partial class Scenes
 		fridge.transform.Find("kuehlschrank_tuere_oben").gameObject.AddComponent<ObjectFridgeDoor>().Highlight_Object_Name = "griff";
 	}
 
-	// the house's ground plan, one stage: x from -10 to 10, the kitchen (tiles) west of x = 0, the hall (room 1, wood)
-	// east of it; 8x8 pixel maps with room and ground type in the alpha channel, as the level's maps hold them
+	// the house's ground plan, one stage of 10 m cells from the north-west corner (x -40, z 30) eastwards and
+	// southwards: the kitchen (3) and the hall (1, where the player starts) in the middle, the other rooms around
+	// them, outside (0) all round
+	static readonly int[,] groundPlan =
+	{
+		{ 0, 0, 0, 0, 0, 0, 0, 0 },
+		{ 0, 15, 16, 2, 4, 5, 17, 0 },
+		{ 0, 13, 12, 3, 1, 7, 9, 0 },
+		{ 0, 14, 6, 3, 1, 8, 10, 0 },
+		{ 0, 11, 18, 0, 0, 0, 0, 0 },
+		{ 0, 0, 0, 0, 0, 0, 0, 0 },
+	};
+
+	// each room's floor, by room number
+	static readonly RoomInfo.GROUNDTYPE[] grounds =
+	{
+		RoomInfo.GROUNDTYPE.GRASS, RoomInfo.GROUNDTYPE.WOOD, RoomInfo.GROUNDTYPE.WOOD, RoomInfo.GROUNDTYPE.TILE,
+		RoomInfo.GROUNDTYPE.CARPET_MEDIUM, RoomInfo.GROUNDTYPE.CARPET_THIN, RoomInfo.GROUNDTYPE.TILE, RoomInfo.GROUNDTYPE.WOOD,
+		RoomInfo.GROUNDTYPE.WOOD, RoomInfo.GROUNDTYPE.CARPET_WOOD, RoomInfo.GROUNDTYPE.WOOD, RoomInfo.GROUNDTYPE.CONCRETE,
+		RoomInfo.GROUNDTYPE.WOOD_HOLLOW, RoomInfo.GROUNDTYPE.CONCRETE, RoomInfo.GROUNDTYPE.CARPET_THIN, RoomInfo.GROUNDTYPE.CARPET_MEDIUM,
+		RoomInfo.GROUNDTYPE.WOOD, RoomInfo.GROUNDTYPE.TILE, RoomInfo.GROUNDTYPE.WOOD,
+	};
+
+	// the middle of a room's first cell on the ground plan, at floor height
+	public static Vector3 RoomCentre(int room)
+	{
+		for (int row = 0; row < groundPlan.GetLength(0); row++)
+			for (int column = 0; column < groundPlan.GetLength(1); column++)
+				if (groundPlan[row, column] == room)
+					return new Vector3(-35f + 10f * column, 0f, 25f - 10f * row);
+		return Vector3.zero;
+	}
+
+	// the ground plan as the level's maps hold it: 2.5 m a pixel, running from east (x = 0) to west and from south
+	// (y = height, which wraps to 0) to north, room and ground type in the alpha channel
 	static void BuildRoomInfo(GameObject main)
 	{
-		const int hall = 1;
 		RoomInfo roomInfo = main.AddComponent<RoomInfo>();
-		roomInfo.xMin = -10f;
-		roomInfo.xMax = 10f;
-		roomInfo.zMin = -10f;
-		roomInfo.zMax = 10f;
+		roomInfo.xMin = -40f;
+		roomInfo.xMax = 40f;
+		roomInfo.zMin = -30f;
+		roomInfo.zMax = 30f;
 		roomInfo.yStartMaps = new[] { -1f };
 		roomInfo.StageRoomBaseID = new[] { 0 };
-		Texture2D rooms = new Texture2D(8, 8);
-		Texture2D ground = new Texture2D(8, 8);
-		for (int x = 0; x < 8; x++)
-			for (int y = 0; y < 8; y++)
+		Texture2D rooms = new Texture2D(32, 24);
+		Texture2D ground = new Texture2D(32, 24);
+		for (int x = 0; x < 32; x++)
+			for (int y = 0; y < 24; y++)
 			{
-				// the maps run from east (x = 0) to west
-				bool west = x >= 4;
-				rooms.SetPixel(x, y, new Color(0f, 0f, 0f, (west ? RoomInfo.Room.KUECHE : hall) * roomInfo.roomFactor / 256f));
-				ground.SetPixel(x, y, new Color(0f, 0f, 0f, (int)(west ? RoomInfo.GROUNDTYPE.TILE : RoomInfo.GROUNDTYPE.WOOD) * 16 / 256f));
+				int room = groundPlan[(y + 23) % 24 / 4, 7 - x / 4];
+				rooms.SetPixel(x, y, new Color(0f, 0f, 0f, room * roomInfo.roomFactor / 256f));
+				ground.SetPixel(x, y, new Color(0f, 0f, 0f, (int)grounds[room] * 16 / 256f));
 			}
 		roomInfo.roomIdMaps = new[] { rooms };
 		roomInfo.undergroundMaps = new[] { ground };
-		Inspect(roomInfo);
+		// each room is seen from inside it
+		for (int room = 0; room < grounds.Length; room++)
+			typeof(RoomInfo).GetField("roomlist_" + room.ToString("00")).SetValue(roomInfo, new[] { room });
 	}
 
 	static void BuildMainCamera()

@@ -1,5 +1,5 @@
 // The start: does the Unity player's part. Registers the scenes, loads the main menu, then runs frames and reads
-// typed commands from standard input, one a line (see README.md).
+// typed commands from standard input, one a line (see README.md). Its arguments: --editor, NAME.FIELD=VALUE.
 using System;
 using System.IO;
 using UnityEngine;
@@ -10,6 +10,8 @@ public static class Program
 	{
 		EngineHost.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "house");
 		Directory.CreateDirectory(EngineHost.persistentDataPath);
+		Scenes.Arguments(args);
+		Scenes.CheckArguments();
 		Scenes.Register();
 		EngineHost.LoadScene(GameGlobals.LevelMainMenu);
 		Commands.Wait(Commands.FrameStep);

@@ -6,9 +6,9 @@ using Xunit;
 public class ChapterScriptTests
 {
 	// the chapter as ChapterController leaves it once its introduction is done
-	static ChapterDefines Chapter(int chapterIndex, System.Action<ChapterDefines> configure = null)
+	static ChapterDefines Chapter(int chapterIndex, params string[] values)
 	{
-		Game.Play(chapterIndex, configure);
+		Game.Play(chapterIndex, values);
 		GameGlobals.chapterController.chapterInitDone = true;
 		Commands.Wait(Commands.FrameStep);
 		return GameGlobals.chapterDefines;
@@ -62,7 +62,7 @@ public class ChapterScriptTests
 	[Fact]
 	public void ChapterFifteenLocksTheWindowsAfterItsDelayOnceThePlayerLeavesBathAndGarage()
 	{
-		Chapter15 chapter = (Chapter15)Chapter(14, c => ((Chapter15)c).windowLockMinDelay = ((Chapter15)c).windowLockMaxDelay = 0.5f);
+		Chapter15 chapter = (Chapter15)Chapter(14, "chapter_15.windowLockMinDelay=0.5", "chapter_15.windowLockMaxDelay=0.5");
 		ShockPrisonedInHouse prison = GameObject.Find("ShockEffects/EffectPrisonedInHouse").GetComponent<ShockPrisonedInHouse>();
 		Game.Room(6);
 		Commands.Wait(1f);
@@ -76,7 +76,7 @@ public class ChapterScriptTests
 	[Fact]
 	public void ChapterSeventeensNoteStartsTheChickenAndReadingItStopsChickenAndCritters()
 	{
-		ChapterDefines chapter = Chapter(16, c => { c.effectChickenEnabled = true; c.effectCrittersEnabled = true; });
+		ChapterDefines chapter = Chapter(16, "chapter_17.effectChickenEnabled=true", "chapter_17.effectCrittersEnabled=true");
 		ShockChicken chicken = GameObject.Find("ShockEffects/EffectChicken").GetComponent<ShockChicken>();
 		chapter.createLevelEndNotizNow = true;
 		Commands.Wait(Commands.FrameStep);

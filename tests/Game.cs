@@ -10,9 +10,9 @@ public static class Game
 {
 	public static readonly List<string> lines = new List<string>();
 
-	// loads a scene afresh: chapter -1 lets MainGame start the chapter its scene names; chapterValues, if any, are the
-	// chapter's inspector values, set on its ChapterDefines before Awake
-	public static void Start(string scene, int chapterIndex = -1, System.Action<ChapterDefines> chapterValues = null)
+	// loads a scene afresh: chapter -1 lets MainGame start the chapter its scene names; args are the start's
+	// (NAME.FIELD=VALUE, as the inspector sets a chapter's values before Awake; --editor)
+	public static void Start(string scene, int chapterIndex = -1, params string[] args)
 	{
 		EngineHost.Reset();
 		EngineHost.output = lines.Add;
@@ -22,13 +22,8 @@ public static class Game
 		foreach (string file in Directory.GetFiles(EngineHost.persistentDataPath, "*", SearchOption.AllDirectories))
 			File.Delete(file);
 		EngineHost.Seed(1);
+		Scenes.Arguments(args);
 		Scenes.Register();
-		if (chapterValues != null)
-			EngineHost.RegisterScene(GameGlobals.LevelMainScene, () =>
-			{
-				Scenes.BuildMainScene();
-				chapterValues(GameObject.Find("ChapterController").transform.Find("chapter_" + (chapterIndex + 1).ToString("00")).GetComponent<ChapterDefines>());
-			});
 		foreach (FieldInfo f in typeof(GameGlobals).GetFields(BindingFlags.Public | BindingFlags.Static))
 			if (!f.IsLiteral)
 				f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
@@ -56,10 +51,10 @@ public static class Game
 		return lines.Exists(l => l.Contains(text));
 	}
 
-	// the main scene at a chapter, faded in and playable
-	public static void Play(int chapterIndex, System.Action<ChapterDefines> chapterValues = null)
+	// the main scene at a chapter (its values as the start's arguments give them), faded in and playable
+	public static void Play(int chapterIndex, params string[] args)
 	{
-		Start(GameGlobals.LevelMainScene, chapterIndex, chapterValues);
+		Start(GameGlobals.LevelMainScene, chapterIndex, args);
 		Xunit.Assert.True(WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
 	}
 

@@ -29,7 +29,7 @@ public class ScaresATests
 	[Fact]
 	public void ThePliersRepairThePhoneAndThePoliceCallEndsInTheNote()
 	{
-		Game.Play(1, d => d.effectTelefonPolizeiEnabled = true);
+		Game.Play(1, "chapter_02.effectTelefonPolizeiEnabled=true");
 		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
 		phone.telefon.transform.position = InFront(1.2f);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
@@ -65,7 +65,7 @@ public class ScaresATests
 	[Fact]
 	public void TheHusbandCallsOnTheAnsweringMachineAndPutsThePlayerUnderPressure()
 	{
-		Game.Play(1, d => { d.effectAnrufbeantworterEhemannEnabled = true; d.anrufbeantworterMinDelay = d.anrufbeantworterMaxDelay = 0.1f; });
+		Game.Play(1, "chapter_02.effectAnrufbeantworterEhemannEnabled=true", "chapter_02.anrufbeantworterMinDelay=0.1", "chapter_02.anrufbeantworterMaxDelay=0.1");
 		ShockAnrufbeantworter machine = Effect<ShockAnrufbeantworter>("EffectAnrufbeantworter");
 		Game.Room(8);
 		Assert.True(Game.WaitFor(() => machine.mode == 2, 1f));
@@ -80,14 +80,14 @@ public class ScaresATests
 	[Fact]
 	public void ThePowerFailureRemovesTheAnsweringMachine()
 	{
-		Game.Play(1, d => { d.electricityEnabled = false; d.effectAnrufbeantworterEhemannEnabled = true; });
+		Game.Play(1, "chapter_02.electricityEnabled=false", "chapter_02.effectAnrufbeantworterEhemannEnabled=true");
 		Assert.Null(GameObject.Find("ShockEffects/EffectAnrufbeantworter"));
 	}
 
 	// the hamster vanishes from its cage and turns up burst in the microwave
 	static ShockHamster HamsterToKill()
 	{
-		Game.Play(1, d => { d.effectHamsterKillEnabled = true; d.hamsterKillMinDelay = d.hamsterKillMaxDelay = 60f; });
+		Game.Play(1, "chapter_02.effectHamsterKillEnabled=true", "chapter_02.hamsterKillMinDelay=60", "chapter_02.hamsterKillMaxDelay=60");
 		ShockHamster hamster = Effect<ShockHamster>("EffectHamster");
 		hamster.delayKill = 0.1f;
 		hamster.mikrowelle.transform.position = InFront(1.2f) + Vector3.right * 0.5f;
@@ -117,7 +117,7 @@ public class ScaresATests
 	[Fact]
 	public void TheHamsterVanishesIsFoundInTheOvenOrTheFridgeAndGoesBackIntoItsCage()
 	{
-		Game.Play(1, d => { d.effectHamsterDisappearEnabled = true; d.hamsterDisappearMinDelay = d.hamsterDisappearMaxDelay = 0.1f; });
+		Game.Play(1, "chapter_02.effectHamsterDisappearEnabled=true", "chapter_02.hamsterDisappearMinDelay=0.1", "chapter_02.hamsterDisappearMaxDelay=0.1");
 		ShockHamster hamster = Effect<ShockHamster>("EffectHamster");
 		GameObject caged = hamster.transform.Find("hamster").gameObject;
 		Assert.False(caged.activeSelf);
@@ -158,7 +158,7 @@ public class ScaresATests
 	[Fact]
 	public void TheToyCubesRearrangeWhileThePlayerIsAway()
 	{
-		Game.Play(1, d => { d.effectToyCubesEnabled = true; d.toyCubesMinDelay = d.toyCubesMaxDelay = 0.5f; });
+		Game.Play(1, "chapter_02.effectToyCubesEnabled=true", "chapter_02.toyCubesMinDelay=0.5", "chapter_02.toyCubesMaxDelay=0.5");
 		ShockToyCubes cubes = Effect<ShockToyCubes>("EffectToyCubes");
 		Game.Room(14);
 		int group = GameGlobals.currentActiveToyCubeGroup;
@@ -172,7 +172,7 @@ public class ScaresATests
 	[Fact]
 	public void TheToyTrainOpensTheDoorsLaysItsTrackAndRidesAtThePlayer()
 	{
-		Game.Play(1, d => { d.effectToyTrainEnabled = true; d.toyTrainMinDelay = d.toyTrainMaxDelay = 60f; });
+		Game.Play(1, "chapter_02.effectToyTrainEnabled=true", "chapter_02.toyTrainMinDelay=60", "chapter_02.toyTrainMaxDelay=60");
 		ShockToyTrain train = Effect<ShockToyTrain>("EffectToyTrain");
 		GameGlobals.player.transform.position = new Vector3(2f, 0f, 0f);
 		train.delay = 0.1f;
@@ -206,7 +206,7 @@ public class ScaresATests
 	[Fact]
 	public void ATapStartsDripping()
 	{
-		Game.Play(1, d => { d.effectWasserhahnTropftEnabled = true; d.wasserhahnMinTime = d.wasserhahnMaxTime = 0.5f; });
+		Game.Play(1, "chapter_02.effectWasserhahnTropftEnabled=true", "chapter_02.wasserhahnMinTime=0.5", "chapter_02.wasserhahnMaxTime=0.5");
 		GameObject tap = Game.Place("Waschbecken", InFront(1f), "particlesWasserhahn", "wasserhahn_01", "wasserhahn_02");
 		foreach (string lever in new[] { "wasserhahn_01", "wasserhahn_02" })
 		{
@@ -273,7 +273,7 @@ public class ScaresATests
 	[Fact]
 	public void AWindowInThePlayersRoomSlamsOpen()
 	{
-		Game.Play(1, d => { d.effectWindowSlamEnabled = true; d.windowSlamMinDelay = d.windowSlamMaxDelay = 0.3f; });
+		Game.Play(1, "chapter_02.effectWindowSlamEnabled=true", "chapter_02.windowSlamMinDelay=0.3", "chapter_02.windowSlamMaxDelay=0.3");
 		Game.Room(1);
 		ShockWindowSlam slam = Effect<ShockWindowSlam>("EffectWindowSlam");
 		slam.windows = new[] { Window(3) };
@@ -287,7 +287,7 @@ public class ScaresATests
 	[Fact]
 	public void ACarPassesByOutside()
 	{
-		Game.Play(1, d => { d.soundCarPassbyMinTime = 0.1f; d.soundCarPassbyMaxTime = 0.2f; });
+		Game.Play(1, "chapter_02.soundCarPassbyMinTime=0.1", "chapter_02.soundCarPassbyMaxTime=0.2");
 		Assert.True(Game.WaitFor(() => Game.lines.Exists(l => l.StartsWith("[sound] sound")), 1f));
 	}
 
@@ -303,7 +303,7 @@ public class ScaresATests
 	[Fact]
 	public void TheGrassRustles()
 	{
-		Game.Play(1, d => { d.soundGrassMoveMinTime = 0.1f; d.soundGrassMoveMaxTime = 0.2f; });
+		Game.Play(1, "chapter_02.soundGrassMoveMinTime=0.1", "chapter_02.soundGrassMoveMaxTime=0.2");
 		Game.Room(0);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] foliageMove"), 1f));
 	}
@@ -323,7 +323,7 @@ public class ScaresATests
 	[Fact]
 	public void AnOwlCalls()
 	{
-		Game.Play(1, d => { d.soundOwlMinTime = 0.1f; d.soundOwlMaxTime = 0.2f; });
+		Game.Play(1, "chapter_02.soundOwlMinTime=0.1", "chapter_02.soundOwlMaxTime=0.2");
 		Game.Room(0);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] owl"), 1f));
 	}
@@ -331,12 +331,7 @@ public class ScaresATests
 	[Fact]
 	public void TheHouseRumblesWithTheAllowedNoiseAndReportsTheScare()
 	{
-		Game.Play(1, d =>
-		{
-			d.effectRumbleInTheHouseEnabled = true;
-			d.rumbleInTheHouseRumble1Allowed = d.rumbleInTheHouseRumble2Allowed = d.rumbleInTheHouseRattleAllowed = false;
-			d.rumbleInTheHouseSqueakAllowed = d.rumbleInTheHouseTockAllowed = d.rumbleInTheHouseWinchAllowed = false;
-		});
+		Game.Play(1, "chapter_02.effectRumbleInTheHouseEnabled=true", "chapter_02.rumbleInTheHouseRumble1Allowed=false", "chapter_02.rumbleInTheHouseRumble2Allowed=false", "chapter_02.rumbleInTheHouseRattleAllowed=false", "chapter_02.rumbleInTheHouseSqueakAllowed=false", "chapter_02.rumbleInTheHouseTockAllowed=false", "chapter_02.rumbleInTheHouseWinchAllowed=false");
 		Effect<RandomSoundRumbleInTheHouse>("EffectRumbleInTheHouse").delay = 0.1f;
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] randomNoiseCreak"), 1f));
 		Assert.False(Game.Printed("[sound] rumble"));
@@ -459,7 +454,7 @@ public class ScaresATests
 	[Fact]
 	public void ThePhoneRingsAndScaresAPlayerNearIt()
 	{
-		Game.Play(1, d => { d.effectPhoneRingEnabled = true; d.phoneRingMinDelay = d.phoneRingMaxDelay = 0.3f; });
+		Game.Play(1, "chapter_02.effectPhoneRingEnabled=true", "chapter_02.phoneRingMinDelay=0.3", "chapter_02.phoneRingMaxDelay=0.3");
 		ShockPhoneRing ring = Effect<ShockPhoneRing>("EffectPhoneRing");
 		Game.Room(ring.roomID + 1);
 		Commands.Wait(0.5f);
@@ -473,7 +468,7 @@ public class ScaresATests
 	[Fact]
 	public void ThePianoStrikesOnceWhenThePlayerIsInItsRoom()
 	{
-		Game.Play(1, d => { d.effectPianoEnabled = true; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
+		Game.Play(1, "chapter_02.effectPianoEnabled=true", "chapter_02.pianoMinDelay=0.1", "chapter_02.pianoMaxDelay=0.1");
 		ShockPianoDing piano = Effect<ShockPianoDing>("EffectPianoDing");
 		Game.Room(piano.roomID + 1);
 		Commands.Wait(5f);
@@ -486,7 +481,7 @@ public class ScaresATests
 	[Fact]
 	public void TheSoftPianoHitDoesNotScare()
 	{
-		Game.Play(1, d => { d.effectPianoEnabled = true; d.effectPianoHardEnabled = false; d.pianoMinDelay = d.pianoMaxDelay = 0.1f; });
+		Game.Play(1, "chapter_02.effectPianoEnabled=true", "chapter_02.effectPianoHardEnabled=false", "chapter_02.pianoMinDelay=0.1", "chapter_02.pianoMaxDelay=0.1");
 		Game.Room(Effect<ShockPianoDing>("EffectPianoDing").roomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shockPianoHit"), 5f));
 		Assert.False(GameGlobals.scareDetection.isBusy);
@@ -495,13 +490,8 @@ public class ScaresATests
 	[Fact]
 	public void InChapterFifteenTheWindowsAreBoardedUpAndTheNoteAppears()
 	{
-		Game.Play(14, d =>
-		{
-			Chapter15 chapter = (Chapter15)d;
-			chapter.windowLockMinDelay = chapter.windowLockMaxDelay = 0.1f;
-			d.prisonStateLockInThisChapter = true;
-			d.minDelayToLockWindowsAfterClose = d.maxDelayToLockWindowsAfterClose = 0.1f;
-		});
+		Game.Play(14, "chapter_15.windowLockMinDelay=0.1", "chapter_15.windowLockMaxDelay=0.1", "chapter_15.prisonStateLockInThisChapter=true",
+			"chapter_15.minDelayToLockWindowsAfterClose=0.1", "chapter_15.maxDelayToLockWindowsAfterClose=0.1");
 		ShockPrisonedInHouse prison = Effect<ShockPrisonedInHouse>("EffectPrisonedInHouse");
 		Game.Room(6);
 		Commands.Wait(1f);

@@ -46,7 +46,7 @@ public class ScaresBTests
 	[Fact]
 	public void PsstIsWhisperedOnceTheDelayIsOverWhilePlaying()
 	{
-		Game.Play(0, d => { d.effectPsstEnabled = true; d.psstMinDelay = d.psstMaxDelay = 0.3f; });
+		Game.Play(0, "chapter_01.effectPsstEnabled=true", "chapter_01.psstMinDelay=0.3", "chapter_01.psstMaxDelay=0.3");
 		Commands.Run("press Escape");
 		Assert.True(Waits(() => Game.Printed("[sound] psst")));
 		Commands.Run("press Escape");
@@ -92,13 +92,8 @@ public class ScaresBTests
 	[Fact]
 	public void TheRockingChairSwingsWithCreaksAndComesToRest()
 	{
-		Game.Play(0, d =>
-		{
-			d.effectSchaukelstuhlEnabled = true;
-			d.schaukelstuhlMinDelay = d.schaukelstuhlMaxDelay = 0.2f;
-			GameObject.Find("ShockEffects/EffectSchaukelstuhl").GetComponent<ShockSchaukelstuhl>().maxSwings = 1;
-			StaticRoom(0);
-		});
+		Game.Play(0, "chapter_01.effectSchaukelstuhlEnabled=true", "chapter_01.schaukelstuhlMinDelay=0.2", "chapter_01.schaukelstuhlMaxDelay=0.2",
+			"EffectSchaukelstuhl.maxSwings=1", "Main.useStaticValues=true", "Main.staticRoomID=0");
 		ShockSchaukelstuhl chair = Effect<ShockSchaukelstuhl>("EffectSchaukelstuhl");
 		Assert.True(Game.WaitFor(() => chair.schaukelstuhl.localEulerAngles.x > 5f, 4f));
 		Assert.True(Game.Printed("[sound] swingForth"));
@@ -111,7 +106,7 @@ public class ScaresBTests
 	[Fact]
 	public void ShoePrintsAppearInTheirRoomsAndAskForTheNote()
 	{
-		Game.Play(0, d => { d.effectSchuhspurEnabled = true; d.schuhspurMinDelay = d.schuhspurMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.effectSchuhspurEnabled=true", "chapter_01.schuhspurMinDelay=0.2", "chapter_01.schuhspurMaxDelay=0.2");
 		GameObject shoes = Child("EffectSchuhspur/schuhe");
 		Assert.True(Waits(() => shoes.activeSelf));
 		Game.Room(RoomInfo.Room.BADEZIMMER);
@@ -156,7 +151,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheBookPileAppearsUnseenAndBurstsWhenThePlayerComesNear()
 	{
-		Game.Play(0, d => { d.effectBuecherstapel = true; d.buecherstapelMinDelay = d.buecherstapelMaxDelay = 0.2f; StaticRoom(8).roomlist_08 = new[] { 8 }; });
+		Game.Play(0, "chapter_01.effectBuecherstapel=true", "chapter_01.buecherstapelMinDelay=0.2", "chapter_01.buecherstapelMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=8");
 		GameObject pile = Child("EffectBuecherstapel/stapelExplode");
 		Assert.True(Waits(() => pile.activeSelf));
 		Game.Room(1);
@@ -171,7 +166,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheChapterEnablesOnlyTheBustEffectsItNames()
 	{
-		Game.Play(0, d => d.effectBuestenAugenEnabled = true);
+		Game.Play(0, "chapter_01.effectBuestenAugenEnabled=true");
 		ShockBuesten busts = Effect<ShockBuesten>("EffectBuesten");
 		Assert.True(busts.buestenAugen[0].enabled);
 		Assert.False(busts.buestenMove[0].enabled);
@@ -181,7 +176,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheBustsEyesTurnWithAGrindWhileThePlayerIsInItsRoom()
 	{
-		Game.Play(0, d => d.effectBuestenAugenEnabled = true);
+		Game.Play(0, "chapter_01.effectBuestenAugenEnabled=true");
 		ShockBuestenAugen eyes = Effect<ShockBuesten>("EffectBuesten").buestenAugen[0];
 		eyes.delay = 0.2f;
 		Assert.True(Waits(() => eyes.mode != 1));
@@ -194,23 +189,15 @@ public class ScaresBTests
 	[Fact]
 	public void TheBustsEyesStartAtTheirTimeOfDay()
 	{
-		Game.Play(0, d =>
-		{
-			d.effectBuestenAugenEnabled = true;
-			d.startTimeHours = 17;
-			d.startTimeMinutes = 10;
-			ShockBuestenAugen eyes = GameObject.Find("ShockEffects/EffectBuesten/buestenAugen/bueste").GetComponent<ShockBuestenAugen>();
-			eyes.useStartingTime = true;
-			eyes.startTimeHours = 16;
-			eyes.startTimeMinutes = 30;
-		});
+		Game.Play(0, "chapter_01.effectBuestenAugenEnabled=true", "chapter_01.startTimeHours=17", "chapter_01.startTimeMinutes=10",
+			"buestenAugen/bueste.useStartingTime=true", "buestenAugen/bueste.startTimeHours=16", "buestenAugen/bueste.startTimeMinutes=30");
 		Assert.Equal(1, Effect<ShockBuesten>("EffectBuesten").buestenAugen[0].mode);
 	}
 
 	[Fact]
 	public void TheBustTurnsLeftAndLaterRightInItsRoom()
 	{
-		Game.Play(0, d => d.effectBuestenMoveEnabled = true);
+		Game.Play(0, "chapter_01.effectBuestenMoveEnabled=true");
 		ShockBuestenMove bust = Effect<ShockBuesten>("EffectBuesten").buestenMove[0];
 		Animation animation = bust.GetComponent<Animation>();
 		bust.delay = 0.2f;
@@ -226,7 +213,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheBustRisesWhenSeenUpClose()
 	{
-		Game.Play(0, d => d.effectBuestenRiseEnabled = true);
+		Game.Play(0, "chapter_01.effectBuestenRiseEnabled=true");
 		ShockBuestenRise bust = Effect<ShockBuesten>("EffectBuesten").buestenRise[0];
 		Game.Room(bust.roomID);
 		bust.transform.position = GameGlobals.player.transform.position + new Vector3(0f, 0.6f, -0.7f);
@@ -264,7 +251,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheChickenMovesWithAHeartbeatUntilItIsStopped()
 	{
-		Game.Play(0, d => d.effectChickenEnabled = true);
+		Game.Play(0, "chapter_01.effectChickenEnabled=true");
 		ShockChicken chicken = Effect<ShockChicken>("EffectChicken");
 		Animation animation = chicken.transform.Find("chicken").GetComponent<Animation>();
 		Game.Room(RoomInfo.Room.KUECHE);
@@ -278,7 +265,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheChaptersChildCryTimesAreItsDelays()
 	{
-		Game.Play(0, d => { d.effectChildCryInsideEnabled = true; d.childCryMinTime = 0.2f; d.childCryMaxTime = 0.4f; });
+		Game.Play(0, "chapter_01.effectChildCryInsideEnabled=true", "chapter_01.childCryMinTime=0.2", "chapter_01.childCryMaxTime=0.4");
 		ShockChildCry cry = Effect<ShockChildCry>("EffectChildCry");
 		Assert.Equal(0.2f, cry.minDelay);
 		Assert.Equal(0.4f, cry.maxDelay);
@@ -287,14 +274,8 @@ public class ScaresBTests
 	[Fact]
 	public void AChildCriesInAnotherRoomButNotInThePlayers()
 	{
-		Game.Play(0, d =>
-		{
-			d.effectChildCryInsideEnabled = true;
-			d.childCryMinTime = d.childCryMaxTime = 0.2f;
-			Effect<ShockChildCry>("EffectChildCry").insideEnabled = true;
-			Effect<RoomID>("EffectChildCry/insideList/pos").roomID = 5;
-			StaticRoom(5);
-		});
+		Game.Play(0, "chapter_01.effectChildCryInsideEnabled=true", "chapter_01.childCryMinTime=0.2", "chapter_01.childCryMaxTime=0.2",
+			"EffectChildCry.insideEnabled=true", "EffectChildCry/insideList/pos.roomID=5", "Main.useStaticValues=true", "Main.staticRoomID=5");
 		Connect(5, 1);
 		Commands.Wait(2f);
 		Assert.False(Game.Printed("[sound] childCryInside"));
@@ -305,7 +286,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheClownDigsInTheBackyardWhileThePlayerIsInTheBedroom()
 	{
-		Game.Play(0, d => { d.effectClownEnabled = true; d.clownDigging = true; d.clownMinDelay = d.clownMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.effectClownEnabled=true", "chapter_01.clownDigging=true", "chapter_01.clownMinDelay=0.2", "chapter_01.clownMaxDelay=0.2");
 		GameObject clown = Child("EffectClown/ClownDigging");
 		Connect(0, RoomInfo.Room.SCHLAFZIMMER);
 		Assert.True(Waits(() => clown.activeSelf));
@@ -320,14 +301,14 @@ public class ScaresBTests
 	[Fact]
 	public void TheClownHornSoundsBehindThePlayer()
 	{
-		Game.Play(0, d => { d.effectClownHornEnabled = true; d.clownHornMinDelay = d.clownHornMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.effectClownHornEnabled=true", "chapter_01.clownHornMinDelay=0.2", "chapter_01.clownHornMaxDelay=0.2");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] clownHorn"), 1f));
 	}
 
 	[Fact]
 	public void TheClownFlashesInTheMirrorOnlyWhenItIsSeenUpClose()
 	{
-		Game.Play(0, d => { d.effectClownInMirrorEnabled = true; d.clownInMirrorMinDelay = d.clownInMirrorMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.effectClownInMirrorEnabled=true", "chapter_01.clownInMirrorMinDelay=0.2", "chapter_01.clownInMirrorMaxDelay=0.2");
 		GameObject mirror = Child("EffectClownInMirror/mirror/spiegel");
 		mirror.transform.position = Ahead(-1.5f);
 		Game.Room(RoomInfo.Room.BADEZIMMER);
@@ -341,7 +322,7 @@ public class ScaresBTests
 	[Fact]
 	public void FliesComeGroupByGroupAndThenTheNote()
 	{
-		Game.Play(0, d => { d.effectCrittersEnabled = true; d.crittersMinDelay = d.crittersMaxDelay = 0.2f; StaticRoom(17); });
+		Game.Play(0, "chapter_01.effectCrittersEnabled=true", "chapter_01.crittersMinDelay=0.2", "chapter_01.crittersMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=17");
 		ShockCritters critters = Effect<ShockCritters>("EffectCritters");
 		Assert.True(Waits(() => critters.flyGroups[0].activeSelf));
 		Game.Room(5);
@@ -356,14 +337,9 @@ public class ScaresBTests
 	[Fact]
 	public void TheMannequinMovesOnlyWhileUnseen()
 	{
-		Game.Play(0, d =>
-		{
-			d.effectKleiderpuppe = true;
-			d.kleiderpuppeMinDelay = d.kleiderpuppeMaxDelay = 0.2f;
-			StaticRoom(1).roomlist_00 = new int[0];
-			foreach (Transform puppet in Child("EffectKleiderpuppe/kleiderpuppen").transform)
-				puppet.position = GameObject.Find("Player").transform.position + new Vector3(0f, 1f, 2f);
-		});
+		Game.Play(0, "chapter_01.effectKleiderpuppe=true", "chapter_01.kleiderpuppeMinDelay=0.2", "chapter_01.kleiderpuppeMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=1");
+		foreach (Transform puppet in Child("EffectKleiderpuppe/kleiderpuppen").transform)
+			puppet.position = GameGlobals.player.transform.position + new Vector3(0f, 1f, 2f);
 		ShockKleiderpuppe shock = Effect<ShockKleiderpuppe>("EffectKleiderpuppe");
 		GameObject seen = shock.kleiderpuppen[shock.currentActiveKleiderpuppe];
 		Assert.True(Waits(() => !seen.activeSelf));
@@ -377,7 +353,7 @@ public class ScaresBTests
 	[Fact]
 	public void BodyBagsHangTenSecondsAtTheirSpotThenTheNote()
 	{
-		Game.Play(0, d => { d.effectLeichensaeckeEnabled = true; d.leichensaeckeMinDelay = d.leichensaeckeMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.effectLeichensaeckeEnabled=true", "chapter_01.leichensaeckeMinDelay=0.2", "chapter_01.leichensaeckeMaxDelay=0.2");
 		ShockLeichensaecke shock = Effect<ShockLeichensaecke>("EffectLeichensaecke");
 		GameObject bags = shock.transform.Find("leichensaecke").gameObject;
 		Game.Room(1);
@@ -397,7 +373,7 @@ public class ScaresBTests
 	[Fact]
 	public void BalloonsAppearBehindThePlayerThenTheNoteOutsideTheBedroom()
 	{
-		Game.Play(0, d => { d.effectLuftballonsEnabled = true; d.luftballonsMinDelay = d.luftballonsMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.effectLuftballonsEnabled=true", "chapter_01.luftballonsMinDelay=0.2", "chapter_01.luftballonsMaxDelay=0.2");
 		GameObject balloon = Child("EffectLuftballons/ballons/ballon");
 		balloon.transform.position = Ahead(2f);
 		Game.Room(RoomInfo.Room.SCHLAFZIMMER);
@@ -413,7 +389,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheBabyDollLaughsAtCreepLevelThreeInItsRoom()
 	{
-		Game.Play(0, d => { d.dollBabyEnabled = true; d.dollBabyLevel = ShockDollBaby.DollLevel.CreepLevel03; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.dollBabyEnabled=true", "chapter_01.dollBabyLevel=CreepLevel03", "chapter_01.dollBabyMinDelay=0.2", "chapter_01.dollBabyMaxDelay=0.2");
 		ShockDollBaby doll = Effect<ShockDollBaby>("DollBaby");
 		Game.Room(5);
 		Assert.True(Waits(() => Game.Printed("[sound] babyDollLaugh")));
@@ -425,7 +401,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheBabyDollAppearsOnlyWhileItsRoomIsOutOfSight()
 	{
-		Game.Play(0, d => { d.dollBabyEnabled = true; d.dollBabyMinDelay = d.dollBabyMaxDelay = 0.2f; StaticRoom(1).roomlist_00 = new[] { 0, 1 }; });
+		Game.Play(0, "chapter_01.dollBabyEnabled=true", "chapter_01.dollBabyMinDelay=0.2", "chapter_01.dollBabyMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=0");
 		GameObject doll = Child("DollBaby/BabyDoll");
 		Assert.True(Waits(() => doll.activeSelf));
 		Game.Room(5);
@@ -435,7 +411,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheBoyDollCreepsAndLaughs()
 	{
-		Game.Play(0, d => { d.dollBoyEnabled = true; d.dollBoyLevel = ShockDollBoy.DollLevel.CreepLevel01; d.dollBoyMinDelay = d.dollBoyMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.dollBoyEnabled=true", "chapter_01.dollBoyLevel=CreepLevel01", "chapter_01.dollBoyMinDelay=0.2", "chapter_01.dollBoyMaxDelay=0.2");
 		ShockDollBoy doll = Effect<ShockDollBoy>("DollBoy");
 		Game.Room(doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] dollBoyLaugh"), 1f));
@@ -445,7 +421,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheDemonicDollLaughsInItsRoom()
 	{
-		Game.Play(0, d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel03; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.dollDemonicEnabled=true", "chapter_01.dollDemonicLevel=CreepLevel03", "chapter_01.dollDemonicMinDelay=0.2", "chapter_01.dollDemonicMaxDelay=0.2");
 		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
 		Game.Room(doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicLaugh"), 1f));
@@ -455,7 +431,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheDemonicDollTurnsItsNeckAndBackAtCreepLevelTwo()
 	{
-		Game.Play(0, d => { d.dollDemonicEnabled = true; d.dollDemonicLevel = ShockDollDemonic.DollLevel.CreepLevel02; d.dollDemonicMinDelay = d.dollDemonicMaxDelay = 0.2f; StaticRoom(0); });
+		Game.Play(0, "chapter_01.dollDemonicEnabled=true", "chapter_01.dollDemonicLevel=CreepLevel02", "chapter_01.dollDemonicMinDelay=0.2", "chapter_01.dollDemonicMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=0");
 		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
 		Assert.Equal(0, doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => doll.mode == 22 || doll.mode == 23, 10f));
@@ -467,7 +443,7 @@ public class ScaresBTests
 	[Fact]
 	public void TheHalloweenDollCreepsAndLaughsInItsRoom()
 	{
-		Game.Play(0, d => { d.dollHalloweenEnabled = true; d.dollHalloweenLevel = ShockDollHalloween.DollLevel.CreepLevel03; d.dollHalloweenMinDelay = d.dollHalloweenMaxDelay = 0.2f; });
+		Game.Play(0, "chapter_01.dollHalloweenEnabled=true", "chapter_01.dollHalloweenLevel=CreepLevel03", "chapter_01.dollHalloweenMinDelay=0.2", "chapter_01.dollHalloweenMaxDelay=0.2");
 		ShockDollHalloween doll = Effect<ShockDollHalloween>("DollHalloween");
 		Game.Room(doll.baseRoomID);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] halloweenLaugh2"), 1f));

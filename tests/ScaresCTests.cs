@@ -25,7 +25,7 @@ public class ScaresCTests
 	[Fact]
 	public void JackInTheBoxPlaysItsTuneWhenCrankedAndJumpsOut()
 	{
-		Game.Play(6, c => c.dollJackInTheBoxEnabled = true);
+		Game.Play(6, "chapter_07.dollJackInTheBoxEnabled=true");
 		Transform box = GameObject.Find("ShockEffects/DollJackInTheBox/JackInTheBoxDoll").transform;
 		InFront(box);
 		Game.Room(16);
@@ -39,7 +39,7 @@ public class ScaresCTests
 	[Fact]
 	public void JackInTheBoxOnFirstAppearanceComesOnlyAfterItsDelayAndOutsideTheNursery()
 	{
-		Game.Play(6, c => { c.dollJackInTheBoxEnabled = true; c.jackFirstAppearance = true; });
+		Game.Play(6, "chapter_07.dollJackInTheBoxEnabled=true", "chapter_07.jackFirstAppearance=true");
 		ShockDollJackInTheBox jack = Effect<ShockDollJackInTheBox>("DollJackInTheBox");
 		GameObject box = jack.transform.Find("JackInTheBoxDoll").gameObject;
 		Assert.False(box.activeSelf);
@@ -55,7 +55,7 @@ public class ScaresCTests
 	[Fact]
 	public void LaughingDollBreathesWhenThePlayerIsInItsRoom()
 	{
-		Game.Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingLevel = ShockDollLaughing.DollLevel.CreepLevel01; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 0.5f; });
+		Game.Play(6, "chapter_07.dollLaughingEnabled=true", "chapter_07.dollLaughingLevel=CreepLevel01", "chapter_07.dollLaughingMinDelay=0.5", "chapter_07.dollLaughingMaxDelay=0.5");
 		ShockDollLaughing doll = Effect<ShockDollLaughing>("DollLaughing");
 		doll.baseRoomID = 4;
 		Commands.Wait(1f);
@@ -68,7 +68,7 @@ public class ScaresCTests
 	[Fact]
 	public void ADollOnItsAppearLevelShowsOnlyWhileItsRoomIsOutOfSight()
 	{
-		Game.Play(6, c => { c.dollLaughingEnabled = true; c.dollLaughingMinDelay = c.dollLaughingMaxDelay = 60f; });
+		Game.Play(6, "chapter_07.dollLaughingEnabled=true", "chapter_07.dollLaughingMinDelay=60", "chapter_07.dollLaughingMaxDelay=60");
 		ShockDollLaughing doll = Effect<ShockDollLaughing>("DollLaughing");
 		GameGlobals.roomInfo.roomlist_04 = new[] { 4, 1 };
 		doll.baseRoomID = 4;
@@ -83,7 +83,7 @@ public class ScaresCTests
 	[Fact]
 	public void MonkeyLaughsInItsRoomAndWaitsAgainOutsideIt()
 	{
-		Game.Play(6, c => { c.dollMonkeyEnabled = true; c.dollMonkeyLevel = ShockDollMonkey.DollLevel.CreepLevel02; c.dollMonkeyMinDelay = c.dollMonkeyMaxDelay = 0.5f; });
+		Game.Play(6, "chapter_07.dollMonkeyEnabled=true", "chapter_07.dollMonkeyLevel=CreepLevel02", "chapter_07.dollMonkeyMinDelay=0.5", "chapter_07.dollMonkeyMaxDelay=0.5");
 		ShockDollMonkey monkey = Effect<ShockDollMonkey>("DollMonkey");
 		monkey.baseRoomID = 4;
 		monkey.delay = 0f;
@@ -99,7 +99,7 @@ public class ScaresCTests
 	[Fact]
 	public void DoorbellRingsWhenThePlayerEntersARoomAndFlashesInTheHall()
 	{
-		Game.Play(6, c => { c.effectDoorbellEnabled = true; c.doorbellMinDelay = c.doorbellMaxDelay = 0.5f; });
+		Game.Play(6, "chapter_07.effectDoorbellEnabled=true", "chapter_07.doorbellMinDelay=0.5", "chapter_07.doorbellMaxDelay=0.5");
 		Game.Room(5);
 		Commands.Wait(1f);
 		Assert.False(Game.Printed("[sound] doorbellSingle"));
@@ -112,7 +112,7 @@ public class ScaresCTests
 	[Fact]
 	public void ADoorCreaksOpenABitWhenThePlayerComesNearIt()
 	{
-		Game.Play(6, c => { c.effectDoorsEnabled = true; c.doorsMinDelay = c.doorsMaxDelay = 0.5f; });
+		Game.Play(6, "chapter_07.effectDoorsEnabled=true", "chapter_07.doorsMinDelay=0.5", "chapter_07.doorsMaxDelay=0.5");
 		ObjectDoor door = GameObject.Find("ShockEffects/EffectDoors/doors/door").GetComponent<ObjectDoor>();
 		door.scareOpenDoorABitTriggerPos = new GameObject("trigger").transform;
 		door.scareOpenDoorABitTriggerPos.position = GameGlobals.player.transform.position + new Vector3(0f, 0f, 4f);
@@ -126,11 +126,7 @@ public class ScaresCTests
 	[Fact]
 	public void ShadowsPlayWhenTheChapterEnablesThemAndGoOtherwise()
 	{
-		Game.Play(6, c =>
-		{
-			c.effectShadowsEnabled = true;
-			GameObject.Find("ShockEffects/EffectShadows/shadowAnims/shadow").GetComponent<Animation>()[""].speed = 0.01f;
-		});
+		Game.Start(GameGlobals.LevelMainScene, 6, "chapter_07.effectShadowsEnabled=true");
 		GameObject shadows = GameObject.Find("ShockEffects/EffectShadows");
 		Assert.True(shadows.transform.Find("shadowAnims/shadow").GetComponent<Animation>().isPlaying);
 		Assert.Null(shadows.GetComponent<ShockShadows>());
@@ -178,7 +174,7 @@ public class ScaresCTests
 	[Fact]
 	public void TheSmallDogBarksAfterItsDelay()
 	{
-		Game.Play(6, c => { c.shockSmallDogKillEnabled = false; c.shockSmallDogMinTime = c.shockSmallDogMaxTime = 0.5f; });
+		Game.Play(6, "chapter_07.shockSmallDogKillEnabled=false", "chapter_07.shockSmallDogMinTime=0.5", "chapter_07.shockSmallDogMaxTime=0.5");
 		Game.Room(0);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] smallDog"), 2f));
 		Assert.Null(GameObject.Find("ShockEffects/EffectSmallDog/clown"));
@@ -187,7 +183,7 @@ public class ScaresCTests
 	[Fact]
 	public void TheKilledDogDiesOnlyWhileThePlayerIsInTheKitchen()
 	{
-		Game.Play(6, c => { c.shockSmallDogMinTime = c.shockSmallDogMaxTime = 100f; });
+		Game.Play(6, "chapter_07.shockSmallDogMinTime=100", "chapter_07.shockSmallDogMaxTime=100");
 		ShockSmallDog dog = Effect<ShockSmallDog>("EffectSmallDog");
 		Game.Room(0);
 		dog.killDelay = 0f;
@@ -201,7 +197,7 @@ public class ScaresCTests
 	[Fact]
 	public void TheBedroomMirrorFallsWhenSeenAndTiltedBackShowsTheClown()
 	{
-		Game.Play(6, c => { c.effectSpiegelSchlafzimmerEnabled = true; c.spiegelSchlafzimmerClownEnabled = true; c.spiegelSchlafzimmerMinDelay = c.spiegelSchlafzimmerMaxDelay = 0.2f; });
+		Game.Play(6, "chapter_07.effectSpiegelSchlafzimmerEnabled=true", "chapter_07.spiegelSchlafzimmerClownEnabled=true", "chapter_07.spiegelSchlafzimmerMinDelay=0.2", "chapter_07.spiegelSchlafzimmerMaxDelay=0.2");
 		ShockSpiegelSchlafzimmer mirror = Effect<ShockSpiegelSchlafzimmer>("EffectSpiegelSchlafzimmer");
 		mirror.roomID = 15;
 		InFront(mirror.spiegel);
@@ -269,7 +265,7 @@ public class ScaresCTests
 	[Fact]
 	public void StackedFurnitureAppearsOutsideTheHallAndAsksForTheNote()
 	{
-		Game.Play(6, c => { c.effectMoebelStapelEnabled = true; c.moebelStapelMinDelay = c.moebelStapelMaxDelay = 0.5f; });
+		Game.Play(6, "chapter_07.effectMoebelStapelEnabled=true", "chapter_07.moebelStapelMinDelay=0.5", "chapter_07.moebelStapelMaxDelay=0.5");
 		ShockMoebelStapel stapel = Effect<ShockMoebelStapel>("EffectMoebelStapel");
 		GameObject chair = new GameObject("chair");
 		stapel.objectsToDeactivate = new[] { chair };
@@ -285,7 +281,7 @@ public class ScaresCTests
 	[Fact]
 	public void EroticScareShowsOnceAfterItsDelayButNotDuringAnAtariGame()
 	{
-		Game.Play(6, c => { c.effectEroticScare = true; c.eroticScareMinDelay = c.eroticScareMaxDelay = 0.5f; });
+		Game.Play(6, "chapter_07.effectEroticScare=true", "chapter_07.eroticScareMinDelay=0.5", "chapter_07.eroticScareMaxDelay=0.5");
 		GameGlobals.atariGameIsPlaying = true;
 		Commands.Wait(1f);
 		Assert.False(Game.Printed("[sound] eroticScare"));
@@ -298,7 +294,7 @@ public class ScaresCTests
 	[Fact]
 	public void TheIceCreamVanStopsAtAWaypointAndRestartsWithItsMelodyAskingForChapterElevensNote()
 	{
-		Game.Play(10, c => c.effectEiswagenEnabled = true);
+		Game.Play(10, "chapter_11.effectEiswagenEnabled=true");
 		ShockEiswagen van = Effect<ShockEiswagen>("EffectEiswagen");
 		// the van draws its first delay in its own Awake, before the chapter sets its delays
 		van.delay = 0f;
@@ -316,7 +312,7 @@ public class ScaresCTests
 	[Fact]
 	public void FurnitureSwapsItsGroupAfterTheDelayButNotWhileThePlayerIsInABlockedRoom()
 	{
-		Game.Play(6, c => { c.effectFurnitureXChangeEnabled = true; c.furnitureXChangeMinDelay = c.furnitureXChangeMaxDelay = 0.3f; });
+		Game.Play(6, "chapter_07.effectFurnitureXChangeEnabled=true", "chapter_07.furnitureXChangeMinDelay=0.3", "chapter_07.furnitureXChangeMaxDelay=0.3");
 		ShockFurnitureXChange xchange = Effect<ShockFurnitureXChange>("EffectFurnitureXChange");
 		Assert.True(xchange.groupVar1[0].activeSelf);
 		Game.Room(RoomInfo.Room.KUECHE);
@@ -332,13 +328,7 @@ public class ScaresCTests
 	[Fact]
 	public void FootstepsFollowThePlayerOverTheGroundTheyWalkedAndBreatheWhenTheFlashlightIsOn()
 	{
-		Game.Play(6, c =>
-		{
-			c.footstepFollowerMinTime = c.footstepFollowerMaxTime = 0.2f;
-			RoomInfo roomInfo = GameObject.Find("Main").GetComponent<RoomInfo>();
-			roomInfo.useStaticValues = true;
-			roomInfo.staticGroundtyp = RoomInfo.GROUNDTYPE.WOOD;
-		});
+		Game.Play(6, "chapter_07.footstepFollowerMinTime=0.2", "chapter_07.footstepFollowerMaxTime=0.2", "Main.useStaticValues=true", "Main.staticGroundtyp=WOOD");
 		GameGlobals.flashlightActive = true;
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] ghostBreath"), 25f));
 		Assert.Equal(10, Count("[sound] footstepWoodFast"));
@@ -347,7 +337,7 @@ public class ScaresCTests
 	[Fact]
 	public void TheDollsLockThePlayerInTheirRoomOneByOneLaughAndVanishLeavingTheNote()
 	{
-		Game.Play(6, c => { c.effectDollsExtremeEnabled = true; c.dollsExtremeMinDelay = c.dollsExtremeMaxDelay = 100f; });
+		Game.Play(6, "chapter_07.effectDollsExtremeEnabled=true", "chapter_07.dollsExtremeMinDelay=100", "chapter_07.dollsExtremeMaxDelay=100");
 		ShockDollsExtreme dolls = Effect<ShockDollsExtreme>("EffectDollsExtreme");
 		GameObject monkey = dolls.transform.Find("Monkey").gameObject;
 		dolls.roomID = 4;
@@ -390,7 +380,7 @@ public class ScaresCTests
 	[Fact]
 	public void TheTricycleRollsUnseenInTheGarageThenRacesAtThePlayerInTheKitchen()
 	{
-		Game.Play(6, c => c.dreiradMinDelay = c.dreiradMaxDelay = 100f);
+		Game.Play(6, "chapter_07.dreiradMinDelay=100", "chapter_07.dreiradMaxDelay=100");
 		ShockDreirad dreirad = Effect<ShockDreirad>("EffectDreirad");
 		GameObject trike = dreirad.transform.Find("dreiradPos1").gameObject;
 		Game.Room(9);
@@ -424,7 +414,7 @@ public class ScaresCTests
 	[Fact]
 	public void MorseSignalsLockThePlayerInUntilAnsweredThreeTimesWithTheFlashlight()
 	{
-		Game.Play(6, c => { c.effectMorsezeichenEnabled = true; c.morsezeichenMinDelay = c.morsezeichenMaxDelay = 100f; });
+		Game.Play(6, "chapter_07.effectMorsezeichenEnabled=true", "chapter_07.morsezeichenMinDelay=100", "chapter_07.morsezeichenMaxDelay=100");
 		ShockMorsezeichen morse = Effect<ShockMorsezeichen>("EffectMorsezeichen");
 		InFront(morse.transform.Find("flare"));
 		Game.Room(13);
@@ -456,7 +446,7 @@ public class ScaresCTests
 	[Fact]
 	public void TheNeighbourKnocksTalksThroughTheDoorAndTheClownAppears()
 	{
-		Game.Play(6, c => { c.effectNachbarEnabled = true; c.nachbarMinDelay = c.nachbarMaxDelay = 100f; });
+		Game.Play(6, "chapter_07.effectNachbarEnabled=true", "chapter_07.nachbarMinDelay=100", "chapter_07.nachbarMaxDelay=100");
 		ShockNachbar shock = Effect<ShockNachbar>("EffectNachbar");
 		GameObject neighbour = shock.transform.Find("Nachbar").gameObject;
 		Game.Room(1);
@@ -487,14 +477,12 @@ public class ScaresCTests
 	[Fact]
 	public void TheGirlShowsInTheOpeningDoorOnHerOneInEightRollThenTheShockComes()
 	{
-		GameObject girl = null;
-		Game.Play(6, c =>
-		{
-			c.effectGirlInDoorEnabled = true;
-			girl = GameObject.Find("ShockEffects/EffectGirlInDoor");
-			girl.SetActive(false);
-		});
-		// her roll is the first random number drawn after this seed
+		// the scene loaded again with the girl kept out until the seed: her roll is the first random number drawn after it
+		Game.Play(6, "chapter_07.effectGirlInDoorEnabled=true");
+		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () => Scenes.Build(() => { Scenes.BuildMainScene(); GameObject.Find("ShockEffects/EffectGirlInDoor").SetActive(false); }));
+		EngineHost.LoadScene(GameGlobals.LevelMainScene);
+		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
+		GameObject girl = GameObject.Find("ShockEffects").transform.Find("EffectGirlInDoor").gameObject;
 		EngineHost.Seed(14);
 		girl.SetActive(true);
 		Commands.Wait(Commands.FrameStep);

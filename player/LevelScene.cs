@@ -1,0 +1,9 @@
+// The main scene: the level and rendering helpers.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void BuildLevelHelpers()
+	{
+	}
+}
