@@ -1,4 +1,4 @@
-// The main scene: the house's furniture, appliances, lights, doors and windows, each in its room.
+// The main scene: the house's doors, windows and furniture (cupboards, drawers, toilets, taps, curtains), each in its room.
 using UnityEngine;
 
 public static partial class Scenes

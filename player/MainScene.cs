@@ -40,6 +40,7 @@ public static partial class Scenes
 
 		BuildKitchen();
 		BuildHouse();
+		BuildAppliances();
 		BuildItems();
 		BuildChapters();
 		BuildLevelScares();
