@@ -1,9 +1,66 @@
 // The main scene: the house's appliances, lamps and switches, candles and clocks, each in its room.
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
 {
 	static void BuildAppliances()
 	{
+		// in the kitchen (3), beyond the fridge: the coffee machine and the toaster
+		Appliance("Kaffeemaschine", new Vector3(-7.5f, 1f, 3f), ":highlight+box").AddComponent<ObjectKaffeemaschine>();
+		Appliance("Toaster", new Vector3(-7.5f, 1f, 5.5f), ":highlight+box").AddComponent<ObjectToaster>();
+		BuildEggs();
+
+		// the hall's ceiling lamp and the switch on the wall beside it
+		GameObject lamp = Appliance("Deckenlampe", new Vector3(6f, 2.6f, -6f), "lightsource:light lampe");
+		ObjectElectricalLight light = lamp.AddComponent<ObjectElectricalLight>();
+		light.itemElectricLightID = 0;
+		light.lightIntensity = 0.6f;
+		light.lampOff = Resources.Load<GameObject>("lamp_off");
+		light.lampOn = Resources.Load<GameObject>("lamp_on");
+		light.lampDestroyed = Resources.Load<GameObject>("lamp_destroyed");
+		Inspect(light);
+		Appliance("Lichtschalter", new Vector3(6f, 1.4f, -4f), ":highlight").AddComponent<ObjectLightswitch>().lampen = new[] { lamp };
+
+		// a candle holder in the hall, with the candle's stages lit and out (kerzeAnStufe1 .. kerzeAusStufe5), each a
+		// prefab of that name
+		ObjectCandleHolder candle = Appliance("Kerzenhalter", new Vector3(3f, 1f, -6f), ":highlight kerzenPos light:light").AddComponent<ObjectCandleHolder>();
+		candle.itemCandleID = 0;
+		foreach (FieldInfo stage in typeof(ObjectCandleHolder).GetFields())
+			if (stage.FieldType == typeof(GameObject))
+				stage.SetValue(candle, Resources.Load<GameObject>(stage.Name));
+
+		// the alarm clock blinking in the bedroom (15), the wall clock ticking in room 4, north of the hall
+		GameObject wecker = Appliance("Wecker", RoomCentre(RoomInfo.Room.SCHLAFZIMMER) + new Vector3(2f, 0.8f, 3f), "light:light");
+		wecker.AddComponent<MeshRenderer>().materials = NewMaterials(2);
+		wecker.AddComponent<ObjectWecker>();
+		Appliance("Wanduhr", RoomCentre(4) + new Vector3(0f, 2f, 4.5f), "minutenzeiger stundenzeiger").AddComponent<Wanduhr>().roomID = 4;
+
+		// the developers' prank by the C64: T opens the tray of CD drive F, C closes it
+		Appliance("DriveEject", new Vector3(9.5f, 1f, 8f), "").AddComponent<DriveEject>();
+	}
+
+	// an object of the house at its place, with its children ("path:part+part")
+	static GameObject Appliance(string name, Vector3 position, string children)
+	{
+		GameObject go = Make(name);
+		go.transform.position = position;
+		Build(go, children);
+		return go;
+	}
+
+	// the six eggs lying in the kitchen, 2 m apart or more, and the microwave's prefab of each (the egg put in, which
+	// can be taken out again)
+	static void BuildEggs()
+	{
+		ObjectMikrowelle microwave = GameObject.Find("Mikrowelle").GetComponent<ObjectMikrowelle>();
+		microwave.itemEgg = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			Egg.EggType type = (Egg.EggType)i;
+			DeviceItem<Egg>(Appliance("Egg" + type, new Vector3(-8f + 3f * (i % 3), 1f, i < 3 ? -4f : -7f), ""), 60 + i).eggtype = type;
+			microwave.itemEgg[i] = Resources.Load<GameObject>("item_egg_0" + (i + 1));
+			DeviceItem<Egg>(microwave.itemEgg[i], 60 + i).eggtype = type;
+		}
 	}
 }

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using System.Text;
-using UnityEngine;
 using Xunit;
 
 public class DriveEjectTests
@@ -18,8 +17,7 @@ public class DriveEjectTests
 	[Fact]
 	public void TOpensAndCClosesTheTray()
 	{
-		Game.Start(GameGlobals.LevelMainMenu);
-		new GameObject("DriveEject").AddComponent<DriveEject>();
+		Game.Play(0);
 		Commands.Run("press T");
 		Assert.Equal("open", Door());
 		Commands.Run("press C");

@@ -1,20 +1,11 @@
 // Tests of the house's appliances, lights and clocks in the main scene (chapter 1): cooker, coffee machine, toaster,
 // fireplace, lamps and switches, candles, radio, tape deck, microwave, alarm clock and wall clock.
-using System.Reflection;
-using HighlightingSystem;
 using UnityEngine;
 using Xunit;
 
 public class HouseholdTests
 {
-	// the player in the kitchen (room 3, west of x = 0, where the kitchen's sounds are heard) or in the hall, away
-	// from the chapter's note at the start
-	static void InKitchen()
-	{
-		GameGlobals.player.transform.position = new Vector3(-2f, 0f, 0f);
-		Commands.Wait(Commands.FrameStep);
-	}
-
+	// the player in the hall, away from the chapter's note at the start
 	static void InHall()
 	{
 		GameGlobals.player.transform.position = new Vector3(5f, 0f, -5f);
@@ -22,9 +13,9 @@ public class HouseholdTests
 	}
 
 	// about 1.2 m in front of the player's eyes
-	static Vector3 Front(float x = 0f)
+	static Vector3 Front()
 	{
-		return GameGlobals.player.transform.position + new Vector3(x, 1.6f, 1.2f);
+		return GameGlobals.player.transform.position + new Vector3(0f, 1.6f, 1.2f);
 	}
 
 	// what a chapter end does: the next chapter's savegame written, the main scene loaded afresh from it
@@ -36,25 +27,24 @@ public class HouseholdTests
 		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
 	}
 
-	static GameObject Usable(GameObject go, bool collider = false)
-	{
-		go.AddComponent<HighlightableObject>();
-		if (collider)
-			go.AddComponent<BoxCollider>();
-		return go;
-	}
-
 	static bool Active(GameObject root, string path)
 	{
 		return root.transform.Find(path).gameObject.activeSelf;
 	}
 
-	// the kitchen's cooker in front of the player
-	static GameObject PlaceCooker()
+	// what a player does to use an object of the house: walks up to it and presses Interact
+	static void GoUse(string name)
 	{
-		GameObject herd = GameObject.Find("Herd");
-		herd.transform.position = Front();
-		return herd;
+		Commands.Run("go " + name);
+		Commands.Run("press E");
+	}
+
+	// the player before the kitchen's cooker
+	static GameObject AtCooker()
+	{
+		GameGlobals.player.transform.position = new Vector3(-2f, 0f, 1.8f);
+		Commands.Wait(Commands.FrameStep);
+		return GameObject.Find("Herd");
 	}
 
 	// the main scene's fireplace (built where the level's effects crowd the origin) in front of the player
@@ -66,72 +56,11 @@ public class HouseholdTests
 		return kamin.GetComponent<ObjectKamin>();
 	}
 
-	static ObjectElectricalLight PlaceLamp(int id)
-	{
-		GameObject lamp = Game.Place("Lamp", Front(0.5f) + Vector3.up, "lightsource", "lampe");
-		lamp.transform.Find("lightsource").gameObject.AddComponent<Light>();
-		ObjectElectricalLight script = lamp.AddComponent<ObjectElectricalLight>();
-		script.itemElectricLightID = id;
-		script.lightIntensity = 0.6f;
-		script.windows = new ObjectWindow[0];
-		script.lampOff = Resources.Load<GameObject>("lamp_off");
-		script.lampOn = Resources.Load<GameObject>("lamp_on");
-		script.lampDestroyed = Resources.Load<GameObject>("lamp_destroyed");
-		lamp.SetActive(true);
-		return script;
-	}
-
-	static GameObject PlaceSwitch(GameObject lamp)
-	{
-		GameObject wall = Usable(Game.Place("Lightswitch", Front(-0.5f)));
-		wall.AddComponent<ObjectLightswitch>().lampen = new[] { lamp };
-		wall.SetActive(true);
-		return wall;
-	}
-
-	static ObjectCandleHolder PlaceCandle(int id)
-	{
-		GameObject holder = Usable(Game.Place("Candle", Front(), "kerzenPos", "light"));
-		holder.transform.Find("light").gameObject.AddComponent<Light>();
-		ObjectCandleHolder candle = holder.AddComponent<ObjectCandleHolder>();
-		candle.itemCandleID = id;
-		// the candle's stages lit and out (kerzeAnStufe1 .. kerzeAusStufe5), each a prefab of that name
-		foreach (FieldInfo stage in typeof(ObjectCandleHolder).GetFields())
-			if (stage.FieldType == typeof(GameObject))
-				stage.SetValue(candle, Resources.Load<GameObject>(stage.Name));
-		holder.SetActive(true);
-		return candle;
-	}
-
-	// the egg Brown02 (item 40) as it lies in the house and as the microwave's prefab
-	static GameObject Egg(GameObject egg)
-	{
-		Usable(egg);
-		egg.AddComponent<ItemID>().itemID = 40;
-		egg.AddComponent<Egg>().eggtype = global::Egg.EggType.Brown02;
-		return egg;
-	}
-
-	// the kitchen's microwave in front of the player, with its egg prefabs
-	static ObjectMikrowelle PlaceMicrowave()
-	{
-		ObjectMikrowelle script = GameObject.Find("Mikrowelle").GetComponent<ObjectMikrowelle>();
-		script.transform.position = Front();
-		script.runTime = 1f;
-		script.itemEgg = new GameObject[6];
-		for (int i = 0; i < 6; i++)
-			script.itemEgg[i] = Resources.Load<GameObject>("item_egg_0" + (i + 1));
-		Egg(script.itemEgg[1]);
-		return script;
-	}
-
 	[Fact]
 	public void CookerSwitchesTheOvenOnAndBakesThePizzaOnTheTray()
 	{
 		Game.Play(0);
-		InKitchen();
-		GameObject herd = PlaceCooker();
-		Commands.Wait(Commands.FrameStep);
+		GameObject herd = AtCooker();
 
 		Game.Use("Herd/schalter_backofen");
 		Assert.True(GameGlobals.statusBackofen);
@@ -161,9 +90,7 @@ public class HouseholdTests
 		Game.Play(0);
 		GameGlobals.pizzaBackofenStatus = 1;
 		SaveAndReload();
-		InKitchen();
-		GameObject herd = PlaceCooker();
-		Commands.Wait(Commands.FrameStep);
+		GameObject herd = AtCooker();
 		Assert.True(Active(herd, "pizza_unfertig"));
 
 		Game.Use("Herd/backofen_tuere/griff_backofen");
@@ -177,17 +104,14 @@ public class HouseholdTests
 	public void TenthCoffeeGivesTheAchievement()
 	{
 		Game.Play(0);
-		InKitchen();
-		GameObject machine = Usable(Game.Place("Kaffeemaschine", Front()), true);
-		machine.AddComponent<ObjectKaffeemaschine>();
-		machine.SetActive(true);
+		BoxCollider machine = GameObject.Find("Kaffeemaschine").GetComponent<BoxCollider>();
 		GameGlobals.numCoffeemachineUsage = 8;
 
-		Game.Use("Kaffeemaschine");
+		GoUse("Kaffeemaschine");
 		Assert.True(Game.Printed("[sound] kaffeemaschine"));
 		Assert.False(Game.Printed("[achievement]"));
-		Assert.True(Game.WaitFor(() => machine.GetComponent<BoxCollider>().enabled, 20f));
-		Game.Use("Kaffeemaschine");
+		Assert.True(Game.WaitFor(() => machine.enabled, 20f));
+		Commands.Run("press E");
 		Assert.Equal(10, GameGlobals.numCoffeemachineUsage);
 		Assert.True(Game.Printed("[achievement] ACH_0015_COFFEEJUNKIE"));
 	}
@@ -196,16 +120,13 @@ public class HouseholdTests
 	public void ToasterToastsAndIsReadyAgainAfterASecond()
 	{
 		Game.Play(0);
-		InKitchen();
-		GameObject toaster = Usable(Game.Place("Toaster", Front()), true);
-		toaster.AddComponent<ObjectToaster>();
-		toaster.SetActive(true);
+		BoxCollider toaster = GameObject.Find("Toaster").GetComponent<BoxCollider>();
 
-		Game.Use("Toaster");
+		GoUse("Toaster");
 		Assert.True(Game.Printed("[sound] toaster"));
-		Assert.False(toaster.GetComponent<BoxCollider>().enabled);
+		Assert.False(toaster.enabled);
 		Commands.Wait(1.3f);
-		Assert.True(toaster.GetComponent<BoxCollider>().enabled);
+		Assert.True(toaster.enabled);
 	}
 
 	[Fact]
@@ -215,31 +136,22 @@ public class HouseholdTests
 		GameGlobals.statusBackofen = true;
 		GameGlobals.statusMikrowelle = 1;
 		SaveAndReload();
-		InKitchen();
-		GameObject machine = Usable(Game.Place("Kaffeemaschine", Front(-1.1f)), true);
-		machine.AddComponent<ObjectKaffeemaschine>();
-		machine.SetActive(true);
-		GameObject toaster = Usable(Game.Place("Toaster", Front(1.1f)), true);
-		toaster.AddComponent<ObjectToaster>();
-		toaster.SetActive(true);
-		GameObject herd = PlaceCooker();
-		ObjectMikrowelle microwave = PlaceMicrowave();
-		microwave.transform.position = Front() + Vector3.up * 0.9f;
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Egg02Brown);
-		Commands.Wait(Commands.FrameStep);
+		GoUse("EggBrown02");
+		GameObject herd = AtCooker();
 		Assert.True(Active(herd, "backofen_lampe_an"));
 
 		GameGlobals.electricalLightEnabled = false;
-		Game.Use("Kaffeemaschine");
-		Game.Use("Toaster");
+		GoUse("Kaffeemaschine");
+		GoUse("Toaster");
 		Assert.False(Game.Printed("[sound] kaffeemaschine") || Game.Printed("[sound] toaster"));
 		Assert.Equal(0, GameGlobals.numCoffeemachineUsage);
 		// the cooker's lamps go out, its switch stays on
 		Assert.False(Active(herd, "backofen_lampe_an") || Active(herd, "backofenLicht"));
 		Assert.True(GameGlobals.statusBackofen);
 		// the microwave's door shuts on the egg, but it does not run
-		Game.Use("Mikrowelle/tuere");
-		Game.Use("Mikrowelle/tuere");
+		ObjectMikrowelle microwave = GameGlobals.microwave.GetComponent<ObjectMikrowelle>();
+		GoUse("Mikrowelle/tuere");
+		Commands.Run("press E");
 		Assert.True(Game.WaitFor(() => microwave.mode == 0, 1f));
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(0, microwave.mode);
@@ -299,63 +211,53 @@ public class HouseholdTests
 	public void LightswitchTurnsItsLampOnAndOff()
 	{
 		Game.Play(0);
-		InHall();
-		ObjectElectricalLight lamp = PlaceLamp(5);
-		PlaceSwitch(lamp.gameObject);
-		Commands.Wait(Commands.FrameStep);
+		ObjectElectricalLight lamp = GameObject.Find("Deckenlampe").GetComponent<ObjectElectricalLight>();
 		Light light = lamp.transform.Find("lightsource").GetComponent<Light>();
 		Assert.False(light.enabled);
 
-		Game.Use("Lightswitch");
+		GoUse("Lichtschalter");
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(ObjectElectricalLight.LightStatus.ON, lamp.lightStatus);
 		Assert.True(light.enabled);
 		Assert.Equal(0.6f, light.intensity, 3);
 		Assert.NotNull(lamp.transform.Find("lamp_on(Clone)"));
-		Assert.Equal(1, GameGlobals.electricLightStatus[5]);
+		Assert.Equal(1, GameGlobals.electricLightStatus[0]);
 		Assert.True(Game.Printed("[sound] lightswitchOn"));
 
-		Game.Use("Lightswitch");
+		Commands.Run("press E");
 		Commands.Wait(Commands.FrameStep);
 		Assert.False(light.enabled);
-		Assert.Equal(0, GameGlobals.electricLightStatus[5]);
+		Assert.Equal(0, GameGlobals.electricLightStatus[0]);
 		Assert.True(Game.Printed("[sound] lightswitchOff"));
 	}
 
 	[Fact]
 	public void WithoutPowerLampsAreDeadAndTheSwitchClicksDead()
 	{
-		Game.Play(0);
-		InHall();
-		GameGlobals.electricalLightEnabled = false;
-		ObjectElectricalLight lamp = PlaceLamp(5);
-		PlaceSwitch(lamp.gameObject);
-		Commands.Wait(Commands.FrameStep);
-		Assert.Equal(2, GameGlobals.electricLightStatus[5]);
-		Assert.NotNull(lamp.transform.Find("lamp_destroyed(Clone)"));
+		Game.Play(0, "chapter_01.electricityEnabled=false");
+		Assert.Equal(2, GameGlobals.electricLightStatus[0]);
+		Assert.NotNull(GameObject.Find("Deckenlampe/lamp_destroyed(Clone)"));
 
-		Game.Use("Lightswitch");
+		GoUse("Lichtschalter");
 		Assert.True(Game.Printed("[sound] lightswitchDeadOn"));
-		Assert.Equal(2, GameGlobals.electricLightStatus[5]);
+		Assert.Equal(2, GameGlobals.electricLightStatus[0]);
 	}
 
 	[Fact]
 	public void CandleIsLitWithAMatchAndBlownOut()
 	{
 		Game.Play(0);
-		InHall();
-		ObjectCandleHolder candle = PlaceCandle(3);
+		ObjectCandleHolder candle = GameObject.Find("Kerzenhalter").GetComponent<ObjectCandleHolder>();
 		GameGlobals.matches = 1;
-		Commands.Wait(Commands.FrameStep);
 
-		Game.Use("Candle");
+		GoUse("Kerzenhalter");
 		Assert.Equal(ObjectCandleHolder.LightStatus.ON, candle.lightStatus);
-		Assert.True(GameGlobals.candleStatus[3] && Active(candle.gameObject, "light"));
+		Assert.True(GameGlobals.candleStatus[0] && Active(candle.gameObject, "light"));
 		Assert.NotNull(candle.transform.Find("kerzenPos/kerzeAnStufe1(Clone)"));
 		Assert.Equal(0, GameGlobals.matches);
 
-		Game.Use("Candle");
-		Assert.False(GameGlobals.candleStatus[3] || Active(candle.gameObject, "light"));
+		Commands.Run("press E");
+		Assert.False(GameGlobals.candleStatus[0] || Active(candle.gameObject, "light"));
 		Assert.True(Game.Printed("[sound] candleBlowout"));
 	}
 
@@ -363,17 +265,15 @@ public class HouseholdTests
 	public void CandleNeedsAMatchAndABurntOutOneIsReplaced()
 	{
 		Game.Play(0);
-		InHall();
-		ObjectCandleHolder candle = PlaceCandle(3);
+		ObjectCandleHolder candle = GameObject.Find("Kerzenhalter").GetComponent<ObjectCandleHolder>();
 		GameGlobals.matches = 0;
-		Commands.Wait(Commands.FrameStep);
-		Game.Use("Candle");
+		GoUse("Kerzenhalter");
 		Assert.Equal("ID_WIFE_05", GameGlobals.hudDisplay.questText);
-		Assert.False(GameGlobals.candleStatus[3]);
+		Assert.False(GameGlobals.candleStatus[0]);
 
 		candle.kerzenBrenndauer = 0f;
 		GameGlobals.candles = 1;
-		Game.Use("Candle");
+		Commands.Run("press E");
 		Assert.Equal(1f, candle.kerzenBrenndauer);
 		Assert.Equal(0, GameGlobals.candles);
 		Assert.True(Game.Printed("[sound] placeCandle"));
@@ -439,26 +339,23 @@ public class HouseholdTests
 	public void MicrowaveBurstsTheEggPutIn()
 	{
 		Game.Play(0);
-		InKitchen();
-		ObjectMikrowelle microwave = PlaceMicrowave();
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Egg02Brown);
-		Commands.Wait(Commands.FrameStep);
-
-		Game.Use("Mikrowelle/tuere");
+		ObjectMikrowelle microwave = GameGlobals.microwave.GetComponent<ObjectMikrowelle>();
+		GoUse("EggBrown02");
+		GoUse("Mikrowelle/tuere");
 		Assert.True(Game.WaitFor(() => microwave.mode == 2, 1f));
-		Game.Use("Mikrowelle/tuere");
+		Commands.Run("press E");
 		Assert.Equal(2, GameGlobals.eggInMicrowave);
 		Assert.Equal(1, microwave.eggPos.childCount);
 		Assert.False(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Egg02Brown]);
 
-		Game.Use("Mikrowelle/tuere");
+		Commands.Run("press E");
 		Assert.True(Game.WaitFor(() => microwave.mode == 4, 1f));
 		Assert.True(Game.Printed("[sound] mikrowelleRun"));
-		Assert.True(Game.WaitFor(() => GameGlobals.explodedEggs == 1, 2f));
+		Assert.True(Game.WaitFor(() => GameGlobals.explodedEggs == 1, 9f));
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(0, microwave.eggPos.childCount);
 		Assert.Equal(0, GameGlobals.eggInMicrowave);
-		Assert.True(GameGlobals.itemCollected[40]);
+		Assert.True(GameGlobals.itemCollected[61]);
 		Assert.True(Game.Printed("[sound] eggExplosion"));
 	}
 
@@ -466,9 +363,9 @@ public class HouseholdTests
 	public void SavedLampCandleCookerFireRadioTapeAndMicrowaveComeBack()
 	{
 		Game.Play(0);
-		GameGlobals.electricLightStatus[5] = 1;
-		GameGlobals.candleStatus[3] = true;
-		GameGlobals.kerzenBrenndauer[3] = 0.6f;
+		GameGlobals.electricLightStatus[0] = 1;
+		GameGlobals.candleStatus[0] = true;
+		GameGlobals.kerzenBrenndauer[0] = 0.6f;
 		GameGlobals.statusBackofen = true;
 		GameGlobals.kaminfeuerActive = true;
 		GameGlobals.radioActive = true;
@@ -476,38 +373,25 @@ public class HouseholdTests
 		GameGlobals.tapedeckActive = true;
 		GameGlobals.statusMikrowelle = 1;
 		GameGlobals.eggInMicrowave = 2;
-		// the egg lies in the house as the scene loads, as the microwave's does
-		GameObject egg = null;
-		EngineHost.RegisterScene(GameGlobals.LevelMainScene, () => { Scenes.BuildMainScene(); egg = Egg(new GameObject("Egg")); });
 		SaveAndReload();
-
-		ObjectElectricalLight lamp = PlaceLamp(5);
-		ObjectCandleHolder candle = PlaceCandle(3);
-		GameObject herd = PlaceCooker();
 		ObjectKamin kamin = GameObject.Find("Kamin").GetComponent<ObjectKamin>();
-		ObjectMikrowelle microwave = PlaceMicrowave();
-		Commands.Wait(Commands.FrameStep);
 
-		Assert.True(lamp.transform.Find("lightsource").GetComponent<Light>().enabled);
-		Assert.NotNull(candle.transform.Find("kerzenPos/kerzeAnStufe2(Clone)"));
-		Assert.True(Active(herd, "backofen_lampe_an"));
+		Assert.True(GameObject.Find("Deckenlampe/lightsource").GetComponent<Light>().enabled);
+		Assert.NotNull(GameObject.Find("Kerzenhalter/kerzenPos/kerzeAnStufe2(Clone)"));
+		Assert.True(Active(GameObject.Find("Herd"), "backofen_lampe_an"));
 		Assert.True(kamin.fireIsOn && Active(kamin.gameObject, "light"));
 		Assert.True(GameGlobals.mainGame.objectRadio.mode == 1 && Active(GameGlobals.mainGame.objectRadio.gameObject, "light"));
 		Assert.Equal(2, GameGlobals.mainGame.objectTapedeck.mode);
-		Assert.Equal(2, microwave.mode);
-		Assert.Equal(microwave.eggPos, egg.transform.parent);
+		Assert.Equal(2, GameGlobals.microwave.GetComponent<ObjectMikrowelle>().mode);
+		Assert.Equal(GameGlobals.microwave.transform.Find("eggPos"), GameObject.Find("EggBrown02").transform.parent);
 	}
 
 	[Fact]
 	public void AlarmClockBlinksUntilThePowerFails()
 	{
 		Game.Play(0);
-		InHall();
-		GameObject wecker = Game.Place("Wecker", Front(), "light");
-		wecker.AddComponent<MeshRenderer>().materials = new[] { new Material(), new Material() };
-		Light light = wecker.transform.Find("light").gameObject.AddComponent<Light>();
-		wecker.AddComponent<ObjectWecker>();
-		wecker.SetActive(true);
+		GameObject wecker = GameObject.Find("Wecker");
+		Light light = wecker.transform.Find("light").GetComponent<Light>();
 
 		float brightest = 0f, darkest = 1f;
 		for (int i = 0; i < 40; i++)
@@ -529,15 +413,13 @@ public class HouseholdTests
 	public void WallClockShowsTheGameTimeAndTicks()
 	{
 		Game.Play(0);
-		InHall();
-		GameObject clock = Game.Place("Wanduhr", Front(), "minutenzeiger", "stundenzeiger");
-		clock.AddComponent<Wanduhr>().roomID = GameGlobals.roomInfo.roomID;
-		clock.SetActive(true);
-
+		Commands.Run("go Wanduhr");
 		Commands.Wait(2.1f);
+
+		Transform clock = GameObject.Find("Wanduhr").transform;
 		int hours = GameGlobals.gameTimeHours, minutes = GameGlobals.gameTimeMinutes;
-		Assert.Equal(0f, Mathf.DeltaAngle(6f * minutes, clock.transform.Find("minutenzeiger").localEulerAngles.z), 2);
-		Assert.Equal(0f, Mathf.DeltaAngle(30f * hours + 0.5f * minutes, clock.transform.Find("stundenzeiger").localEulerAngles.z), 2);
+		Assert.Equal(0f, Mathf.DeltaAngle(6f * minutes, clock.Find("minutenzeiger").localEulerAngles.z), 2);
+		Assert.Equal(0f, Mathf.DeltaAngle(30f * hours + 0.5f * minutes, clock.Find("stundenzeiger").localEulerAngles.z), 2);
 		Assert.True(Game.Printed("[sound] wallclockTick") && Game.Printed("[sound] wallclockTock"));
 	}
 }
