@@ -55,7 +55,7 @@ public static partial class Scenes
 		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
 		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), "groupVar1/chairs:blocked groupVar1/chairs/chair groupVar2/chairs groupVar2/chairs/chair"),
 		("EffectBuesten", g => g.AddComponent<ShockBuesten>(), "buestenAugen/bueste:augen buestenMove/bueste:anim+move buestenRise/bueste:renderer+anim+rise"),
-		("EffectSmallDog", g => g.AddComponent<ShockSmallDog>(), "pos " + Figure("clown")),
+		("EffectSmallDog", g => g.AddComponent<ShockSmallDog>(), "pos " + Figure("clown") + " refObjects/ref0:renderer refObjects/ref1:renderer refObjects/ref2:renderer"),
 		("EffectSpiegelSchlafzimmer", g => g.AddComponent<ShockSpiegelSchlafzimmer>(), "spiegel:renderer+box+highlight"),
 		("EffectSenso", g => g.AddComponent<ShockSenso>(), "senso:renderer+capsule+highlight"
 			+ " senso/button_blau:highlight+mesh senso/button_rot:highlight+mesh senso/button_gruen:highlight+mesh senso/button_gelb:highlight+mesh"
