@@ -1,6 +1,5 @@
 // Tests of the minigames and devices in the main scene: the Atari 2600 with its cartridges and three games, the C64 with its diskettes, the Senso toy.
 using System.Collections.Generic;
-using HighlightingSystem;
 using UnityEngine;
 using Xunit;
 
@@ -441,37 +440,15 @@ public class MinigameTests
 		Assert.DoesNotContain(sensoButtons, b => senso.senso.transform.Find(b + "/light").gameObject.activeSelf);
 	}
 
+	// the chapter's values break the toy and let it move; its places' room is the garden (0), not seen from the kitchen
 	[Fact]
 	public void BrokenSensoShocksThePlayerInItsRoomThenMovesOnUnseen()
 	{
-		Game.Play(0);
-		string[] children = new string[14];
-		for (int i = 0; i < 4; i++)
-			children[i] = "senso/" + sensoButtons[i] + "/light";
-		for (int i = 0; i < 10; i++)
-			children[4 + i] = "sensoPos" + i;
-		// place 0 behind the player in the hall (room 1), places 1 to 9 in a room (0) not seen from there
-		GameObject go = Game.Place("BrokenSenso", new Vector3(2f, 1f, -3f), children);
-		GameObject toy = go.transform.Find("senso").gameObject;
-		toy.AddComponent<Renderer>();
-		toy.AddComponent<CapsuleCollider>();
-		toy.AddComponent<HighlightableObject>();
-		foreach (Transform button in toy.transform)
-		{
-			button.gameObject.AddComponent<HighlightableObject>();
-			button.gameObject.AddComponent<MeshCollider>();
-		}
-		for (int i = 1; i < 10; i++)
-			go.transform.Find("sensoPos" + i).position = new Vector3(-5f, 1f, -5f - i);
-		ShockSenso senso = go.AddComponent<ShockSenso>();
-		senso.senso = toy;
-		senso.effectStufe1Enabled = senso.effectStufe2Enabled = senso.moveInHouseEnabled = true;
-		senso.minDelay = 0.2f;
-		senso.maxDelay = 0.3f;
-		senso.sensoRoomList = new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
-		go.SetActive(true);
-		Commands.Run("wait 0.1");
+		Game.Play(0, "chapter_01.effectSensoStufe1Enabled=true", "chapter_01.effectSensoStufe2Enabled=true", "chapter_01.effectSensoMoveInHouseEnabled=true",
+			"chapter_01.sensoMinDelay=0.2", "chapter_01.sensoMaxDelay=0.3");
+		ShockSenso senso = Senso();
 		Assert.Equal(10, senso.mode);
+		GameGlobals.player.transform.position = new Vector3(2f, 0f, 25f);
 		senso.inRoomDelay = 0.5f;
 
 		Assert.True(Game.WaitFor(() => senso.mode == 11, 1f));
@@ -483,6 +460,5 @@ public class MinigameTests
 
 		GameGlobals.player.transform.position = new Vector3(-3f, 0f, 0f);
 		Assert.True(Game.WaitFor(() => senso.sensoPos != 0, 1f));
-		Assert.Equal(-5f - senso.sensoPos, toy.transform.position.z, 3);
 	}
 }

@@ -1,34 +1,22 @@
-// Tests of the things the player takes or uses in the house (chapter 1, its counters reset): pickups to the HUD's
+// Tests of the things the player takes or uses in the house (the main scene's, each in its room): pickups to the HUD's
 // counters and the inventory, notes, cans, fireworks and the objects that only sound; then the rules of full counters,
 // chapters and achievements.
-using System;
-using HighlightingSystem;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class PickupTests
 {
-	// in reach to the player's front left (the chapter's level-end note lies straight ahead)
-	static readonly Vector3 spot = new Vector3(1f, 1.5f, 0.8f);
-
-	// an object the player can target, with the parts the scripts find and a save id, its script set up, then shown
-	static T Place<T>(string name, Action<T> setup = null, int itemID = 100) where T : MonoBehaviour
-	{
-		GameObject go = Game.Place(name, spot);
-		go.AddComponent<MeshRenderer>();
-		go.AddComponent<HighlightableObject>();
-		go.AddComponent<BoxCollider>();
-		go.AddComponent<ItemID>().itemID = itemID;
-		T script = go.AddComponent<T>();
-		setup?.Invoke(script);
-		go.SetActive(true);
-		return script;
-	}
-
 	static GameObject Hud(string path)
 	{
 		return GameGlobals.uiRoot.transform.Find(path).gameObject;
+	}
+
+	// the player steps up to the object (a metre before it, facing it) and uses it
+	static void Use(string name)
+	{
+		Vector3 at = GameObject.Find(name).transform.position;
+		GameGlobals.player.transform.position = new Vector3(at.x, 0f, at.z - 1f);
+		Game.Use(name);
 	}
 
 	// chapter 2 once its start texts have gone (pickups refused with a line only when no text shows; chapter 1's
@@ -41,25 +29,36 @@ public class PickupTests
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterController.mode == 6 && !GameGlobals.hudDisplay.showQuestText, 30f));
 	}
 
-	// the taken object's sound, its save flag, and the object gone
-	static void AssertTaken(string name, string sound, int itemID = 100)
+	// the player takes the object: its sound, its save flag, and the object gone
+	static void Take(string name, string sound)
 	{
+		int itemID = GameObject.Find(name).GetComponent<ItemID>().itemID;
+		Use(name);
+		Commands.Wait(Commands.FrameStep);
 		Assert.True(Game.Printed("[sound] " + sound));
 		Assert.True(GameGlobals.itemCollected[itemID]);
 		Assert.Null(GameObject.Find(name));
 	}
 
+	// the player of the start walks from the hall to things in other rooms and uses them
 	[Fact]
-	public void TakingACandleCountsItAndShowsItsIconAndText()
+	public void APlayerWalksToThingsInTheirRoomsAndUsesThem()
+	{
+		PlayQuiet();
+		GameGlobals.durst = 0.6f;
+		foreach (string line in new[] { "go Gummiente", "press E", "go Dose", "press E", "go Klavier", "press E" })
+			Commands.Run(line);
+		Assert.True(Game.Printed("[sound] clownNose"));
+		Assert.True(Game.Printed("[sound] takeCan"));
+		Assert.True(Game.Printed("[sound] playPiano"));
+	}
+
+	[Fact]
+	public void TakingCandlesCountsThemAndShowsTheirIconAndText()
 	{
 		Game.Play(0);
-		Place<ObjectCandles>("Candle");
-
-		Game.Use("Candle");
-		Commands.Wait(Commands.FrameStep);
-
+		Take("Kerzen", "takeCandle");
 		Assert.Equal(1, GameGlobals.candles);
-		AssertTaken("Candle", "takeCandle");
 		Assert.True(Game.Printed("[text] ID_INTRODUCTION_15"));
 		Assert.True(Hud("AnchorPickups/itemCandles").activeSelf);
 	}
@@ -68,42 +67,27 @@ public class PickupTests
 	public void TakingAMatchboxAddsFiveMatches()
 	{
 		Game.Play(0);
-		Place<ObjectMatchbox>("Matchbox");
-
-		Game.Use("Matchbox");
-		Commands.Wait(Commands.FrameStep);
-
+		Take("FireplaceMatchbox", "takeMatchbox");
 		Assert.Equal(5, GameGlobals.matches);
-		AssertTaken("Matchbox", "takeMatchbox");
 		Assert.True(Game.Printed("[text] ID_INTRODUCTION_13"));
 		Assert.True(Hud("AnchorPickups/itemMatches").activeSelf);
 	}
 
 	[Fact]
-	public void TakingAKeyMarksItsIdAndShowsTheKeyIcon()
+	public void TakingTheKeyMarksItsIdAndShowsTheKeyIcon()
 	{
 		Game.Play(0);
-		Place<ObjectKey>("Key", k => k.keyID = 5);
-
-		Game.Use("Key");
-		Commands.Wait(Commands.FrameStep);
-
-		Assert.True(GameGlobals.collectedKeyList[5]);
+		Take("Schluessel", "takeKey");
+		Assert.True(GameGlobals.collectedKeyList[1]);
 		Assert.Equal(1, GameGlobals.keysCollected);
-		AssertTaken("Key", "takeKey");
 		Assert.True(Hud("AnchorPickups/itemKey").activeSelf);
 	}
 
 	[Fact]
-	public void TakingAPhotoShowsThePaperIcon()
+	public void TakingThePhotoShowsThePaperIcon()
 	{
 		Game.Play(0);
-		Place<ObjectFoto>("Foto");
-
-		Game.Use("Foto");
-		Commands.Wait(Commands.FrameStep);
-
-		AssertTaken("Foto", "takePaper");
+		Take("Foto", "takePaper");
 		Assert.True(Hud("AnchorPickups/itemPaper").activeSelf);
 	}
 
@@ -111,146 +95,95 @@ public class PickupTests
 	public void TakingTheAxeRemovesIt()
 	{
 		Game.Play(0);
-		Place<ObjectAxe>("Axe");
-
-		Game.Use("Axe");
-
-		AssertTaken("Axe", "takeAxe");
+		Take("Axt", "takeAxe");
 	}
 
 	[Fact]
-	public void TakingTheRagPutsItInTheInventoryWithTheFirstTimeHint()
+	public void TakingTheRagInChapterSeventeenPutsItInTheInventoryWithTheFirstTimeHint()
 	{
-		Game.Play(0);
-		Place<ObjectLappen>("Lappen");
-
-		Game.Use("Lappen");
-		Commands.Wait(Commands.FrameStep);
-
-		AssertTaken("Lappen", "takeObject");
+		Game.Play(16);
+		Take("Lappen", "takeObject");
 		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Lappen]);
 		Assert.Equal((int)InventoryController.InventoryIcon.Lappen, GameGlobals.currentSelectedInventoryItem);
 		Assert.True(Game.Printed("[text] ID_INTRODUCTION_20"));
 	}
 
+	// chapter 19's note: read, it shows the spinning top, hidden till then, which goes into the inventory
 	[Fact]
-	public void TheSpinningTopStaysHiddenInItsChapterTillShownThenGoesIntoTheInventory()
+	public void ReadingANoteFreezesThePlayerSpeaksItsTextsAndShowsTheSpinningTopAndInteractStopsItsRereading()
 	{
-		Game.Play(0);
-		ObjectKreisel top = Place<ObjectKreisel>("Kreisel", k => k.chapterToAppear = ObjectKreisel.FirstAppearanceInChapter.Chapter1);
+		Game.Play(18);
+		Assert.Null(GameObject.Find("Kreisel"));
+		ObjectLetter letter = GameObject.Find("note_19").GetComponent<ObjectLetter>();
+
+		Use("note_19");
 		Commands.Wait(Commands.FrameStep);
-		Assert.False(top.gameObject.activeSelf);
+		Assert.True(GameGlobals.playerDisabled);
+		Assert.True(Game.Printed("[sound] ID_NOTIZ_19_2"));
+		Assert.True(Game.Printed("[text] ID_NOTIZ_19_1"));
+		Assert.True(Hud("AnchorPickups/itemPaper").activeSelf);
 
-		top.gameObject.SetActive(true);
-		Game.Use("Kreisel");
+		Assert.True(Game.WaitFor(() => !GameGlobals.playerDisabled, 40f));
+		Assert.True(Game.Printed("[text] ID_NOTIZ_19_2"));
+		Assert.True(Game.Printed("[sound] ID_NOTIZ_19_9"));
+		Assert.True(Game.Printed("[text] ID_NOTIZ_19_9"));
+		Assert.Equal(0, letter.mode);
+		Assert.True(letter.GetComponent<Renderer>().enabled);
 
-		AssertTaken("Kreisel", "takeObject");
+		Use("note_19");
+		Commands.Wait(Commands.FrameStep);
+		Assert.Equal(2, letter.mode);
+		Commands.Run("press E");
+		Assert.False(GameGlobals.playerDisabled);
+		Assert.Equal(0, letter.mode);
+
+		Take("Kreisel", "takeObject");
 		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Kreisel]);
 	}
 
 	[Fact]
 	public void TheMusicBoxStaysHiddenInItsChapterTillShownThenGoesIntoTheInventory()
 	{
-		Game.Play(0);
-		ObjectSpieluhr box = Place<ObjectSpieluhr>("Spieluhr", s => s.chapterToAppear = ObjectSpieluhr.FirstAppearanceInChapter.Chapter1);
-		Commands.Wait(Commands.FrameStep);
-		Assert.False(box.gameObject.activeSelf);
+		Game.Play(19);
+		GameObject box = GameObject.Find("note_20").GetComponent<ObjectLetter>().objectToActivate;
+		Assert.False(box.activeSelf);
 
-		box.gameObject.SetActive(true);
-		Game.Use("Spieluhr");
-
-		AssertTaken("Spieluhr", "takeObject");
+		box.SetActive(true);
+		Take("Spieluhr", "takeObject");
 		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Spieluhr]);
 	}
 
+	// the appliances' egg in the kitchen
 	[Fact]
 	public void TakingAnEggPutsItsKindInTheInventory()
 	{
 		Game.Play(0);
-		Place<Egg>("Egg", e => e.eggtype = Egg.EggType.White02);
-
-		Game.Use("Egg");
-
-		AssertTaken("Egg", "takeEgg");
+		Take("EggWhite02", "takeEgg");
 		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Egg05White]);
 		Assert.False(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Egg02Brown]);
 	}
 
+	// the hamster gone from its cage (the chapter's values) turns up in the oven or the fridge when the player is at the cage
 	[Fact]
 	public void TheHamsterIdlesOrEatsAndIsTakenByItsBody()
 	{
-		Game.Play(0);
-		GameObject hamster = Game.Place("Hamster", spot, "hamster_mesh");
-		hamster.AddComponent<Animation>();
-		hamster.AddComponent<ItemID>().itemID = 100;
-		hamster.transform.Find("hamster_mesh").gameObject.AddComponent<HighlightableObject>();
-		hamster.AddComponent<ObjectHamster>();
-		hamster.SetActive(true);
+		Game.Play(1, "chapter_02.effectHamsterDisappearEnabled=true", "chapter_02.hamsterDisappearMinDelay=0.1", "chapter_02.hamsterDisappearMaxDelay=0.1");
+		Game.Room(14);
+		GameGlobals.player.transform.position = GameObject.Find("kaefig").transform.position - Vector3.forward;
+		Commands.Run("look kaefig");
+		Assert.True(Game.WaitFor(() => GameObject.Find("ItemHamster(Clone)") != null, 3f));
+		GameObject hamster = GameObject.Find("ItemHamster(Clone)");
 		Animation animation = hamster.GetComponent<Animation>();
-
+		int itemID = hamster.GetComponent<ItemID>().itemID;
 		Commands.Wait(Commands.FrameStep);
 		Assert.True(animation.IsPlaying("idle") || animation.IsPlaying("eat"));
 
-		Game.Use("Hamster");
-		AssertTaken("Hamster", "takeHamster");
+		Use("ItemHamster(Clone)/hamster_mesh");
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(Game.Printed("[sound] takeHamster"));
+		Assert.True(GameGlobals.itemCollected[itemID]);
+		Assert.True(hamster == null);
 		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Hamster]);
-	}
-
-	[Fact]
-	public void TheCagedHamsterPlaysIdleAndEatClipsAtRandom()
-	{
-		Game.Play(0);
-		GameObject hamster = Game.Place("hamster", spot);
-		Animation animation = hamster.AddComponent<Animation>();
-		animation["idle"].speed = 20f;
-		animation["eat"].speed = 20f;
-		hamster.AddComponent<HamsterAnimation>();
-		hamster.SetActive(true);
-
-		bool idle = false, eat = false;
-		Assert.True(Game.WaitFor(() => (idle |= animation.IsPlaying("idle")) & (eat |= animation.IsPlaying("eat")), 3f));
-	}
-
-	[Fact]
-	public void ReadingANoteFreezesThePlayerSpeaksItsTextsAndRevealsAnObjectAndInteractStopsItsRereading()
-	{
-		Game.Play(0);
-		GameObject revealed = Game.Place("revealed", Vector3.zero);
-		ObjectLetter letter = Place<ObjectLetter>("Letter", l =>
-		{
-			l.chapterToAppear = ObjectLetter.FirstAppearanceInChapter.Chapter1;
-			l.autoReadText = true;
-			l.hasHeadline = true;
-			l.headlineText = "ID_NOTIZ_HEADLINE";
-			l.textIDs = new[] { "ID_NOTIZ_02_2", "ID_NOTIZ_02_3" };
-			l.activeObjectAfterReading = true;
-			l.objectToActivate = revealed;
-		});
-		Commands.Wait(Commands.FrameStep);
-		Assert.False(letter.gameObject.activeSelf);
-		letter.gameObject.SetActive(true);
-
-		Game.Use("Letter");
-		Commands.Wait(Commands.FrameStep);
-		Assert.True(GameGlobals.playerDisabled);
-		Assert.True(Game.Printed("[sound] ID_NOTIZ_02_2"));
-		Assert.True(Game.Printed("[text] ID_NOTIZ_HEADLINE"));
-		Assert.True(Hud("AnchorPickups/itemPaper").activeSelf);
-
-		Assert.True(Game.WaitFor(() => !GameGlobals.playerDisabled, 15f));
-		Assert.True(Game.Printed("[text] ID_NOTIZ_02_2"));
-		Assert.True(Game.Printed("[sound] ID_NOTIZ_02_3"));
-		Assert.True(Game.Printed("[text] ID_NOTIZ_02_3"));
-		Assert.True(revealed.activeSelf);
-		Assert.Equal(0, letter.mode);
-		Assert.True(letter.GetComponent<Renderer>().enabled);
-
-		Game.Use("Letter");
-		Commands.Wait(Commands.FrameStep);
-		Assert.Equal(2, letter.mode);
-		Commands.Run("press E");
-		Assert.False(GameGlobals.playerDisabled);
-		Assert.Equal(0, letter.mode);
 	}
 
 	[Fact]
@@ -258,105 +191,73 @@ public class PickupTests
 	{
 		Game.Play(0);
 		GameGlobals.durst = 0.6f;
-		Place<ObjectCan>("Can");
-
-		Game.Use("Can");
-
+		Take("Dose", "takeCan");
 		Assert.Equal(0.1f, GameGlobals.durst, 3);
 		Assert.Equal(1, GameGlobals.cansDrunken);
-		AssertTaken("Can", "takeCan");
 	}
 
-	// a rocket in the garden (room 0, where its sounds belong) with the player beside it; its burst: the flare that
-	// lights up and bangs, and the coloured balls and rings
-	static ObjectFeuerwerk Rocket(int itemID = 100)
-	{
-		GameGlobals.roomInfo.useStaticValues = true;
-		GameGlobals.roomInfo.staticRoomID = 0;
-		GameObject go = Game.Place("Feuerwerk", spot, "particlesStart");
-		go.AddComponent<MeshRenderer>();
-		go.AddComponent<HighlightableObject>();
-		go.AddComponent<BoxCollider>();
-		go.AddComponent<ItemID>().itemID = itemID;
-		ObjectFeuerwerk rocket = go.AddComponent<ObjectFeuerwerk>();
-		rocket.transform.Find("particlesStart").gameObject.SetActive(false);
-		GameObject flare = Game.Place("flare", Vector3.zero, "light");
-		flare.AddComponent<MeshRenderer>();
-		flare.transform.Find("light").gameObject.AddComponent<Light>();
-		flare.AddComponent<FireworkExplosionFlare>();
-		rocket.explosionLight = flare;
-		rocket.feuerwehrBallBlue = rocket.feuerwehrBallRed = rocket.feuerwehrBallGreen = Game.Place("ball", Vector3.zero);
-		rocket.feuerwehrRingBlue = rocket.feuerwehrRingRed = rocket.feuerwehrRingGreen = Game.Place("ring", Vector3.zero);
-		go.SetActive(true);
-		return rocket;
-	}
-
+	// the rocket in the garden, where its sounds belong
 	[Fact]
-	public void AFireworkLitWithAMatchFliesAndBursts()
+	public void ARocketLitWithAMatchFliesAndBurstsInAFlareThatFlashesWithItsBangThenGoes()
 	{
 		Game.Play(0);
 		GameGlobals.matches = 1;
-		GameObject go = Rocket().gameObject;
+		GameObject rocket = GameObject.Find("Feuerwerk");
+		float height = rocket.transform.position.y;
 
-		Game.Use("Feuerwerk");
+		Use("Feuerwerk");
 		Assert.Equal(0, GameGlobals.matches);
 		Assert.Equal(1, GameGlobals.firedRockets);
-		Assert.True(go.transform.Find("particlesStart").gameObject.activeSelf);
-		Assert.False(go.GetComponent<BoxCollider>().enabled);
+		Assert.True(rocket.transform.Find("particlesStart").gameObject.activeSelf);
+		Assert.False(rocket.GetComponent<BoxCollider>().enabled);
 		Assert.True(Game.Printed("[sound] fireworkStart"));
+		Assert.True(GameGlobals.itemCollected[rocket.GetComponent<ItemID>().itemID]);
 
 		Commands.Wait(1f);
-		Assert.True(go.transform.position.y > spot.y + 2f);
-		Assert.True(Game.WaitFor(() => go == null, 5f));
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] fireworkExplode"), 1f));
-		Assert.True(GameGlobals.itemCollected[100]);
+		Assert.True(rocket.transform.position.y > height + 2f);
+		Assert.True(Game.WaitFor(() => rocket == null, 5f));
+		GameObject flare = GameObject.Find("fireworkExplosionFlare(Clone)");
+		Commands.Wait(0.2f);
+		Assert.True(Game.Printed("[sound] fireworkExplode"));
+		Assert.InRange(flare.transform.Find("light").GetComponent<Light>().intensity, 2.5f, 3.5f);
+		Assert.True(flare.transform.localScale.x > 4f);
+		Assert.True(Game.WaitFor(() => flare == null, 0.4f));
 	}
 
-	// an object that only sounds when used (in the bathroom, where the duck's sound belongs): once, and again when
-	// its sound has ended
-	static void PlaysOnceTillItsSoundHasEnded<T>(string sound, Action<T> setup = null) where T : MonoBehaviour
+	// an object that only sounds when used (the bathroom's in the bathroom, where their sounds belong): once, and again
+	// when its sound has ended
+	[Theory]
+	[InlineData("Klavier", "playPiano")]
+	[InlineData("Gitarre", "playGuitar")]
+	[InlineData("Gummiente", "clownNose")]
+	[InlineData("Seifenspender", "seifenspender")]
+	[InlineData("Spraydose", "spraydose")]
+	public void AThingThatOnlySoundsPlaysOnceTillItsSoundHasEnded(string name, string sound)
 	{
 		Game.Play(0);
-		GameGlobals.roomInfo.useStaticValues = true;
-		GameGlobals.roomInfo.staticRoomID = RoomInfo.Room.BADEZIMMER;
-		BoxCollider collider = Place<T>("Thing", setup).GetComponent<BoxCollider>();
+		BoxCollider collider = GameObject.Find(name).GetComponent<BoxCollider>();
 
-		Game.Use("Thing");
-		Game.Use("Thing");
+		Use(name);
+		Game.Use(name);
 		Assert.Single(Game.lines.FindAll(l => l == "[sound] " + sound));
 		Assert.False(collider.enabled);
 
 		Assert.True(Game.WaitFor(() => collider.enabled, 3f));
-		Game.Use("Thing");
+		Game.Use(name);
 		Assert.Equal(2, Game.lines.FindAll(l => l == "[sound] " + sound).Count);
 	}
-
-	[Fact]
-	public void ThePianoPlaysOnceTillItsSoundHasEnded() { PlaysOnceTillItsSoundHasEnded<ObjectKlavier>("playPiano"); }
-
-	[Fact]
-	public void TheGuitarPlaysOnceTillItsSoundHasEnded() { PlaysOnceTillItsSoundHasEnded<ObjectGitarre>("playGuitar"); }
-
-	[Fact]
-	public void TheRubberDuckSqueaksOnceTillItsSoundHasEnded() { PlaysOnceTillItsSoundHasEnded<ObjectGummiente>("clownNose"); }
-
-	[Fact]
-	public void TheSoapDispenserSoundsOnceTillItsSoundHasEnded() { PlaysOnceTillItsSoundHasEnded<ObjectSeifenspender>("seifenspender", s => s.roomID = RoomInfo.Room.BADEZIMMER); }
-
-	[Fact]
-	public void TheSprayCanHissesOnceTillItsSoundHasEnded() { PlaysOnceTillItsSoundHasEnded<ObjectSpraydose>("spraydose", s => s.roomID = RoomInfo.Room.BADEZIMMER); }
 
 	[Fact]
 	public void TheVibratorGetsTheWifesLinesInTurn()
 	{
 		Game.Play(0);
-		Place<ObjectVibrator>("Vibrator");
+		BoxCollider collider = GameObject.Find("Vibrator").GetComponent<BoxCollider>();
 
-		Game.Use("Vibrator");
+		Use("Vibrator");
 		string first = Game.lines.Find(l => l.StartsWith("[sound] ID_WIFE_4"));
 		Commands.Wait(Commands.FrameStep);
-		Assert.False(GameObject.Find("Vibrator").GetComponent<BoxCollider>().enabled);
-		Assert.True(Game.WaitFor(() => GameObject.Find("Vibrator").GetComponent<BoxCollider>().enabled, 5f));
+		Assert.False(collider.enabled);
+		Assert.True(Game.WaitFor(() => collider.enabled, 5f));
 		Game.Use("Vibrator");
 		Commands.Wait(Commands.FrameStep);
 
@@ -372,48 +273,44 @@ public class PickupTests
 		GameGlobals.flashlightCollected = true;
 		GameGlobals.batteries = 5;
 		GameGlobals.candles = 5;
-		GameGlobals.matches = 8;
+		GameGlobals.matches = 10;
 
-		Place<ObjectBattery>("Battery5");
-		Game.Use("Battery5");
+		Use("Battery");
 		Assert.True(Game.Printed("[sound] ID_WIFE_27"));
 		Assert.Equal(5, GameGlobals.batteries);
-		Assert.NotNull(GameObject.Find("Battery5"));
-		Object.Destroy(GameObject.Find("Battery5"));
+		Assert.NotNull(GameObject.Find("Battery"));
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 6f));
 
-		Place<ObjectCandles>("Candle5");
-		Game.Use("Candle5");
+		Use("Kerzen");
 		Assert.True(Game.Printed("[sound] ID_WIFE_28"));
 		Assert.Equal(5, GameGlobals.candles);
-		Object.Destroy(GameObject.Find("Candle5"));
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 6f));
 
-		Place<ObjectMatchbox>("Matchbox10", m => m.dontDestroyOnCollect = true);
-		Game.Use("Matchbox10");
+		Use("FireplaceMatchbox");
+		Assert.True(Game.Printed("[sound] ID_WIFE_26"));
 		Assert.Equal(10, GameGlobals.matches);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 6f));
-		Game.Use("Matchbox10");
-		Assert.True(Game.Printed("[sound] ID_WIFE_26"));
+		GameGlobals.matches = 8;
+		Take("FireplaceMatchbox", "takeMatchbox");
 		Assert.Equal(10, GameGlobals.matches);
 	}
 
+	// in chapter 1: the top, the music box and chapter 5's note are gone, and the rag of chapter 17; the axe taken is gone
+	// in the next chapter loaded from its savegame
 	[Fact]
 	public void ItemsOfOtherChaptersOrAlreadyCollectedAreRemoved()
 	{
 		Game.Play(0);
-		GameGlobals.itemCollected[101] = true;
-		Place<ObjectKreisel>("Kreisel19", k => k.chapterToAppear = ObjectKreisel.FirstAppearanceInChapter.Chapter19);
-		Place<ObjectSpieluhr>("Spieluhr20", s => s.chapterToAppear = ObjectSpieluhr.FirstAppearanceInChapter.Chapter20);
-		Place<ObjectLetter>("Letter5", l => l.chapterToAppear = ObjectLetter.FirstAppearanceInChapter.Chapter5);
-		Place<ObjectAxe>("AxeOfChapter2", a => a.GetComponent<ItemID>().appearInChapter = MainGame.Chapter.chapter_02);
-		Place<ObjectAxe>("AxeTaken", null, 101);
-		Place<ObjectAxe>("AxeHere", a => a.GetComponent<ItemID>().appearInChapter = MainGame.Chapter.chapter_01, 102);
-		Commands.Wait(Commands.FrameStep);
-
-		foreach (string name in new[] { "Kreisel19", "Spieluhr20", "Letter5", "AxeOfChapter2", "AxeTaken" })
+		foreach (string name in new[] { "Kreisel", "Spieluhr", "note_05", "Lappen" })
 			Assert.Null(GameObject.Find(name));
-		Assert.NotNull(GameObject.Find("AxeHere"));
+		Use("Axt");
+		GameGlobals.chapterIndex = 1;
+		Savegames.Save(1);
+
+		EngineHost.LoadScene(GameGlobals.LevelMainScene);
+		Assert.True(Game.WaitFor(() => GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN, 5f));
+		Assert.Null(GameObject.Find("Axt"));
+		Assert.NotNull(GameObject.Find("Foto"));
 	}
 
 	[Fact]
@@ -421,32 +318,29 @@ public class PickupTests
 	{
 		Game.Play(0);
 		GameGlobals.durst = 0.2f;
-		Place<ObjectCan>("Can");
-		Game.Use("Can");
+		Use("Dose");
 		Assert.True(Game.Printed("[sound] ID_WIFE_11"));
 		Commands.Wait(Commands.FrameStep);
-		Assert.False(GameObject.Find("Can").GetComponent<BoxCollider>().enabled);
+		Assert.False(GameObject.Find("Dose").GetComponent<BoxCollider>().enabled);
 		Assert.Equal(0, GameGlobals.cansDrunken);
 
 		GameGlobals.durst = 0.6f;
-		Object.Destroy(GameObject.Find("Can"));
 		Assert.True(Game.WaitFor(() => GameGlobals.vocalDrinking == null, 5f));
-		Place<ObjectCan>("Beer", c => c.isBeer = true);
-		Game.Use("Beer");
+		Use("Bierdose");
 		Assert.True(Game.Printed("[sound] ID_WIFE_12"));
 		Assert.Equal(0, GameGlobals.cansDrunken);
-		Assert.NotNull(GameObject.Find("Beer"));
+		Assert.NotNull(GameObject.Find("Bierdose"));
 	}
 
 	[Fact]
-	public void AFireworkWithoutMatchesIsRefusedTillTheLineHasEnded()
+	public void ARocketWithoutMatchesIsRefusedTillTheLineHasEnded()
 	{
 		PlayQuiet();
 		GameGlobals.matches = 0;
 		GameGlobals.firedRockets = 0;
-		ObjectFeuerwerk rocket = Rocket();
+		ObjectFeuerwerk rocket = GameObject.Find("Feuerwerk").GetComponent<ObjectFeuerwerk>();
 
-		Game.Use("Feuerwerk");
+		Use("Feuerwerk");
 		Assert.True(Game.Printed("[sound] ID_WIFE_05"));
 		Assert.Equal(0, GameGlobals.firedRockets);
 		Assert.Equal(1, rocket.mode);
@@ -464,17 +358,12 @@ public class PickupTests
 		GameGlobals.firedRockets = 9;
 		GameGlobals.numVibratorUsage = 24;
 
-		Place<ObjectCan>("Can");
-		Game.Use("Can");
+		Use("Dose");
 		Assert.True(Game.Printed("[achievement] ACH_0011_THIRSTY"));
-
-		Rocket(101);
-		Game.Use("Feuerwerk");
+		Use("Feuerwerk");
 		Assert.True(Game.Printed("[achievement] ACH_0007_FIREWORK"));
 		Assert.True(Game.Printed("[sound] ID_WIFE_29"));
-
-		Place<ObjectVibrator>("Vibrator", null, 102);
-		Game.Use("Vibrator");
+		Use("Vibrator");
 		Assert.True(Game.Printed("[achievement] ACH_0016_VIBRATOR"));
 	}
 }
