@@ -11,9 +11,9 @@ public static partial class Scenes
 		Item<ObjectFoto>("Foto", new Vector3(-25f, 1f, 15f), 40);
 		Item<ObjectCandles>("Kerzen", new Vector3(15f, 1f, 5f), 41);
 		Item<ObjectAxe>("Axt", new Vector3(25f, 1f, 5f), 42);
-		Item<ObjectCan>("Dose", new Vector3(-8f, 1f, -5f), 43);
-		Item<ObjectCan>("Bierdose", new Vector3(-5f, 1f, -7f), 44).isBeer = true;
-		Item<ObjectLappen>("Lappen", new Vector3(-2f, 1f, -5f), 45).GetComponent<ItemID>().appearInChapter = MainGame.Chapter.chapter_17;
+		Item<ObjectCan>("Dose", new Vector3(-8f, 1f, -1f), 43);
+		Item<ObjectCan>("Bierdose", new Vector3(-5.5f, 1f, -1f), 44).isBeer = true;
+		Item<ObjectLappen>("Lappen", new Vector3(-3f, 1f, -1f), 45).GetComponent<ItemID>().appearInChapter = MainGame.Chapter.chapter_17;
 
 		// to use: they only sound (the bathroom's in the bathroom, where their sounds belong); the vibrator gets the wife's
 		// lines
@@ -22,7 +22,7 @@ public static partial class Scenes
 		Usable<ObjectGummiente>("Gummiente", new Vector3(-15f, 1f, -2f));
 		Usable<ObjectSeifenspender>("Seifenspender", new Vector3(-12f, 1.2f, -6f)).roomID = RoomInfo.Room.BADEZIMMER;
 		Usable<ObjectSpraydose>("Spraydose", new Vector3(-17f, 1f, -8f)).roomID = RoomInfo.Room.BADEZIMMER;
-		Usable<ObjectVibrator>("Vibrator", new Vector3(-22f, 1f, 18f));
+		Usable<ObjectVibrator>("Vibrator", new Vector3(-21f, 1f, 12f));
 
 		// a rocket in the garden (room 0, where its sounds belong), lit with a match; its burst: the flare that lights up and
 		// bangs, and the coloured balls and rings
