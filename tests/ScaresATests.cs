@@ -192,13 +192,11 @@ public class ScaresATests
 	[Fact]
 	public void TheCymbalMonkeyPlaysAndLaughs()
 	{
-		Game.Play(1);
-		GameObject monkey = Game.Place("Monkey", InFront(1f));
-		monkey.AddComponent<Animation>();
-		monkey.AddComponent<ToyTrainMonkey>();
-		Active(monkey);
+		Game.Play(1, "chapter_02.effectToyTrainEnabled=true");
+		// the toy train shows its last track part, the monkey on it
+		Effect<ShockToyTrain>("EffectToyTrain").partList[1].SetActive(true);
 		Commands.Wait(0.2f);
-		Assert.True(monkey.GetComponent<Animation>().IsPlaying("cymbals"));
+		Assert.True(GameObject.Find("ToyTrainMonkey").GetComponent<Animation>().IsPlaying("cymbals"));
 		Assert.True(Game.Printed("[sound] monkeyCymbals"));
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] monkeyLaugh"), 3f));
 	}
@@ -222,31 +220,30 @@ public class ScaresATests
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] wasserhahnTropft"), 4f));
 	}
 
-	static ShockWindGust WindGust(bool useStartingTime)
+	static ShockWindGust WindGust()
 	{
-		Game.Play(1);
-		GameObject go = Game.Place("WindGust", Vector3.zero);
-		ShockWindGust gust = go.AddComponent<ShockWindGust>();
-		gust.useStartingTime = useStartingTime;
-		gust.startTimeHours = 16;
-		gust.startTimeMinutes = 30;
-		Active(go);
-		Commands.Wait(Commands.FrameStep);
+		ShockWindGust gust = GameObject.Find("WindGust").GetComponent<ShockWindGust>();
 		gust.delay = 0.1f;
 		return gust;
 	}
 
 	[Fact]
-	public void AWindGustBlowsThroughThePlayersRoom()
+	public void AWindGustBlowsOutTheCandlesInThePlayersRoom()
 	{
-		WindGust(false);
+		Game.Play(1, "WindGust.useStartingTime=false");
+		ObjectCandleHolder candle = GameObject.Find("Kerze16").GetComponent<ObjectCandleHolder>();
+		candle.lightStatus = ObjectCandleHolder.LightStatus.ON;
+		Game.Room(15);
+		WindGust();
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] windGust"), 1f));
+		Assert.Equal(ObjectCandleHolder.LightStatus.OFF, candle.lightStatus);
 	}
 
 	[Fact]
 	public void TheWindGustWaitsForItsStartingTime()
 	{
-		ShockWindGust gust = WindGust(true);
+		Game.Play(1);
+		ShockWindGust gust = WindGust();
 		GameGlobals.gameTimeHours = 16;
 		GameGlobals.gameTimeMinutes = 0;
 		Commands.Wait(0.5f);
@@ -309,13 +306,21 @@ public class ScaresATests
 	}
 
 	[Fact]
-	public void TheHamsterSqueaks()
+	public void TheCagedHamsterPlaysIdleAndEatClipsAtRandom()
+	{
+		Game.Play(0);
+		Animation animation = GameObject.Find("Hamsterkaefig/hamster").GetComponent<Animation>();
+		animation["idle"].speed = 20f;
+		animation["eat"].speed = 20f;
+		bool idle = false, eat = false;
+		Assert.True(Game.WaitFor(() => (idle |= animation.IsPlaying("idle")) & (eat |= animation.IsPlaying("eat")), 3f));
+	}
+
+	[Fact]
+	public void TheHamsterSqueaksInItsRoom()
 	{
 		Game.Play(1);
-		GameObject go = Active(Game.Place("Hamster", InFront(1f)));
-		SoundHamsterSqweese squeak = go.AddComponent<SoundHamsterSqweese>();
-		Commands.Wait(Commands.FrameStep);
-		squeak.delay = 0.1f;
+		GameObject.Find("Hamsterkaefig/hamster").GetComponent<SoundHamsterSqweese>().delay = 0.1f;
 		Game.Room(14);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] ratSqueak"), 1f));
 	}
@@ -338,98 +343,56 @@ public class ScaresATests
 		Assert.True(GameGlobals.scareDetection.isBusy);
 	}
 
-	static GameObject Balloon(params string[] children)
-	{
-		GameObject go = Game.Place("Ballon", InFront(1f), children);
-		go.AddComponent<MeshRenderer>();
-		go.AddComponent<LODDynamics>();
-		return go;
-	}
-
 	[Fact]
 	public void ABalloonInflatesNearThePlayerAndPops()
 	{
 		Game.Play(1);
-		GameObject go = Balloon();
-		ShockBallon balloon = go.AddComponent<ShockBallon>();
-		balloon.inflateOnTime = balloon.explodeOnTime = balloon.doScareSound = true;
-		balloon.explodeEffect = Resources.Load<GameObject>("balloon_explosion");
-		Active(go);
+		ShockBallon balloon = GameObject.Find("Ballon").GetComponent<ShockBallon>();
+		Commands.Run("go Ballon");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] balloon_inflate"), 5f));
 		Assert.True(Game.WaitFor(() => balloon.mode == 2, 4f));
 		balloon.delay = 0.1f;
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] balloon_pop"), 1f));
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
-		Assert.False(go.GetComponent<Renderer>().enabled);
-		Assert.True(Game.WaitFor(() => go == null, 4f));
+		Assert.False(balloon.GetComponent<Renderer>().enabled);
+		Assert.True(Game.WaitFor(() => balloon == null, 4f));
 	}
 
-	static ShockBallonSchnur BalloonOnAString(Vector3 position)
+	[Fact]
+	public void ABalloonOnAStringWaitsForThePlayerToComeNearThenPops()
 	{
 		Game.Play(1);
-		GameObject go = Balloon("ballon");
-		go.transform.position = position;
-		ShockBallonSchnur balloon = go.AddComponent<ShockBallonSchnur>();
-		balloon.explodeOnTime = true;
-		balloon.delay = 0.2f;
-		balloon.explodeEffect = Resources.Load<GameObject>("balloon_explosion");
-		Active(go);
-		return balloon;
-	}
-
-	[Fact]
-	public void ABalloonOnAStringPopsNearThePlayer()
-	{
-		ShockBallonSchnur balloon = BalloonOnAString(InFront(1f));
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] balloon_pop"), 1f));
-		Assert.Equal(1, balloon.mode);
-		Assert.Null(balloon.transform.Find("ballon"));
-	}
-
-	[Fact]
-	public void ABalloonOnAStringWaitsForThePlayerToComeNear()
-	{
-		ShockBallonSchnur balloon = BalloonOnAString(new Vector3(8f, 1f, 0f));
+		ShockBallonSchnur balloon = GameObject.Find("BallonSchnur").GetComponent<ShockBallonSchnur>();
+		balloon.delay = 0.1f;
 		Commands.Wait(1f);
 		Assert.Equal(0, balloon.mode);
-		GameGlobals.player.transform.position = new Vector3(7f, 0f, 0f);
-		Assert.True(Game.WaitFor(() => balloon.mode == 1, 5f));
-	}
-
-	// bats or ravens: each flies from its place to its destPos
-	static GameObject Flock(string name, Vector3 position)
-	{
-		GameObject go = Game.Place(name, position, "bird/destPos");
-		go.transform.Find("bird").gameObject.AddComponent<Animation>();
-		go.transform.Find("bird/destPos").position = position + new Vector3(0f, 5f, 20f);
-		return go;
+		Commands.Run("go BallonSchnur");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] balloon_pop"), 5f));
+		Assert.Equal(1, balloon.mode);
+		Assert.Null(balloon.transform.Find("ballon"));
 	}
 
 	[Fact]
 	public void BatsTakeOffWhenThePlayerComesNear()
 	{
 		Game.Play(1);
-		GameObject go = Flock("Bats", new Vector3(2f, 1f, 8f));
-		ShockBatStart bats = go.AddComponent<ShockBatStart>();
-		Active(go);
+		ShockBatStart bats = GameObject.Find("Bats").GetComponent<ShockBatStart>();
 		Commands.Wait(0.5f);
 		Assert.Equal(0, bats.mode);
-		GameGlobals.player.transform.position = new Vector3(2f, 0f, 6f);
+		Commands.Run("go Bats");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] owlWingFlap"), 1f));
 		Assert.True(Game.Printed("[sound] shock_subtle_0"));
 		Assert.True(GameGlobals.scareDetection.isBusy);
 		Assert.True(Game.WaitFor(() => bats.mode == -1, 10f));
-		Assert.Null(go.transform.Find("bird"));
+		Assert.Null(bats.transform.Find("bird"));
 	}
 
 	[Fact]
-	public void RavensTakeOffWhenTriggered()
+	public void RavensTakeOffWhenThePlayerComesNear()
 	{
 		Game.Play(1);
-		GameObject go = Flock("Ravens", new Vector3(2f, 1f, 30f));
-		ShockRavenStart ravens = go.AddComponent<ShockRavenStart>();
-		Active(go);
-		ravens.triggerNow = true;
+		ShockRavenStart ravens = GameObject.Find("Ravens").GetComponent<ShockRavenStart>();
+		GameGlobals.player.transform.position = ravens.transform.position + new Vector3(-2f, -1f, 0f);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] crowsTakeoff"), 1f));
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
 		Assert.True(Game.WaitFor(() => ravens.mode == -1, 10f));
@@ -438,17 +401,15 @@ public class ScaresATests
 	[Fact]
 	public void APaintingChangesOnlyBehindThePlayer()
 	{
-		Game.Play(1);
-		GameObject go = Game.Place("Paintings", Vector3.zero, "painting/var1", "painting/var2");
-		go.transform.Find("painting").position = InFront(1f);
-		ShockPaintingsXChange paintings = go.AddComponent<ShockPaintingsXChange>();
-		paintings.minDelay = paintings.maxDelay = 0.3f;
-		Active(go);
+		Game.Play(1, "Paintings.minDelay=0.3", "Paintings.maxDelay=0.3");
+		Transform painting = GameObject.Find("Paintings/painting").transform;
+		// facing north, the painting ahead, then passed
+		GameGlobals.player.transform.position = painting.position + new Vector3(0f, -1.6f, -2f);
 		Commands.Wait(1f);
-		Assert.True(go.transform.Find("painting/var1").gameObject.activeSelf);
-		go.transform.Find("painting").position = GameGlobals.player.transform.position - GameGlobals.player.transform.forward * 2f;
-		Assert.True(Game.WaitFor(() => go.transform.Find("painting/var2").gameObject.activeSelf, 1f));
-		Assert.False(go.transform.Find("painting/var1").gameObject.activeSelf);
+		Assert.True(painting.Find("var1").gameObject.activeSelf);
+		GameGlobals.player.transform.position = painting.position + new Vector3(0f, -1.6f, 2f);
+		Assert.True(Game.WaitFor(() => painting.Find("var2").gameObject.activeSelf, 1f));
+		Assert.False(painting.Find("var1").gameObject.activeSelf);
 	}
 
 	[Fact]

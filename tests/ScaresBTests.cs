@@ -53,21 +53,12 @@ public class ScaresBTests
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] psst"), 2f));
 	}
 
-	static ShockRatRun Rats(Vector3 position)
-	{
-		GameObject go = Game.Place("ratRun", position, "rat/pos_01", "rat/pos_02", "rat/pos_03", "rat/pos_04");
-		for (int i = 1; i <= 4; i++)
-			go.transform.Find("rat/pos_0" + i).localPosition = new Vector3(i * 1.5f, 0f, 0f);
-		go.transform.Find("rat").gameObject.AddComponent<Animation>();
-		return go.AddComponent<ShockRatRun>();
-	}
-
 	[Fact]
 	public void RatsRunAlongTheirWaypointsWhenThePlayerComesNear()
 	{
-		Game.Play(0);
-		ShockRatRun rats = Rats(GameGlobals.player.transform.position + new Vector3(0f, 0f, 5f));
-		rats.gameObject.SetActive(true);
+		Game.Play(0, "RatRun.useTriggerZone=true", "RatRun.useDoorTrigger=false");
+		ShockRatRun rats = GameObject.Find("RatRun").GetComponent<ShockRatRun>();
+		GameGlobals.player.transform.position = rats.transform.position + new Vector3(0f, 0f, -5f);
 		Assert.True(Waits(() => rats.mode != 0));
 		GameGlobals.player.transform.position += new Vector3(0f, 0f, 3f);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_subtle_0") && Game.Printed("[sound] ratSqueak"), 2f));
@@ -76,16 +67,12 @@ public class ScaresBTests
 	}
 
 	[Fact]
-	public void RatsWaitingForADoorRunWhenItOpens()
+	public void RatsBehindADoorRunOutWhenThePlayerOpensIt()
 	{
-		Game.Play(0);
-		ShockRatRun rats = Rats(GameGlobals.player.transform.position);
-		rats.useTriggerZone = false;
-		rats.useDoorTrigger = true;
-		rats.door = Game.Place("door", Vector3.zero).AddComponent<ObjectDoor>();
-		rats.gameObject.SetActive(true);
-		Assert.True(Waits(() => rats.mode != 0));
-		rats.door.doorIsOpening = true;
+		Game.Play(1);
+		Commands.Run("go RatRunDoor/griff_vorne");
+		Assert.Equal(0, GameObject.Find("RatRun").GetComponent<ShockRatRun>().mode);
+		Commands.Run("press E");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_riser_05"), 1f));
 	}
 
@@ -115,22 +102,13 @@ public class ScaresBTests
 		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
 	}
 
-	static ShockBlockPlayer Block(Vector3 position)
-	{
-		ShockBlockPlayer block = Game.Place("blockPlayer", position).AddComponent<ShockBlockPlayer>();
-		block.distance = 2f;
-		return block;
-	}
-
 	[Fact]
 	public void ThePlayerIsHeldUnderPressureNearTheSpotThenReleasedWithAShock()
 	{
-		Game.Play(0);
-		ShockBlockPlayer block = Block(GameGlobals.player.transform.position + new Vector3(0f, 0f, 3f));
-		block.gameObject.SetActive(true);
+		Game.Play(1);
 		Assert.True(Waits(() => GameGlobals.playerCantMove));
-		GameGlobals.player.transform.position += new Vector3(0f, 0f, 2f);
-		Assert.True(Game.WaitFor(() => GameGlobals.playerCantMove && GameGlobals.playerUnderPressure, 1f));
+		Commands.Run("go BlockPlayer");
+		Assert.True(GameGlobals.playerCantMove && GameGlobals.playerUnderPressure);
 		Assert.True(Game.Printed("[sound] shock_subtle_06"));
 		Assert.True(Game.WaitFor(() => !GameGlobals.playerCantMove, 3f));
 		Assert.True(Game.Printed("[sound] shock_instant_12"));
@@ -141,10 +119,8 @@ public class ScaresBTests
 	public void ABlockTiedToARoomIgnoresThePlayerInAnother()
 	{
 		Game.Play(0);
-		ShockBlockPlayer block = Block(GameGlobals.player.transform.position);
-		block.useRoomID = true;
-		block.roomID = RoomInfo.Room.KUECHE;
-		block.gameObject.SetActive(true);
+		Game.Room(RoomInfo.Room.KUECHE);
+		GameGlobals.player.transform.position = GameObject.Find("BlockPlayer").transform.position;
 		Assert.True(Waits(() => GameGlobals.playerCantMove));
 	}
 
@@ -231,17 +207,12 @@ public class ScaresBTests
 	public void CandlesGoOutOneByOneWhenThePlayerComesNear()
 	{
 		Game.Play(0);
-		GameObject go = Game.Place("candles", GameGlobals.player.transform.position + new Vector3(0f, 0f, 3f));
-		ShockCandleBlowOutControlled shock = go.AddComponent<ShockCandleBlowOutControlled>();
-		shock.candles = new ObjectCandleHolder[2];
-		for (int i = 0; i < 2; i++)
-		{
-			shock.candles[i] = Game.Place("candle" + i, go.transform.position).AddComponent<ObjectCandleHolder>();
-			shock.candles[i].lightStatus = ObjectCandleHolder.LightStatus.ON;
-		}
-		go.SetActive(true);
+		ShockCandleBlowOutControlled shock = GameObject.Find("CandlesBlowOut").GetComponent<ShockCandleBlowOutControlled>();
+		foreach (ObjectCandleHolder candle in shock.candles)
+			candle.lightStatus = ObjectCandleHolder.LightStatus.ON;
+		GameGlobals.player.transform.position = shock.transform.position + new Vector3(0f, 0f, 3f);
 		Assert.True(Waits(() => shock.candles[0].lightStatus == ObjectCandleHolder.LightStatus.OFF));
-		GameGlobals.player.transform.position += new Vector3(0f, 0f, 2f);
+		GameGlobals.player.transform.position -= new Vector3(0f, 0f, 2f);
 		Assert.True(Game.WaitFor(() => shock.candles[0].lightStatus == ObjectCandleHolder.LightStatus.OFF, 0.2f));
 		Assert.True(Game.Printed("[sound] shockAnounceChange"));
 		Assert.Equal(ObjectCandleHolder.LightStatus.ON, shock.candles[1].lightStatus);

@@ -139,11 +139,9 @@ public class ScaresCTests
 	public void AShadowFadesInWithDistanceAndVanishesUnderTheFlashlight()
 	{
 		Game.Play(0);
-		GameObject ghost = Game.Place("ghost", GameGlobals.player.transform.position + new Vector3(0f, 0f, 6f));
-		Renderer renderer = ghost.AddComponent<Renderer>();
-		ShockShadowDisappear shadow = ghost.AddComponent<ShockShadowDisappear>();
-		shadow.reactToFlashlight = true;
-		ghost.SetActive(true);
+		GameObject ghost = GameObject.Find("ShadowDisappear");
+		Renderer renderer = ghost.GetComponent<Renderer>();
+		GameGlobals.player.transform.position = ghost.transform.position + new Vector3(0f, 0f, -6f);
 		Commands.Wait(2.5f);
 		Assert.Equal(0.75f * 0.6f, renderer.materials[0].GetColor("_Color").a, 2);
 		GameGlobals.flashlightActive = true;
@@ -155,10 +153,9 @@ public class ScaresCTests
 	public void AShadowBurstsWithAFlashWhenThePlayerComesNear()
 	{
 		Game.Play(0);
-		GameObject ghost = Game.Place("ghost", GameGlobals.player.transform.position + new Vector3(0f, 0f, 3f), "shadow/particles", "triggerPos");
-		Renderer renderer = ghost.transform.Find("shadow").gameObject.AddComponent<Renderer>();
-		ghost.AddComponent<ShockShadowExplode>();
-		ghost.SetActive(true);
+		GameObject ghost = GameObject.Find("ShadowExplode");
+		Renderer renderer = ghost.transform.Find("shadow").GetComponent<Renderer>();
+		GameGlobals.player.transform.position = ghost.transform.position + new Vector3(0f, 0f, -3f);
 		Commands.Wait(0.5f);
 		Assert.True(renderer.enabled);
 		GameGlobals.player.transform.position += new Vector3(0f, 0f, 2f);
@@ -212,19 +209,12 @@ public class ScaresCTests
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
 	}
 
-	// a swarm of two animals running over two waypoint pairs, its trigger 1 m ahead of the player
-	static GameObject Swarm(string group)
+	// the player at a swarm's trigger
+	static GameObject Swarm(string name)
 	{
-		Vector3 at = GameGlobals.player.transform.position;
-		GameObject swarm = Game.Place("swarm", at, group + "/a", group + "/b", "triggerPos", "wayposList/waypoint_00_left", "wayposList/waypoint_00_right",
-			"wayposList/waypoint_01_left", "wayposList/waypoint_01_right");
-		swarm.transform.Find("triggerPos").position = at + new Vector3(0f, 0f, 3f);
-		swarm.transform.Find("wayposList/waypoint_00_left").position = at + new Vector3(-1f, 0f, 6f);
-		swarm.transform.Find("wayposList/waypoint_00_right").position = at + new Vector3(1f, 0f, 6f);
-		swarm.transform.Find("wayposList/waypoint_01_left").position = at + new Vector3(-1f, 0f, 12f);
-		swarm.transform.Find("wayposList/waypoint_01_right").position = at + new Vector3(1f, 0f, 12f);
-		foreach (Transform animal in swarm.transform.Find(group))
-			animal.gameObject.AddComponent<Animation>();
+		GameObject swarm = GameObject.Find(name);
+		GameGlobals.player.transform.position = swarm.transform.position;
+		Commands.Wait(Commands.FrameStep);
 		return swarm;
 	}
 
@@ -232,18 +222,15 @@ public class ScaresCTests
 	public void RatsRunAlongTheirWaypointsWhenThePlayerComesNear()
 	{
 		Game.Play(0);
-		GameObject swarm = Swarm("rats");
-		ShockMassiveRatRun run = swarm.AddComponent<ShockMassiveRatRun>();
-		swarm.SetActive(true);
+		GameObject rat = GameObject.Find("RatSwarm").transform.Find("rats/a").gameObject;
 		Commands.Wait(0.5f);
-		Assert.False(swarm.transform.Find("rats/a").gameObject.activeSelf);
-		GameGlobals.player.transform.position += new Vector3(0f, 0f, 2f);
-		Commands.Wait(Commands.FrameStep);
+		Assert.False(rat.activeSelf);
+		ShockMassiveRatRun run = Swarm("RatSwarm").GetComponent<ShockMassiveRatRun>();
 		Assert.True(Game.Printed("[sound] shock_subtle_01"));
-		Assert.True(swarm.transform.Find("rats/a").gameObject.activeSelf);
+		Assert.True(rat.activeSelf);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_riser_500ms_05"), 2f));
 		Assert.True(Game.WaitFor(() => run.mode == -1, 5f));
-		Assert.False(swarm.transform.Find("rats/a").gameObject.activeSelf);
+		Assert.False(rat.activeSelf);
 		Assert.True(Game.Printed("[sound] ratSqueak"));
 	}
 
@@ -251,11 +238,8 @@ public class ScaresCTests
 	public void SpidersRunAlongTheirWaypointsWhenThePlayerComesNear()
 	{
 		Game.Play(0);
-		GameObject swarm = Swarm("spiders");
-		ShockMassiveSpiderRun run = swarm.AddComponent<ShockMassiveSpiderRun>();
-		swarm.SetActive(true);
-		GameGlobals.player.transform.position += new Vector3(0f, 0f, 2f);
-		Commands.Wait(Commands.FrameStep);
+		GameObject swarm = Swarm("SpiderSwarm");
+		ShockMassiveSpiderRun run = swarm.GetComponent<ShockMassiveSpiderRun>();
 		Assert.True(swarm.transform.Find("spiders/b").gameObject.activeSelf);
 		Assert.True(Game.WaitFor(() => GameGlobals.hudDisplay.screenFlashValue == run.flashScreenValue, 2f));
 		Assert.True(Game.WaitFor(() => run.mode == -1, 5f));
