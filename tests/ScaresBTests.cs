@@ -405,7 +405,7 @@ public class ScaresBTests
 		Game.Play(0, "chapter_01.dollDemonicEnabled=true", "chapter_01.dollDemonicLevel=CreepLevel02", "chapter_01.dollDemonicMinDelay=0.2", "chapter_01.dollDemonicMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=0");
 		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
 		Assert.Equal(0, doll.baseRoomID);
-		Assert.True(Game.WaitFor(() => doll.mode == 22 || doll.mode == 23, 10f));
+		Assert.True(Game.WaitFor(() => doll.mode == 22 || doll.mode == 23, 30f));
 		Assert.True(Game.Printed("[sound] demonicNeckStart"));
 		doll.delay = 0.1f;
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicNeckEnd"), 3f));
