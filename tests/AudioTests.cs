@@ -251,10 +251,8 @@ public class AudioTests
 		Assert.Equal(0.25f, PlayInKitchen().GetComponent<SoundFXPlay>().volume);
 		Assert.Equal(2000f, PlayInKitchen().GetComponent<AudioLowPassFilter>().cutoffFrequency);
 
-		ObjectDoor door = new GameObject("door").AddComponent<ObjectDoor>();
-		door.gameObject.SetActive(false);
-		ObjectWindow window = new GameObject("window").AddComponent<ObjectWindow>();
-		window.gameObject.SetActive(false);
+		ObjectDoor door = GameObject.Find("Wohnzimmertuer").GetComponent<ObjectDoor>();
+		ObjectWindow window = GameObject.Find("Fenster_Flur_01").GetComponent<ObjectWindow>();
 		window.transform.position = GameGlobals.mainCameraTransform.position + new Vector3(3f, 0f, 0f);
 		kitchen.roomConnection = new[] { Connection(RoomAudioDefinition.ConnectionType.DOOR, new[] { door }, new[] { window }) };
 		Assert.Equal(0.25f, PlayInKitchen().GetComponent<SoundFXPlay>().volume);
@@ -271,20 +269,9 @@ public class AudioTests
 	[Fact]
 	public void ReverbZoneFadesToTheRoomThePlayerEnters()
 	{
-		Game.Start(GameGlobals.LevelMainScene);
-		GameObject zone = Game.Place("ReverbZone", Vector3.zero, "room0", "room1", "room2", "room3");
-		zone.AddComponent<AudioReverbZone>();
-		int i = 0;
-		foreach (Transform child in zone.transform)
-		{
-			ReverbZoneDefinition definition = child.gameObject.AddComponent<ReverbZoneDefinition>();
-			definition.roomID = i++;
-			definition.room = -1000 * i;
-		}
-		zone.AddComponent<ReverbZoneController>();
-		zone.SetActive(true);
+		Game.Start(GameGlobals.LevelMainScene, -1, "ReverbZone/room01.room=-2000", "ReverbZone/room03.room=-4000");
 		Commands.Wait(1.1f);
-		AudioReverbZone reverb = zone.GetComponent<AudioReverbZone>();
+		AudioReverbZone reverb = GameObject.Find("ReverbZone").GetComponent<AudioReverbZone>();
 		Assert.True(reverb.enabled);
 		Assert.Equal(-2000, reverb.room);
 		GameGlobals.player.transform.position = new Vector3(-5f, 0f, 0f);

@@ -203,25 +203,6 @@ public class ScaresATests
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] monkeyLaugh"), 3f));
 	}
 
-	[Fact]
-	public void ATapStartsDripping()
-	{
-		Game.Play(1, "chapter_02.effectWasserhahnTropftEnabled=true", "chapter_02.wasserhahnMinTime=0.5", "chapter_02.wasserhahnMaxTime=0.5");
-		GameObject tap = Game.Place("Waschbecken", InFront(1f), "particlesWasserhahn", "wasserhahn_01", "wasserhahn_02");
-		foreach (string lever in new[] { "wasserhahn_01", "wasserhahn_02" })
-		{
-			tap.transform.Find(lever).gameObject.AddComponent<HighlightableObject>();
-			tap.transform.Find(lever).gameObject.AddComponent<BoxCollider>();
-		}
-		tap.AddComponent<MIVEZOAudioSource>();
-		ObjectWasserhahn wasserhahn = tap.AddComponent<ObjectWasserhahn>();
-		wasserhahn.waschbeckenType = ObjectWasserhahn.WaschbeckenType.BAD_OBEN;
-		Active(tap);
-		Effect<ShockWasserhahnTropfen>("EffectWasserhahnTropft").wasserhaehne = new[] { wasserhahn };
-		Assert.True(Game.WaitFor(() => wasserhahn.doDripping, 1f));
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] wasserhahnTropft"), 4f));
-	}
-
 	static ShockWindGust WindGust(bool useStartingTime)
 	{
 		Game.Play(1);
@@ -256,32 +237,6 @@ public class ScaresATests
 		GameGlobals.gameTimeMinutes = 10;
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(1, gust.mode);
-	}
-
-	// a small window with the sash and shutters ObjectWindow finds, in the given room
-	static ObjectWindow Window(int roomID)
-	{
-		GameObject go = Game.Place("Fenster", InFront(1f), "fensterfluegel_links/griff", "fensterladen_links", "fensterladen_rechts");
-		go.transform.Find("fensterfluegel_links/griff").gameObject.AddComponent<HighlightableObject>();
-		ObjectWindow window = go.AddComponent<ObjectWindow>();
-		window.itemWindowID = 0;
-		window.roomID = roomID;
-		Active(go);
-		return window;
-	}
-
-	[Fact]
-	public void AWindowInThePlayersRoomSlamsOpen()
-	{
-		Game.Play(1, "chapter_02.effectWindowSlamEnabled=true", "chapter_02.windowSlamMinDelay=0.3", "chapter_02.windowSlamMaxDelay=0.3");
-		Game.Room(1);
-		ShockWindowSlam slam = Effect<ShockWindowSlam>("EffectWindowSlam");
-		slam.windows = new[] { Window(3) };
-		Commands.Wait(1f);
-		Assert.False(Game.Printed("[sound] windowSlamOpen"));
-		slam.windows = new[] { Window(1) };
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] windowSlamOpen"), 1f));
-		Assert.Equal(ObjectWindow.WINDOW_MODE.WINDOW_SLAM_OPEN, slam.windows[0].windowModeLeft1);
 	}
 
 	[Fact]

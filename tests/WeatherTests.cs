@@ -90,23 +90,17 @@ public class WeatherTests
 		Assert.Equal((0.1f + 2f / 20f) * 3f, Child("WindZone").GetComponent<WindZoneController>().windMain, 1);
 	}
 
+	// the hall's curtain, one of its double window's four sashes opened: a quarter open
 	[Fact]
 	public void CurtainBlowsWithTheOpenWindowAndTheWind()
 	{
-		WeatherController weather = Weather();
-		ObjectWindow window = new GameObject("window").AddComponent<ObjectWindow>();
-		window.gameObject.SetActive(false);
-		GameObject curtain = Game.Place("curtain", Vector3.zero);
-		Cloth cloth = curtain.AddComponent<Cloth>();
-		CurtainController controller = curtain.AddComponent<CurtainController>();
-		controller.window = window;
-		controller.negateZ = true;
-		curtain.SetActive(true);
-		Commands.Wait(Commands.FrameStep);
+		Game.Play(0);
+		Cloth cloth = GameObject.Find("Vorhang").GetComponent<Cloth>();
 		Assert.Equal(Vector3.zero, cloth.externalAcceleration);
 
-		window.windowOpenValue = 0.25f;
-		weather.globalWindIntensity = 0.3f;
+		DoorsAndFurnitureTests.Use("Fenster_Flur_02/fensterfluegel_links_01/griff");
+		Commands.Wait(1.2f);
+		GameGlobals.weatherController.globalWindIntensity = 0.3f;
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(0.2f, cloth.externalAcceleration.x, 3);
 		Assert.Equal(-0.1f, cloth.externalAcceleration.z, 3);
