@@ -58,7 +58,7 @@ public static partial class Scenes
 		for (int i = 0; i < 6; i++)
 		{
 			Egg.EggType type = (Egg.EggType)i;
-			DeviceItem<Egg>(Appliance("Egg" + type, new Vector3(-8f + 3f * (i % 3), 1f, i < 3 ? -4f : -7f), ""), 60 + i).eggtype = type;
+			DeviceItem<Egg>(Appliance("Egg" + type, new Vector3(-8f + 2f * (i % 3), 1f, i < 3 ? -6.5f : -8.5f), ""), 60 + i).eggtype = type;
 			microwave.itemEgg[i] = Resources.Load<GameObject>("item_egg_0" + (i + 1));
 			DeviceItem<Egg>(microwave.itemEgg[i], 60 + i).eggtype = type;
 		}

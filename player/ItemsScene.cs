@@ -11,7 +11,7 @@ public static partial class Scenes
 		Item<ObjectFoto>("Foto", new Vector3(-25f, 1f, 15f), 40);
 		Item<ObjectCandles>("Kerzen", new Vector3(15f, 1f, 5f), 41);
 		Item<ObjectAxe>("Axt", new Vector3(25f, 1f, 5f), 42);
-		Item<ObjectCan>("Dose", new Vector3(-8f, 1f, -1f), 43);
+		Item<ObjectCan>("Dose", new Vector3(-6.5f, 1f, -2.5f), 43);
 		Item<ObjectCan>("Bierdose", new Vector3(-5.5f, 1f, -1f), 44).isBeer = true;
 		Item<ObjectLappen>("Lappen", new Vector3(-3f, 1f, -1f), 45).GetComponent<ItemID>().appearInChapter = MainGame.Chapter.chapter_17;
 
