@@ -69,7 +69,7 @@ public static partial class Scenes
 			+ " dreiradPos2:audio dreiradPos2/main/lenker/rad_vorne:renderer dreiradPos2/main/rad_hinten refPos1 refPos2 dreiradBase "
 			+ Door("garagentuere") + " " + Door("kuechenTuere")),
 		("EffectEiswagen", g => g.AddComponent<ShockEiswagen>(), "waypoints/pos_00 waypoints/pos_01 waypoints/pos_02 waypoints/pos_03 waypoints/pos_04 waypoints/pos_05 waypoints/pos_06"
-			+ " waypoints/pos_07 waypoints/pos_08 waypoints/pos_09 Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2"
+			+ " waypoints/pos_07 waypoints/pos_08 waypoints/pos_09 waypoints/pos_10 Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2"
 			+ " Eiswagen/reifen3 Eiswagen/reifen4 Eiswagen/lights Eiswagen/soundMotor:audio"),
 		("EffectHamster", g => Hamster(g.AddComponent<ShockHamster>()), "hamster:anim kaefig:renderer+highlight+box kaefig/kaefigTuere hamsterPosList/pos"),
 		("EffectMorsezeichen", g => g.AddComponent<ShockMorsezeichen>(), "flare:renderer " + Door("roomDoor")),
