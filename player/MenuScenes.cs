@@ -29,24 +29,8 @@ public static partial class Scenes
 		CreditsMenu credits = uiRoot.AddComponent<CreditsMenu>();
 		credits.creditsTexts = new[] { "ID_CREDITS_LINE_1", "ID_CREDITS_LINE_2" };
 
-		// the houses behind the menu, their six windows lit and unlit at random
-		GameObject houses = Make("BgHouses");
-		Renderer windows = Make("fenster", houses.transform).AddComponent<MeshRenderer>();
-		windows.materials = new Material[7];
-		for (int i = 0; i < windows.materials.Length; i++)
-			windows.materials[i] = new Material();
-		for (int i = 1; i <= 6; i++)
-			Make("lightRoom" + i, houses.transform).AddComponent<Light>();
-		BgHousesLight housesLight = houses.AddComponent<BgHousesLight>();
-		housesLight.isMenu = true;
-		housesLight.matLightsOff = new Material();
-		housesLight.matLightsOn = new Material();
-		housesLight.matIndexRoom1 = 1;
-		housesLight.matIndexRoom2 = 2;
-		housesLight.matIndexRoom3 = 3;
-		housesLight.matIndexRoom4 = 4;
-		housesLight.matIndexRoom5 = 5;
-		housesLight.matIndexRoom6 = 6;
+		// the houses behind the menu, their windows' lights real ones
+		BuildBgHouses().isMenu = true;
 
 		GameObject menu = Make("MainMenu");
 		AudioSource music = menu.AddComponent<AudioSource>();
