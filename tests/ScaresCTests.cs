@@ -444,9 +444,9 @@ public class ScaresCTests
 		// the player at the door, the neighbour in front
 		GameGlobals.player.transform.position = shock.transform.position;
 		InFront(neighbour.transform);
-		Commands.Wait(Commands.FrameStep);
+		// once a knock's own words, if the knock had any, have ended
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] ID_NEIGHBOR_02"), 3f));
 		Assert.True(GameGlobals.playerDisabled);
-		Assert.True(Game.Printed("[sound] ID_NEIGHBOR_02"));
 		Assert.Equal(Localization.Get("ID_NEIGHBOR_02", true), GameGlobals.hudDisplay.questText);
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] clownLaughShort"), 60f));
 		Assert.True(Game.Printed("[sound] ID_WIFE_35") && Game.Printed("[sound] ID_NEIGHBOR_06"));
