@@ -20,6 +20,7 @@ public static partial class Scenes
 		light.lampOn = Resources.Load<GameObject>("lamp_on");
 		light.lampDestroyed = Resources.Load<GameObject>("lamp_destroyed");
 		Inspect(light);
+		light.windows = Kamin().windows;	// the hall's, which also blow the fireplace
 		Appliance("Lichtschalter", new Vector3(6f, 1.4f, -4f), ":highlight").AddComponent<ObjectLightswitch>().lampen = new[] { lamp };
 
 		// a candle holder in the hall, with the candle's stages lit and out (kerzeAnStufe1 .. kerzeAusStufe5), each a

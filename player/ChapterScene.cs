@@ -39,7 +39,7 @@ public static partial class Scenes
 	// (a child named after a public field of the script is what the inspector puts in that field)
 	static readonly (string name, Func<GameObject, MonoBehaviour> add, string children)[] effects =
 	{
-		("EffectPrisonedInHouse", g => g.AddComponent<ShockPrisonedInHouse>(), "brett_00 brett_01"),
+		("EffectPrisonedInHouse", g => Prison(g.AddComponent<ShockPrisonedInHouse>()), "brett_00 brett_01"),
 		("SoundCarPassby", g => g.AddComponent<SoundCarPassby>(), "sound1:audio sound2:audio sound3:audio positions/pos"),
 		("SoundChurchBells", g => g.AddComponent<SoundChurchbells>(), "pos"),
 		("SoundGrassMove", g => g.AddComponent<SoundGrassMove>(), "pos"),
@@ -55,7 +55,7 @@ public static partial class Scenes
 		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
 		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), "groupVar1/chairs:blocked groupVar1/chairs/chair groupVar2/chairs groupVar2/chairs/chair"),
 		("EffectBuesten", g => g.AddComponent<ShockBuesten>(), "buestenAugen/bueste:augen buestenMove/bueste:anim+move buestenRise/bueste:renderer+anim+rise"),
-		("EffectSmallDog", g => g.AddComponent<ShockSmallDog>(), "pos " + Figure("clown") + " refObjects/ref0:renderer refObjects/ref1:renderer refObjects/ref2:renderer"),
+		("EffectSmallDog", g => { ShockSmallDog dog = g.AddComponent<ShockSmallDog>(); dog.windowEsszimmer = GameObject.Find("Fenster_Esszimmer").GetComponent<ObjectWindow>(); return dog; }, "pos " + Figure("clown") + " refObjects/ref0:renderer refObjects/ref1:renderer refObjects/ref2:renderer"),
 		("EffectSpiegelSchlafzimmer", g => g.AddComponent<ShockSpiegelSchlafzimmer>(), "spiegel:renderer+box+highlight"),
 		("EffectSenso", g => g.AddComponent<ShockSenso>(), "senso:renderer+capsule+highlight"
 			+ " senso/button_blau:highlight+mesh senso/button_rot:highlight+mesh senso/button_gruen:highlight+mesh senso/button_gelb:highlight+mesh"
@@ -97,13 +97,29 @@ public static partial class Scenes
 		("DollBoy", g => g.AddComponent<ShockDollBoy>(), "BoyDoll:anim"),
 		("DollDemonic", g => g.AddComponent<ShockDollDemonic>(), "DemonicDoll:anim"),
 		("DollHalloween", g => g.AddComponent<ShockDollHalloween>(), "HalloweenDoll:anim"),
-		("DollJackInTheBox", g => g.AddComponent<ShockDollJackInTheBox>(), "JackBadOben:anim JackBadUnten:anim JackInTheBoxDoll:anim"
+		("DollJackInTheBox", g => Jack(g.AddComponent<ShockDollJackInTheBox>()), "JackBadOben:anim JackBadUnten:anim JackInTheBoxDoll:anim"
 			+ " JackInTheBoxDoll/JackInTheBox_M_G/M_Box:highlight+box"),
 		("DollLaughing", g => g.AddComponent<ShockDollLaughing>(), "LaughingDoll:anim"),
 		("DollMonkey", g => g.AddComponent<ShockDollMonkey>(), "Monkey:anim"),
 		("EffectDollsExtreme", g => g.AddComponent<ShockDollsExtreme>(), "BoyDoll:anim BabyDoll:anim HalloweenDoll:anim LaughingDoll:anim"
 			+ " DemonicDoll:anim Monkey:anim refPos1:renderer refPos2:renderer refPos3:renderer refPos4:renderer refPos5:renderer objectToRemove " + Door("door")),
 	};
+
+	// the house locked by its windows and the back door of room 5
+	static ShockPrisonedInHouse Prison(ShockPrisonedInHouse shock)
+	{
+		shock.windows = UnityEngine.Object.FindObjectsOfType<ObjectWindow>();
+		shock.backDoor = GameObject.Find("Hintertuer").GetComponent<ObjectDoor>();
+		return shock;
+	}
+
+	// the jack that waits in the two toilets
+	static ShockDollJackInTheBox Jack(ShockDollJackInTheBox shock)
+	{
+		shock.wcOben = GameObject.Find("ToiletteOben").GetComponent<ObjectToiletteOben>();
+		shock.wcUnten = GameObject.Find("ToiletteUnten").GetComponent<ObjectToiletteUnten>();
+		return shock;
+	}
 
 	// the bathroom mirror the clown flashes in, its first material
 	static ShockClownInMirror ClownInMirror(ShockClownInMirror shock)
@@ -144,15 +160,21 @@ public static partial class Scenes
 			Inspect(script);
 			if (script is ShockSenso senso)
 			{
-				senso.sensoRoomList = new int[10];
-				// the toy in the hall, its four buttons apart enough to be looked at one by one
-				go.transform.position = new Vector3(4f, 1f, 3f);
+				// the toy in room 13, where its sounds are heard, and the places in the house it moves to when broken
+				senso.sensoRoomList = new[] { 13, 12, 16, 2, 4, 5, 7, 8, 14, 15 };
+				go.transform.position = new Vector3(-22f, 1f, 2f);
+				for (int i = 1; i < 10; i++)
+					go.transform.Find("sensoPos" + i).position = RoomCentre(senso.sensoRoomList[i]) + new Vector3(-3f, 1f, 0f);
+				// its four buttons apart enough to be looked at one by one
 				Vector3[] buttons = { new Vector3(-0.3f, 0f, 0f), new Vector3(0.3f, 0f, 0f), new Vector3(0f, 0.3f, 0f), new Vector3(0f, -0.3f, 0f) };
 				string[] colours = { "blau", "rot", "gruen", "gelb" };
 				for (int i = 0; i < 4; i++)
 					go.transform.Find("senso/button_" + colours[i]).localPosition = buttons[i];
 			}
 		}
+		// the phone in the hall, the hamster's cage in room 14
+		shockEffects.transform.Find("EffectPhoneRing/phone").position = new Vector3(9f, 1f, 0f);
+		shockEffects.transform.Find("EffectHamster").position = new Vector3(-22f, 1f, -3f);
 		// the doors' places among the saved door states
 		ObjectDoor[] doors = shockEffects.GetComponentsInChildren<ObjectDoor>();
 		for (int i = 0; i < doors.Length; i++)

@@ -22,6 +22,9 @@ public static partial class Scenes
 		curtainController.window = hallWindows[1];
 		curtainController.negateZ = true;
 		HouseDoor("Haustuer", new Vector3(3.6f, 0f, -9.9f), 20).doorIsLocked = true;
+		// the dining room's (2) window, through which the dog is seen, and room 5's back door to the garden
+		HouseWindow("Fenster_Esszimmer", new Vector3(-5f, 1.2f, 19.9f), ObjectWindow.WINDOW_TYPE.NORMAL, 3, 2);
+		HouseDoor("Hintertuer", new Vector3(14f, 0f, 19.9f), 27);
 
 		// from the hall into room 4; the cellar's (13), locked, opened by key 1; the bathroom's (6); the garage's (9) gate,
 		// two linked metal doors, and its steel cabinet (key 2 would open it locked); the weather's lightning shows through

@@ -440,7 +440,7 @@ public class MinigameTests
 		Assert.DoesNotContain(sensoButtons, b => senso.senso.transform.Find(b + "/light").gameObject.activeSelf);
 	}
 
-	// the chapter's values break the toy and let it move; its places' room is the garden (0), not seen from the kitchen
+	// the chapter's values break the toy and let it move; it stands in room 13, not seen from the kitchen
 	[Fact]
 	public void BrokenSensoShocksThePlayerInItsRoomThenMovesOnUnseen()
 	{
@@ -448,7 +448,7 @@ public class MinigameTests
 			"chapter_01.sensoMinDelay=0.2", "chapter_01.sensoMaxDelay=0.3");
 		ShockSenso senso = Senso();
 		Assert.Equal(10, senso.mode);
-		GameGlobals.player.transform.position = new Vector3(2f, 0f, 25f);
+		GameGlobals.player.transform.position = senso.senso.transform.position + new Vector3(-1.5f, -1f, 0f);
 		senso.inRoomDelay = 0.5f;
 
 		Assert.True(Game.WaitFor(() => senso.mode == 11, 1f));
