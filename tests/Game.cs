@@ -66,17 +66,6 @@ public static class Game
 		Commands.Wait(Commands.FrameStep);
 	}
 
-	// an inactive object with the named children (paths): add its script, set the inspector values, then SetActive(true)
-	public static GameObject Place(string name, Vector3 position, params string[] children)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		go.transform.position = position;
-		foreach (string child in children)
-			Scenes.Make(child, go.transform);
-		return go;
-	}
-
 	// what the player does to use an object: looks at it and presses Interact
 	public static void Use(string name)
 	{

@@ -6,18 +6,6 @@ using Xunit;
 public class HouseholdTests
 {
 	// the player in the hall, away from the chapter's note at the start
-	static void InHall()
-	{
-		GameGlobals.player.transform.position = new Vector3(5f, 0f, -5f);
-		Commands.Wait(Commands.FrameStep);
-	}
-
-	// about 1.2 m in front of the player's eyes
-	static Vector3 Front()
-	{
-		return GameGlobals.player.transform.position + new Vector3(0f, 1.6f, 1.2f);
-	}
-
 	// what a chapter end does: the next chapter's savegame written, the main scene loaded afresh from it
 	static void SaveAndReload()
 	{
@@ -47,13 +35,11 @@ public class HouseholdTests
 		return GameObject.Find("Herd");
 	}
 
-	// the main scene's fireplace (built where the level's effects crowd the origin) in front of the player
+	// the player in the hall before the fireplace
 	static ObjectKamin AtFireplace()
 	{
-		InHall();
-		GameObject kamin = GameObject.Find("Kamin");
-		kamin.transform.position = Front();
-		return kamin.GetComponent<ObjectKamin>();
+		GameGlobals.player.transform.position = new Vector3(3f, 0f, -2.7f);
+		return GameObject.Find("Kamin").GetComponent<ObjectKamin>();
 	}
 
 	[Fact]
@@ -180,14 +166,11 @@ public class HouseholdTests
 		Assert.False(kamin.fireIsOn || GameGlobals.kaminfeuerActive || Active(kamin.gameObject, "light"));
 		Assert.True(Game.Printed("[sound] candleBlowout"));
 
-		// lit again, then a strong wind through the open windows
+		// lit again, then a strong wind through the hall's windows flung open
 		Game.Use("Kamin/feuerholz");
-		kamin.windows = new ObjectWindow[3];
-		for (int i = 0; i < 3; i++)
-		{
-			kamin.windows[i] = Game.Place("Window" + i, Vector3.zero).AddComponent<ObjectWindow>();
-			kamin.windows[i].windowOpenValue = 1f;
-		}
+		foreach (ObjectWindow window in kamin.windows)
+			window.windowSlamOpen = true;
+		Commands.Wait(1f);
 		GameGlobals.weatherController.globalWindIntensity = 1f;
 		kamin.fireOutDelay = 0f;
 		Commands.Wait(Commands.FrameStep);
