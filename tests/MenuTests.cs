@@ -21,6 +21,19 @@ public class MenuTests
 		Commands.Wait(2.1f);
 	}
 
+	// the start's arguments: a value set before Awake; a field no script on the object has, and a name no scene holds,
+	// each print a line
+	[Fact]
+	public void ArgumentsSetTheInspectorsValuesAndMisspeltOnesPrintALine()
+	{
+		Game.Start(GameGlobals.LevelMainMenu, -1, "MainMenu.menuMusicVolume=0.25", "MainMenu.menuMusicVolumen=1", "MainMenue.menuMusicVolume=1");
+		Assert.Equal(0.25f, Object.FindObjectsOfType<MainMenu>()[0].menuMusicVolume);
+		Assert.True(Game.Printed("no field menuMusicVolumen on MainMenu"));
+		Scenes.CheckArguments();
+		Assert.True(Game.Printed("no object named MainMenue in any scene"));
+		Assert.False(Game.Printed("no object named MainMenu in any scene"));
+	}
+
 	[Fact]
 	public void MainMenuFadesInWithItsMusic()
 	{
