@@ -38,6 +38,8 @@ public static partial class Scenes
 	// scenes are registered again after it)
 	public static void CheckArguments()
 	{
+		if (inspectorValues.Count == 0)
+			return;
 		HashSet<string> found = new HashSet<string>();
 		foreach (var scene in scenes)
 		{
