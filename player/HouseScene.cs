@@ -40,37 +40,27 @@ public static partial class Scenes
 		weather.garagenTuere = garage;
 		weather.badezimmerTuere = HouseDoor("Badezimmertuer", new Vector3(-12f, 0f, -0.1f), 26);
 
-		GameObject cabinet = Make("Stahlschrank");
-		cabinet.transform.position = new Vector3(27f, 1f, 5f);
-		Build(cabinet, "tuere:highlight+box");
+		GameObject cabinet = Place("Stahlschrank", new Vector3(27f, 1f, 5f), "tuere:highlight+box");
 		ObjectStahlschrank stahlschrank = cabinet.AddComponent<ObjectStahlschrank>();
 		stahlschrank.itemDoorID = 25;
 		stahlschrank.keyID = 2;
 
 		// the kitchen: the swing door to the dining room (2; key 3 would open it locked), the sink, a drawer, a cupboard,
 		// the cooker hood above the cooker, the fridge's light
-		GameObject swingDoor = Make("Schwingtuer");
-		swingDoor.transform.position = new Vector3(-8f, 0f, 10.1f);
-		Build(swingDoor, "griff1:highlight+box griff2:highlight+box");
+		GameObject swingDoor = Place("Schwingtuer", new Vector3(-8f, 0f, 10.1f), "griff1:highlight+box griff2:highlight+box");
 		swingDoor.transform.Find("griff1").localPosition = new Vector3(0.4f, 1.2f, -0.05f);
 		swingDoor.transform.Find("griff2").localPosition = new Vector3(0.4f, 1.2f, 0.05f);
 		swingDoor.AddComponent<ObjectSwingDoor>().keyID = 3;
 
 		Tap("Spuele", new Vector3(-8f, 1f, 0f), "hahn_main/particlesWasserhahn", "hebel1", "hebel2", 3, ObjectWasserhahn.WaschbeckenType.KUECHE);
 
-		GameObject drawer = Make("Schublade");
-		drawer.transform.position = new Vector3(-8f, 0.9f, -4f);
-		Build(drawer, ":highlight+box");
+		GameObject drawer = Place("Schublade", new Vector3(-8f, 0.9f, -4f), ":highlight+box");
 		drawer.AddComponent<ObjectDrawer>();
 
-		GameObject cupboard = Make("Kuechenschrank");
-		cupboard.transform.position = new Vector3(-5f, 1.6f, -4f);
-		Build(cupboard, ":highlight+box");
+		GameObject cupboard = Place("Kuechenschrank", new Vector3(-5f, 1.6f, -4f), ":highlight+box");
 		cupboard.AddComponent<ObectCupboardDoor>().leftSided = true;
 
-		GameObject hood = Make("Dunstabzug");
-		hood.transform.position = new Vector3(-2f, 2.3f, 3f);
-		Build(hood, "light:light dunstabzug_schalter:highlight dunstabzug_lampe_an dunstabzug_lampe_aus");
+		GameObject hood = Place("Dunstabzug", new Vector3(-2f, 2.3f, 3f), "light:light dunstabzug_schalter:highlight dunstabzug_lampe_an dunstabzug_lampe_aus");
 		hood.AddComponent<ObjectDunstabzug>();
 
 		GameObject fridge = GameObject.Find("Kuehlschrank");
@@ -78,16 +68,12 @@ public static partial class Scenes
 		fridge.AddComponent<ObjectKuehlschrank>();
 
 		// the bathroom (6): the toilet with its flush handle
-		GameObject toiletDown = Make("ToiletteUnten");
-		toiletDown.transform.position = new Vector3(-15f, 0.5f, -9f);
-		Build(toiletDown, "deckel:highlight+box spuelung_halterung/null/spuelung_griff:highlight+box");
+		GameObject toiletDown = Place("ToiletteUnten", new Vector3(-15f, 0.5f, -9f), "deckel:highlight+box spuelung_halterung/null/spuelung_griff:highlight+box");
 		toiletDown.transform.Find("spuelung_halterung").localPosition = new Vector3(0.4f, 0.5f, 0f);
 		toiletDown.AddComponent<ObjectToiletteUnten>();
 
 		// the upstairs bathroom (17): the toilet and the basin
-		GameObject toiletUp = Make("ToiletteOben");
-		toiletUp.transform.position = new Vector3(23f, 0.5f, 11f);
-		Build(toiletUp, "deckel:highlight+box");
+		GameObject toiletUp = Place("ToiletteOben", new Vector3(23f, 0.5f, 11f), "deckel:highlight+box");
 		toiletUp.AddComponent<ObjectToiletteOben>();
 		Tap("Waschbecken", new Vector3(26f, 1f, 11f), "particlesWasserhahn", "wasserhahn_01", "wasserhahn_02", 17, ObjectWasserhahn.WaschbeckenType.BAD_OBEN);
 
@@ -102,9 +88,7 @@ public static partial class Scenes
 	// a door hinged at position, its handles 0.8 m beside the hinge at 1 m height, saved under itemDoorID
 	static ObjectDoor HouseDoor(string name, Vector3 position, int itemDoorID, ObjectDoor.DoorTyp typ = ObjectDoor.DoorTyp.WOOD)
 	{
-		GameObject go = Make(name);
-		go.transform.position = position;
-		Build(go, ":door griff_vorne:highlight+box griff_hinten:highlight+box tuere:box");
+		GameObject go = Place(name, position, ":door griff_vorne:highlight+box griff_hinten:highlight+box tuere:box");
 		go.transform.Find("griff_vorne").localPosition = new Vector3(0.8f, 1f, -0.05f);
 		go.transform.Find("griff_hinten").localPosition = new Vector3(0.8f, 1f, 0.05f);
 		ObjectDoor door = go.GetComponent<ObjectDoor>();
@@ -139,9 +123,7 @@ public static partial class Scenes
 	// its room
 	static void Tap(string name, Vector3 position, string water, string lever1, string lever2, int roomID, ObjectWasserhahn.WaschbeckenType type)
 	{
-		GameObject go = Make(name);
-		go.transform.position = position;
-		Build(go, water + " " + lever1 + ":highlight+box " + lever2 + ":highlight+box");
+		GameObject go = Place(name, position, water + " " + lever1 + ":highlight+box " + lever2 + ":highlight+box");
 		go.transform.Find(lever1).localPosition = new Vector3(-0.1f, 0f, 0f);
 		go.transform.Find(lever2).localPosition = new Vector3(0.1f, 0f, 0f);
 		MIVEZOAudioSource sound = go.AddComponent<MIVEZOAudioSource>();

@@ -50,9 +50,7 @@ public static partial class Scenes
 	// a thing to use, its collider off while it is busy
 	static T Usable<T>(string name, Vector3 position) where T : MonoBehaviour
 	{
-		GameObject thing = Make(name);
-		thing.transform.position = position;
-		Build(thing, ":renderer+highlight+box");
+		GameObject thing = Place(name, position, ":renderer+highlight+box");
 		return thing.AddComponent<T>();
 	}
 }

@@ -59,9 +59,7 @@ public static partial class Scenes
 		trees.terrain = ground;
 
 		// a farmstead far to the north: its barn handed to the LOD manager, its yard lamp culled by itself
-		GameObject hof = Make("FernerHof");
-		hof.transform.position = new Vector3(0f, 0f, 1200f);
-		Build(hof, "scheune:renderer hoflampe:renderer");
+		GameObject hof = Place("FernerHof", new Vector3(0f, 0f, 1200f), "scheune:renderer hoflampe:renderer");
 		hof.transform.Find("scheune").localPosition = new Vector3(0f, 4f, 0f);
 		hof.transform.Find("scheune").localScale = new Vector3(20f, 8f, 12f);
 		hof.transform.Find("hoflampe").gameObject.AddComponent<LODDynamics>();
@@ -110,16 +108,12 @@ public static partial class Scenes
 
 		// the fair: the Ferris wheel, drawn only while its hub is near the camera; the bumper cars, sparks flying (each
 		// with its flash) while the player walks past them, until he reaches the end of the way
-		GameObject wheel = Make("Riesenrad");
-		wheel.transform.position = new Vector3(-20f, 0f, -90f);
-		Build(wheel, ":renderer nabe");
+		GameObject wheel = Place("Riesenrad", new Vector3(-20f, 0f, -90f), ":renderer nabe");
 		wheel.transform.Find("nabe").localPosition = new Vector3(0f, 20f, 0f);
 		LODByPosition lod = wheel.AddComponent<LODByPosition>();
 		lod.refTransform = wheel.transform.Find("nabe");
 		lod.dist_far = 150f;
-		GameObject scooter = Make("Autoscooter");
-		scooter.transform.position = new Vector3(10f, 0f, -70f);
-		Build(scooter, "funkenObjs/funken1/licht:light funkenObjs/funken2/licht:light activationPos deactivationPos");
+		GameObject scooter = Place("Autoscooter", new Vector3(10f, 0f, -70f), "funkenObjs/funken1/licht:light funkenObjs/funken2/licht:light activationPos deactivationPos");
 		scooter.transform.Find("deactivationPos").localPosition = new Vector3(0f, 0f, -40f);
 		foreach (Transform funken in scooter.transform.Find("funkenObjs"))
 		{
