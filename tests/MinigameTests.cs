@@ -8,7 +8,7 @@ public class MinigameTests
 	const string fragmanCartridge = "item_00_atari_cardridge_02_fragman";
 
 	// the player steps up to the object (a metre before it, facing it) and uses it
-	static void Use(string name)
+	internal static void Use(string name)
 	{
 		Vector3 at = GameObject.Find(name).transform.position;
 		GameGlobals.player.transform.position = new Vector3(at.x, 0f, at.z - 1f);

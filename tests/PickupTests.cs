@@ -11,14 +11,6 @@ public class PickupTests
 		return GameGlobals.uiRoot.transform.Find(path).gameObject;
 	}
 
-	// the player steps up to the object (a metre before it, facing it) and uses it
-	static void Use(string name)
-	{
-		Vector3 at = GameObject.Find(name).transform.position;
-		GameGlobals.player.transform.position = new Vector3(at.x, 0f, at.z - 1f);
-		Game.Use(name);
-	}
-
 	// chapter 2 once its start texts have gone (pickups refused with a line only when no text shows; chapter 1's
 	// introduction texts last long); chapter 2 loaded without its savegame keeps the counters and the player's place of
 	// before: the test sets the counters, the player goes to the start
@@ -33,7 +25,7 @@ public class PickupTests
 	static void Take(string name, string sound)
 	{
 		int itemID = GameObject.Find(name).GetComponent<ItemID>().itemID;
-		Use(name);
+		MinigameTests.Use(name);
 		Commands.Wait(Commands.FrameStep);
 		Assert.True(Game.Printed("[sound] " + sound));
 		Assert.True(GameGlobals.itemCollected[itemID]);
@@ -116,7 +108,7 @@ public class PickupTests
 		Assert.Null(GameObject.Find("Kreisel"));
 		ObjectLetter letter = GameObject.Find("note_19").GetComponent<ObjectLetter>();
 
-		Use("note_19");
+		MinigameTests.Use("note_19");
 		Commands.Wait(Commands.FrameStep);
 		Assert.True(GameGlobals.playerDisabled);
 		Assert.True(Game.Printed("[sound] ID_NOTIZ_19_2"));
@@ -130,7 +122,7 @@ public class PickupTests
 		Assert.Equal(0, letter.mode);
 		Assert.True(letter.GetComponent<Renderer>().enabled);
 
-		Use("note_19");
+		MinigameTests.Use("note_19");
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(2, letter.mode);
 		Commands.Run("press E");
@@ -178,7 +170,7 @@ public class PickupTests
 		Commands.Wait(Commands.FrameStep);
 		Assert.True(animation.IsPlaying("idle") || animation.IsPlaying("eat"));
 
-		Use("ItemHamster(Clone)/hamster_mesh");
+		MinigameTests.Use("ItemHamster(Clone)/hamster_mesh");
 		Commands.Wait(Commands.FrameStep);
 		Assert.True(Game.Printed("[sound] takeHamster"));
 		Assert.True(GameGlobals.itemCollected[itemID]);
@@ -205,7 +197,7 @@ public class PickupTests
 		GameObject rocket = GameObject.Find("Feuerwerk");
 		float height = rocket.transform.position.y;
 
-		Use("Feuerwerk");
+		MinigameTests.Use("Feuerwerk");
 		Assert.Equal(0, GameGlobals.matches);
 		Assert.Equal(1, GameGlobals.firedRockets);
 		Assert.True(rocket.transform.Find("particlesStart").gameObject.activeSelf);
@@ -237,7 +229,7 @@ public class PickupTests
 		Game.Play(0);
 		BoxCollider collider = GameObject.Find(name).GetComponent<BoxCollider>();
 
-		Use(name);
+		MinigameTests.Use(name);
 		Game.Use(name);
 		Assert.Single(Game.lines.FindAll(l => l == "[sound] " + sound));
 		Assert.False(collider.enabled);
@@ -253,7 +245,7 @@ public class PickupTests
 		Game.Play(0);
 		BoxCollider collider = GameObject.Find("Vibrator").GetComponent<BoxCollider>();
 
-		Use("Vibrator");
+		MinigameTests.Use("Vibrator");
 		string first = Game.lines.Find(l => l.StartsWith("[sound] ID_WIFE_4"));
 		Commands.Wait(Commands.FrameStep);
 		Assert.False(collider.enabled);
@@ -275,18 +267,18 @@ public class PickupTests
 		GameGlobals.candles = 5;
 		GameGlobals.matches = 10;
 
-		Use("Battery");
+		MinigameTests.Use("Battery");
 		Assert.True(Game.Printed("[sound] ID_WIFE_27"));
 		Assert.Equal(5, GameGlobals.batteries);
 		Assert.NotNull(GameObject.Find("Battery"));
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 6f));
 
-		Use("Kerzen");
+		MinigameTests.Use("Kerzen");
 		Assert.True(Game.Printed("[sound] ID_WIFE_28"));
 		Assert.Equal(5, GameGlobals.candles);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 6f));
 
-		Use("FireplaceMatchbox");
+		MinigameTests.Use("FireplaceMatchbox");
 		Assert.True(Game.Printed("[sound] ID_WIFE_26"));
 		Assert.Equal(10, GameGlobals.matches);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 6f));
@@ -303,7 +295,7 @@ public class PickupTests
 		Game.Play(0);
 		foreach (string name in new[] { "Kreisel", "Spieluhr", "note_05", "Lappen" })
 			Assert.Null(GameObject.Find(name));
-		Use("Axt");
+		MinigameTests.Use("Axt");
 		GameGlobals.chapterIndex = 1;
 		Savegames.Save(1);
 
@@ -318,7 +310,7 @@ public class PickupTests
 	{
 		Game.Play(0);
 		GameGlobals.durst = 0.2f;
-		Use("Dose");
+		MinigameTests.Use("Dose");
 		Assert.True(Game.Printed("[sound] ID_WIFE_11"));
 		Commands.Wait(Commands.FrameStep);
 		Assert.False(GameObject.Find("Dose").GetComponent<BoxCollider>().enabled);
@@ -326,7 +318,7 @@ public class PickupTests
 
 		GameGlobals.durst = 0.6f;
 		Assert.True(Game.WaitFor(() => GameGlobals.vocalDrinking == null, 5f));
-		Use("Bierdose");
+		MinigameTests.Use("Bierdose");
 		Assert.True(Game.Printed("[sound] ID_WIFE_12"));
 		Assert.Equal(0, GameGlobals.cansDrunken);
 		Assert.NotNull(GameObject.Find("Bierdose"));
@@ -340,7 +332,7 @@ public class PickupTests
 		GameGlobals.firedRockets = 0;
 		ObjectFeuerwerk rocket = GameObject.Find("Feuerwerk").GetComponent<ObjectFeuerwerk>();
 
-		Use("Feuerwerk");
+		MinigameTests.Use("Feuerwerk");
 		Assert.True(Game.Printed("[sound] ID_WIFE_05"));
 		Assert.Equal(0, GameGlobals.firedRockets);
 		Assert.Equal(1, rocket.mode);
@@ -358,12 +350,12 @@ public class PickupTests
 		GameGlobals.firedRockets = 9;
 		GameGlobals.numVibratorUsage = 24;
 
-		Use("Dose");
+		MinigameTests.Use("Dose");
 		Assert.True(Game.Printed("[achievement] ACH_0011_THIRSTY"));
-		Use("Feuerwerk");
+		MinigameTests.Use("Feuerwerk");
 		Assert.True(Game.Printed("[achievement] ACH_0007_FIREWORK"));
 		Assert.True(Game.Printed("[sound] ID_WIFE_29"));
-		Use("Vibrator");
+		MinigameTests.Use("Vibrator");
 		Assert.True(Game.Printed("[achievement] ACH_0016_VIBRATOR"));
 	}
 }

@@ -20,12 +20,6 @@ public class ScaresATests
 		return GameGlobals.hudDisplay.questText == Localization.Get(textID) || GameGlobals.hudDisplay.questText == Localization.Get(textID, true);
 	}
 
-	static GameObject Active(GameObject go)
-	{
-		go.SetActive(true);
-		return go;
-	}
-
 	[Fact]
 	public void ThePliersRepairThePhoneAndThePoliceCallEndsInTheNote()
 	{

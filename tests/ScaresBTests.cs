@@ -15,15 +15,6 @@ public class ScaresBTests
 		return Child(path).GetComponent<T>();
 	}
 
-	// the player's room as RoomInfo's static values give it (also while the scene is built)
-	static RoomInfo StaticRoom(int roomID)
-	{
-		RoomInfo roomInfo = GameObject.Find("Main").GetComponent<RoomInfo>();
-		roomInfo.useStaticValues = true;
-		roomInfo.staticRoomID = roomID;
-		return roomInfo;
-	}
-
 	// a spot on the camera's line of sight (negative: behind the player)
 	static Vector3 Ahead(float metres)
 	{
