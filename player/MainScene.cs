@@ -10,6 +10,7 @@ public static partial class Scenes
 	{
 		BuildAudio();
 		Make("Steamworks").AddComponent<Steamworks>();
+		GameObject[] atOrigin = EngineHost.SceneRoots();
 
 		GameObject main = Make("Main");
 		MainGame mainGame = main.AddComponent<MainGame>();
@@ -45,7 +46,15 @@ public static partial class Scenes
 		BuildChapters();
 		BuildLevelScares();
 		BuildLevelHelpers();
+		// the house as a whole where the level's fixed places expect it (ShockLeichensaecke's lies in the dining room);
+		// the audio stays at the origin, from where it plays sounds at world positions
+		foreach (GameObject root in EngineHost.SceneRoots())
+			if (System.Array.IndexOf(atOrigin, root) < 0)
+				root.transform.position += houseOffset;
 	}
+
+	// where the ground plan's middle stands in the level
+	public static readonly Vector3 houseOffset = new Vector3(-55f, 0f, 5f);
 
 	// the kitchen's cooker, microwave and fridge door, beyond reach of the kitchen's middle (-2, 0, 0); ShockHamster
 	// hides the hamster on the oven's tray or in the fridge
@@ -114,10 +123,10 @@ public static partial class Scenes
 	static void BuildRoomInfo(GameObject main)
 	{
 		RoomInfo roomInfo = main.AddComponent<RoomInfo>();
-		roomInfo.xMin = -40f;
-		roomInfo.xMax = 40f;
-		roomInfo.zMin = -30f;
-		roomInfo.zMax = 30f;
+		roomInfo.xMin = -40f + houseOffset.x;
+		roomInfo.xMax = 40f + houseOffset.x;
+		roomInfo.zMin = -30f + houseOffset.z;
+		roomInfo.zMax = 30f + houseOffset.z;
 		roomInfo.yStartMaps = new[] { -1f };
 		roomInfo.StageRoomBaseID = new[] { 0 };
 		Texture2D rooms = new Texture2D(32, 24);

@@ -274,7 +274,7 @@ public class AudioTests
 		AudioReverbZone reverb = GameObject.Find("ReverbZone").GetComponent<AudioReverbZone>();
 		Assert.True(reverb.enabled);
 		Assert.Equal(-2000, reverb.room);
-		GameGlobals.player.transform.position = new Vector3(-5f, 0f, 0f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-5f, 0f, 0f);
 		Commands.Wait(1f);
 		Assert.InRange(reverb.room, -3100, -2900);
 		Commands.Wait(1.2f);

@@ -26,7 +26,7 @@ public class DoorsAndFurnitureTests
 
 	static void WalkAway()
 	{
-		GameGlobals.player.transform.position = new Vector3(6f, 0f, -6f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(6f, 0f, -6f);
 	}
 
 	static int Count(string line)

@@ -28,6 +28,7 @@ public static class Game
 			if (!f.IsLiteral)
 				f.SetValue(null, f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null);
 		typeof(GameGlobals).TypeInitializer.Invoke(null, null);	// the globals of a fresh process
+		GameGlobals.savedPlayerPosition = Scenes.houseOffset;	// where a later chapter without its savegame puts the player
 		Settings.Restore();
 		GameGlobals.chapterIndex = chapterIndex;
 		EngineHost.LoadScene(scene);

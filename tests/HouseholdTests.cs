@@ -30,7 +30,7 @@ public class HouseholdTests
 	// the player before the kitchen's cooker
 	static GameObject AtCooker()
 	{
-		GameGlobals.player.transform.position = new Vector3(-2f, 0f, 1.8f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-2f, 0f, 1.8f);
 		Commands.Wait(Commands.FrameStep);
 		return GameObject.Find("Herd");
 	}
@@ -38,7 +38,7 @@ public class HouseholdTests
 	// the player in the hall before the fireplace
 	static ObjectKamin AtFireplace()
 	{
-		GameGlobals.player.transform.position = new Vector3(3f, 0f, -2.7f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(3f, 0f, -2.7f);
 		return GameObject.Find("Kamin").GetComponent<ObjectKamin>();
 	}
 
@@ -64,7 +64,7 @@ public class HouseholdTests
 
 		// done after 600 s in the oven, when the player is out of the kitchen
 		herd.GetComponent<ObjectHerd>().pizzaBakingTime = 599.9f;
-		GameGlobals.player.transform.position = new Vector3(2f, 0f, 0f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(2f, 0f, 0f);
 		Assert.True(Game.WaitFor(() => GameGlobals.pizzaBackofenStatus == 2, 1f));
 		Assert.True(Active(herd, "pizza_fertig"));
 		Assert.False(Active(herd, "pizza_unfertig"));
@@ -266,7 +266,7 @@ public class HouseholdTests
 	public void RadioPlaysWhileOn()
 	{
 		Game.Play(0);
-		GameGlobals.player.transform.position = new Vector3(-4f, 0f, 6.8f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-4f, 0f, 6.8f);
 		ObjectRadio radio = GameObject.Find("Radio").GetComponent<ObjectRadio>();
 
 		Game.Use("Radio");
@@ -283,7 +283,7 @@ public class HouseholdTests
 	public void TapedeckPlaysTheInsertedTape()
 	{
 		Game.Play(0);
-		GameGlobals.player.transform.position = new Vector3(-2f, 0f, 6.8f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-2f, 0f, 6.8f);
 		Tapedeck deck = GameGlobals.mainGame.objectTapedeck;
 		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Tape03Rock);
 

@@ -10,7 +10,7 @@ public class LevelTests
 	// the player standing at (x, 0, z), the camera with him once he walks (the game faded in)
 	static void Stand(float x, float z)
 	{
-		GameGlobals.player.transform.position = new Vector3(x, 0f, z);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(x, 0f, z);
 		Commands.Wait(2 * Commands.FrameStep);
 	}
 
@@ -26,11 +26,11 @@ public class LevelTests
 		Game.Start(GameGlobals.LevelMainScene);
 		Assert.Equal(1, GameGlobals.roomInfo.roomID);
 		Assert.Equal(RoomInfo.GROUNDTYPE.WOOD, GameGlobals.roomInfo.groundType);
-		GameGlobals.player.transform.position = new Vector3(-5f, 0f, 3f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-5f, 0f, 3f);
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(RoomInfo.Room.KUECHE, GameGlobals.roomInfo.roomID);
 		Assert.Equal(RoomInfo.GROUNDTYPE.TILE, GameGlobals.roomInfo.groundType);
-		Assert.Equal(1, GameGlobals.roomInfo.getRoomIDForPosition(new Vector3(6f, 0f, -4f)));
+		Assert.Equal(1, GameGlobals.roomInfo.getRoomIDForPosition(Scenes.houseOffset + new Vector3(6f, 0f, -4f)));
 	}
 
 	[Fact]
@@ -72,7 +72,7 @@ public class LevelTests
 		ReflectionProbeController controller = Scene<ReflectionProbeController>("ReflectionProbeController");
 		Assert.Same(controller, GameGlobals.reflectionProbeController);
 		Assert.Equal(1, controller.currentRoom);
-		GameGlobals.player.transform.position = new Vector3(-5f, 0f, 0f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-5f, 0f, 0f);
 		Commands.Wait(0.5f);
 		Assert.Equal(RoomInfo.Room.KUECHE, controller.currentRoom);
 		Assert.InRange(controller.fadeValue, 0.4f, 0.6f);
@@ -401,6 +401,6 @@ public class LevelTests
 	{
 		Game.Start(GameGlobals.LevelMainScene);
 		Stand(-25f, -15f);
-		Assert.Equal(new Vector3(-25f, 15f, -15f), GameObject.Find("Regenvolumen").transform.position);
+		Assert.Equal(Scenes.houseOffset + new Vector3(-25f, 15f, -15f), GameObject.Find("Regenvolumen").transform.position);
 	}
 }

@@ -142,7 +142,7 @@ public class MinigameTests
 		Assert.True(Game.WaitFor(() => note.activeSelf, 60f));
 		Assert.False(GameGlobals.atariNightfallRunning);
 
-		GameGlobals.player.transform.position = new Vector3(-5f, 0f, 0f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-5f, 0f, 0f);
 		Commands.Run("wait 0.2");
 		Assert.Equal(0, Atari().mode);
 		Assert.Equal(0, Atari().cardridgePos.childCount);
@@ -458,7 +458,7 @@ public class MinigameTests
 		Assert.True(Game.Printed("superbroken"));
 		Assert.True(Game.Printed("[sound] senso_fail_superbroken"));
 
-		GameGlobals.player.transform.position = new Vector3(-3f, 0f, 0f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-3f, 0f, 0f);
 		Assert.True(Game.WaitFor(() => senso.sensoPos != 0, 1f));
 	}
 }

@@ -17,7 +17,7 @@ public class PickupTests
 	static void PlayQuiet()
 	{
 		Game.Play(1);
-		GameGlobals.player.transform.position = new Vector3(2f, 0f, 0f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(2f, 0f, 0f);
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterController.mode == 6 && !GameGlobals.hudDisplay.showQuestText, 30f));
 	}
 

@@ -63,7 +63,7 @@ public class ScaresATests
 		ShockAnrufbeantworter machine = Effect<ShockAnrufbeantworter>("EffectAnrufbeantworter");
 		Game.Room(8);
 		Assert.True(Game.WaitFor(() => machine.mode == 2, 1f));
-		GameGlobals.player.transform.position = Vector3.zero;
+		GameGlobals.player.transform.position = Scenes.houseOffset;
 		Game.Room(7);
 		Assert.True(Game.WaitFor(() => Said("ID_HUSBAND_CALL_01"), 5f));
 		Assert.True(GameGlobals.playerUnderPressure && GameGlobals.playerCantMove);
@@ -168,11 +168,11 @@ public class ScaresATests
 	{
 		Game.Play(1, "chapter_02.effectToyTrainEnabled=true", "chapter_02.toyTrainMinDelay=60", "chapter_02.toyTrainMaxDelay=60");
 		ShockToyTrain train = Effect<ShockToyTrain>("EffectToyTrain");
-		GameGlobals.player.transform.position = new Vector3(2f, 0f, 0f);
+		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(2f, 0f, 0f);
 		train.delay = 0.1f;
 		Commands.Wait(1f);
 		Assert.Equal(1, train.mode);
-		GameGlobals.player.transform.position = Vector3.zero;
+		GameGlobals.player.transform.position = Scenes.houseOffset;
 		Assert.True(Game.WaitFor(() => train.mode == 5, 6f));
 		Assert.True(GameGlobals.playerDisabled && GameGlobals.playerUnderPressure);
 		Assert.True(train.door1.doorMode != 0 && train.door2.doorMode != 0 && train.door3.doorMode != 0);

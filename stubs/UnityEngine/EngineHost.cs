@@ -19,6 +19,9 @@ namespace UnityEngine
 
 		public static void LoadScene(string name) { World.Load(name); }
 
+		// the objects at the root of the scene being built or played (not those kept from an earlier scene)
+		public static GameObject[] SceneRoots() { return World.objects.FindAll(go => go.transform.parent == null && !go.keepOnLoad).ToArray(); }
+
 		public static void Frame(float deltaTime) { World.Frame(deltaTime); }
 
 		public static void Press(KeyCode key) { Input.pressed.Add(key); }
