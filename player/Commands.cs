@@ -24,9 +24,12 @@ public static class Commands
 				Wait(FrameStep);
 				break;
 			case "hold":
-				EngineHost.Hold(Key(words[1]));
-				Wait(Number(words[2]));
-				EngineHost.Release(Key(words[1]));
+				string[] keys = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				for (int i = 1; i < keys.Length - 1; i++)
+					EngineHost.Hold(Key(keys[i]));
+				Wait(Number(keys[keys.Length - 1]));
+				for (int i = 1; i < keys.Length - 1; i++)
+					EngineHost.Release(Key(keys[i]));
 				break;
 			case "click":
 				Click(words[1]);

@@ -342,6 +342,22 @@ public class HouseholdTests
 		Assert.True(Game.Printed("[sound] eggExplosion"));
 	}
 
+	// of two eggs taken, Tab held with D chooses the one taken first, and that one goes into the microwave
+	[Fact]
+	public void TabWithDChoosesTheOtherEggForTheMicrowave()
+	{
+		Game.Play(0);
+		GoUse("EggBrown01");
+		GoUse("EggBrown02");
+		Commands.Run("hold Tab D 0.5");
+		Assert.Equal(InventoryController.InventoryIcon.Egg01Brown, GameGlobals.inventoryController.selectedInventoryIcon);
+		GoUse("Mikrowelle/tuere");
+		Commands.Wait(1f);
+		Commands.Run("press E");
+		Assert.Equal(1, GameGlobals.eggInMicrowave);
+		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Egg02Brown]);
+	}
+
 	[Fact]
 	public void SavedLampCandleCookerFireRadioTapeAndMicrowaveComeBack()
 	{

@@ -56,12 +56,11 @@ public class MainGameTests
 		Assert.True(sarah.IsPlaying("walk_inplace"));
 
 		z = player.position.z;
-		EngineHost.Hold(KeyCode.LeftShift);
-		Commands.Run("hold W 1");
-		EngineHost.Release(KeyCode.LeftShift);
+		Commands.Run("hold LeftShift W 1");
 		Assert.True(GameGlobals.playerRunning);
 		Assert.True(player.position.z - z > 2f * walked);
 		Assert.True(sarah.IsPlaying("run_inplace"));
+		Assert.True(Game.Printed("[sound] footstepWoodFast"));
 	}
 
 	[Fact]
@@ -139,8 +138,7 @@ public class MainGameTests
 		Assert.InRange(GameGlobals.health, 0.5019f, 0.5021f);
 
 		float health = GameGlobals.health;
-		EngineHost.Hold(KeyCode.LeftShift);
-		Commands.Run("hold W 2");
+		Commands.Run("hold LeftShift W 2");
 		Assert.True(GameGlobals.health < health + 0.0001f);
 	}
 

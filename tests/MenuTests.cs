@@ -168,6 +168,32 @@ public class MenuTests
 		Assert.False(File.Exists(Path.Combine(EngineHost.persistentDataPath, "settings.dat")));
 	}
 
+	// the start loads settings.dat before the menu, or saves the defaults where there is none: the options set come back
+	// after a restart, in the dialog and in the menu music's volume
+	[Fact]
+	public void TheStartLoadsTheSavedSettingsOrSavesTheDefaults()
+	{
+		Game.Start(GameGlobals.LevelMainMenu);
+		Program.OpenMainMenu();
+		Assert.True(File.Exists(Path.Combine(EngineHost.persistentDataPath, "settings.dat")));
+		Commands.Wait(2.1f);
+		Commands.Run("click OnButtonOptionsClicked");
+		Commands.Run("set SliderBrightness 0.9");
+		Commands.Run("set SliderVolume 0.4");
+		Commands.Run("set ToggleInvertMouse true");
+		Commands.Run("click OnButtonOkClicked");
+
+		Settings.Restore();	// a new run's settings
+		Program.OpenMainMenu();
+		Commands.Wait(2.1f);
+		Assert.Equal(0.5f * 0.4f, GameObject.Find("MainMenu").GetComponent<AudioSource>().volume, 3);
+		Commands.Run("click OnButtonOptionsClicked");
+		Assert.Equal(0.9f, GameObject.Find("SliderBrightness").GetComponent<UISlider>().value);
+		Assert.Equal(0.4f, GameObject.Find("SliderVolume").GetComponent<UISlider>().value);
+		Assert.True(GameObject.Find("ToggleInvertMouse").GetComponent<UIToggle>().value);
+		Settings.Restore();
+	}
+
 	[Theory]
 	[InlineData("press Escape")]
 	[InlineData("click OnButtonQuitClicked")]
