@@ -246,7 +246,7 @@ public static partial class Scenes
 		}
 	}
 
-	// what WeatherController finds: a placeholder sound in each of its sound groups, the lightnings, the rain
+	// what WeatherController finds: a placeholder sound in each of its sound groups, the lightnings with their flash, the rain
 	static void BuildWeather()
 	{
 		GameObject weather = Make("WeatherController");
@@ -258,7 +258,7 @@ public static partial class Scenes
 			sound.bus = MasterAudio.BUSNAME.WEATHER;
 		}
 		for (int i = 1; i <= 4; i++)
-			Make("lightning_0" + i, weather.transform).SetActive(false);
+			Make("lightning_0" + i, weather.transform).AddComponent<Lightning>().gameObject.SetActive(false);
 		Make("rain_particles", weather.transform).AddComponent<ParticleSystem>();
 		Make("RainSlideTexGen", weather.transform).AddComponent<RainSlideTexGen>();
 		Make("WindZone", weather.transform).AddComponent<WindZoneController>();

@@ -70,6 +70,21 @@ public class ChapterTests
 		Assert.True(Game.WaitFor(() => Object.FindObjectsOfType<MainOuttro>().Length > 0, 60f));
 	}
 
+	// chapter 2 (no introduction) from a minute to midnight, its end time
+	[Fact]
+	public void TheGameClockRunsOnTheWallClockAndStopsAtTheChaptersEnd()
+	{
+		Game.Play(1, "chapter_02.startTimeHours=23", "chapter_02.startTimeMinutes=59");
+		Transform minutes = GameObject.Find("Wanduhr/minutenzeiger").transform, hours = GameObject.Find("Wanduhr/stundenzeiger").transform;
+		Assert.Equal(-6f, Mathf.DeltaAngle(0f, minutes.localEulerAngles.z), 1);
+		Assert.Equal(-0.5f, Mathf.DeltaAngle(0f, hours.localEulerAngles.z), 1);
+		Assert.True(Game.WaitFor(() => GameGlobals.gameTimeSpeed == 0f, 31f));
+		Commands.Wait(1f);
+		Assert.Equal((0, 0), (GameGlobals.gameTimeHours, GameGlobals.gameTimeMinutes));
+		Assert.Equal(0f, minutes.localEulerAngles.z, 1);
+		Assert.Equal(0f, hours.localEulerAngles.z, 1);
+	}
+
 	[Fact]
 	public void AnEffectTheChapterDisablesIsRemovedAndAnEnabledOneStays()
 	{

@@ -214,20 +214,17 @@ public class ScaresATests
 		Assert.Equal(ObjectCandleHolder.LightStatus.OFF, candle.lightStatus);
 	}
 
+	// the chapter from a minute before the gust's half past four
 	[Fact]
 	public void TheWindGustWaitsForItsStartingTime()
 	{
-		Game.Play(1);
+		Game.Play(1, "chapter_02.startTimeHours=16", "chapter_02.startTimeMinutes=29");
 		ShockWindGust gust = WindGust();
-		GameGlobals.gameTimeHours = 16;
-		GameGlobals.gameTimeMinutes = 0;
-		Commands.Wait(0.5f);
+		Commands.Wait(25f);
 		Assert.Equal(0, gust.mode);
 		Assert.False(Game.Printed("[sound] windGust"));
-		GameGlobals.gameTimeHours = 17;
-		GameGlobals.gameTimeMinutes = 10;
-		Commands.Wait(Commands.FrameStep);
-		Assert.Equal(1, gust.mode);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] windGust"), 6f));
+		Assert.Equal((16, 30), (GameGlobals.gameTimeHours, GameGlobals.gameTimeMinutes));
 	}
 
 	[Fact]

@@ -224,20 +224,25 @@ public class ScaresBTests
 		Assert.False(animation.isPlaying);
 	}
 
+	// the chapter's child cry outside only, heard in the garden
 	[Fact]
-	public void TheChaptersChildCryTimesAreItsDelays()
+	public void TheChaptersChildCryCriesOutsideWithItsDelays()
 	{
-		Game.Play(0, "chapter_01.effectChildCryInsideEnabled=true", "chapter_01.childCryMinTime=0.2", "chapter_01.childCryMaxTime=0.4");
+		Game.Play(0, "chapter_01.effectChildCryOutsideEnabled=true", "chapter_01.childCryMinTime=0.2", "chapter_01.childCryMaxTime=0.4");
 		ShockChildCry cry = Effect<ShockChildCry>("EffectChildCry");
 		Assert.Equal(0.2f, cry.minDelay);
 		Assert.Equal(0.4f, cry.maxDelay);
+		Game.Room(0);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] childCryOutside"), 3f));
+		Commands.Wait(2f);
+		Assert.False(Game.Printed("[sound] childCryInside"));
 	}
 
 	[Fact]
 	public void AChildCriesInAnotherRoomButNotInThePlayers()
 	{
 		Game.Play(0, "chapter_01.effectChildCryInsideEnabled=true", "chapter_01.childCryMinTime=0.2", "chapter_01.childCryMaxTime=0.2",
-			"EffectChildCry.insideEnabled=true", "EffectChildCry/insideList/pos.roomID=5", "Main.useStaticValues=true", "Main.staticRoomID=5");
+			"EffectChildCry/insideList/pos.roomID=5", "Main.useStaticValues=true", "Main.staticRoomID=5");
 		Connect(5, 1);
 		Commands.Wait(2f);
 		Assert.False(Game.Printed("[sound] childCryInside"));

@@ -78,6 +78,19 @@ public class WeatherTests
 		Assert.Equal(0.3f, wind.windMain, 3);
 	}
 
+	// the chapter's near thunderstorm from its start, the hall's lamp switched on
+	[Fact]
+	public void ALightningsFlashFlickersTheLitHallsLampAndGoes()
+	{
+		Game.Play(0, "chapter_01.thunderstormType=NEAR", "chapter_01.startThunderstormAtStart=true");
+		Commands.Run("go Lichtschalter");
+		Commands.Run("press E");
+		Light light = GameObject.Find("Deckenlampe/lightsource").GetComponent<Light>();
+		Assert.True(Game.WaitFor(() => light.intensity < 0.3f && Game.Printed("[sound] electricAnomaly"), 12f));
+		Assert.True(Game.WaitFor(() => !GameGlobals.weatherController.GetComponentsInChildren<Transform>().Any(t => t.name.EndsWith("(Clone)")), 1f));
+		Assert.Equal(0.6f, light.intensity, 3);
+	}
+
 	[Fact]
 	public void FarThunderstormRisesSlowlyAndQuietensTheSoftWind()
 	{

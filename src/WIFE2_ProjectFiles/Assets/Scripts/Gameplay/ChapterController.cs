@@ -126,6 +126,19 @@ public class ChapterController : MonoBehaviour
 	
 	void Update()
     {
+        // the game clock: seconds into minutes into hours, past 23 to 0
+        GameGlobals.gameTimeSeconds += Time.deltaTime * GameGlobals.gameTimeSpeed;
+        if (GameGlobals.gameTimeSeconds >= 60.0F)
+        {
+            GameGlobals.gameTimeSeconds -= 60.0F;
+            GameGlobals.gameTimeMinutes++;
+            if (GameGlobals.gameTimeMinutes == 60)
+            {
+                GameGlobals.gameTimeMinutes = 0;
+                GameGlobals.gameTimeHours = (GameGlobals.gameTimeHours + 1) % 24;
+            }
+        }
+
         if (mode == 0)
         {
             if (GameGlobals.mainGameState == GameGlobals.MainGameState.MAIN)

@@ -467,6 +467,8 @@ public class ChapterDefines : MonoBehaviour
 		{
 			shockChildCry.minDelay = childCryMinTime;
 			shockChildCry.maxDelay = childCryMaxTime;
+			shockChildCry.insideEnabled = effectChildCryInsideEnabled;
+			shockChildCry.outsideEnabled = effectChildCryOutsideEnabled;
 		}
 		else Destroy(shockChildCry.gameObject);
 
