@@ -1,5 +1,7 @@
 // The start's audio system, as MasterAudio's users find it: the controller with its managers and buses, the room
 // culling, and a sound group with a placeholder clip for every sound group name the code plays.
+using System;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -105,13 +107,66 @@ public static partial class Scenes
 				group.sounds[i] = Resources.Load<AudioClip>(clips[i]);
 		}
 
-		// the house's rooms 0..18 (RoomInfo), without the level's connections between them
+		// the house's rooms 0..18 (RoomInfo); the main scene connects them (ConnectRooms)
 		GameObject rooms = Make("RoomCullingSystem", root.transform);
 		rooms.AddComponent<RoomCullingSystem>();
 		for (int i = 0; i <= RoomInfo.Room.ENDING; i++)
 		{
 			RoomAudioDefinition room = Make("roomID_" + i.ToString("000"), rooms.transform).AddComponent<RoomAudioDefinition>();
 			room.roomConnection = new RoomAudioDefinition.RoomConnection[0];
+		}
+	}
+
+	// the house's doors and windows in its walls (HouseScene); the swing door, no ObjectDoor, makes its wall an open door
+	static readonly string[] openings = { "Haustuer", "Fenster_Flur_01", "Fenster_Flur_02", "Fenster_Flur_03", "Fenster_Esszimmer",
+		"Hintertuer", "Wohnzimmertuer", "Kellertuer", "Garagentor_links", "Garagentor_rechts", "Badezimmertuer", "Schwingtuer" };
+
+	// each room's RoomAudioDefinition lists the rooms that touch it on the ground plan: through a wall, or through a door
+	// with the doors and windows that stand in the wall between them (each in a wall running east-west, in build coordinates)
+	static void ConnectRooms()
+	{
+		RoomAudioDefinition[] rooms = GameObject.Find("RoomCullingSystem").GetComponentsInChildren<RoomAudioDefinition>();
+		for (int row = 0; row < groundPlan.GetLength(0); row++)
+			for (int column = 0; column < groundPlan.GetLength(1); column++)
+			{
+				if (column + 1 < groundPlan.GetLength(1))
+					Connect(rooms, groundPlan[row, column], groundPlan[row, column + 1], null);
+				if (row + 1 < groundPlan.GetLength(0))
+					Connect(rooms, groundPlan[row, column], groundPlan[row + 1, column], null);
+			}
+		foreach (string name in openings)
+		{
+			Vector3 at = GameObject.Find(name).transform.position;
+			int north = groundPlan[(int)((29.5f - at.z) / 10f), (int)((at.x + 40f) / 10f)];
+			int south = groundPlan[(int)((30.5f - at.z) / 10f), (int)((at.x + 40f) / 10f)];
+			Connect(rooms, north, south, GameObject.Find(name));
+		}
+	}
+
+	// the two rooms' connection, both ways: a wall, or a door once an opening stands in it
+	static void Connect(RoomAudioDefinition[] rooms, int room, int other, GameObject opening)
+	{
+		if (room != other)
+		{
+			Join(rooms[room], other, opening);
+			Join(rooms[other], room, opening);
+		}
+	}
+
+	static void Join(RoomAudioDefinition room, int other, GameObject opening)
+	{
+		int i = Array.FindIndex(room.roomConnection, c => c.connectedRoom == other);
+		if (i < 0)
+		{
+			i = room.roomConnection.Length;
+			room.roomConnection = room.roomConnection.Append(new RoomAudioDefinition.RoomConnection { connectedRoom = other,
+				connectionType = RoomAudioDefinition.ConnectionType.WALL, doors = new ObjectDoor[0], windows = new ObjectWindow[0] }).ToArray();
+		}
+		if (opening != null)
+		{
+			room.roomConnection[i].connectionType = RoomAudioDefinition.ConnectionType.DOOR;
+			room.roomConnection[i].doors = room.roomConnection[i].doors.Concat(opening.GetComponentsInChildren<ObjectDoor>()).ToArray();
+			room.roomConnection[i].windows = room.roomConnection[i].windows.Concat(opening.GetComponentsInChildren<ObjectWindow>()).ToArray();
 		}
 	}
 

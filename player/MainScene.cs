@@ -41,6 +41,7 @@ public static partial class Scenes
 
 		BuildKitchen();
 		BuildHouse();
+		ConnectRooms();
 		BuildAppliances();
 		BuildItems();
 		BuildChapters();

@@ -230,40 +230,34 @@ public class AudioTests
 		Assert.Single(Sounds("owl"));
 	}
 
-	static RoomAudioDefinition.RoomConnection Connection(RoomAudioDefinition.ConnectionType type, ObjectDoor[] doors, ObjectWindow[] windows)
+	// the volume of a sound played into a room, as the room culling lets it through to the player's room (0 if not)
+	static float InRoom(int room)
 	{
-		return new RoomAudioDefinition.RoomConnection { connectedRoom = 1, connectionType = type, doors = doors, windows = windows };
-	}
-
-	static GameObject PlayInKitchen()
-	{
-		return MasterAudio.soundInRoomPlayAtPosition("owl", AheadOfCamera(2f), 1f, 0f, RoomInfo.Room.KUECHE);
+		GameObject sound = MasterAudio.soundInRoomPlayAtPosition("owl", AheadOfCamera(2f), 1f, 0f, room);
+		return sound == null ? 0f : sound.GetComponent<SoundFXPlay>().volume;
 	}
 
 	[Fact]
-	public void RoomSoundsAreCutByWallsAndMuffledByClosedDoorsAndWindows()
+	public void RoomSoundsAreMuffledByTheWallsAndShutDoorsToTheNextRoomsAndNotHeardBeyond()
 	{
-		Game.Start(GameGlobals.LevelMainScene);
-		RoomAudioDefinition kitchen = MasterAudio.roomCullingSystem.roomAudioDefines[RoomInfo.Room.KUECHE];
-		Assert.Null(PlayInKitchen());
-
-		kitchen.roomConnection = new[] { Connection(RoomAudioDefinition.ConnectionType.WALL, null, null) };
-		Assert.Equal(0.25f, PlayInKitchen().GetComponent<SoundFXPlay>().volume);
-		Assert.Equal(2000f, PlayInKitchen().GetComponent<AudioLowPassFilter>().cutoffFrequency);
+		Game.Play(0);
+		Assert.Equal(1, GameGlobals.roomInfo.roomID);
+		Assert.Equal(1f, InRoom(1));
+		Assert.Equal(0.25f, InRoom(RoomInfo.Room.KUECHE));
+		Assert.Equal(0.25f, InRoom(4));
+		Assert.Equal(0f, InRoom(12));
 
 		ObjectDoor door = GameObject.Find("Wohnzimmertuer").GetComponent<ObjectDoor>();
-		ObjectWindow window = GameObject.Find("Fenster_Flur_01").GetComponent<ObjectWindow>();
-		window.transform.position = GameGlobals.mainCameraTransform.position + new Vector3(3f, 0f, 0f);
-		kitchen.roomConnection = new[] { Connection(RoomAudioDefinition.ConnectionType.DOOR, new[] { door }, new[] { window }) };
-		Assert.Equal(0.25f, PlayInKitchen().GetComponent<SoundFXPlay>().volume);
-		door.doorOpenValue = 0.5f;
-		// two openings: half of one open door is a quarter open
-		Assert.Equal(0.25f + 0.75f * 0.25f, PlayInKitchen().GetComponent<SoundFXPlay>().volume, 3);
-		Assert.Equal(12000f, PlayInKitchen().GetComponent<AudioLowPassFilter>().cutoffFrequency, 0);
-		door.doorOpenValue = 0f;
-		// an open window 3 m away lets (25 - 9) / 25 of it through
-		window.windowOpenValue = 1f;
-		Assert.Equal(0.25f + 0.75f * 0.32f, PlayInKitchen().GetComponent<SoundFXPlay>().volume, 3);
+		Commands.Run("go Wohnzimmertuer/griff_vorne");
+		Commands.Run("press E");
+		Assert.True(Game.WaitFor(() => door.doorMode == 3, 2f));
+		Assert.Equal(1, GameGlobals.roomInfo.roomID);
+		Assert.Equal(1f, InRoom(4));
+
+		// the garden through the hall's front door and windows: a window opened near the player lets more through
+		Assert.Equal(0.25f, InRoom(0));
+		DoorsAndFurnitureTests.Use("Fenster_Flur_01/fensterfluegel_links/griff");
+		Assert.True(Game.WaitFor(() => InRoom(0) > 0.4f, 2f));
 	}
 
 	[Fact]
