@@ -85,7 +85,7 @@ public static partial class Scenes
 		("EffectMoebelStapel", g => g.AddComponent<ShockMoebelStapel>(), "furniture soundPos"),
 		("EffectNachbar", g => g.AddComponent<ShockNachbar>(), "Nachbar:anim refPos " + Figure("clown") + " door vicky"),
 		("EffectAnrufbeantworter", g => g.AddComponent<ShockAnrufbeantworter>(), "anrufbeantworter:highlight+box flare refPos " + Door("door")),
-		("EffectTelefonPolizei", g => g.AddComponent<ShockTelefonPolizei>(), "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
+		("EffectTelefonPolizei", g => { g.transform.position = RoomCentre(7) + new Vector3(4f, 1f, -1f); return g.AddComponent<ShockTelefonPolizei>(); }, "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
 		("EffectCritters", g => g.AddComponent<ShockCritters>(), "flyGroups/flies_00 flyGroups/flies_01 flyGroups/flies_02 flyGroups/flies_03 flyGroups/flies_04"),
 		("EffectShadows", g => g.AddComponent<ShockShadows>(), "shadowAnims/shadow:anim"),
 		("EffectGirlInDoor", g => g.AddComponent<ShockGirlInDoor>(), ":renderer " + Door("door")),

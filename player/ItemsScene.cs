@@ -5,14 +5,16 @@ public static partial class Scenes
 {
 	static void BuildItems()
 	{
-		// to take: the key that opens the locked door, a photo, candles, the axe in the garage (9), a can and a beer in the
-		// kitchen, the rag (from chapter 17 on)
+		// to take: the key that opens the locked door, a photo, candles, the axe and the pliers in the garage (9), a can, a
+		// beer and the pizza at the fridge in the kitchen, the rag (from chapter 17 on)
 		Item<ObjectKey>("Schluessel", new Vector3(5f, 1f, 15f), 70).keyID = 1;
 		Item<ObjectFoto>("Foto", new Vector3(-25f, 1f, 15f), 40);
 		Item<ObjectCandles>("Kerzen", new Vector3(15f, 1f, 5f), 41);
 		Item<ObjectAxe>("Axt", new Vector3(25f, 1f, 5f), 42);
+		Item<ObjectZange>("Zange", new Vector3(22f, 1f, 8.5f), 55);
 		Item<ObjectCan>("Dose", new Vector3(-6.5f, 1f, -2.5f), 43);
 		Item<ObjectCan>("Bierdose", new Vector3(-5.5f, 1f, -1f), 44).isBeer = true;
+		Item<ObjectPizza>("Pizza", new Vector3(-5f, 1f, 2.5f), 56);
 		Item<ObjectLappen>("Lappen", new Vector3(-3f, 1f, -1f), 45).GetComponent<ItemID>().appearInChapter = MainGame.Chapter.chapter_17;
 
 		// to use: they only sound (the bathroom's in the bathroom, where their sounds belong); the vibrator gets the wife's

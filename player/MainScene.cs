@@ -392,7 +392,7 @@ public static partial class Scenes
 		sprite.transform.localPosition = new Vector3(-4.75f + x * 0.0625f, 2.875f - y * 0.0625f, 4.649f);
 	}
 
-	// a cartridge, diskette or key: usable, saved as collected under its item id, with the script that takes it
+	// a cartridge, diskette, tape or key: usable, saved as collected under its item id, with the script that takes it
 	static T DeviceItem<T>(GameObject item, int itemID) where T : MonoBehaviour
 	{
 		item.AddComponent<HighlightableObject>();
@@ -411,11 +411,18 @@ public static partial class Scenes
 		return radio.AddComponent<ObjectRadio>();
 	}
 
+	// the tape deck with its five tapes lying behind it
 	static Tapedeck BuildTapedeck(Vector3 position)
 	{
 		GameObject tapedeck = Make("Tapedeck");
 		tapedeck.transform.position = position;
 		tapedeck.AddComponent<HighlightableObject>();
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject tape = Make("item_" + (Tapedeck_Tape.Tape)i);
+			tape.transform.position = position + new Vector3(-1f + 0.5f * i, 0f, 1.5f);
+			DeviceItem<Tapedeck_Tape>(tape, 50 + i).tape = (Tapedeck_Tape.Tape)i;
+		}
 		return tapedeck.AddComponent<Tapedeck>();
 	}
 

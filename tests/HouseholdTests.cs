@@ -43,9 +43,11 @@ public class HouseholdTests
 	}
 
 	[Fact]
-	public void CookerSwitchesTheOvenOnAndBakesThePizzaOnTheTray()
+	public void CookerSwitchesTheOvenOnAndBakesThePizzaFromTheFridgeOnTheTray()
 	{
 		Game.Play(0);
+		GoUse("Pizza");
+		Assert.True(Game.Printed("[sound] takeObject"));
 		GameObject herd = AtCooker();
 
 		Game.Use("Herd/schalter_backofen");
@@ -56,7 +58,6 @@ public class HouseholdTests
 
 		Game.Use("Herd/backofen_tuere/griff_backofen");
 		Assert.True(Game.WaitFor(() => herd.GetComponent<ObjectHerd>().mode == 2, 1f));
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Pizza);
 		Game.Use("Herd/backblech");
 		Assert.True(Active(herd, "pizza_unfertig"));
 		Assert.Equal(1, GameGlobals.pizzaBackofenStatus);
@@ -68,6 +69,12 @@ public class HouseholdTests
 		Assert.True(Game.WaitFor(() => GameGlobals.pizzaBackofenStatus == 2, 1f));
 		Assert.True(Active(herd, "pizza_fertig"));
 		Assert.False(Active(herd, "pizza_unfertig"));
+
+		// burnt after 900 s
+		herd.GetComponent<ObjectHerd>().pizzaBakingTime = 899.9f;
+		Assert.True(Game.WaitFor(() => GameGlobals.pizzaBackofenStatus == 3, 1f));
+		Assert.True(Active(herd, "pizza_verbrannt"));
+		Assert.False(Active(herd, "pizza_fertig"));
 	}
 
 	[Fact]
@@ -76,12 +83,12 @@ public class HouseholdTests
 		Game.Play(0);
 		GameGlobals.pizzaBackofenStatus = 1;
 		SaveAndReload();
+		GoUse("Pizza");
 		GameObject herd = AtCooker();
 		Assert.True(Active(herd, "pizza_unfertig"));
 
 		Game.Use("Herd/backofen_tuere/griff_backofen");
 		Assert.True(Game.WaitFor(() => herd.GetComponent<ObjectHerd>().mode == 2, 1f));
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Pizza);
 		Game.Use("Herd/backblech");
 		Assert.True(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Pizza]);
 	}
@@ -280,22 +287,31 @@ public class HouseholdTests
 	}
 
 	[Fact]
-	public void TapedeckPlaysTheInsertedTape()
+	public void TapedeckPlaysTheTapeTakenBesideItAndWithRadioAtariAndC64EarnsTheLoudnessAchievement()
 	{
 		Game.Play(0);
-		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(-2f, 0f, 6.8f);
 		Tapedeck deck = GameGlobals.mainGame.objectTapedeck;
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Tape03Rock);
+		GoUse("item_Tape03Rock");
+		Assert.True(Game.Printed("[sound] takeObject"));
 
-		Game.Use("Tapedeck");
+		GoUse("Tapedeck");
 		Assert.Equal(3, GameGlobals.tape);
 		Assert.False(GameGlobals.itemInInventory[(int)InventoryController.InventoryIcon.Tape03Rock]);
-		Game.Use("Tapedeck");
+		Commands.Run("press E");
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(2, deck.mode);
 		Assert.True(GameGlobals.tapedeckActive && Game.Printed("[sound] tape03Rock"));
 
-		Game.Use("Tapedeck");
+		// the radio on, the Atari's game and the C64's demo running: all four play
+		GoUse("Radio");
+		foreach (string name in new[] { "item_00_atari_cardridge_02_fragman", "Atari2600", "Atari2600", "item_C64Disk01SecondReal", "C64/floppyDrive" })
+			MinigameTests.Use(name);
+		Assert.False(Game.Printed("[achievement]"));
+		MinigameTests.Use("C64");
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(Game.Printed("[achievement] ACH_0012_LOUDNESS"));
+
+		MinigameTests.Use("Tapedeck");
 		Assert.Equal(1, deck.mode);
 		Assert.False(GameGlobals.tapedeckActive);
 	}
@@ -309,6 +325,8 @@ public class HouseholdTests
 		GameGlobals.tapedeckActive = true;
 		SaveAndReload();
 		Assert.Equal(2, GameGlobals.mainGame.objectTapedeck.mode);
+		Assert.Null(GameObject.Find("item_Tape01Northpolyptica"));
+		Assert.NotNull(GameObject.Find("item_Tape02Nightwatch"));
 
 		GameGlobals.electricalLightEnabled = false;
 		Commands.Wait(Commands.FrameStep);

@@ -148,8 +148,8 @@ public class MainGameTests
 	public void HoldingTabShowsTheInventoryWhereMovingBrowsesAndReleasingSelects()
 	{
 		StartChapter1();
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Tape01Northpolyptica);
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Tape02Nightwatch);
+		foreach (string line in new[] { "go item_Tape01Northpolyptica", "press E", "go item_Tape02Nightwatch", "press E" })
+			Commands.Run(line);
 		Commands.Wait(Commands.FrameStep);
 		Assert.True(Game.Printed("[text] ID_INTRODUCTION_20"));
 

@@ -21,19 +21,20 @@ public class ScaresATests
 	}
 
 	[Fact]
-	public void ThePliersRepairThePhoneAndThePoliceCallEndsInTheNote()
+	public void ThePliersTakenInTheGarageRepairThePhoneAndThePoliceCallEndsInTheNote()
 	{
 		Game.Play(1, "chapter_02.effectTelefonPolizeiEnabled=true");
 		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
-		phone.telefon.transform.position = InFront(1.2f);
-		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
-		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Zange);
-		GameGlobals.inventoryController.selectedInventoryIcon = InventoryController.InventoryIcon.Zange;
-		Game.Use("telefon");
+		Commands.Run("go Zange");
+		Commands.Run("press E");
+		Assert.True(Game.Printed("[sound] takeObject"));
+		Assert.True(GameGlobals.itemCollected[55]);
+		Commands.Run("go EffectTelefonPolizei/telefon");
+		Commands.Run("press E");
 		Assert.True(Game.Printed("[sound] phoneRepair"));
 		Assert.True(Game.WaitFor(() => phone.mode == 3, 10f));
 		Assert.True(phone.transform.Find("kabel_heil").gameObject.activeSelf);
-		Game.Use("telefon");
+		Game.Use("EffectTelefonPolizei/telefon");
 		Assert.True(Game.Printed("[sound] phoneDial"));
 		Assert.True(GameGlobals.playerDisabled);
 		Assert.True(Game.WaitFor(() => Said("ID_POLICE_01"), 5f));
