@@ -50,13 +50,13 @@ public static partial class Scenes
 		("EffectRumbleInTheHouse", g => g.AddComponent<RandomSoundRumbleInTheHouse>(), "pos"),
 		("EffectWasserhahnTropft", g => HouseTaps(g.AddComponent<ShockWasserhahnTropfen>()), ""),
 		("EffectPhoneRing", g => g.AddComponent<ShockPhoneRing>(), "phone"),
-		("EffectDoorbell", g => g.AddComponent<ShockDoorbell>(), Figure("clown") + " refPos1 refPos2 door refObjectRenderer:renderer"),
+		("EffectDoorbell", g => Doorbell(g.AddComponent<ShockDoorbell>()), Figure("clown") + " refPos1 refPos2 door refObjectRenderer:renderer"),
 		("EffectPianoDing", g => g.AddComponent<ShockPianoDing>(), "piano"),
 		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
 		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), "groupVar1/chairs:blocked groupVar1/chairs/chair groupVar2/chairs groupVar2/chairs/chair"),
 		("EffectBuesten", g => g.AddComponent<ShockBuesten>(), "buestenAugen/bueste:augen buestenMove/bueste:anim+move buestenRise/bueste:renderer+anim+rise"),
 		("EffectSmallDog", g => { ShockSmallDog dog = g.AddComponent<ShockSmallDog>(); dog.windowEsszimmer = GameObject.Find("Fenster_Esszimmer").GetComponent<ObjectWindow>(); return dog; }, "pos " + Figure("clown") + " refObjects/ref0:renderer refObjects/ref1:renderer refObjects/ref2:renderer"),
-		("EffectSpiegelSchlafzimmer", g => g.AddComponent<ShockSpiegelSchlafzimmer>(), "spiegel:renderer+box+highlight"),
+		("EffectSpiegelSchlafzimmer", g => At(g.AddComponent<ShockSpiegelSchlafzimmer>(), new Vector3(-29f, 1.5f, 18.5f), s => s.roomID = RoomInfo.Room.SCHLAFZIMMER), "spiegel:renderer+box+highlight"),
 		("EffectSenso", g => g.AddComponent<ShockSenso>(), "senso:renderer+capsule+highlight"
 			+ " senso/button_blau:highlight+mesh senso/button_rot:highlight+mesh senso/button_gruen:highlight+mesh senso/button_gelb:highlight+mesh"
 			+ " senso/button_blau/light senso/button_rot/light senso/button_gruen/light senso/button_gelb/light"
@@ -68,40 +68,38 @@ public static partial class Scenes
 		("EffectDreirad", g => g.AddComponent<ShockDreirad>(), "dreiradPos1:audio dreiradPos1/main/lenker/rad_vorne:renderer dreiradPos1/main/rad_hinten"
 			+ " dreiradPos2:audio dreiradPos2/main/lenker/rad_vorne:renderer dreiradPos2/main/rad_hinten refPos1 refPos2 dreiradBase "
 			+ Door("garagentuere") + " " + Door("kuechenTuere")),
-		("EffectEiswagen", g => g.AddComponent<ShockEiswagen>(), "waypoints/pos_00 waypoints/pos_01 waypoints/pos_02 waypoints/pos_03 waypoints/pos_04 waypoints/pos_05 waypoints/pos_06"
-			+ " waypoints/pos_07 waypoints/pos_08 waypoints/pos_09 waypoints/pos_10 Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2"
-			+ " Eiswagen/reifen3 Eiswagen/reifen4 Eiswagen/lights Eiswagen/soundMotor:audio"),
+		("EffectEiswagen", g => Eiswagen(g, new Vector3(-50f, 0f, 35f), 10f), ""),
 		("EffectHamster", g => Hamster(g.AddComponent<ShockHamster>()), "hamster:anim kaefig:renderer+highlight+box kaefig/kaefigTuere hamsterPosList/pos"),
-		("EffectMorsezeichen", g => g.AddComponent<ShockMorsezeichen>(), "flare:renderer " + Door("roomDoor")),
+		("EffectMorsezeichen", g => Morsezeichen(g.AddComponent<ShockMorsezeichen>()), "flare:renderer"),
 		("EffectNewtonCradle", g => g.AddComponent<ShockNewtonCradle>(), ""),
 		("EffectSchaukelstuhl", g => g.AddComponent<ShockSchaukelstuhl>(), "schaukelstuhl"),
 		("EffectToyCubes", g => g.AddComponent<ShockToyCubes>(), "cubeGroups/cubes_00 cubeGroups/cubes_01 " + Door("door")),
 		("EffectWindowSlam", g => HouseWindows(g.AddComponent<ShockWindowSlam>()), ""),
 		("EffectEroticScare", g => g.AddComponent<ShockEroticScare>(), ""),
-		("EffectLeichensaecke", g => g.AddComponent<ShockLeichensaecke>(), "leichensaecke/sack:anim blood"),
+		("EffectLeichensaecke", g => At(g.AddComponent<ShockLeichensaecke>(), new Vector3(-58.842f, 1f, 20.792f) - houseOffset), "leichensaecke/sack:anim blood"),
 		("EffectSchuhspur", g => g.AddComponent<ShockSchuhspur>(), "schuhe"),
 		("EffectKleiderpuppe", g => g.AddComponent<ShockKleiderpuppe>(), "kleiderpuppen/puppe_00:room+renderer kleiderpuppen/puppe_01:room+renderer"),
 		("EffectBuecherstapel", g => g.AddComponent<ShockBuecherstapel>(), "stapel stapelExplode/buch_00:rigidbody stapelExplode/buch_01:rigidbody"),
 		("EffectMoebelStapel", g => g.AddComponent<ShockMoebelStapel>(), "furniture soundPos"),
-		("EffectNachbar", g => g.AddComponent<ShockNachbar>(), "Nachbar:anim refPos " + Figure("clown") + " door vicky"),
+		("EffectNachbar", g => Nachbar(g.AddComponent<ShockNachbar>()), "Nachbar:anim refPos " + Figure("clown") + " door vicky"),
 		("EffectAnrufbeantworter", g => g.AddComponent<ShockAnrufbeantworter>(), "anrufbeantworter:highlight+box flare refPos " + Door("door")),
 		("EffectTelefonPolizei", g => g.AddComponent<ShockTelefonPolizei>(), "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
 		("EffectCritters", g => g.AddComponent<ShockCritters>(), "flyGroups/flies_00 flyGroups/flies_01 flyGroups/flies_02 flyGroups/flies_03 flyGroups/flies_04"),
 		("EffectShadows", g => g.AddComponent<ShockShadows>(), "shadowAnims/shadow:anim"),
-		("EffectGirlInDoor", g => g.AddComponent<ShockGirlInDoor>(), ":renderer " + Door("door")),
+		("EffectGirlInDoor", g => GirlInDoor(g.AddComponent<ShockGirlInDoor>()), ":renderer " + Door("door")),
 		("EffectClown", g => g.AddComponent<ShockClown>(), Figure("ClownDigging")),
 		("EffectClownInMirror", g => ClownInMirror(g.AddComponent<ShockClownInMirror>()), "mirror/spiegel:renderer"),
 		("EffectClownHorn", g => g.AddComponent<ShockClownHorn>(), ""),
 		("EffectLuftballons", g => g.AddComponent<ShockLuftballons>(), "ballons/ballon"),
-		("DollBaby", g => g.AddComponent<ShockDollBaby>(), "BabyDoll:anim"),
-		("DollBoy", g => g.AddComponent<ShockDollBoy>(), "BoyDoll:anim"),
-		("DollDemonic", g => g.AddComponent<ShockDollDemonic>(), "DemonicDoll:anim"),
-		("DollHalloween", g => g.AddComponent<ShockDollHalloween>(), "HalloweenDoll:anim"),
+		("DollBaby", g => At(g.AddComponent<ShockDollBaby>(), new Vector3(12f, 0f, 11f), d => d.baseRoomID = 5), "BabyDoll:anim"),
+		("DollBoy", g => At(g.AddComponent<ShockDollBoy>(), new Vector3(-12f, 0f, -18f), d => d.baseRoomID = 18), "BoyDoll:anim"),
+		("DollDemonic", g => At(g.AddComponent<ShockDollDemonic>(), new Vector3(12f, 0f, -2f), d => d.baseRoomID = 8), "DemonicDoll:anim"),
+		("DollHalloween", g => At(g.AddComponent<ShockDollHalloween>(), new Vector3(28f, 0f, 14f), d => d.baseRoomID = 17), "HalloweenDoll:anim"),
 		("DollJackInTheBox", g => Jack(g.AddComponent<ShockDollJackInTheBox>()), "JackBadOben:anim JackBadUnten:anim JackInTheBoxDoll:anim"
 			+ " JackInTheBoxDoll/JackInTheBox_M_G/M_Box:highlight+box"),
-		("DollLaughing", g => g.AddComponent<ShockDollLaughing>(), "LaughingDoll:anim"),
-		("DollMonkey", g => g.AddComponent<ShockDollMonkey>(), "Monkey:anim"),
-		("EffectDollsExtreme", g => g.AddComponent<ShockDollsExtreme>(), "BoyDoll:anim BabyDoll:anim HalloweenDoll:anim LaughingDoll:anim"
+		("DollLaughing", g => At(g.AddComponent<ShockDollLaughing>(), new Vector3(-22f, 0f, -8f), d => d.baseRoomID = 14), "LaughingDoll:anim"),
+		("DollMonkey", g => At(g.AddComponent<ShockDollMonkey>(), new Vector3(22f, 0f, 18f), d => d.baseRoomID = 17), "Monkey:anim"),
+		("EffectDollsExtreme", g => DollsExtreme(g.AddComponent<ShockDollsExtreme>()), "BoyDoll:anim BabyDoll:anim HalloweenDoll:anim LaughingDoll:anim"
 			+ " DemonicDoll:anim Monkey:anim refPos1:renderer refPos2:renderer refPos3:renderer refPos4:renderer refPos5:renderer objectToRemove " + Door("door")),
 	};
 
@@ -127,6 +125,103 @@ public static partial class Scenes
 		shock.roomID = new[] { RoomInfo.Room.BADEZIMMER };
 		shock.materialID = new[] { 0 };
 		return shock;
+	}
+
+	// an effect at its place in the house, with the room numbers its script reads
+	static T At<T>(T shock, Vector3 position, Action<T> rooms = null) where T : MonoBehaviour
+	{
+		shock.transform.position = position;
+		rooms?.Invoke(shock);
+		return shock;
+	}
+
+	// a child of an effect made at its place, before the table gives it its parts
+	static void Put(MonoBehaviour shock, string path, Vector3 position)
+	{
+		Make(path, shock.transform).transform.position = position;
+	}
+
+	// the doorbell's spots in room 4 (where the effect stands, a hand below the floor so that `go` ends within the half
+	// metre the script asks) and in room 7; the door in room 4's north wall with its window (the reference object) and
+	// the clown outside; Nightfall's cartridge in the hall, kept away until the event is over
+	static ShockDoorbell Doorbell(ShockDoorbell shock)
+	{
+		shock.transform.position = new Vector3(8.5f, -0.15f, 18.3f);
+		Put(shock, "refPos2", new Vector3(11.5f, 0f, 1.5f));
+		Put(shock, "door", new Vector3(8.5f, 1f, 19.9f));
+		Put(shock, "refObjectRenderer", new Vector3(8.5f, 1.5f, 19.9f));
+		Put(shock, "clown", new Vector3(8.5f, 0f, 21.5f));
+		Put(shock, "clown/Body", new Vector3(8.5f, 1f, 21.5f));
+		shock.nightfallModul = GameObject.Find("item_00_atari_cardridge_01_nightfall");
+		return shock;
+	}
+
+	// the neighbour's spot in room 4 by the door in its north wall (a hand below the floor, as the doorbell's), the
+	// neighbour behind that door, the clown where the script turns the camera (337 degrees)
+	static ShockNachbar Nachbar(ShockNachbar shock)
+	{
+		shock.transform.position = new Vector3(2f, -0.15f, 18.8f);
+		Put(shock, "door", new Vector3(2f, 1f, 19.9f));
+		Put(shock, "Nachbar", new Vector3(2f, 0f, 20.5f));
+		Put(shock, "clown", new Vector3(1.1f, 0f, 21f));
+		return shock;
+	}
+
+	// the dolls' room 11 with its door to room 18, the monkey by it, the five places along the walls where the dolls
+	// appear (on the floor, where `go` brings the player within the 1.2 m the script asks), each doll at its place
+	static ShockDollsExtreme DollsExtreme(ShockDollsExtreme shock)
+	{
+		shock.roomID = 11;
+		shock.transform.position = new Vector3(-24f, 0f, -13f);
+		Put(shock, "door", new Vector3(-20.1f, 0f, -13f));
+		string[] dolls = { "BoyDoll", "BabyDoll", "HalloweenDoll", "LaughingDoll", "DemonicDoll" };
+		Vector3[] places = { new Vector3(-28f, 0f, -12f), new Vector3(-28f, 0f, -16f), new Vector3(-25f, 0f, -18.5f), new Vector3(-22f, 0f, -18f), new Vector3(-22f, 0f, -11.5f) };
+		for (int i = 0; i < 5; i++)
+		{
+			Put(shock, "refPos" + (i + 1), places[i]);
+			Put(shock, dolls[i], places[i] + new Vector3(0f, 0.5f, 0f));
+		}
+		return shock;
+	}
+
+	// the flare seen from room 13 through its west wall, the cellar door that locks the player in there
+	static ShockMorsezeichen Morsezeichen(ShockMorsezeichen shock)
+	{
+		shock.transform.position = new Vector3(-26.5f, 1.5f, 4f);
+		Put(shock, "flare", new Vector3(-29.5f, 1.5f, 4f));
+		shock.roomDoor = GameObject.Find("Kellertuer").GetComponent<ObjectDoor>();
+		return shock;
+	}
+
+	// the girl in room 17 behind the door in the garage's (9) north wall
+	static ShockGirlInDoor GirlInDoor(ShockGirlInDoor shock)
+	{
+		shock.roomID = 9;
+		shock.transform.position = new Vector3(21.5f, 0f, 10.8f);
+		Put(shock, "door", new Vector3(21f, 0f, 9.7f));
+		Put(shock, "door/griff_vorne", new Vector3(21.8f, 1f, 9.65f));
+		Put(shock, "door/griff_hinten", new Vector3(21.8f, 1f, 9.75f));
+		return shock;
+	}
+
+	// the ice-cream van with its melody and motor, both heard while it drives, and its way, pos_00 .. pos_10 eastwards
+	// from start
+	static ShockEiswagen Eiswagen(GameObject go, Vector3 start, float step)
+	{
+		ShockEiswagen van = go.AddComponent<ShockEiswagen>();
+		Build(go, "Eiswagen:audio Eiswagen/reifen1 Eiswagen/reifen2 Eiswagen/reifen3 Eiswagen/reifen4 Eiswagen/lights Eiswagen/soundMotor:audio");
+		foreach (MIVEZOAudioSource sound in go.GetComponentsInChildren<MIVEZOAudioSource>())
+		{
+			sound.playOnActivate = sound.loopSound = true;
+			sound.maxDistToCamera = 100f;
+		}
+		for (int i = 0; i <= 10; i++)
+		{
+			Transform pos = Make("waypoints/pos_" + i.ToString("00"), go.transform).transform;
+			pos.position = start + new Vector3(step * i, 0f, 0f);
+			pos.rotation = Quaternion.Euler(0f, 90f, 0f);
+		}
+		return van;
 	}
 
 	// the kitchen's fridge door, microwave and hiding places; the hamster to take (kept inactive, as a prefab)

@@ -66,7 +66,8 @@ public static partial class Scenes
 		Make("musicRoomCamPosStart").transform.position = new Vector3(10f, 4f, 55f);
 		Make("musicRoomCamPosEnd").transform.position = new Vector3(14f, 4f, 55f);
 		Make("CameraEndCutPosition").transform.position = new Vector3(0f, 2f, 20f);
-		Make("Effect_Eiswagen");
+		// the ice-cream van driving past before the last cut's camera, with its melody
+		Eiswagen(Make("Effect_Eiswagen"), new Vector3(-20f, 0f, 35f), 5f).isOuttro = true;
 
 		GameObject outtro = Make("Outtro");
 		outtro.AddComponent<LODManager>();

@@ -185,6 +185,7 @@ public class MenuTests
 	{
 		Game.Start(GameGlobals.LevelOuttro);
 		Assert.True(Game.WaitFor(() => Loaded<MainMenu>(), 1000f));
+		Assert.True(Game.Printed("[sound] Eiswagen"));
 		Assert.True(Game.Printed("[sound] shock_instant_02"));
 	}
 }

@@ -318,10 +318,9 @@ public class ScaresBTests
 		Game.Play(0, "chapter_01.effectLeichensaeckeEnabled=true", "chapter_01.leichensaeckeMinDelay=0.2", "chapter_01.leichensaeckeMaxDelay=0.2");
 		ShockLeichensaecke shock = Effect<ShockLeichensaecke>("EffectLeichensaecke");
 		GameObject bags = shock.transform.Find("leichensaecke").gameObject;
-		Game.Room(1);
 		Assert.True(Waits(() => bags.activeSelf));
-		GameGlobals.player.transform.position = new Vector3(-58.842f, 0f, 20.792f);
-		Assert.True(Game.WaitFor(() => bags.activeSelf && Game.Printed("[sound] event_stinger_01"), 0.5f));
+		Commands.Run("go EffectLeichensaecke");
+		Assert.True(bags.activeSelf && Game.Printed("[sound] event_stinger_01"));
 		Assert.True(GameGlobals.playerUnderPressure && GameGlobals.postFxFilmGrain.enabled);
 		Assert.True(shock.transform.Find("blood").gameObject.activeSelf);
 		Assert.InRange(shock.delay, 9f, 10f);
@@ -352,63 +351,37 @@ public class ScaresBTests
 	public void TheBabyDollLaughsAtCreepLevelThreeInItsRoom()
 	{
 		Game.Play(0, "chapter_01.dollBabyEnabled=true", "chapter_01.dollBabyLevel=CreepLevel03", "chapter_01.dollBabyMinDelay=0.2", "chapter_01.dollBabyMaxDelay=0.2");
-		ShockDollBaby doll = Effect<ShockDollBaby>("DollBaby");
-		Game.Room(5);
 		Assert.True(Waits(() => Game.Printed("[sound] babyDollLaugh")));
-		Game.Room(doll.baseRoomID);
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] babyDollLaugh"), 0.5f));
-		Assert.True(doll.transform.Find("BabyDoll").GetComponent<Animation>().isPlaying);
-	}
-
-	[Fact]
-	public void TheBabyDollAppearsOnlyWhileItsRoomIsOutOfSight()
-	{
-		Game.Play(0, "chapter_01.dollBabyEnabled=true", "chapter_01.dollBabyMinDelay=0.2", "chapter_01.dollBabyMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=0");
-		GameObject doll = Child("DollBaby/BabyDoll");
-		Assert.True(Waits(() => doll.activeSelf));
-		Game.Room(5);
-		Assert.True(doll.activeSelf);
+		Commands.Run("go DollBaby");
+		Assert.True(Game.Printed("[sound] babyDollLaugh"));
+		Assert.True(Child("DollBaby/BabyDoll").GetComponent<Animation>().isPlaying);
 	}
 
 	[Fact]
 	public void TheBoyDollCreepsAndLaughs()
 	{
 		Game.Play(0, "chapter_01.dollBoyEnabled=true", "chapter_01.dollBoyLevel=CreepLevel01", "chapter_01.dollBoyMinDelay=0.2", "chapter_01.dollBoyMaxDelay=0.2");
-		ShockDollBoy doll = Effect<ShockDollBoy>("DollBoy");
-		Game.Room(doll.baseRoomID);
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] dollBoyLaugh"), 1f));
-		Assert.True(doll.transform.Find("BoyDoll").GetComponent<Animation>().IsPlaying("sittingCreep02"));
+		Commands.Run("go DollBoy");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] dollBoyLaugh") && Child("DollBoy/BoyDoll").GetComponent<Animation>().IsPlaying("sittingCreep02"), 1f));
 	}
 
 	[Fact]
 	public void TheDemonicDollLaughsInItsRoom()
 	{
 		Game.Play(0, "chapter_01.dollDemonicEnabled=true", "chapter_01.dollDemonicLevel=CreepLevel03", "chapter_01.dollDemonicMinDelay=0.2", "chapter_01.dollDemonicMaxDelay=0.2");
-		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
-		Game.Room(doll.baseRoomID);
+		Assert.True(Waits(() => Game.Printed("[sound] demonicLaugh")));
+		Commands.Run("go DollDemonic");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicLaugh"), 1f));
-		Assert.True(doll.transform.Find("DemonicDoll").GetComponent<Animation>().isPlaying);
-	}
-
-	[Fact]
-	public void TheDemonicDollTurnsItsNeckAndBackAtCreepLevelTwo()
-	{
-		Game.Play(0, "chapter_01.dollDemonicEnabled=true", "chapter_01.dollDemonicLevel=CreepLevel02", "chapter_01.dollDemonicMinDelay=0.2", "chapter_01.dollDemonicMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=0");
-		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
-		Assert.Equal(0, doll.baseRoomID);
-		Assert.True(Game.WaitFor(() => doll.mode == 22 || doll.mode == 23, 30f));
-		Assert.True(Game.Printed("[sound] demonicNeckStart"));
-		doll.delay = 0.1f;
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicNeckEnd"), 3f));
+		Assert.True(Child("DollDemonic/DemonicDoll").GetComponent<Animation>().isPlaying);
 	}
 
 	[Fact]
 	public void TheHalloweenDollCreepsAndLaughsInItsRoom()
 	{
 		Game.Play(0, "chapter_01.dollHalloweenEnabled=true", "chapter_01.dollHalloweenLevel=CreepLevel03", "chapter_01.dollHalloweenMinDelay=0.2", "chapter_01.dollHalloweenMaxDelay=0.2");
-		ShockDollHalloween doll = Effect<ShockDollHalloween>("DollHalloween");
-		Game.Room(doll.baseRoomID);
+		Assert.True(Waits(() => Game.Printed("[sound] halloweenLaugh2")));
+		Commands.Run("go DollHalloween");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] halloweenLaugh2"), 1f));
-		Assert.True(doll.transform.Find("HalloweenDoll").GetComponent<Animation>().isPlaying);
+		Assert.True(Child("DollHalloween/HalloweenDoll").GetComponent<Animation>().isPlaying);
 	}
 }

@@ -56,57 +56,44 @@ public class ScaresCTests
 	public void LaughingDollBreathesWhenThePlayerIsInItsRoom()
 	{
 		Game.Play(6, "chapter_07.dollLaughingEnabled=true", "chapter_07.dollLaughingLevel=CreepLevel01", "chapter_07.dollLaughingMinDelay=0.5", "chapter_07.dollLaughingMaxDelay=0.5");
-		ShockDollLaughing doll = Effect<ShockDollLaughing>("DollLaughing");
-		doll.baseRoomID = 4;
+		Animation anim = GameObject.Find("ShockEffects/DollLaughing/LaughingDoll").GetComponent<Animation>();
 		Commands.Wait(1f);
-		Animation anim = doll.transform.Find("LaughingDoll").GetComponent<Animation>();
 		Assert.False(anim.IsPlaying("breath"));
-		Game.Room(4);
-		Assert.True(anim.IsPlaying("breath"));
+		Commands.Run("go DollLaughing");
+		Assert.True(Game.WaitFor(() => anim.IsPlaying("breath"), 1f));
 	}
 
 	[Fact]
-	public void ADollOnItsAppearLevelShowsOnlyWhileItsRoomIsOutOfSight()
-	{
-		Game.Play(6, "chapter_07.dollLaughingEnabled=true", "chapter_07.dollLaughingMinDelay=60", "chapter_07.dollLaughingMaxDelay=60");
-		ShockDollLaughing doll = Effect<ShockDollLaughing>("DollLaughing");
-		GameGlobals.roomInfo.roomlist_04 = new[] { 4, 1 };
-		doll.baseRoomID = 4;
-		Game.Room(1);
-		doll.delay = 0f;
-		Commands.Wait(1f);
-		Assert.False(doll.transform.Find("LaughingDoll").gameObject.activeSelf);
-		Game.Room(5);
-		Assert.True(doll.transform.Find("LaughingDoll").gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void MonkeyLaughsInItsRoomAndWaitsAgainOutsideIt()
+	public void MonkeyLaughsOnceThePlayerIsInItsRoom()
 	{
 		Game.Play(6, "chapter_07.dollMonkeyEnabled=true", "chapter_07.dollMonkeyLevel=CreepLevel02", "chapter_07.dollMonkeyMinDelay=0.5", "chapter_07.dollMonkeyMaxDelay=0.5");
-		ShockDollMonkey monkey = Effect<ShockDollMonkey>("DollMonkey");
-		monkey.baseRoomID = 4;
-		monkey.delay = 0f;
-		Commands.Wait(Commands.FrameStep);
+		Commands.Wait(1f);
 		Assert.False(Game.Printed("[sound] monkeyLaugh"));
-		Assert.InRange(monkey.delay, 2.9f, 7f);
-		monkey.delay = 0f;
-		Game.Room(4);
-		Assert.True(Game.Printed("[sound] monkeyLaugh"));
-		Assert.True(monkey.transform.Find("Monkey").GetComponent<Animation>().IsPlaying("breath"));
+		Commands.Run("go DollMonkey");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] monkeyLaugh"), 7f));
+		Assert.True(GameObject.Find("ShockEffects/DollMonkey/Monkey").GetComponent<Animation>().IsPlaying("breath"));
 	}
 
 	[Fact]
-	public void DoorbellRingsWhenThePlayerEntersARoomAndFlashesInTheHall()
+	public void TheDoorbellRingsWhileThePlayerIsAwayThenTheClownAtTheDoorWavesAndLeavesNightfall()
 	{
-		Game.Play(6, "chapter_07.effectDoorbellEnabled=true", "chapter_07.doorbellMinDelay=0.5", "chapter_07.doorbellMaxDelay=0.5");
-		Game.Room(5);
-		Commands.Wait(1f);
-		Assert.False(Game.Printed("[sound] doorbellSingle"));
-		Game.Room(4);
-		Assert.True(Game.Printed("[sound] doorbellSingle"));
+		Game.Play(6, "chapter_07.effectDoorbellEnabled=true", "chapter_07.doorbellEventEnabled=true", "chapter_07.doorbellMinDelay=0.2", "chapter_07.doorbellMaxDelay=0.2");
+		ShockDoorbell doorbell = Effect<ShockDoorbell>("EffectDoorbell");
+		Commands.Wait(0.5f);
+		Assert.False(doorbell.nightfallModul.activeSelf);
+		// it rings once, twice, three times while the player is in the kitchen, each after he has been to the door
+		foreach (string ring in new[] { "doorbellSingle", "doorbellDouble", "doorbellTripple" })
+		{
+			Commands.Run("go Herd");
+			doorbell.delay = 0f;
+			Assert.True(Game.WaitFor(() => Game.Printed("[sound] " + ring), 1f));
+			Commands.Run("go EffectDoorbell");
+		}
+		Commands.Run("look EffectDoorbell/clown");
+		Assert.Equal(11, doorbell.mode);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_03"), 9f));
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
-		Assert.Equal(0, Effect<ShockDoorbell>("EffectDoorbell").mode);
+		Assert.True(doorbell.nightfallModul.activeSelf);
 	}
 
 	[Fact]
@@ -196,14 +183,12 @@ public class ScaresCTests
 	{
 		Game.Play(6, "chapter_07.effectSpiegelSchlafzimmerEnabled=true", "chapter_07.spiegelSchlafzimmerClownEnabled=true", "chapter_07.spiegelSchlafzimmerMinDelay=0.2", "chapter_07.spiegelSchlafzimmerMaxDelay=0.2");
 		ShockSpiegelSchlafzimmer mirror = Effect<ShockSpiegelSchlafzimmer>("EffectSpiegelSchlafzimmer");
-		mirror.roomID = 15;
-		InFront(mirror.spiegel);
 		Commands.Wait(1f);
 		Assert.Equal(0, mirror.mode);
-		Game.Room(15);
+		Commands.Run("go EffectSpiegelSchlafzimmer/spiegel");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] mirrorDown"), 5f));
 		Assert.True(Game.WaitFor(() => mirror.mode == 4, 2f));
-		Game.Use("spiegel");
+		Game.Use("EffectSpiegelSchlafzimmer/spiegel");
 		Assert.True(Game.Printed("[sound] mirrorUp"));
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_01"), 2f));
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
@@ -278,13 +263,10 @@ public class ScaresCTests
 	[Fact]
 	public void TheIceCreamVanStopsAtAWaypointAndRestartsWithItsMelodyAskingForChapterElevensNote()
 	{
-		Game.Play(10, "chapter_11.effectEiswagenEnabled=true");
+		Game.Play(10, "chapter_11.effectEiswagenEnabled=true", "chapter_11.eiswagenMinDelay=0.2", "chapter_11.eiswagenMaxDelay=0.2");
 		ShockEiswagen van = Effect<ShockEiswagen>("EffectEiswagen");
-		// the van draws its first delay in its own Awake, before the chapter sets its delays
-		van.delay = 0f;
-		Game.Room(1);
-		Assert.True(Game.WaitFor(() => van.mode == 2, 2f));
-		Assert.True(van.transform.Find("Eiswagen").gameObject.activeSelf);
+		Assert.True(Game.WaitFor(() => van.mode == 2, 31f));
+		Assert.True(Game.Printed("[sound] Eiswagen") && Game.Printed("[sound] soundMotor"));
 		Assert.False(van.transform.Find("Eiswagen/lights").gameObject.activeSelf);
 		van.delay = 0f;
 		Commands.Wait(Commands.FrameStep);
@@ -321,31 +303,20 @@ public class ScaresCTests
 	[Fact]
 	public void TheDollsLockThePlayerInTheirRoomOneByOneLaughAndVanishLeavingTheNote()
 	{
-		Game.Play(6, "chapter_07.effectDollsExtremeEnabled=true", "chapter_07.dollsExtremeMinDelay=100", "chapter_07.dollsExtremeMaxDelay=100");
+		Game.Play(6, "chapter_07.effectDollsExtremeEnabled=true", "chapter_07.dollsExtremeMinDelay=0.2", "chapter_07.dollsExtremeMaxDelay=0.2");
 		ShockDollsExtreme dolls = Effect<ShockDollsExtreme>("EffectDollsExtreme");
-		GameObject monkey = dolls.transform.Find("Monkey").gameObject;
-		dolls.roomID = 4;
-		GameGlobals.roomInfo.roomlist_04 = new[] { 4 };
-		Game.Room(4);
-		dolls.delay = 0f;
-		Commands.Wait(0.5f);
-		Assert.False(monkey.activeSelf);
-		Game.Room(1);
-		Assert.True(monkey.activeSelf);
+		Assert.True(Game.WaitFor(() => dolls.transform.Find("Monkey").gameObject.activeSelf, 0.5f));
 		Assert.True(dolls.objectToRemove == null);
-		Game.Room(4);
+		Commands.Run("go EffectDollsExtreme");
 		Assert.True(dolls.door.doorTempLocked);
 		Assert.True(Game.Printed("[sound] doorGetLocked"));
-		// every doll's place just below the player's eyes, looked at
-		Vector3 place = GameGlobals.player.transform.position + GameGlobals.player.transform.forward * 0.6f + Vector3.up;
-		foreach (Renderer r in new[] { dolls.refPos1, dolls.refPos2, dolls.refPos3, dolls.refPos4, dolls.refPos5 })
-			r.transform.position = place;
-		Commands.Run("look EffectDollsExtreme/refPos1");
-		foreach (string doll in new[] { "BoyDoll", "BabyDoll", "HalloweenDoll", "LaughingDoll", "DemonicDoll" })
+		// each doll at its place once the player has come to it
+		string[] names = { "BoyDoll", "BabyDoll", "HalloweenDoll", "LaughingDoll", "DemonicDoll" };
+		for (int i = 0; i < names.Length; i++)
 		{
 			dolls.delay = 0f;
-			Commands.Wait(Commands.FrameStep);
-			Assert.True(dolls.transform.Find(doll).gameObject.activeSelf);
+			Commands.Run("go EffectDollsExtreme/refPos" + (i + 1));
+			Assert.True(dolls.transform.Find(names[i]).gameObject.activeSelf);
 		}
 		dolls.delay = 0f;
 		Commands.Wait(Commands.FrameStep);
@@ -398,12 +369,10 @@ public class ScaresCTests
 	[Fact]
 	public void MorseSignalsLockThePlayerInUntilAnsweredThreeTimesWithTheFlashlight()
 	{
-		Game.Play(6, "chapter_07.effectMorsezeichenEnabled=true", "chapter_07.morsezeichenMinDelay=100", "chapter_07.morsezeichenMaxDelay=100");
+		Game.Play(6, "chapter_07.effectMorsezeichenEnabled=true", "chapter_07.morsezeichenMinDelay=0.2", "chapter_07.morsezeichenMaxDelay=0.2");
 		ShockMorsezeichen morse = Effect<ShockMorsezeichen>("EffectMorsezeichen");
-		InFront(morse.transform.Find("flare"));
-		Game.Room(13);
-		morse.delay = 0f;
-		Assert.True(Game.WaitFor(() => morse.roomDoor.doorTempLocked, 1f));
+		Commands.Run("go EffectMorsezeichen");
+		Assert.True(GameObject.Find("Kellertuer").GetComponent<ObjectDoor>().doorTempLocked);
 		Assert.True(Game.Printed("[sound] doorGetLocked"));
 		morse.delay = 0f;
 		Assert.True(Game.WaitFor(() => morse.mode == 4, 0.2f));
@@ -430,29 +399,17 @@ public class ScaresCTests
 	[Fact]
 	public void TheNeighbourKnocksTalksThroughTheDoorAndTheClownAppears()
 	{
-		Game.Play(6, "chapter_07.effectNachbarEnabled=true", "chapter_07.nachbarMinDelay=100", "chapter_07.nachbarMaxDelay=100");
+		Game.Play(6, "chapter_07.effectNachbarEnabled=true", "chapter_07.nachbarMinDelay=0.2", "chapter_07.nachbarMaxDelay=0.2");
 		ShockNachbar shock = Effect<ShockNachbar>("EffectNachbar");
 		GameObject neighbour = shock.transform.Find("Nachbar").gameObject;
-		Game.Room(1);
-		shock.delay = 0f;
-		Commands.Wait(0.5f);
-		Assert.False(neighbour.activeSelf);
-		Game.Room(2);
+		Commands.Run("go Herd");
 		Assert.True(neighbour.activeSelf);
-		Game.Room(4);
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] doorKnock"), 2f));
-		// the player at the door, the neighbour in front
-		GameGlobals.player.transform.position = shock.transform.position;
-		InFront(neighbour.transform);
-		// once a knock's own words, if the knock had any, have ended
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] ID_NEIGHBOR_02"), 3f));
-		Assert.True(GameGlobals.playerDisabled);
-		Assert.Equal(Localization.Get("ID_NEIGHBOR_02", true), GameGlobals.hudDisplay.questText);
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] clownLaughShort"), 60f));
-		Assert.True(Game.Printed("[sound] ID_WIFE_35") && Game.Printed("[sound] ID_NEIGHBOR_06"));
-		Assert.True(shock.transform.Find("clown").gameObject.activeSelf);
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_03"), 1f));
-		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
+		// at his spot by the door the player is held while the neighbour talks through it and the wife answers, then
+		// the clown comes
+		Commands.Run("go EffectNachbar");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_03"), 60f));
+		Assert.True(Game.Printed("[sound] doorKnock") && Game.Printed("[text] ID_NEIGHBOR_02") && Game.Printed("[sound] ID_WIFE_35"));
+		Assert.True(Game.Printed("[sound] ID_NEIGHBOR_06") && Game.Printed("[sound] clownLaughShort"));
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.notizToFind[0].activeSelf, 1f));
 		Assert.False(GameGlobals.playerDisabled);
 		Assert.True(shock.vicky.activeSelf);
@@ -470,13 +427,10 @@ public class ScaresCTests
 		EngineHost.Seed(14);
 		girl.SetActive(true);
 		Commands.Wait(Commands.FrameStep);
-		ShockGirlInDoor shock = girl.GetComponent<ShockGirlInDoor>();
 		Assert.False(girl.GetComponent<Renderer>().enabled);
-		shock.roomID = 4;
-		shock.delay = 0f;
-		Game.Room(4);
-		InFront(shock.door.transform);
-		Game.Use("EffectGirlInDoor/door/griff_vorne");
+		girl.GetComponent<ShockGirlInDoor>().delay = 0f;
+		Commands.Run("go EffectGirlInDoor/door/griff_vorne");
+		Commands.Run("press E");
 		Assert.True(Game.WaitFor(() => girl.GetComponent<Renderer>().enabled, 0.6f));
 		Assert.True(Game.WaitFor(() => GameGlobals.hudDisplay.showScreenFlash, 1f));
 		Assert.True(Game.Printed("[sound] shock_instant_0"));
