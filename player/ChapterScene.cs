@@ -270,6 +270,11 @@ public static partial class Scenes
 		// the phone in the hall, the hamster's cage in room 14
 		shockEffects.transform.Find("EffectPhoneRing/phone").position = new Vector3(9f, 1f, 0f);
 		shockEffects.transform.Find("EffectHamster").position = new Vector3(-22f, 1f, -3f);
+		// the child cries in the kitchen, or outside in the garden
+		Transform cry = shockEffects.transform.Find("EffectChildCry/insideList/pos");
+		cry.position = RoomCentre(RoomInfo.Room.KUECHE) + Vector3.up;
+		cry.GetComponent<RoomID>().roomID = RoomInfo.Room.KUECHE;
+		shockEffects.transform.Find("EffectChildCry/outsideList/pos").position = RoomCentre(0) + Vector3.up;
 		// the doors' places among the saved door states
 		ObjectDoor[] doors = shockEffects.GetComponentsInChildren<ObjectDoor>();
 		for (int i = 0; i < doors.Length; i++)

@@ -232,22 +232,22 @@ public class ScaresBTests
 		ShockChildCry cry = Effect<ShockChildCry>("EffectChildCry");
 		Assert.Equal(0.2f, cry.minDelay);
 		Assert.Equal(0.4f, cry.maxDelay);
-		Game.Room(0);
+		Commands.Run("go WindGust");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] childCryOutside"), 3f));
 		Commands.Wait(2f);
 		Assert.False(Game.Printed("[sound] childCryInside"));
 	}
 
+	// the chapter's child cry inside: in the kitchen, heard from the hall next to it, not by a player in the kitchen
 	[Fact]
 	public void AChildCriesInAnotherRoomButNotInThePlayers()
 	{
-		Game.Play(0, "chapter_01.effectChildCryInsideEnabled=true", "chapter_01.childCryMinTime=0.2", "chapter_01.childCryMaxTime=0.2",
-			"EffectChildCry/insideList/pos.roomID=5", "Main.useStaticValues=true", "Main.staticRoomID=5");
-		Connect(5, 1);
+		Game.Play(0, "chapter_01.effectChildCryInsideEnabled=true", "chapter_01.childCryMinTime=0.2", "chapter_01.childCryMaxTime=0.2");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] childCryInside"), 3f));
+		Commands.Run("go Spuele");
+		Game.lines.Clear();
 		Commands.Wait(2f);
 		Assert.False(Game.Printed("[sound] childCryInside"));
-		Game.Room(1);
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] childCryInside"), 3f));
 	}
 
 	[Fact]
