@@ -54,17 +54,17 @@ public static partial class Scenes
 		("EffectPianoDing", g => g.AddComponent<ShockPianoDing>(), "piano"),
 		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
 		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), "groupVar1/chairs:blocked groupVar1/chairs/chair groupVar2/chairs groupVar2/chairs/chair"),
-		("EffectBuesten", g => g.AddComponent<ShockBuesten>(), "buestenAugen/bueste:augen buestenMove/bueste:anim+move buestenRise/bueste:renderer+anim+rise"),
+		("EffectBuesten", g => Buesten(g.AddComponent<ShockBuesten>()), ""),
 		("EffectSmallDog", g => { ShockSmallDog dog = g.AddComponent<ShockSmallDog>(); dog.windowEsszimmer = GameObject.Find("Fenster_Esszimmer").GetComponent<ObjectWindow>(); return dog; }, "pos " + Figure("clown") + " refObjects/ref0:renderer refObjects/ref1:renderer refObjects/ref2:renderer"),
 		("EffectSpiegelSchlafzimmer", g => g.AddComponent<ShockSpiegelSchlafzimmer>(), "spiegel:renderer+box+highlight"),
 		("EffectSenso", g => g.AddComponent<ShockSenso>(), "senso:renderer+capsule+highlight"
 			+ " senso/button_blau:highlight+mesh senso/button_rot:highlight+mesh senso/button_gruen:highlight+mesh senso/button_gelb:highlight+mesh"
 			+ " senso/button_blau/light senso/button_rot/light senso/button_gruen/light senso/button_gelb/light"
 			+ " sensoPos0 sensoPos1 sensoPos2 sensoPos3 sensoPos4 sensoPos5 sensoPos6 sensoPos7 sensoPos8 sensoPos9"),
-		("EffectToyTrain", g => g.AddComponent<ShockToyTrain>(), "refPos1 refPos2 refPos3 path/pos_00 path/pos_01 tunnel partList/part_00 partList/part_01"
+		("EffectToyTrain", g => ToyTrain(g.AddComponent<ShockToyTrain>()), "refPos1 refPos2 refPos3 path/pos_00 path/pos_01 tunnel partList/part_00 partList/part_01"
 			+ " zug/lok zug/wagen1 zug/wagen2 " + Door("door1") + " " + Door("door2") + " " + Door("door3")),
 		("EffectChicken", g => g.AddComponent<ShockChicken>(), "chicken:anim"),
-		("EffectDoors", g => g.AddComponent<ShockDoors>(), Door("doors/door")),
+		("EffectDoors", g => Doors(g.AddComponent<ShockDoors>()), ""),
 		("EffectDreirad", g => g.AddComponent<ShockDreirad>(), "dreiradPos1:audio dreiradPos1/main/lenker/rad_vorne:renderer dreiradPos1/main/rad_hinten"
 			+ " dreiradPos2:audio dreiradPos2/main/lenker/rad_vorne:renderer dreiradPos2/main/rad_hinten refPos1 refPos2 dreiradBase "
 			+ Door("garagentuere") + " " + Door("kuechenTuere")),
@@ -81,11 +81,11 @@ public static partial class Scenes
 		("EffectLeichensaecke", g => g.AddComponent<ShockLeichensaecke>(), "leichensaecke/sack:anim blood"),
 		("EffectSchuhspur", g => g.AddComponent<ShockSchuhspur>(), "schuhe"),
 		("EffectKleiderpuppe", g => g.AddComponent<ShockKleiderpuppe>(), "kleiderpuppen/puppe_00:room+renderer kleiderpuppen/puppe_01:room+renderer"),
-		("EffectBuecherstapel", g => g.AddComponent<ShockBuecherstapel>(), "stapel stapelExplode/buch_00:rigidbody stapelExplode/buch_01:rigidbody"),
+		("EffectBuecherstapel", g => { g.transform.position = RoomCentre(8) + new Vector3(3f, 0.2f, 3f); return g.AddComponent<ShockBuecherstapel>(); }, "stapel stapelExplode/buch_00:rigidbody stapelExplode/buch_01:rigidbody"),
 		("EffectMoebelStapel", g => g.AddComponent<ShockMoebelStapel>(), "furniture soundPos"),
 		("EffectNachbar", g => g.AddComponent<ShockNachbar>(), "Nachbar:anim refPos " + Figure("clown") + " door vicky"),
 		("EffectAnrufbeantworter", g => g.AddComponent<ShockAnrufbeantworter>(), "anrufbeantworter:highlight+box flare refPos " + Door("door")),
-		("EffectTelefonPolizei", g => g.AddComponent<ShockTelefonPolizei>(), "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
+		("EffectTelefonPolizei", g => { g.transform.position = RoomCentre(7) + new Vector3(4f, 1f, -1f); return g.AddComponent<ShockTelefonPolizei>(); }, "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
 		("EffectCritters", g => g.AddComponent<ShockCritters>(), "flyGroups/flies_00 flyGroups/flies_01 flyGroups/flies_02 flyGroups/flies_03 flyGroups/flies_04"),
 		("EffectShadows", g => g.AddComponent<ShockShadows>(), "shadowAnims/shadow:anim"),
 		("EffectGirlInDoor", g => g.AddComponent<ShockGirlInDoor>(), ":renderer " + Door("door")),
@@ -113,19 +113,23 @@ public static partial class Scenes
 		return shock;
 	}
 
-	// the jack that waits in the two toilets
+	// the jack in its box in room 16, where its tune is heard, and the ones that wait in the two toilets
 	static ShockDollJackInTheBox Jack(ShockDollJackInTheBox shock)
 	{
 		shock.wcOben = GameObject.Find("ToiletteOben").GetComponent<ObjectToiletteOben>();
 		shock.wcUnten = GameObject.Find("ToiletteUnten").GetComponent<ObjectToiletteUnten>();
+		shock.transform.position = RoomCentre(16) + new Vector3(-3f, 0.5f, -3f);
+		Make("JackBadOben", shock.transform).transform.position = shock.wcOben.transform.position;
+		Make("JackBadUnten", shock.transform).transform.position = shock.wcUnten.transform.position;
 		return shock;
 	}
 
-	// the bathroom mirror the clown flashes in, its first material
+	// the bathroom mirror the clown flashes in, its first material, on the bathroom's west wall
 	static ShockClownInMirror ClownInMirror(ShockClownInMirror shock)
 	{
 		shock.roomID = new[] { RoomInfo.Room.BADEZIMMER };
 		shock.materialID = new[] { 0 };
+		shock.transform.position = RoomCentre(RoomInfo.Room.BADEZIMMER) + new Vector3(-4.8f, 1.4f, 1f);
 		return shock;
 	}
 
@@ -142,6 +146,81 @@ public static partial class Scenes
 		shock.ItemHamster.AddComponent<ObjectHamster>();
 		shock.ItemHamster.SetActive(false);
 		return shock;
+	}
+
+	// the door in room 18 that creaks open a bit when the player comes within 2 m of the spot before it
+	static ShockDoors Doors(ShockDoors shock)
+	{
+		shock.transform.position = RoomCentre(18) + new Vector3(0f, 0f, 3f);
+		Build(shock.gameObject, Door("doors/door") + " doors/door/triggerPos");
+		ObjectDoor door = shock.GetComponentInChildren<ObjectDoor>();
+		door.scareOpenDoorABitTriggerPos = door.transform.Find("triggerPos");
+		door.scareOpenDoorABitTriggerPos.localPosition = new Vector3(0f, 0f, 1f);
+		return shock;
+	}
+
+	// the busts, each set to the room it stands in: the one whose eyes turn in room 5, the one that turns in the dining
+	// room (2), the one that rises from the floor of room 10 before a player close to it
+	static ShockBuesten Buesten(ShockBuesten shock)
+	{
+		Build(shock.gameObject, "buestenAugen/bueste:augen buestenMove/bueste:anim+move buestenRise/bueste:renderer+anim+rise");
+		ShockBuestenAugen augen = shock.GetComponentInChildren<ShockBuestenAugen>();
+		augen.transform.position = RoomCentre(5) + new Vector3(2f, 1.2f, -1f);
+		augen.roomID = 5;
+		ShockBuestenMove move = shock.GetComponentInChildren<ShockBuestenMove>();
+		move.transform.position = RoomCentre(2) + new Vector3(0f, 1.2f, -2.5f);
+		move.roomID = 2;
+		ShockBuestenRise rise = shock.GetComponentInChildren<ShockBuestenRise>();
+		rise.transform.position = RoomCentre(10) + new Vector3(-3f, 0f, 0f);
+		rise.roomID = 10;
+		return shock;
+	}
+
+	// the toy train in room 12: the room's doors north, south and west, which open one after the other; the spots along
+	// the room's middle where the player sets it off; the tunnel in the south-west corner the train comes out of, the
+	// track parts that appear from there on and the path it rides along the spots to the player
+	static ShockToyTrain ToyTrain(ShockToyTrain shock)
+	{
+		shock.transform.position = RoomCentre(12);
+		string[] names = { "door1", "door2", "door3", "refPos1", "refPos2", "refPos3", "tunnel", "zug/lok", "zug/wagen1", "zug/wagen2",
+			"partList/part_00", "partList/part_01", "path/pos_00", "path/pos_01" };
+		Vector3[] places = { new Vector3(0f, 0f, 4.9f), new Vector3(0f, 0f, -4.9f), new Vector3(-4.9f, 0f, 2f), new Vector3(0f, 0f, 2.5f), Vector3.zero,
+			new Vector3(0f, 0f, -2.5f), new Vector3(-4f, 0f, -3f), new Vector3(-4f, 0f, -3f), new Vector3(-4.4f, 0f, -3.3f), new Vector3(-4.8f, 0f, -3.6f),
+			new Vector3(-2f, 0f, -3.5f), Vector3.zero, new Vector3(0f, 0f, -4f), new Vector3(0f, 0f, 4.5f) };
+		for (int i = 0; i < names.Length; i++)
+			Make(names[i], shock.transform).transform.localPosition = places[i];
+		return shock;
+	}
+
+	// the answering machine in room 7, the spot before it where the husband's call holds the player, its door to room 8
+	// (shut, the machine rings while the player is there), and the texts of the messages it replays (its samples i, 9 + i)
+	static void Anrufbeantworter(ShockAnrufbeantworter shock)
+	{
+		shock.transform.position = RoomCentre(7) + new Vector3(-2f, 0f, 3f);
+		Make("anrufbeantworter", shock.transform).transform.localPosition = Vector3.up;
+		Make("refPos", shock.transform).transform.localPosition = new Vector3(0f, 0f, -1.2f);
+		Make("door", shock.transform).transform.position = RoomCentre(7) + new Vector3(2f, 0f, -4.9f);
+		string[] samples = Enum.GetNames(typeof(VocalManager.VocalSample));
+		shock.message1 = Array.FindAll(samples, n => n.StartsWith("ID_HUSBAND_0"));
+		shock.message2 = Array.FindAll(samples, n => n.StartsWith("ID_HUSBAND_CALL_"));
+	}
+
+	// the clown digging in the garden behind the bedroom (15), from where he is seen; the clowns that walk along the garden
+	// north and south of the house, each gone after its walk (kept inactive until the effect sends one)
+	static void Clown(ShockClown shock)
+	{
+		shock.transform.position = RoomCentre(RoomInfo.Room.SCHLAFZIMMER) + new Vector3(0f, 0f, 10f);
+		shock.clownWalks = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject clown = shock.clownWalks[i] = Make("clownWalks/clown_0" + i, shock.transform);
+			clown.transform.position = new Vector3(-35f, 0f, i == 0 ? 27f : -23f);
+			clown.AddComponent<Animation>();
+			TrailerClownMove move = clown.AddComponent<TrailerClownMove>();
+			move.moveX = 1f;
+			move.moveTime = 30f;
+			clown.SetActive(false);
+		}
 	}
 
 	// the fireplace of chapters 19 and 20 in the hall behind the player's start, with the children ObjectKamin finds
@@ -175,6 +254,10 @@ public static partial class Scenes
 		// the phone in the hall, the hamster's cage in room 14
 		shockEffects.transform.Find("EffectPhoneRing/phone").position = new Vector3(9f, 1f, 0f);
 		shockEffects.transform.Find("EffectHamster").position = new Vector3(-22f, 1f, -3f);
+		// the piano's ding at the Klavier in room 7, the answering machine there, the clowns in the garden
+		shockEffects.transform.Find("EffectPianoDing").position = GameObject.Find("Klavier").transform.position;
+		Anrufbeantworter(shockEffects.transform.Find("EffectAnrufbeantworter").GetComponent<ShockAnrufbeantworter>());
+		Clown(shockEffects.transform.Find("EffectClown").GetComponent<ShockClown>());
 		// the doors' places among the saved door states
 		ObjectDoor[] doors = shockEffects.GetComponentsInChildren<ObjectDoor>();
 		for (int i = 0; i < doors.Length; i++)

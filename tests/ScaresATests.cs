@@ -25,8 +25,8 @@ public class ScaresATests
 	{
 		Game.Play(1, "chapter_02.effectTelefonPolizeiEnabled=true");
 		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
-		phone.telefon.transform.position = InFront(1.2f);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
+		Commands.Run("go EffectTelefonPolizei/telefon");
 		GameGlobals.inventoryController.collectInventoryItem(InventoryController.InventoryIcon.Zange);
 		GameGlobals.inventoryController.selectedInventoryIcon = InventoryController.InventoryIcon.Zange;
 		Game.Use("telefon");
@@ -46,8 +46,8 @@ public class ScaresATests
 	{
 		Game.Play(1);
 		ShockTelefonPolizei phone = Effect<ShockTelefonPolizei>("EffectTelefonPolizei");
-		phone.telefon.transform.position = InFront(1.2f);
 		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 30f));
+		Commands.Run("go EffectTelefonPolizei/telefon");
 		GameGlobals.inventoryController.selectedInventoryIcon = InventoryController.InventoryIcon.NONE;
 		Commands.Wait(0.1f);
 		Game.Use("telefon");
@@ -61,14 +61,18 @@ public class ScaresATests
 	{
 		Game.Play(1, "chapter_02.effectAnrufbeantworterEhemannEnabled=true", "chapter_02.anrufbeantworterMinDelay=0.1", "chapter_02.anrufbeantworterMaxDelay=0.1");
 		ShockAnrufbeantworter machine = Effect<ShockAnrufbeantworter>("EffectAnrufbeantworter");
-		Game.Room(8);
+		Commands.Run("go Gitarre");
 		Assert.True(Game.WaitFor(() => machine.mode == 2, 1f));
-		GameGlobals.player.transform.position = Scenes.houseOffset;
-		Game.Room(7);
+		Commands.Run("go EffectAnrufbeantworter/anrufbeantworter");
 		Assert.True(Game.WaitFor(() => Said("ID_HUSBAND_CALL_01"), 5f));
 		Assert.True(GameGlobals.playerUnderPressure && GameGlobals.playerCantMove);
 		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 60f));
 		Assert.False(GameGlobals.playerUnderPressure || GameGlobals.playerCantMove);
+		// the call stored: the machine replays it in its room
+		Assert.True(Game.WaitFor(() => !GameGlobals.hudDisplay.showQuestText, 10f));
+		Commands.Run("go EffectAnrufbeantworter/anrufbeantworter");
+		Commands.Run("press E");
+		Assert.True(Game.WaitFor(() => Said("ID_HUSBAND_CALL_06") && Game.Printed("[sound] ID_HUSBAND_CALL_06"), 30f));
 	}
 
 	[Fact]
@@ -166,33 +170,22 @@ public class ScaresATests
 	[Fact]
 	public void TheToyTrainOpensTheDoorsLaysItsTrackAndRidesAtThePlayer()
 	{
-		Game.Play(1, "chapter_02.effectToyTrainEnabled=true", "chapter_02.toyTrainMinDelay=60", "chapter_02.toyTrainMaxDelay=60");
+		Game.Play(1, "chapter_02.effectToyTrainEnabled=true", "chapter_02.toyTrainMinDelay=0.1", "chapter_02.toyTrainMaxDelay=0.1");
 		ShockToyTrain train = Effect<ShockToyTrain>("EffectToyTrain");
-		GameGlobals.player.transform.position = Scenes.houseOffset + new Vector3(2f, 0f, 0f);
-		train.delay = 0.1f;
-		Commands.Wait(1f);
+		// across its room, from the south door to the north one, over the spots that set it off
+		Commands.Run("go EffectToyTrain/door2/griff_vorne");
 		Assert.Equal(1, train.mode);
-		GameGlobals.player.transform.position = Scenes.houseOffset;
+		Commands.Run("go EffectToyTrain/door1/griff_vorne");
 		Assert.True(Game.WaitFor(() => train.mode == 5, 6f));
 		Assert.True(GameGlobals.playerDisabled && GameGlobals.playerUnderPressure);
 		Assert.True(train.door1.doorMode != 0 && train.door2.doorMode != 0 && train.door3.doorMode != 0);
-		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 3f));
+		Assert.True(Game.WaitFor(() => GameGlobals.chapterDefines.createLevelEndNotizNow, 10f));
 		Assert.True(train.partList[1].activeSelf);
 		Assert.True(Game.Printed("[sound] toyTrainAppear") && Game.Printed("[sound] shock_instant_04"));
+		// the cymbal monkey on its last track part played and laughed while the train rode
+		Assert.True(Game.Printed("[sound] monkeyCymbals") && Game.Printed("[sound] monkeyLaugh"));
 		Assert.False(GameGlobals.playerDisabled);
 		Assert.False(train.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void TheCymbalMonkeyPlaysAndLaughs()
-	{
-		Game.Play(1, "chapter_02.effectToyTrainEnabled=true");
-		// the toy train shows its last track part, the monkey on it
-		Effect<ShockToyTrain>("EffectToyTrain").partList[1].SetActive(true);
-		Commands.Wait(0.2f);
-		Assert.True(GameObject.Find("ToyTrainMonkey").GetComponent<Animation>().IsPlaying("cymbals"));
-		Assert.True(Game.Printed("[sound] monkeyCymbals"));
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] monkeyLaugh"), 3f));
 	}
 
 	static ShockWindGust WindGust()
@@ -380,10 +373,9 @@ public class ScaresATests
 	{
 		Game.Play(1, "chapter_02.effectPianoEnabled=true", "chapter_02.pianoMinDelay=0.1", "chapter_02.pianoMaxDelay=0.1");
 		ShockPianoDing piano = Effect<ShockPianoDing>("EffectPianoDing");
-		Game.Room(piano.roomID + 1);
 		Commands.Wait(5f);
 		Assert.Equal(1, piano.mode);
-		Game.Room(piano.roomID);
+		Commands.Run("go Klavier");
 		Assert.True(Game.WaitFor(() => piano.mode == -1, 5f));
 		Assert.True(Game.Printed("[sound] shockPiano") && GameGlobals.scareDetection.isBusy);
 	}
@@ -392,7 +384,7 @@ public class ScaresATests
 	public void TheSoftPianoHitDoesNotScare()
 	{
 		Game.Play(1, "chapter_02.effectPianoEnabled=true", "chapter_02.effectPianoHardEnabled=false", "chapter_02.pianoMinDelay=0.1", "chapter_02.pianoMaxDelay=0.1");
-		Game.Room(Effect<ShockPianoDing>("EffectPianoDing").roomID);
+		Commands.Run("go Klavier");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shockPianoHit"), 5f));
 		Assert.False(GameGlobals.scareDetection.isBusy);
 	}

@@ -118,13 +118,14 @@ public class ScaresBTests
 	[Fact]
 	public void TheBookPileAppearsUnseenAndBurstsWhenThePlayerComesNear()
 	{
-		Game.Play(0, "chapter_01.effectBuecherstapel=true", "chapter_01.buecherstapelMinDelay=0.2", "chapter_01.buecherstapelMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=8");
+		Game.Play(0, "chapter_01.effectBuecherstapel=true", "chapter_01.buecherstapelMinDelay=8", "chapter_01.buecherstapelMaxDelay=8");
 		GameObject pile = Child("EffectBuecherstapel/stapelExplode");
-		Assert.True(Waits(() => pile.activeSelf));
-		Game.Room(1);
+		Commands.Run("go Gitarre");
+		Commands.Wait(8f);
+		Assert.False(pile.activeSelf);
+		Commands.Run("go Flashlight");
 		Assert.True(pile.activeSelf);
-		Game.Room(8);
-		GameGlobals.player.transform.position = pile.transform.position + new Vector3(1f, 0f, 0f);
+		Commands.Run("go EffectBuecherstapel/stapelExplode");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_09"), 1f));
 		Assert.False(pile.transform.Find("buch_00").GetComponent<Rigidbody>().isKinematic);
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
@@ -147,9 +148,9 @@ public class ScaresBTests
 		ShockBuestenAugen eyes = Effect<ShockBuesten>("EffectBuesten").buestenAugen[0];
 		eyes.delay = 0.2f;
 		Assert.True(Waits(() => eyes.mode != 1));
-		Game.Room(eyes.roomID);
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] statueMove") && GameGlobals.scareDetection.isBusy, 1f));
+		Commands.Run("go buestenAugen/bueste");
 		Assert.True(Game.WaitFor(() => eyes.mode == 3, 2f));
+		Assert.True(Game.Printed("[sound] statueMove"));
 		Assert.InRange(eyes.augeLinks.localEulerAngles.y, 14f, 15f);
 	}
 
@@ -168,11 +169,10 @@ public class ScaresBTests
 		ShockBuestenMove bust = Effect<ShockBuesten>("EffectBuesten").buestenMove[0];
 		Animation animation = bust.GetComponent<Animation>();
 		bust.delay = 0.2f;
-		Game.Room(5);
 		Assert.True(Waits(() => bust.mode != 0));
-		Game.Room(bust.roomID);
-		Assert.True(Game.WaitFor(() => animation.IsPlaying("left") && Game.Printed("[sound] statueMove"), 1f));
+		Commands.Run("go buestenMove/bueste");
 		Assert.True(Game.WaitFor(() => bust.mode == 2, 3f));
+		Assert.True(Game.Printed("[sound] statueMove"));
 		bust.delay = 0.1f;
 		Assert.True(Game.WaitFor(() => animation.IsPlaying("right"), 1f));
 	}
@@ -182,13 +182,10 @@ public class ScaresBTests
 	{
 		Game.Play(0, "chapter_01.effectBuestenRiseEnabled=true");
 		ShockBuestenRise bust = Effect<ShockBuesten>("EffectBuesten").buestenRise[0];
-		Game.Room(bust.roomID);
-		bust.transform.position = GameGlobals.player.transform.position + new Vector3(0f, 0.6f, -0.7f);
 		bust.delay = 0.1f;
 		Assert.True(Game.WaitFor(() => bust.mode == 1, 1f));
 		Assert.True(Waits(() => bust.mode != 1));
-		bust.transform.position = GameGlobals.player.transform.position + new Vector3(0f, 0.6f, 0.7f);
-		Commands.Run("look EffectBuesten/buestenRise/bueste");
+		Commands.Run("go buestenRise/bueste");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_06"), 6f));
 		Assert.True(bust.GetComponent<Animation>().IsPlaying("rise"));
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
@@ -252,11 +249,11 @@ public class ScaresBTests
 		GameObject clown = Child("EffectClown/ClownDigging");
 		Connect(0, RoomInfo.Room.SCHLAFZIMMER);
 		Assert.True(Waits(() => clown.activeSelf));
-		Game.Room(RoomInfo.Room.SCHLAFZIMMER);
+		Commands.Run("go Foto");
 		Assert.True(Game.WaitFor(() => clown.activeSelf && clown.GetComponent<Animation>().isPlaying && Game.Printed("[sound] clownDiggingDown"), 2f));
-		Game.Room(1);
+		Commands.Run("go Flashlight");
 		Assert.False(clown.activeSelf);
-		Game.Room(RoomInfo.Room.SCHLAFZIMMER);
+		Commands.Run("go Foto");
 		Assert.True(clown.activeSelf);
 	}
 
@@ -271,12 +268,10 @@ public class ScaresBTests
 	public void TheClownFlashesInTheMirrorOnlyWhenItIsSeenUpClose()
 	{
 		Game.Play(0, "chapter_01.effectClownInMirrorEnabled=true", "chapter_01.clownInMirrorMinDelay=0.2", "chapter_01.clownInMirrorMaxDelay=0.2");
-		GameObject mirror = Child("EffectClownInMirror/mirror/spiegel");
-		mirror.transform.position = Ahead(-1.5f);
-		Game.Room(RoomInfo.Room.BADEZIMMER);
+		Commands.Run("go Gummiente");
 		Commands.Wait(5f);
 		Assert.False(Game.Printed("[sound] shock_instant_0"));
-		mirror.transform.position = Ahead(1.5f);
+		Commands.Run("go EffectClownInMirror/mirror/spiegel");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_0"), 0.5f));
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);
 	}

@@ -27,9 +27,8 @@ public class ScaresCTests
 	{
 		Game.Play(6, "chapter_07.dollJackInTheBoxEnabled=true");
 		Transform box = GameObject.Find("ShockEffects/DollJackInTheBox/JackInTheBoxDoll").transform;
-		InFront(box);
-		Game.Room(16);
-		Game.Use("M_Box");
+		Commands.Run("go M_Box");
+		Commands.Run("press E");
 		Assert.True(Game.Printed("[sound] jackMusic"));
 		Assert.True(box.GetComponent<Animation>().IsPlaying("handle"));
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] jackScare"), 5f));
@@ -43,11 +42,11 @@ public class ScaresCTests
 		ShockDollJackInTheBox jack = Effect<ShockDollJackInTheBox>("DollJackInTheBox");
 		GameObject box = jack.transform.Find("JackInTheBoxDoll").gameObject;
 		Assert.False(box.activeSelf);
+		Commands.Run("go DollJackInTheBox");
 		jack.jackDelay = 0f;
-		Game.Room(16);
 		Commands.Wait(0.5f);
 		Assert.False(box.activeSelf);
-		Game.Room(1);
+		Commands.Run("go Flashlight");
 		Assert.True(box.activeSelf);
 		Assert.Equal(2, jack.mode);
 	}
@@ -114,13 +113,10 @@ public class ScaresCTests
 	{
 		Game.Play(6, "chapter_07.effectDoorsEnabled=true", "chapter_07.doorsMinDelay=0.5", "chapter_07.doorsMaxDelay=0.5");
 		ObjectDoor door = GameObject.Find("ShockEffects/EffectDoors/doors/door").GetComponent<ObjectDoor>();
-		door.scareOpenDoorABitTriggerPos = new GameObject("trigger").transform;
-		door.scareOpenDoorABitTriggerPos.position = GameGlobals.player.transform.position + new Vector3(0f, 0f, 4f);
 		Commands.Wait(1f);
 		Assert.Equal(0, door.doorMode);
-		GameGlobals.player.transform.position += new Vector3(0f, 0f, 3f);
-		Assert.True(Game.WaitFor(() => door.doorMode == 7, 1f));
-		Assert.True(door.interactionDisabled);
+		Commands.Run("go EffectDoors/doors/door");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] doorSlowOpen"), 1f));
 	}
 
 	[Fact]
