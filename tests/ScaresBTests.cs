@@ -21,13 +21,6 @@ public class ScaresBTests
 		return Camera.main.transform.position + Camera.main.transform.forward * metres;
 	}
 
-	// sounds played in a room are heard in the player's room through a direct connection, as the level's rooms have
-	static void Connect(int room, int playerRoom)
-	{
-		GameObject.Find("MasterAudio/RoomCullingSystem/roomID_" + room.ToString("000")).GetComponent<RoomAudioDefinition>().roomConnection =
-			new[] { new RoomAudioDefinition.RoomConnection { connectedRoom = playerRoom, connectionType = RoomAudioDefinition.ConnectionType.DIRECT } };
-	}
-
 	static bool Waits(Func<bool> fired)
 	{
 		Commands.Wait(0.5f);
@@ -252,7 +245,6 @@ public class ScaresBTests
 	{
 		Game.Play(0, "chapter_01.effectClownEnabled=true", "chapter_01.clownDigging=true", "chapter_01.clownMinDelay=0.2", "chapter_01.clownMaxDelay=0.2");
 		GameObject clown = Child("EffectClown/ClownDigging");
-		Connect(0, RoomInfo.Room.SCHLAFZIMMER);
 		Assert.True(Waits(() => clown.activeSelf));
 		Commands.Run("go Foto");
 		Assert.True(Game.WaitFor(() => clown.activeSelf && clown.GetComponent<Animation>().isPlaying && Game.Printed("[sound] clownDiggingDown"), 2f));
