@@ -51,7 +51,7 @@ public static partial class Scenes
 		("EffectWasserhahnTropft", g => HouseTaps(g.AddComponent<ShockWasserhahnTropfen>()), ""),
 		("EffectPhoneRing", g => g.AddComponent<ShockPhoneRing>(), "phone"),
 		("EffectDoorbell", g => Doorbell(g.AddComponent<ShockDoorbell>()), Figure("clown") + " refPos1 refPos2 door refObjectRenderer:renderer"),
-		("EffectPianoDing", g => g.AddComponent<ShockPianoDing>(), "piano"),
+		("EffectPianoDing", g => At(g.AddComponent<ShockPianoDing>(), GameObject.Find("Klavier").transform.position), "piano"),
 		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
 		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), "groupVar1/chairs:blocked groupVar1/chairs/chair groupVar2/chairs groupVar2/chairs/chair"),
 		("EffectBuesten", g => Buesten(g.AddComponent<ShockBuesten>()), ""),
@@ -79,15 +79,15 @@ public static partial class Scenes
 		("EffectLeichensaecke", g => At(g.AddComponent<ShockLeichensaecke>(), new Vector3(-58.842f, 1f, 20.792f) - houseOffset), "leichensaecke/sack:anim blood"),
 		("EffectSchuhspur", g => g.AddComponent<ShockSchuhspur>(), "schuhe"),
 		("EffectKleiderpuppe", g => g.AddComponent<ShockKleiderpuppe>(), "kleiderpuppen/puppe_00:room+renderer kleiderpuppen/puppe_01:room+renderer"),
-		("EffectBuecherstapel", g => { g.transform.position = RoomCentre(8) + new Vector3(3f, 0.2f, 3f); return g.AddComponent<ShockBuecherstapel>(); }, "stapel stapelExplode/buch_00:rigidbody stapelExplode/buch_01:rigidbody"),
+		("EffectBuecherstapel", g => At(g.AddComponent<ShockBuecherstapel>(), RoomCentre(8) + new Vector3(3f, 0.2f, 3f)), "stapel stapelExplode/buch_00:rigidbody stapelExplode/buch_01:rigidbody"),
 		("EffectMoebelStapel", g => g.AddComponent<ShockMoebelStapel>(), "furniture soundPos"),
 		("EffectNachbar", g => Nachbar(g.AddComponent<ShockNachbar>()), "Nachbar:anim refPos " + Figure("clown") + " door vicky"),
-		("EffectAnrufbeantworter", g => g.AddComponent<ShockAnrufbeantworter>(), "anrufbeantworter:highlight+box flare refPos " + Door("door")),
-		("EffectTelefonPolizei", g => { g.transform.position = RoomCentre(7) + new Vector3(4f, 1f, -1f); return g.AddComponent<ShockTelefonPolizei>(); }, "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
+		("EffectAnrufbeantworter", g => Anrufbeantworter(g.AddComponent<ShockAnrufbeantworter>()), "anrufbeantworter:highlight+box flare refPos " + Door("door")),
+		("EffectTelefonPolizei", g => At(g.AddComponent<ShockTelefonPolizei>(), RoomCentre(7) + new Vector3(4f, 1f, -1f)), "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
 		("EffectCritters", g => g.AddComponent<ShockCritters>(), "flyGroups/flies_00 flyGroups/flies_01 flyGroups/flies_02 flyGroups/flies_03 flyGroups/flies_04"),
 		("EffectShadows", g => g.AddComponent<ShockShadows>(), "shadowAnims/shadow:anim"),
 		("EffectGirlInDoor", g => GirlInDoor(g.AddComponent<ShockGirlInDoor>()), ":renderer " + Door("door")),
-		("EffectClown", g => g.AddComponent<ShockClown>(), Figure("ClownDigging")),
+		("EffectClown", g => Clown(g.AddComponent<ShockClown>()), Figure("ClownDigging")),
 		("EffectClownInMirror", g => ClownInMirror(g.AddComponent<ShockClownInMirror>()), "mirror/spiegel:renderer"),
 		("EffectClownHorn", g => g.AddComponent<ShockClownHorn>(), ""),
 		("EffectLuftballons", g => g.AddComponent<ShockLuftballons>(), "ballons/ballon"),
@@ -289,7 +289,7 @@ public static partial class Scenes
 
 	// the answering machine in room 7, the spot before it where the husband's call holds the player, its door to room 8
 	// (shut, the machine rings while the player is there), and the texts of the messages it replays (its samples i, 9 + i)
-	static void Anrufbeantworter(ShockAnrufbeantworter shock)
+	static ShockAnrufbeantworter Anrufbeantworter(ShockAnrufbeantworter shock)
 	{
 		shock.transform.position = RoomCentre(7) + new Vector3(-2f, 0f, 3f);
 		Make("anrufbeantworter", shock.transform).transform.localPosition = Vector3.up;
@@ -298,11 +298,12 @@ public static partial class Scenes
 		string[] samples = Enum.GetNames(typeof(VocalManager.VocalSample));
 		shock.message1 = Array.FindAll(samples, n => n.StartsWith("ID_HUSBAND_0"));
 		shock.message2 = Array.FindAll(samples, n => n.StartsWith("ID_HUSBAND_CALL_"));
+		return shock;
 	}
 
 	// the clown digging in the garden behind the bedroom (15), from where he is seen; the clowns that walk along the garden
 	// north and south of the house, each gone after its walk (kept inactive until the effect sends one)
-	static void Clown(ShockClown shock)
+	static ShockClown Clown(ShockClown shock)
 	{
 		shock.transform.position = RoomCentre(RoomInfo.Room.SCHLAFZIMMER) + new Vector3(0f, 0f, 10f);
 		shock.clownWalks = new GameObject[2];
@@ -316,6 +317,7 @@ public static partial class Scenes
 			move.moveTime = 30f;
 			clown.SetActive(false);
 		}
+		return shock;
 	}
 
 	// the fireplace of chapters 19 and 20 in the hall behind the player's start, with the children ObjectKamin finds
@@ -354,10 +356,6 @@ public static partial class Scenes
 		cry.position = RoomCentre(RoomInfo.Room.KUECHE) + Vector3.up;
 		cry.GetComponent<RoomID>().roomID = RoomInfo.Room.KUECHE;
 		shockEffects.transform.Find("EffectChildCry/outsideList/pos").position = RoomCentre(0) + Vector3.up;
-		// the piano's ding at the Klavier in room 7, the answering machine there, the clowns in the garden
-		shockEffects.transform.Find("EffectPianoDing").position = GameObject.Find("Klavier").transform.position;
-		Anrufbeantworter(shockEffects.transform.Find("EffectAnrufbeantworter").GetComponent<ShockAnrufbeantworter>());
-		Clown(shockEffects.transform.Find("EffectClown").GetComponent<ShockClown>());
 		// the doors' places among the saved door states
 		ObjectDoor[] doors = shockEffects.GetComponentsInChildren<ObjectDoor>();
 		for (int i = 0; i < doors.Length; i++)
