@@ -136,10 +136,11 @@ public static partial class Scenes
 			}
 		foreach (string name in openings)
 		{
-			Vector3 at = GameObject.Find(name).transform.position;
+			GameObject opening = GameObject.Find(name);
+			Vector3 at = opening.transform.position;
 			int north = groundPlan[(int)((29.5f - at.z) / 10f), (int)((at.x + 40f) / 10f)];
 			int south = groundPlan[(int)((30.5f - at.z) / 10f), (int)((at.x + 40f) / 10f)];
-			Connect(rooms, north, south, GameObject.Find(name));
+			Connect(rooms, north, south, opening);
 		}
 	}
 

@@ -117,8 +117,8 @@ public static partial class Scenes
 		shock.wcOben = GameObject.Find("ToiletteOben").GetComponent<ObjectToiletteOben>();
 		shock.wcUnten = GameObject.Find("ToiletteUnten").GetComponent<ObjectToiletteUnten>();
 		shock.transform.position = RoomCentre(16) + new Vector3(-3f, 0.5f, -3f);
-		Make("JackBadOben", shock.transform).transform.position = shock.wcOben.transform.position;
-		Make("JackBadUnten", shock.transform).transform.position = shock.wcUnten.transform.position;
+		Put(shock, "JackBadOben", shock.wcOben.transform.position);
+		Put(shock, "JackBadUnten", shock.wcUnten.transform.position);
 		return shock;
 	}
 
