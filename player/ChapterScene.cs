@@ -55,7 +55,7 @@ public static partial class Scenes
 		("EffectPsst", g => g.AddComponent<ShockPsst>(), ""),
 		("EffectFurnitureXChange", g => g.AddComponent<ShockFurnitureXChange>(), "groupVar1/chairs:blocked groupVar1/chairs/chair groupVar2/chairs groupVar2/chairs/chair"),
 		("EffectBuesten", g => Buesten(g.AddComponent<ShockBuesten>()), ""),
-		("EffectSmallDog", g => { ShockSmallDog dog = g.AddComponent<ShockSmallDog>(); dog.windowEsszimmer = GameObject.Find("Fenster_Esszimmer").GetComponent<ObjectWindow>(); return dog; }, "pos " + Figure("clown") + " refObjects/ref0:renderer refObjects/ref1:renderer refObjects/ref2:renderer"),
+		("EffectSmallDog", g => SmallDog(g.AddComponent<ShockSmallDog>()), "pos " + Figure("clown") + " refObjects/ref0:renderer refObjects/ref1:renderer refObjects/ref2:renderer"),
 		("EffectSpiegelSchlafzimmer", g => At(g.AddComponent<ShockSpiegelSchlafzimmer>(), new Vector3(-29f, 1.5f, 18.5f), s => s.roomID = RoomInfo.Room.SCHLAFZIMMER), "spiegel:renderer+box+highlight"),
 		("EffectSenso", g => g.AddComponent<ShockSenso>(), "senso:renderer+capsule+highlight"
 			+ " senso/button_blau:highlight+mesh senso/button_rot:highlight+mesh senso/button_gruen:highlight+mesh senso/button_gelb:highlight+mesh"
@@ -65,7 +65,7 @@ public static partial class Scenes
 			+ " zug/lok zug/wagen1 zug/wagen2 " + Door("door1") + " " + Door("door2") + " " + Door("door3")),
 		("EffectChicken", g => g.AddComponent<ShockChicken>(), "chicken:anim"),
 		("EffectDoors", g => Doors(g.AddComponent<ShockDoors>()), ""),
-		("EffectDreirad", g => g.AddComponent<ShockDreirad>(), "dreiradPos1:audio dreiradPos1/main/lenker/rad_vorne:renderer dreiradPos1/main/rad_hinten"
+		("EffectDreirad", g => Dreirad(g.AddComponent<ShockDreirad>()), "dreiradPos1:audio dreiradPos1/main/lenker/rad_vorne:renderer dreiradPos1/main/rad_hinten"
 			+ " dreiradPos2:audio dreiradPos2/main/lenker/rad_vorne:renderer dreiradPos2/main/rad_hinten refPos1 refPos2 dreiradBase "
 			+ Door("garagentuere") + " " + Door("kuechenTuere")),
 		("EffectEiswagen", g => Eiswagen(g, new Vector3(-50f, 0f, 35f), 10f), ""),
@@ -73,24 +73,24 @@ public static partial class Scenes
 		("EffectMorsezeichen", g => Morsezeichen(g.AddComponent<ShockMorsezeichen>()), "flare:renderer"),
 		("EffectNewtonCradle", g => g.AddComponent<ShockNewtonCradle>(), ""),
 		("EffectSchaukelstuhl", g => g.AddComponent<ShockSchaukelstuhl>(), "schaukelstuhl"),
-		("EffectToyCubes", g => g.AddComponent<ShockToyCubes>(), "cubeGroups/cubes_00 cubeGroups/cubes_01 " + Door("door")),
+		("EffectToyCubes", g => ToyCubes(g.AddComponent<ShockToyCubes>()), "cubeGroups/cubes_00 cubeGroups/cubes_01 " + Door("door")),
 		("EffectWindowSlam", g => HouseWindows(g.AddComponent<ShockWindowSlam>()), ""),
 		("EffectEroticScare", g => g.AddComponent<ShockEroticScare>(), ""),
 		("EffectLeichensaecke", g => At(g.AddComponent<ShockLeichensaecke>(), new Vector3(-58.842f, 1f, 20.792f) - houseOffset), "leichensaecke/sack:anim blood"),
 		("EffectSchuhspur", g => g.AddComponent<ShockSchuhspur>(), "schuhe"),
-		("EffectKleiderpuppe", g => g.AddComponent<ShockKleiderpuppe>(), "kleiderpuppen/puppe_00:room+renderer kleiderpuppen/puppe_01:room+renderer"),
+		("EffectKleiderpuppe", g => Kleiderpuppe(g.AddComponent<ShockKleiderpuppe>()), "kleiderpuppen/puppe_00:renderer kleiderpuppen/puppe_01:renderer"),
 		("EffectBuecherstapel", g => At(g.AddComponent<ShockBuecherstapel>(), RoomCentre(8) + new Vector3(3f, 0.2f, 3f)), "stapel stapelExplode/buch_00:rigidbody stapelExplode/buch_01:rigidbody"),
 		("EffectMoebelStapel", g => g.AddComponent<ShockMoebelStapel>(), "furniture soundPos"),
 		("EffectNachbar", g => Nachbar(g.AddComponent<ShockNachbar>()), "Nachbar:anim refPos " + Figure("clown") + " door vicky"),
 		("EffectAnrufbeantworter", g => Anrufbeantworter(g.AddComponent<ShockAnrufbeantworter>()), "anrufbeantworter:highlight+box flare refPos " + Door("door")),
 		("EffectTelefonPolizei", g => At(g.AddComponent<ShockTelefonPolizei>(), RoomCentre(7) + new Vector3(4f, 1f, -1f)), "telefon:highlight+box telefon/kabel telefon/hoerer kabel_los kabel_heil"),
-		("EffectCritters", g => g.AddComponent<ShockCritters>(), "flyGroups/flies_00 flyGroups/flies_01 flyGroups/flies_02 flyGroups/flies_03 flyGroups/flies_04"),
+		("EffectCritters", g => Critters(g.AddComponent<ShockCritters>()), "flyGroups/flies_00 flyGroups/flies_01 flyGroups/flies_02 flyGroups/flies_03 flyGroups/flies_04"),
 		("EffectShadows", g => g.AddComponent<ShockShadows>(), "shadowAnims/shadow:anim"),
 		("EffectGirlInDoor", g => GirlInDoor(g.AddComponent<ShockGirlInDoor>()), ":renderer " + Door("door")),
 		("EffectClown", g => Clown(g.AddComponent<ShockClown>()), Figure("ClownDigging")),
 		("EffectClownInMirror", g => ClownInMirror(g.AddComponent<ShockClownInMirror>()), "mirror/spiegel:renderer"),
 		("EffectClownHorn", g => g.AddComponent<ShockClownHorn>(), ""),
-		("EffectLuftballons", g => g.AddComponent<ShockLuftballons>(), "ballons/ballon"),
+		("EffectLuftballons", g => Luftballons(g.AddComponent<ShockLuftballons>()), "ballons/ballon_00 ballons/ballon_01 ballons/ballon_02 ballons/ballon_03"),
 		("DollBaby", g => At(g.AddComponent<ShockDollBaby>(), new Vector3(12f, 0f, 11f), d => d.baseRoomID = 5), "BabyDoll:anim"),
 		("DollBoy", g => At(g.AddComponent<ShockDollBoy>(), new Vector3(-12f, 0f, -18f), d => d.baseRoomID = 18), "BoyDoll:anim"),
 		("DollDemonic", g => At(g.AddComponent<ShockDollDemonic>(), new Vector3(12f, 0f, -2f), d => d.baseRoomID = 8), "DemonicDoll:anim"),
@@ -140,9 +140,11 @@ public static partial class Scenes
 	}
 
 	// a child of an effect made at its place, before the table gives it its parts
-	static void Put(MonoBehaviour shock, string path, Vector3 position)
+	static GameObject Put(MonoBehaviour shock, string path, Vector3 position)
 	{
-		Make(path, shock.transform).transform.position = position;
+		GameObject go = Make(path, shock.transform);
+		go.transform.position = position;
+		return go;
 	}
 
 	// the doorbell's spots in room 4 (where the effect stands, a hand below the floor so that `go` ends within the half
@@ -243,14 +245,82 @@ public static partial class Scenes
 		return shock;
 	}
 
-	// the door in room 18 that creaks open a bit when the player comes within 2 m of the spot before it
+	// the door in room 18 that creaks open a bit when the player comes within 2 m of the spot in the room's south, 6 m
+	// before it, and slams when he comes within 3 m of it
 	static ShockDoors Doors(ShockDoors shock)
 	{
 		shock.transform.position = RoomCentre(18) + new Vector3(0f, 0f, 3f);
 		Build(shock.gameObject, Door("doors/door") + " doors/door/triggerPos");
 		ObjectDoor door = shock.GetComponentInChildren<ObjectDoor>();
 		door.scareOpenDoorABitTriggerPos = door.transform.Find("triggerPos");
-		door.scareOpenDoorABitTriggerPos.localPosition = new Vector3(0f, 0f, 1f);
+		door.scareOpenDoorABitTriggerPos.localPosition = new Vector3(0f, 0f, -6f);
+		return shock;
+	}
+
+	// the tricycle in the garage (9), which rolls 1.6 m north along its local z from 18.62 to the spot beside it; the
+	// garage's door in its west wall, the kitchen's in its east wall; the spot in room 4 from where the garage's door is
+	// seen east, and the tricycle that rolls at the player there along its local x from -43.84 to -50.1
+	static ShockDreirad Dreirad(ShockDreirad shock)
+	{
+		shock.transform.position = new Vector3(52f, 0f, -16.12f);
+		foreach (string path in new[] { "dreiradBase", "dreiradPos1" })
+			Put(shock, path, new Vector3(27f, 0f, 2.5f));
+		Put(shock, "refPos1", new Vector3(28f, 0f, 4.1f));
+		Put(shock, "garagentuere", new Vector3(20.1f, 0f, 5f));
+		Put(shock, "kuechenTuere", new Vector3(-0.1f, 0f, 8f));
+		Put(shock, "dreiradPos2", new Vector3(8.16f, 0f, 15f));
+		Put(shock, "refPos2", new Vector3(1f, 0f, 15f));
+		return shock;
+	}
+
+	// the five fly groups, each in the room it appears in while the player is elsewhere
+	static ShockCritters Critters(ShockCritters shock)
+	{
+		int[] rooms = { 17, 2, 6, 1, 3 };
+		for (int i = 0; i < rooms.Length; i++)
+			Put(shock, "flyGroups/flies_0" + i, RoomCentre(rooms[i]) + new Vector3(0f, 2f, 0f));
+		return shock;
+	}
+
+	// the toy cubes in room 14, the room's door in its east wall
+	static ShockToyCubes ToyCubes(ShockToyCubes shock)
+	{
+		Put(shock, "cubeGroups/cubes_00", RoomCentre(14) + new Vector3(-2f, 0f, -2f));
+		Put(shock, "cubeGroups/cubes_01", RoomCentre(14) + new Vector3(2f, 0f, -2f));
+		Put(shock, "door", RoomCentre(14) + new Vector3(4.9f, 0f, 0f));
+		return shock;
+	}
+
+	// the dummies, one in room 5, one in room 8, each with the RoomID of its room
+	static ShockKleiderpuppe Kleiderpuppe(ShockKleiderpuppe shock)
+	{
+		int[] rooms = { 5, 8 };
+		for (int i = 0; i < rooms.Length; i++)
+			Put(shock, "kleiderpuppen/puppe_0" + i, RoomCentre(rooms[i]) + new Vector3(3f, 0f, 3f)).AddComponent<RoomID>().roomID = rooms[i];
+		return shock;
+	}
+
+	// the dog barking in the garden north of the dining room (2), the clown outside the room's window, the three objects
+	// the player sees along the room's north wall, the middle one at the window
+	static ShockSmallDog SmallDog(ShockSmallDog shock)
+	{
+		shock.windowEsszimmer = GameObject.Find("Fenster_Esszimmer").GetComponent<ObjectWindow>();
+		Vector3 window = shock.windowEsszimmer.transform.position;
+		Put(shock, "pos", window + new Vector3(0f, -1.2f, 5f));
+		Put(shock, "clown", window + new Vector3(0f, -1.2f, 1.6f));
+		Put(shock, "clown/Body", window + new Vector3(0f, -0.2f, 1.6f));
+		for (int i = 0; i < 3; i++)
+			Put(shock, "refObjects/ref" + i, window + new Vector3(4f * (i - 1), 0f, -0.1f));
+		return shock;
+	}
+
+	// the balloons at the east side of the bedroom (15), behind a player who comes in, and in room 17
+	static ShockLuftballons Luftballons(ShockLuftballons shock)
+	{
+		Vector3[] places = { RoomCentre(15) + new Vector3(4f, 1.2f, 1f), RoomCentre(15) + new Vector3(4f, 1.2f, -1f),
+			RoomCentre(17) + new Vector3(-2f, 1.2f, -3f), RoomCentre(17) + new Vector3(2f, 1.2f, -3f) };
+		for (int i = 0; i < places.Length; i++)
+			Put(shock, "ballons/ballon_0" + i, places[i]);
 		return shock;
 	}
 

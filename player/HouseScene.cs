@@ -120,7 +120,7 @@ public static partial class Scenes
 	}
 
 	// a tap of the type that names its parts: its water, its two levers 0.2 m apart, the running water's sound heard in
-	// its room
+	// its room, muffled in the rooms next to it
 	static void Tap(string name, Vector3 position, string water, string lever1, string lever2, int roomID, ObjectWasserhahn.WaschbeckenType type)
 	{
 		GameObject go = Place(name, position, water + " " + lever1 + ":highlight+box " + lever2 + ":highlight+box");
@@ -130,6 +130,7 @@ public static partial class Scenes
 		sound.soundFile = Resources.Load<AudioClip>("wasserhahnLaeuft");
 		sound.loopSound = true;
 		sound.roomID = roomID;
+		sound.playBasedOnRooms = true;
 		go.AddComponent<ObjectWasserhahn>().waschbeckenType = type;
 	}
 

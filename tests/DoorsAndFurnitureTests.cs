@@ -361,6 +361,13 @@ public class DoorsAndFurnitureTests
 		Assert.True(Game.WaitFor(() => water.activeSelf, 2f));
 		Commands.Wait(0.1f);
 		Assert.True(Game.Printed("[sound] wasserhahnLaeuft"));
+		// heard in the kitchen, muffled in the hall, not in room 4
+		MIVEZOAudioSource sound = tap.GetComponent<MIVEZOAudioSource>();
+		Assert.Equal(1f, sound.roomVolume);
+		Commands.Run("go Flashlight");
+		Assert.Equal(0.25f, sound.roomVolume);
+		Commands.Run("go Wanduhr");
+		Assert.Equal(0f, sound.roomVolume);
 
 		Use("Spuele/hebel1");
 		Assert.True(Game.Printed("[sound] wasserhahnZu"));

@@ -155,15 +155,18 @@ public class ScaresATests
 	}
 
 	[Fact]
-	public void TheToyCubesRearrangeWhileThePlayerIsAway()
+	public void TheToyCubesRearrangeWhileThePlayerIsAwayFromTheirRoom()
 	{
-		Game.Play(1, "chapter_02.effectToyCubesEnabled=true", "chapter_02.toyCubesMinDelay=0.5", "chapter_02.toyCubesMaxDelay=0.5");
+		Game.Play(1, "chapter_02.effectToyCubesEnabled=true", "chapter_02.toyCubesMinDelay=100", "chapter_02.toyCubesMaxDelay=100");
 		ShockToyCubes cubes = Effect<ShockToyCubes>("EffectToyCubes");
-		Game.Room(14);
 		int group = GameGlobals.currentActiveToyCubeGroup;
-		Commands.Wait(1f);
+		Commands.Run("go EffectToyCubes/cubeGroups/cubes_0" + group);
+		Assert.Equal(14, GameGlobals.roomInfo.roomID);
+		cubes.delay = 0f;
+		Commands.Wait(0.5f);
 		Assert.True(cubes.cubeGroups[group].activeSelf);
-		Game.Room(1);
+		Commands.Run("go Flashlight");
+		cubes.delay = 0f;
 		Assert.True(Game.WaitFor(() => cubes.cubeGroups[1 - group].activeSelf && !cubes.cubeGroups[group].activeSelf, 1f));
 		Assert.Equal(1 - group, GameGlobals.currentActiveToyCubeGroup);
 	}

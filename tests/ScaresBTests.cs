@@ -21,6 +21,13 @@ public class ScaresBTests
 		return Camera.main.transform.position + Camera.main.transform.forward * metres;
 	}
 
+	// the room the player is in once he has walked to the named object
+	static int RoomOf(string path)
+	{
+		Commands.Run("go " + path);
+		return GameGlobals.roomInfo.roomID;
+	}
+
 	static bool Waits(Func<bool> fired)
 	{
 		Commands.Wait(0.5f);
@@ -248,6 +255,7 @@ public class ScaresBTests
 		Assert.True(Waits(() => clown.activeSelf));
 		Commands.Run("go Foto");
 		Assert.True(Game.WaitFor(() => clown.activeSelf && clown.GetComponent<Animation>().isPlaying && Game.Printed("[sound] clownDiggingDown"), 2f));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] clownDiggingUp"), 2.5f));
 		Commands.Run("go Flashlight");
 		Assert.False(clown.activeSelf);
 		Commands.Run("go Foto");
@@ -274,34 +282,42 @@ public class ScaresBTests
 	}
 
 	[Fact]
-	public void FliesComeGroupByGroupAndThenTheNote()
+	public void FliesComeGroupByGroupEachInItsRoomWhileThePlayerIsElsewhereThenTheNote()
 	{
-		Game.Play(0, "chapter_01.effectCrittersEnabled=true", "chapter_01.crittersMinDelay=0.2", "chapter_01.crittersMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=17");
+		Game.Play(0, "chapter_01.effectCrittersEnabled=true", "chapter_01.crittersMinDelay=0.2", "chapter_01.crittersMaxDelay=0.2");
 		ShockCritters critters = Effect<ShockCritters>("EffectCritters");
-		Assert.True(Waits(() => critters.flyGroups[0].activeSelf));
-		Game.Room(5);
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < 3; i++)
 		{
+			Assert.True(Game.WaitFor(() => critters.flyGroups[i].activeSelf, 0.5f));
 			critters.delay = 0f;
-			Assert.True(Game.WaitFor(() => critters.flyGroups[i].activeSelf, 0.2f));
 		}
+		// the hall's flies wait until the player leaves the hall
+		Assert.True(Waits(() => critters.flyGroups[3].activeSelf));
+		Commands.Run("go Wanduhr");
+		Assert.True(critters.flyGroups[3].activeSelf);
+		critters.delay = 0f;
+		Assert.True(Game.WaitFor(() => critters.flyGroups[4].activeSelf, 0.2f));
 		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
+		int[] rooms = { 17, 2, 6, 1, 3 };
+		for (int i = 0; i < 5; i++)
+			Assert.Equal(rooms[i], RoomOf("EffectCritters/flyGroups/flies_0" + i));
 	}
 
 	[Fact]
-	public void TheMannequinMovesOnlyWhileUnseen()
+	public void TheMannequinMovesWhileUnseenToTheOtherRoomAndRumblesThere()
 	{
-		Game.Play(0, "chapter_01.effectKleiderpuppe=true", "chapter_01.kleiderpuppeMinDelay=0.2", "chapter_01.kleiderpuppeMaxDelay=0.2", "Main.useStaticValues=true", "Main.staticRoomID=1");
-		foreach (Transform puppet in Child("EffectKleiderpuppe/kleiderpuppen").transform)
-			puppet.position = GameGlobals.player.transform.position + new Vector3(0f, 1f, 2f);
+		Game.Play(0, "chapter_01.effectKleiderpuppe=true", "chapter_01.kleiderpuppeMinDelay=100", "chapter_01.kleiderpuppeMaxDelay=100");
 		ShockKleiderpuppe shock = Effect<ShockKleiderpuppe>("EffectKleiderpuppe");
-		GameObject seen = shock.kleiderpuppen[shock.currentActiveKleiderpuppe];
-		Assert.True(Waits(() => !seen.activeSelf));
-		seen.transform.position = Ahead(-2f);
+		GameObject seen = shock.kleiderpuppen[0];
+		Assert.Equal(5, RoomOf("EffectKleiderpuppe/kleiderpuppen/puppe_00"));
+		shock.delay = 0f;
+		Commands.Wait(0.5f);
+		Assert.True(seen.activeSelf);
+		Commands.Run("go Flashlight");
 		shock.delay = 0f;
 		Assert.True(Game.WaitFor(() => !seen.activeSelf, 0.5f));
-		Assert.True(shock.kleiderpuppen[GameGlobals.currentActiveKleiderpuppe].activeSelf);
-		Assert.NotSame(seen, shock.kleiderpuppen[GameGlobals.currentActiveKleiderpuppe]);
+		Assert.True(Game.Printed("[sound] rumble"));
+		Assert.Equal(8, RoomOf("EffectKleiderpuppe/kleiderpuppen/puppe_01"));
 	}
 
 	[Fact]
@@ -324,18 +340,16 @@ public class ScaresBTests
 	}
 
 	[Fact]
-	public void BalloonsAppearBehindThePlayerThenTheNoteOutsideTheBedroom()
+	public void BalloonsAppearBehindThePlayerInTheBedroomThenTheNoteOutsideIt()
 	{
 		Game.Play(0, "chapter_01.effectLuftballonsEnabled=true", "chapter_01.luftballonsMinDelay=0.2", "chapter_01.luftballonsMaxDelay=0.2");
-		GameObject balloon = Child("EffectLuftballons/ballons/ballon");
-		balloon.transform.position = Ahead(2f);
-		Game.Room(RoomInfo.Room.SCHLAFZIMMER);
-		Assert.True(Waits(() => balloon.activeSelf));
-		balloon.transform.position = Ahead(-2f);
-		Commands.Wait(0.1f);
-		Assert.True(balloon.activeSelf);
-		Assert.True(Waits(() => GameGlobals.chapterDefines.createLevelEndNotizNow));
-		Game.Room(1);
+		Transform balloons = Child("EffectLuftballons/ballons").transform;
+		Assert.True(Waits(() => balloons.GetChild(0).gameObject.activeSelf));
+		Commands.Run("go Foto");
+		Assert.True(Game.WaitFor(() => Array.TrueForAll(new[] { 0, 1, 2, 3 }, i => balloons.GetChild(i).gameObject.activeSelf), 10f));
+		Assert.Equal(RoomInfo.Room.SCHLAFZIMMER, RoomOf("EffectLuftballons/ballons/ballon_00"));
+		Assert.False(GameGlobals.chapterDefines.createLevelEndNotizNow);
+		Assert.Equal(17, RoomOf("EffectLuftballons/ballons/ballon_02"));
 		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
 	}
 

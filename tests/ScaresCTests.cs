@@ -11,12 +11,6 @@ public class ScaresCTests
 		return GameObject.Find("ShockEffects/" + name).GetComponent<T>();
 	}
 
-	// puts an object 1.2 m in front of the player's eyes
-	static void InFront(Transform t)
-	{
-		t.position = GameGlobals.mainCameraTransform.position + GameGlobals.mainCameraTransform.forward * 1.2f;
-	}
-
 	static int Count(string text)
 	{
 		return Game.lines.FindAll(l => l.Contains(text)).Count;
@@ -96,14 +90,22 @@ public class ScaresCTests
 	}
 
 	[Fact]
-	public void ADoorCreaksOpenABitWhenThePlayerComesNearIt()
+	public void ADoorCreaksOpenABitFromItsSpotAndSlamsWhenThePlayerComesClose()
 	{
 		Game.Play(6, "chapter_07.effectDoorsEnabled=true", "chapter_07.doorsMinDelay=0.5", "chapter_07.doorsMaxDelay=0.5");
 		ObjectDoor door = GameObject.Find("ShockEffects/EffectDoors/doors/door").GetComponent<ObjectDoor>();
+		Commands.Run("go ToiletteUnten");
+		Assert.Equal(RoomInfo.Room.BADEZIMMER, GameGlobals.roomInfo.roomID);
 		Commands.Wait(1f);
 		Assert.Equal(0, door.doorMode);
+		Commands.Run("go EffectDoors/doors/door/triggerPos");
+		Assert.Equal(RoomInfo.Room.ENDING, GameGlobals.roomInfo.roomID);
+		Assert.True(Game.WaitFor(() => door.doorMode == 9, 2f));
+		Assert.True(Game.Printed("[sound] doorSlowOpen"));
+		Commands.Wait(1f);
+		Assert.Equal(9, door.doorMode);
 		Commands.Run("go EffectDoors/doors/door");
-		Assert.True(Game.WaitFor(() => Game.Printed("[sound] doorSlowOpen"), 1f));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] doorHardClose"), 1f));
 	}
 
 	[Fact]
@@ -161,17 +163,24 @@ public class ScaresCTests
 	}
 
 	[Fact]
-	public void TheKilledDogDiesOnlyWhileThePlayerIsInTheKitchen()
+	public void TheKilledDogDiesWhileThePlayerIsInTheDiningRoomThenTheClownStandsAtItsWindow()
 	{
 		Game.Play(6, "chapter_07.shockSmallDogMinTime=100", "chapter_07.shockSmallDogMaxTime=100");
 		ShockSmallDog dog = Effect<ShockSmallDog>("EffectSmallDog");
-		Game.Room(0);
 		dog.killDelay = 0f;
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] smallDogAgressive"), 1f));
 		Commands.Wait(3f);
 		Assert.Equal(2, dog.mode);
-		Game.Room(2);
-		Assert.True(Game.WaitFor(() => dog.mode == 5, 3f));
+		Commands.Run("go Fenster_Esszimmer");
+		Assert.Equal(2, GameGlobals.roomInfo.roomID);
+		Assert.True(Game.WaitFor(() => dog.mode == 5, 5f));
+		Assert.True(Game.Printed("[sound] nf_dog_outdoor_die_02"));
+		Commands.Run("look Schwingtuer");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] windowSlamOpen"), 0.5f));
+		Assert.True(dog.transform.Find("clown").gameObject.activeSelf);
+		Commands.Run("look EffectSmallDog/clown/Body");
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_instant_07"), 3.5f));
+		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
 	}
 
 	[Fact]
@@ -329,33 +338,27 @@ public class ScaresCTests
 	}
 
 	[Fact]
-	public void TheTricycleRollsUnseenInTheGarageThenRacesAtThePlayerInTheKitchen()
+	public void TheTricycleRollsUnseenInTheGarageThenRacesAtThePlayerInRoomFour()
 	{
-		Game.Play(6, "chapter_07.dreiradMinDelay=100", "chapter_07.dreiradMaxDelay=100");
+		Game.Play(6, "chapter_07.dreiradMinDelay=0.5", "chapter_07.dreiradMaxDelay=0.5");
 		ShockDreirad dreirad = Effect<ShockDreirad>("EffectDreirad");
 		GameObject trike = dreirad.transform.Find("dreiradPos1").gameObject;
-		Game.Room(9);
-		dreirad.delay = 0f;
-		Commands.Wait(0.5f);
-		Assert.False(trike.activeSelf);
-		Game.Room(1);
-		Assert.True(trike.activeSelf);
+		Assert.True(Game.WaitFor(() => trike.activeSelf, 1f));
 		Assert.False(dreirad.dreiradBase.activeSelf);
-		// the player in the garage with the tricycle behind them
-		GameGlobals.player.transform.position = dreirad.transform.position + new Vector3(0f, 0f, 25f);
-		Game.Room(9);
-		Assert.True(Game.Printed("[sound] dreiradPos1"));
+		// in the garage, the tricycle behind the player
+		Commands.Run("go Zange");
+		Assert.Equal(9, GameGlobals.roomInfo.roomID);
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] dreiradPos1"), 0.5f));
 		Assert.True(Game.WaitFor(() => dreirad.mode == 4, 9f));
-		Assert.True(trike.transform.localPosition.z >= 20.2f);
-		GameGlobals.player.transform.position = dreirad.transform.Find("refPos1").position;
-		Commands.Wait(Commands.FrameStep);
+		Commands.Run("go EffectDreirad/refPos1");
+		Assert.Equal(9, GameGlobals.roomInfo.roomID);
 		Assert.False(trike.activeSelf);
-		Game.Room(4);
-		GameGlobals.player.transform.position = dreirad.transform.Find("refPos2").position;
-		InFront(dreirad.garagentuere.transform);
-		Commands.Wait(Commands.FrameStep);
+		Commands.Run("go EffectDreirad/refPos2");
+		Assert.Equal(4, GameGlobals.roomInfo.roomID);
+		Assert.False(Game.Printed("[sound] shock_riser_1s_01"));
+		Commands.Run("look EffectDreirad/garagentuere");
 		Assert.True(GameGlobals.playerCantMove);
-		Assert.True(Game.Printed("[sound] shock_riser_1s_01"));
+		Assert.True(Game.WaitFor(() => Game.Printed("[sound] shock_riser_1s_01") && Game.Printed("[sound] dreiradPos2"), 0.2f));
 		Assert.True(Game.WaitFor(() => dreirad.dreiradBase.activeSelf, 2f));
 		Assert.False(GameGlobals.playerCantMove);
 		Assert.True(GameGlobals.hudDisplay.showScreenFlash);

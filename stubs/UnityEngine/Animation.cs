@@ -19,6 +19,7 @@ namespace UnityEngine
 		internal static readonly List<Animation> playing = new List<Animation>();
 
 		[System.NonSerialized] Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		[System.NonSerialized] string defaultClip;
 
 		// a state exists for any clip name asked
 		public AnimationState this[string name]
@@ -27,6 +28,7 @@ namespace UnityEngine
 			{
 				if (!states.TryGetValue(name, out AnimationState s))
 					states[name] = s = new AnimationState { name = name };
+				defaultClip = defaultClip ?? name;
 				return s;
 			}
 		}
@@ -44,8 +46,8 @@ namespace UnityEngine
 
 		public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.playing; }
 
-		// the default clip
-		public bool Play() { return Play(""); }
+		// the default clip: an imported figure's one clip, the first one its scripts name
+		public bool Play() { return Play(defaultClip ?? ""); }
 
 		public bool Play(string name)
 		{
