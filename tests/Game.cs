@@ -67,6 +67,13 @@ public static class Game
 		Commands.Wait(Commands.FrameStep);
 	}
 
+	// the room the player is in once he has walked to the named object
+	public static int RoomOf(string name)
+	{
+		Commands.Run("go " + name);
+		return GameGlobals.roomInfo.roomID;
+	}
+
 	// what the player does to use an object: looks at it and presses Interact
 	public static void Use(string name)
 	{

@@ -160,8 +160,7 @@ public class ScaresATests
 		Game.Play(1, "chapter_02.effectToyCubesEnabled=true", "chapter_02.toyCubesMinDelay=100", "chapter_02.toyCubesMaxDelay=100");
 		ShockToyCubes cubes = Effect<ShockToyCubes>("EffectToyCubes");
 		int group = GameGlobals.currentActiveToyCubeGroup;
-		Commands.Run("go EffectToyCubes/cubeGroups/cubes_0" + group);
-		Assert.Equal(14, GameGlobals.roomInfo.roomID);
+		Assert.Equal(14, Game.RoomOf("EffectToyCubes/cubeGroups/cubes_0" + group));
 		cubes.delay = 0f;
 		Commands.Wait(0.5f);
 		Assert.True(cubes.cubeGroups[group].activeSelf);

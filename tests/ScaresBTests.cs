@@ -21,13 +21,6 @@ public class ScaresBTests
 		return Camera.main.transform.position + Camera.main.transform.forward * metres;
 	}
 
-	// the room the player is in once he has walked to the named object
-	static int RoomOf(string path)
-	{
-		Commands.Run("go " + path);
-		return GameGlobals.roomInfo.roomID;
-	}
-
 	static bool Waits(Func<bool> fired)
 	{
 		Commands.Wait(0.5f);
@@ -300,7 +293,7 @@ public class ScaresBTests
 		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
 		int[] rooms = { 17, 2, 6, 1, 3 };
 		for (int i = 0; i < 5; i++)
-			Assert.Equal(rooms[i], RoomOf("EffectCritters/flyGroups/flies_0" + i));
+			Assert.Equal(rooms[i], Game.RoomOf("EffectCritters/flyGroups/flies_0" + i));
 	}
 
 	[Fact]
@@ -309,7 +302,7 @@ public class ScaresBTests
 		Game.Play(0, "chapter_01.effectKleiderpuppe=true", "chapter_01.kleiderpuppeMinDelay=100", "chapter_01.kleiderpuppeMaxDelay=100");
 		ShockKleiderpuppe shock = Effect<ShockKleiderpuppe>("EffectKleiderpuppe");
 		GameObject seen = shock.kleiderpuppen[0];
-		Assert.Equal(5, RoomOf("EffectKleiderpuppe/kleiderpuppen/puppe_00"));
+		Assert.Equal(5, Game.RoomOf("EffectKleiderpuppe/kleiderpuppen/puppe_00"));
 		shock.delay = 0f;
 		Commands.Wait(0.5f);
 		Assert.True(seen.activeSelf);
@@ -317,7 +310,7 @@ public class ScaresBTests
 		shock.delay = 0f;
 		Assert.True(Game.WaitFor(() => !seen.activeSelf, 0.5f));
 		Assert.True(Game.Printed("[sound] rumble"));
-		Assert.Equal(8, RoomOf("EffectKleiderpuppe/kleiderpuppen/puppe_01"));
+		Assert.Equal(8, Game.RoomOf("EffectKleiderpuppe/kleiderpuppen/puppe_01"));
 	}
 
 	[Fact]
@@ -347,9 +340,9 @@ public class ScaresBTests
 		Assert.True(Waits(() => balloons.GetChild(0).gameObject.activeSelf));
 		Commands.Run("go Foto");
 		Assert.True(Game.WaitFor(() => Array.TrueForAll(new[] { 0, 1, 2, 3 }, i => balloons.GetChild(i).gameObject.activeSelf), 10f));
-		Assert.Equal(RoomInfo.Room.SCHLAFZIMMER, RoomOf("EffectLuftballons/ballons/ballon_00"));
+		Assert.Equal(RoomInfo.Room.SCHLAFZIMMER, Game.RoomOf("EffectLuftballons/ballons/ballon_00"));
 		Assert.False(GameGlobals.chapterDefines.createLevelEndNotizNow);
-		Assert.Equal(17, RoomOf("EffectLuftballons/ballons/ballon_02"));
+		Assert.Equal(17, Game.RoomOf("EffectLuftballons/ballons/ballon_02"));
 		Assert.True(GameGlobals.chapterDefines.createLevelEndNotizNow);
 	}
 

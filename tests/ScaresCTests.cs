@@ -94,12 +94,10 @@ public class ScaresCTests
 	{
 		Game.Play(6, "chapter_07.effectDoorsEnabled=true", "chapter_07.doorsMinDelay=0.5", "chapter_07.doorsMaxDelay=0.5");
 		ObjectDoor door = GameObject.Find("ShockEffects/EffectDoors/doors/door").GetComponent<ObjectDoor>();
-		Commands.Run("go ToiletteUnten");
-		Assert.Equal(RoomInfo.Room.BADEZIMMER, GameGlobals.roomInfo.roomID);
+		Assert.Equal(RoomInfo.Room.BADEZIMMER, Game.RoomOf("ToiletteUnten"));
 		Commands.Wait(1f);
 		Assert.Equal(0, door.doorMode);
-		Commands.Run("go EffectDoors/doors/door/triggerPos");
-		Assert.Equal(RoomInfo.Room.ENDING, GameGlobals.roomInfo.roomID);
+		Assert.Equal(RoomInfo.Room.ENDING, Game.RoomOf("EffectDoors/doors/door/triggerPos"));
 		Assert.True(Game.WaitFor(() => door.doorMode == 9, 2f));
 		Assert.True(Game.Printed("[sound] doorSlowOpen"));
 		Commands.Wait(1f);
@@ -171,8 +169,7 @@ public class ScaresCTests
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] smallDogAgressive"), 1f));
 		Commands.Wait(3f);
 		Assert.Equal(2, dog.mode);
-		Commands.Run("go Fenster_Esszimmer");
-		Assert.Equal(2, GameGlobals.roomInfo.roomID);
+		Assert.Equal(2, Game.RoomOf("Fenster_Esszimmer"));
 		Assert.True(Game.WaitFor(() => dog.mode == 5, 5f));
 		Assert.True(Game.Printed("[sound] nf_dog_outdoor_die_02"));
 		Commands.Run("look Schwingtuer");
@@ -346,15 +343,12 @@ public class ScaresCTests
 		Assert.True(Game.WaitFor(() => trike.activeSelf, 1f));
 		Assert.False(dreirad.dreiradBase.activeSelf);
 		// in the garage, the tricycle behind the player
-		Commands.Run("go Zange");
-		Assert.Equal(9, GameGlobals.roomInfo.roomID);
+		Assert.Equal(9, Game.RoomOf("Zange"));
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] dreiradPos1"), 0.5f));
 		Assert.True(Game.WaitFor(() => dreirad.mode == 4, 9f));
-		Commands.Run("go EffectDreirad/refPos1");
-		Assert.Equal(9, GameGlobals.roomInfo.roomID);
+		Assert.Equal(9, Game.RoomOf("EffectDreirad/refPos1"));
 		Assert.False(trike.activeSelf);
-		Commands.Run("go EffectDreirad/refPos2");
-		Assert.Equal(4, GameGlobals.roomInfo.roomID);
+		Assert.Equal(4, Game.RoomOf("EffectDreirad/refPos2"));
 		Assert.False(Game.Printed("[sound] shock_riser_1s_01"));
 		Commands.Run("look EffectDreirad/garagentuere");
 		Assert.True(GameGlobals.playerCantMove);

@@ -27,8 +27,10 @@ namespace UnityEngine
 			get
 			{
 				if (!states.TryGetValue(name, out AnimationState s))
+				{
 					states[name] = s = new AnimationState { name = name };
-				defaultClip = defaultClip ?? name;
+					defaultClip = defaultClip ?? name;
+				}
 				return s;
 			}
 		}
