@@ -14,36 +14,48 @@ public static class Commands
 		string[] words = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return true;
+		string name = words.Length > 1 ? words[1] : "";
+		float seconds;
+		KeyCode key;
 		switch (words[0])
 		{
 			case "wait":
-				Wait(Number(words[1]));
+				if (Number(name, out seconds))
+					Wait(seconds);
 				break;
 			case "press":
-				EngineHost.Press(Key(words[1]));
+				if (!Key(name, out key))
+					break;
+				EngineHost.Press(key);
 				Wait(FrameStep);
 				break;
 			case "hold":
 				string[] keys = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				for (int i = 1; i < keys.Length - 1; i++)
-					EngineHost.Hold(Key(keys[i]));
-				Wait(Number(keys[keys.Length - 1]));
-				for (int i = 1; i < keys.Length - 1; i++)
-					EngineHost.Release(Key(keys[i]));
+				KeyCode[] held = new KeyCode[Math.Max(keys.Length - 2, 0)];
+				bool understood = Number(keys.Length > 1 ? keys[keys.Length - 1] : "", out seconds);
+				for (int i = 0; i < held.Length && understood; i++)
+					understood = Key(keys[i + 1], out held[i]);
+				if (!understood)
+					break;
+				foreach (KeyCode k in held)
+					EngineHost.Hold(k);
+				Wait(seconds);
+				foreach (KeyCode k in held)
+					EngineHost.Release(k);
 				break;
 			case "click":
-				Click(words[1]);
+				Click(name);
 				Wait(FrameStep);
 				break;
 			case "set":
-				Set(words[1], words.Length > 2 ? words[2] : "");
+				Set(name, words.Length > 2 ? words[2] : "");
 				Wait(FrameStep);
 				break;
 			case "look":
-				Look(words[1]);
+				Look(name);
 				break;
 			case "go":
-				Go(words[1]);
+				Go(name);
 				break;
 			case "quit":
 				return false;
@@ -60,14 +72,21 @@ public static class Commands
 			EngineHost.Frame(FrameStep);
 	}
 
-	static float Number(string word)
+	// false, with a line printed, for a word that is no number or no KeyCode name
+	static bool Number(string word, out float number)
 	{
-		return float.Parse(word, CultureInfo.InvariantCulture);
+		if (float.TryParse(word, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number))
+			return true;
+		EngineHost.output("not a number: " + word);
+		return false;
 	}
 
-	static KeyCode Key(string word)
+	static bool Key(string word, out KeyCode key)
 	{
-		return (KeyCode)Enum.Parse(typeof(KeyCode), word, true);
+		if (Enum.TryParse(word, true, out key))
+			return true;
+		EngineHost.output("not a key: " + word);
+		return false;
 	}
 
 	// what an NGUI button does: calls the public method on the active script that has it
@@ -93,7 +112,7 @@ public static class Commands
 		UIToggle toggle = go != null ? go.GetComponent<UIToggle>() : null;
 		UIPopupList list = go != null ? go.GetComponent<UIPopupList>() : null;
 		if (slider != null)
-			slider.value = Number(value);
+			slider.value = Number(value, out float number) ? number : slider.value;
 		else if (toggle != null)
 			toggle.value = bool.Parse(value);
 		else if (list != null)

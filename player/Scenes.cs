@@ -80,7 +80,7 @@ public static partial class Scenes
 		{
 			GameObject go = GameObject.Find(ObjectName(value));
 			if (go != null)
-				SetField(go, value.Substring(ObjectName(value).Length + 1));
+				SetField(go, value.Substring(Math.Min(ObjectName(value).Length + 1, value.Length)));
 		}
 	}
 

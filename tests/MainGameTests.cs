@@ -64,6 +64,27 @@ public class MainGameTests
 	}
 
 	[Fact]
+	public void AMistypedCommandPrintsOneLineAndTheNextCommandRuns()
+	{
+		StartChapter1();
+		string[] mistakes = { "wait abc", "hold W abc", "hold W", "press Foo", "hold Foo 1", "wait", "press", "click", "look", "go" };
+		string[] answers = { "not a number: abc", "not a number: abc", "not a number: W", "not a key: Foo", "not a key: Foo", "not a number: ", "not a key: ", "nothing to click: ", "nothing to look at: ", "nothing to go to: " };
+		for (int i = 0; i < mistakes.Length; i++)
+		{
+			int printed = Game.lines.Count;
+			Assert.True(Commands.Run(mistakes[i]));
+			Assert.Equal(answers[i], Game.lines[printed]);
+		}
+		Transform player = GameGlobals.player.transform;
+		float z = player.position.z;
+		Commands.Wait(0.5f);
+		Assert.False(Input.GetKey(KeyCode.W));
+		Assert.Equal(z, player.position.z);
+		Commands.Run("hold W 1");
+		Assert.True(player.position.z > z + 1f);
+	}
+
+	[Fact]
 	public void LookingTurnsThePlayerAndTiltsTheCamera()
 	{
 		StartChapter1();

@@ -26,9 +26,10 @@ public class MenuTests
 	[Fact]
 	public void ArgumentsSetTheInspectorsValuesAndMisspeltOnesPrintALine()
 	{
-		Game.Start(GameGlobals.LevelMainMenu, -1, "MainMenu.menuMusicVolume=0.25", "MainMenu.menuMusicVolumen=1", "MainMenue.menuMusicVolume=1");
+		Game.Start(GameGlobals.LevelMainMenu, -1, "MainMenu.menuMusicVolume=0.25", "MainMenu.menuMusicVolumen=1", "MainMenue.menuMusicVolume=1", "MainMenu");
 		Assert.Equal(0.25f, Object.FindObjectsOfType<MainMenu>()[0].menuMusicVolume);
 		Assert.True(Game.Printed("no field menuMusicVolumen on MainMenu"));
+		Assert.True(Game.Printed("no field  on MainMenu"));
 		Scenes.CheckArguments();
 		Assert.True(Game.Printed("no object named MainMenue in any scene"));
 		Assert.False(Game.Printed("no object named MainMenu in any scene"));
