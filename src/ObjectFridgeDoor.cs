@@ -77,7 +77,7 @@ public class ObjectFridgeDoor : MonoBehaviour
 				this.colliderFridgedoor.enabled = true;
 				this.mode = 0;
 			}
-			else if (this.Left)
+			if (this.Left)
 			{
 				base.transform.localEulerAngles = new Vector3(0f, this.pos.y + this.movePos, 0f);
 			}

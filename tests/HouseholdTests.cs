@@ -149,6 +149,12 @@ public class HouseholdTests
 		Commands.Wait(Commands.FrameStep);
 		Assert.Equal(0, microwave.mode);
 		Assert.Equal(2, GameGlobals.eggInMicrowave);
+
+		// the power back, the coffee machine and the toaster work again
+		GameGlobals.electricalLightEnabled = true;
+		GoUse("Kaffeemaschine");
+		GoUse("Toaster");
+		Assert.True(Game.Printed("[sound] kaffeemaschine") && Game.Printed("[sound] toaster"));
 	}
 
 	[Fact]
@@ -239,16 +245,19 @@ public class HouseholdTests
 		Game.Play(0);
 		ObjectCandleHolder candle = GameObject.Find("Kerzenhalter").GetComponent<ObjectCandleHolder>();
 		GameGlobals.matches = 1;
+		candle.kerzenBrenndauer = 0.6f;
 
 		GoUse("Kerzenhalter");
 		Assert.Equal(ObjectCandleHolder.LightStatus.ON, candle.lightStatus);
 		Assert.True(GameGlobals.candleStatus[0] && Active(candle.gameObject, "light"));
-		Assert.NotNull(candle.transform.Find("kerzenPos/kerzeAnStufe1(Clone)"));
+		Assert.NotNull(candle.transform.Find("kerzenPos/kerzeAnStufe2(Clone)"));
 		Assert.Equal(0, GameGlobals.matches);
 
+		// the unlit candle as far burnt down as the lit one was
 		Commands.Run("press E");
 		Assert.False(GameGlobals.candleStatus[0] || Active(candle.gameObject, "light"));
 		Assert.True(Game.Printed("[sound] candleBlowout"));
+		Assert.Equal(0.85f, candle.transform.Find("kerzenPos/kerzeAusStufe2(Clone)").localScale.y, 2);
 	}
 
 	[Fact]
@@ -317,7 +326,7 @@ public class HouseholdTests
 	}
 
 	[Fact]
-	public void WithoutPowerRadioAndTapedeckAreDead()
+	public void WithoutPowerRadioAndTapedeckAreDeadUntilItIsBack()
 	{
 		Game.Play(0);
 		GameGlobals.radioActive = true;
@@ -334,6 +343,11 @@ public class HouseholdTests
 		Assert.Equal(-1, GameGlobals.mainGame.objectTapedeck.mode);
 		Assert.False(GameGlobals.radioActive || GameGlobals.tapedeckActive);
 		Assert.False(Active(GameGlobals.mainGame.objectRadio.gameObject, "light"));
+
+		GameGlobals.electricalLightEnabled = true;
+		GoUse("Tapedeck");
+		GoUse("Radio");
+		Assert.True(GameGlobals.tapedeckActive && GameGlobals.radioActive);
 	}
 
 	[Fact]

@@ -61,6 +61,12 @@ public class MainGameTests
 		Assert.True(player.position.z - z > 2f * walked);
 		Assert.True(sarah.IsPlaying("run_inplace"));
 		Assert.True(Game.Printed("[sound] footstepWoodFast"));
+
+		// standing, she talks while the player talks
+		Commands.Wait(0.5f);
+		GameGlobals.playerTalking = true;
+		Commands.Wait(Commands.FrameStep);
+		Assert.True(sarah.IsPlaying("talk"));
 	}
 
 	[Fact]

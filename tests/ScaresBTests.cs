@@ -365,13 +365,19 @@ public class ScaresBTests
 	}
 
 	[Fact]
-	public void TheDemonicDollLaughsInItsRoom()
+	public void TheDemonicDollLaughsInItsRoomAndTurnsItsHeadBack()
 	{
 		Game.Play(0, "chapter_01.dollDemonicEnabled=true", "chapter_01.dollDemonicLevel=CreepLevel03", "chapter_01.dollDemonicMinDelay=0.2", "chapter_01.dollDemonicMaxDelay=0.2");
 		Assert.True(Waits(() => Game.Printed("[sound] demonicLaugh")));
 		Commands.Run("go DollDemonic");
 		Assert.True(Game.WaitFor(() => Game.Printed("[sound] demonicLaugh"), 1f));
 		Assert.True(Child("DollDemonic/DemonicDoll").GetComponent<Animation>().isPlaying);
+
+		// at creep level 2 the head turned to the right turns back
+		Game.Play(0, "chapter_01.dollDemonicEnabled=true", "chapter_01.dollDemonicLevel=CreepLevel02", "chapter_01.dollDemonicMinDelay=0.2", "chapter_01.dollDemonicMaxDelay=0.2");
+		ShockDollDemonic doll = Effect<ShockDollDemonic>("DollDemonic");
+		Assert.True(Game.WaitFor(() => doll.mode == 23, 30f));
+		Assert.True(Game.WaitFor(() => Child("DollDemonic/DemonicDoll").GetComponent<Animation>().IsPlaying("lookRightEnd"), 33f));
 	}
 
 	[Fact]

@@ -198,7 +198,7 @@ public class ShockDoorbell : MonoBehaviour
 						mode = 11;
 					}
 				}
-				else 
+				else if (!refObjectRenderer.isVisible)
 				{
 					clown.SetActive(true);
 				}

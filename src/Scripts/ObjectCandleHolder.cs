@@ -220,7 +220,7 @@ public class ObjectCandleHolder : MonoBehaviour
 		}
 		lastFrameLightStatus = lightStatus;
 		lastFrameBrenndauer = kerzenBrenndauer;
-		if (lightStatus == LightStatus.ON || !updateOnlyOnChange)
+		if (lightStatus == LightStatus.ON || flag)
 		{
 			float y;
 			if (kerzenBrenndauer >= 0.75)
@@ -247,7 +247,7 @@ public class ObjectCandleHolder : MonoBehaviour
 			var localScale = new Vector3(1f, y, 1f);
 			for (var i = 0; i < kerzenPos.Length; i++)
 			{
-				kerzenPos[i].GetChild(0).localScale = localScale;
+				kerzenPos[i].GetChild(kerzenPos[i].childCount - 1).localScale = localScale;
 			}
 		}
 		doLightCulling();

@@ -32,6 +32,7 @@ public class ObjectKaffeemaschine : MonoBehaviour
  
 		if (mode == 0) 
 		{
+			colliderKaffeemaschine.enabled = true;
 			if (hightlightKaffeemaschine.currentState == true && Rewired.ReInput.players.GetPlayer(0).GetButtonDown("Interact")) 
 			{
 

@@ -65,6 +65,8 @@ public class ShockKleiderpuppe : MonoBehaviour {
 							} else {
 								numTry--;
 							}
+						} else {
+							numTry--;
 						}
 					}
 				

@@ -92,5 +92,11 @@ public class Tapedeck : MonoBehaviour
 				sound = MasterAudio.soundPlayAtPosition(tapeSounds[GameGlobals.tape - 1], transform.position, 1.0f, 0.01f);
 			}
 		}
+		// The power is back: the deck can be used again, its tape stopped
+		else if (mode == -1)
+		{
+			highlightTapedeck.enabled = true;
+			mode = GameGlobals.tape == 0 ? 0 : 1;
+		}
 	}
 }

@@ -126,7 +126,7 @@ public class ObjectLetter : MonoBehaviour
 			mode = 2;
 		} else if (mode == 2) {
 			if (!readFirstTime) {
-				if (ReInput.players.GetPlayer (0).GetButtonDown ("Interact") || Input.GetMouseButton (0)) {
+				if (ReInput.players.GetPlayer (0).GetButtonDown ("Interact") || Input.GetMouseButtonDown (0)) {
 					GameGlobals.playerDisabled = false;
 					GameGlobals.hudDisplay.headlineFadeout = true;
 					letterRenderer.enabled = true;

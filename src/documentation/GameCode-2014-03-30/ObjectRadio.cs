@@ -81,5 +81,10 @@ public class ObjectRadio : MonoBehaviour
 				this.sound = MasterAudio.soundInRoomPlayAtPosition("radio", base.transform.position, 1f, 0.01f, 3);
 			}
 		}
+		else if (this.mode == -1)
+		{
+			this.highlightRadio.enabled = true;
+			this.mode = 0;
+		}
 	}
 }

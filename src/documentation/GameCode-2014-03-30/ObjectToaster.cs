@@ -26,6 +26,7 @@ public class ObjectToaster : MonoBehaviour
 		}
 		if (this.mode == 0)
 		{
+			this.colliderToaster.enabled = true;
 			if (this.highlightToaster.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
 			{
 				this.colliderToaster.enabled = false;

@@ -57,7 +57,7 @@ public class SarahController : MonoBehaviour
 	{
 		if(mode == Mode.IDLE)
 		{
-			if(GameGlobals.playerJumping || GameGlobals.playerWalking || GameGlobals.playerRunning)
+			if(GameGlobals.playerJumping || ((GameGlobals.playerWalking || GameGlobals.playerRunning || GameGlobals.playerTalking) && !GameGlobals.playerDisabled && !GameGlobals.playerCantMove))
 			{
 				switchMode();
 			}

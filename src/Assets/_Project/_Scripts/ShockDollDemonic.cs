@@ -154,7 +154,7 @@ public class ShockDollDemonic : MonoBehaviour
 			    delay -= Time.deltaTime;
 				if (delay < 0)
 				{
-				    dollAnimation.Play("looRightEnd");
+				    dollAnimation.Play("lookRightEnd");
 					delay = Random.Range(minDelay, maxDelay);
 				    MasterAudio.soundInRoomPlayAtPosition("demonicNeckEnd", doll.transform.position, 0.33f, 0.01f, baseRoomID); 
 					

@@ -220,7 +220,7 @@ public class ShockRatRun : MonoBehaviour
 
         rat.transform.right = newRight;
         rat.transform.up = normal;
-        rat.transform.forward = newForward;
+        rat.transform.rotation = Quaternion.LookRotation(newForward, normal);
     }
 
     void Update()

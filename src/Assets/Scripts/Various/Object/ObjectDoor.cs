@@ -138,16 +138,16 @@ public class ObjectDoor : MonoBehaviour
 		if(!initialStateClosed)
 		{
 			interactionDisabled = true;
-			doorAngle = -90f;
+			doorAngle = 90f;
 			doorOpenValue = 1f;
 			doorIsClosed = false;
 			if(doorLeftSide)
 			{
-				gameObject.transform.localEulerAngles = new Vector3(0, doorClosedAngle - doorAngle, 0);
+				gameObject.transform.localEulerAngles = new Vector3(0, doorClosedAngle + doorAngle, 0);
 			}
 			else
 			{
-				gameObject.transform.localEulerAngles = new Vector3(0, doorClosedAngle + doorAngle, 0);
+				gameObject.transform.localEulerAngles = new Vector3(0, doorClosedAngle - doorAngle, 0);
 			}
 			doorMode = 3;
 		}
@@ -543,7 +543,6 @@ public class ObjectDoor : MonoBehaviour
 			doorAngle -= Time.deltaTime * 250f;
 			if(doorAngle <= 0f)
 			{
-				dontPlayOwnSound = false;
 				doorAngle = 0;
 				doorMode = 0;
 				doorIsClosed = true;
@@ -552,6 +551,7 @@ public class ObjectDoor : MonoBehaviour
 				{
 					MasterAudio.soundPlayAtPosition("doorHardClose", transform.position, 1f, 0.01f);
 				}
+				dontPlayOwnSound = false;
 				interactionDisabled = false;
 			}
 			

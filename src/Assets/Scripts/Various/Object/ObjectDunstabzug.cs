@@ -27,7 +27,7 @@ public class ObjectDunstabzug : MonoBehaviour
 		//Setting original status
 		lampeAn.SetActive(false);
 		lampeAus.SetActive(true);
-		schalter.transform.localEulerAngles = new Vector3(0f, GameGlobals.statusDunstabzug && GameGlobals.electricalLightEnabled ? -5f : 5f, 0f);
+		schalter.transform.localEulerAngles = new Vector3(0f, GameGlobals.statusDunstabzug ? -5f : 5f, 0f);
 		if(GameGlobals.statusDunstabzug)
 		{
 			if(GameGlobals.electricalLightEnabled)
@@ -42,7 +42,7 @@ public class ObjectDunstabzug : MonoBehaviour
 				dunstabzugLight.SetActive(false);
 				lampeAn.SetActive(false);
 				lampeAus.SetActive(true);
-				mode = 0;
+				mode = 1;
 			}
 		}
 		else
@@ -88,6 +88,12 @@ public class ObjectDunstabzug : MonoBehaviour
 				dunstabzugLight.SetActive(false);
 				lampeAn.SetActive(false);
 				lampeAus.SetActive(true);
+			}
+			else if(GameGlobals.electricalLightEnabled && !dunstabzugLight.activeInHierarchy) //Switch light on again when electrical light is back
+			{
+				dunstabzugLight.SetActive(true);
+				lampeAn.SetActive(true);
+				lampeAus.SetActive(false);
 			}
 
 			if(highlightSchalter.currentState)

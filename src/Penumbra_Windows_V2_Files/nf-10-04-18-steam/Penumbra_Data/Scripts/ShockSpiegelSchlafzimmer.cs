@@ -34,7 +34,7 @@ public class ShockSpiegelSchlafzimmer : MonoBehaviour {
                     mode = 1;
                 }
             }
-        } if (mode == 1) { // trigger checking
+        } else if (mode == 1) { // trigger checking
             if (GameGlobals.roomInfo.roomID == roomID) {
                 delay -= Time.deltaTime;
                 if (delay < 0f) {

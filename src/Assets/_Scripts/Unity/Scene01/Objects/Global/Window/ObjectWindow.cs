@@ -585,17 +585,17 @@ public class ObjectWindow : MonoBehaviour
 				windowModeLeft1 = WINDOW_MODE.WINDOW_SLAM_OPEN;
 				windowOpenCount++;
 			}
-			if (windowModeLeft2 == WINDOW_MODE.WINDOW_IS_CLOSED)
+			if (windowModeLeft2 == WINDOW_MODE.WINDOW_IS_CLOSED && windowType == WINDOW_TYPE.DOUBLE)
 			{
 				windowModeLeft2 = WINDOW_MODE.WINDOW_SLAM_OPEN;
 				windowOpenCount++;
 			}
-			if (windowModeRight1 == WINDOW_MODE.WINDOW_IS_CLOSED)
+			if (windowModeRight1 == WINDOW_MODE.WINDOW_IS_CLOSED && windowType != WINDOW_TYPE.SMALL)
 			{
 				windowModeRight1 = WINDOW_MODE.WINDOW_SLAM_OPEN;
 				windowOpenCount++;
 			}
-			if (windowModeRight2 == WINDOW_MODE.WINDOW_IS_CLOSED)
+			if (windowModeRight2 == WINDOW_MODE.WINDOW_IS_CLOSED && windowType == WINDOW_TYPE.DOUBLE)
 			{
 				windowModeRight2 = WINDOW_MODE.WINDOW_SLAM_OPEN;
 				windowOpenCount++;
@@ -622,7 +622,7 @@ public class ObjectWindow : MonoBehaviour
 
 			int windowCloseCount = 0;
 
-			if (windowModeLeft1 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeLeft1 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeLeft1 == WINDOW_MODE.WINDOW_IS_CLOSING)
+			if (windowModeLeft1 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeLeft1 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeLeft1 == WINDOW_MODE.WINDOW_IS_CLOSING || windowModeLeft1 == WINDOW_MODE.WINDOW_SLAM_OPEN)
 			{
 				windowModeLeft1 = WINDOW_MODE.WINDOW_SLAM_CLOSE;
 				windowCloseCount++;
@@ -631,7 +631,7 @@ public class ObjectWindow : MonoBehaviour
 			{
 				windowModeLeft1 = WINDOW_MODE.WINDOW_LOCKED;
 			}
-			if (windowModeLeft2 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeLeft2 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeLeft2 == WINDOW_MODE.WINDOW_IS_CLOSING)
+			if (windowModeLeft2 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeLeft2 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeLeft2 == WINDOW_MODE.WINDOW_IS_CLOSING || windowModeLeft2 == WINDOW_MODE.WINDOW_SLAM_OPEN)
 			{
 				windowModeLeft2 = WINDOW_MODE.WINDOW_SLAM_CLOSE;
 				windowCloseCount++;
@@ -640,7 +640,7 @@ public class ObjectWindow : MonoBehaviour
 			{
 				windowModeLeft2 = WINDOW_MODE.WINDOW_LOCKED;
 			}
-			if (windowModeRight1 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeRight1 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeRight1 == WINDOW_MODE.WINDOW_IS_CLOSING)
+			if (windowModeRight1 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeRight1 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeRight1 == WINDOW_MODE.WINDOW_IS_CLOSING || windowModeRight1 == WINDOW_MODE.WINDOW_SLAM_OPEN)
 			{
 				windowModeRight1 = WINDOW_MODE.WINDOW_SLAM_CLOSE;
 				windowCloseCount++;
@@ -649,7 +649,7 @@ public class ObjectWindow : MonoBehaviour
 			{
 				windowModeRight1 = WINDOW_MODE.WINDOW_LOCKED;
 			}
-			if (windowModeRight2 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeRight2 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeRight2 == WINDOW_MODE.WINDOW_IS_CLOSING)
+			if (windowModeRight2 == WINDOW_MODE.WINDOW_IS_OPEN || windowModeRight2 == WINDOW_MODE.WINDOW_IS_OPENING || windowModeRight2 == WINDOW_MODE.WINDOW_IS_CLOSING || windowModeRight2 == WINDOW_MODE.WINDOW_SLAM_OPEN)
 			{
 				windowModeRight2 = WINDOW_MODE.WINDOW_SLAM_CLOSE;
 				windowCloseCount++;
