@@ -14,7 +14,7 @@ public static partial class Scenes
 	{
 		{ "audio", g => g.AddComponent<MIVEZOAudioSource>().soundFile = Resources.Load<AudioClip>(g.name) },
 		{ "anim", g => g.AddComponent<Animation>() },
-		{ "renderer", g => g.AddComponent<Renderer>() },
+		{ "renderer", g => g.AddComponent<MeshRenderer>() },
 		{ "highlight", g => g.AddComponent<HighlightableObject>() },
 		{ "box", g => g.AddComponent<BoxCollider>() },
 		{ "mesh", g => g.AddComponent<MeshCollider>() },

@@ -113,8 +113,10 @@ public static class Commands
 		UIPopupList list = go != null ? go.GetComponent<UIPopupList>() : null;
 		if (slider != null)
 			slider.value = Number(value, out float number) ? number : slider.value;
+		else if (toggle != null && bool.TryParse(value, out bool tick))
+			toggle.value = tick;
 		else if (toggle != null)
-			toggle.value = bool.Parse(value);
+			EngineHost.output("not true or false: " + value);
 		else if (list != null)
 			list.value = value;
 		else

@@ -1,7 +1,6 @@
 // The main scene: the level and rendering helpers, none of them usable, each where its code expects it and away from
 // the hall and the kitchen: the reflections and the editor's tools, the land round the house (terrain, trees, a far
 // farmstead, the neighbours' houses, the street lamps), the fair south of the garden, animated lights and moving parts.
-using System.IO;
 using UnityEngine;
 
 public static partial class Scenes
@@ -39,10 +38,8 @@ public static partial class Scenes
 		sky.AddComponent<Camera>();
 		sky.AddComponent<RenderSkybox>().cubemap = new Cubemap();
 
-		// the editor's screenshot key (P) on the main camera, the shots in the project's folder for them
+		// the editor's screenshot key (P) on the main camera
 		GameObject.Find("MainCamera").AddComponent<Screenshot>();
-		if (Application.isEditor)
-			Directory.CreateDirectory(Application.dataPath + "/Screenshots");
 
 		// the ground, its grass as dense as the object detail option; trees on it all round, none within 100 m of the
 		// house (the mask runs from east to west and from north to south, 100 m a pixel)

@@ -26,7 +26,7 @@ public class CreditsMenu : MonoBehaviour {
 		if (this.mode == 0) {
 			// text auswählen
 			this.line1.text = creditsTexts[this.textID];
-			this.line2.text = creditsTexts[this.textID+1];
+			this.line2.text = this.textID+1 < this.creditsTexts.Length ? creditsTexts[this.textID+1] : "";
 			this.textID += 2;
 			if (this.textID >= this.creditsTexts.Length)
 				this.textID = 0;

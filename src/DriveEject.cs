@@ -28,6 +28,10 @@ public class DriveEject : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy () {
+		this.SendMCICommand("close driveF");
+	}
+	
 	private void InitCDRom(string driveLetter) {
 		this.SendMCICommand("open " + driveLetter + ": type cdaudio alias drive" + driveLetter);
 	}

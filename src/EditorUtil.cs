@@ -27,6 +27,7 @@ public static class EditorUtil {
 		// for all the renderers we also want to include, set the obb manually
 		Renderer[] rends = go.transform.GetComponentsInChildren<Renderer>();
 		if( rends != null && rends.Length > 0) {
+			bounds_ws = rends[0].bounds;
 			for( int n=0; n<rends.Length; ++n) {
 				if( rends[n] != null )
 					bounds_ws.Encapsulate( rends[n].bounds );

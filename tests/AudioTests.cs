@@ -263,7 +263,8 @@ public class AudioTests
 	[Fact]
 	public void ReverbZoneFadesToTheRoomThePlayerEnters()
 	{
-		Game.Start(GameGlobals.LevelMainScene, -1, "ReverbZone/room01.room=-2000", "ReverbZone/room03.room=-4000");
+		// the garden's definition under a room number no other has, past the number of definitions
+		Game.Start(GameGlobals.LevelMainScene, -1, "ReverbZone/room01.room=-2000", "ReverbZone/room03.room=-4000", "ReverbZone/room00.roomID=40");
 		Commands.Wait(1.1f);
 		AudioReverbZone reverb = GameObject.Find("ReverbZone").GetComponent<AudioReverbZone>();
 		Assert.True(reverb.enabled);

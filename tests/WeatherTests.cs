@@ -36,7 +36,7 @@ public class WeatherTests
 	}
 
 	[Fact]
-	public void RainStoppedFadesOutItsParticlesThenItsSound()
+	public void RainStoppedFadesOutItsParticlesThenItsSoundAndTheWindowRain()
 	{
 		WeatherController weather = Weather();
 		weather.startRainDirectAtMax = true;
@@ -51,6 +51,7 @@ public class WeatherTests
 		Assert.True(Game.WaitFor(() => weather.rainMode == WeatherController.Mode.WAIT, 4.2f));
 		Commands.Wait(Commands.FrameStep);
 		Assert.False(Sound("rainSounds").isPlaying);
+		Assert.Equal(-1f, Child("RainSlideTexGen").GetComponent<RainSlideTexGen>().maskFadeHeight);
 	}
 
 	[Fact]

@@ -18,7 +18,7 @@ public class ObjectFlasher : MonoBehaviour
 		{
 			base.GetComponent<Renderer>().enabled = true;
 			float a = (Mathf.Sin(this.sinIndex) + 1f) * 0.1f;
-			this.sinIndex = (this.sinIndex + Time.deltaTime * 5f) % 360f;
+			this.sinIndex = (this.sinIndex + Time.deltaTime * 5f) % (2f * Mathf.PI);
 			base.gameObject.transform.GetComponent<Renderer>().materials[0].SetColor("_TintColor", new Color(this.flashColor.r, this.flashColor.g, this.flashColor.b, a));
 		}
 		else

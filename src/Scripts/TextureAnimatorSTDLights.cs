@@ -19,6 +19,7 @@ public class TextureAnimatorSTDLights : MonoBehaviour {
 			
 			if(numTextures == 0) {
 				Debug.LogError("Missing Texture Sequence");
+				enabled = false;
 				return;
 			}
 		

@@ -493,6 +493,10 @@ public class WeatherController : MonoBehaviour
         // Rain end
         //---------------------------------------------------
         } else if (rainMode == Mode.STOP) {
+            windowRainEffect.maskFadeHeight -= Time.deltaTime * 0.2f;
+            if (windowRainEffect.maskFadeHeight <= -1.0f) {
+                windowRainEffect.maskFadeHeight = -1.0f;
+            }
             softWindVolume += Time.deltaTime * 0.02f;
             if (softWindVolume > softwindMaxValue) {
                 softWindVolume = softwindMaxValue;

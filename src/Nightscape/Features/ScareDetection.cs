@@ -137,12 +137,12 @@ public class ScareDetection : MonoBehaviour
 		}
 		float avg = 0.0f;
 		int i = 0;
-		for (i=0; i<49; i++) 
+		for (i=0; i<50; i++) 
 		{
 			avg += valTable [i];
 		}
 		avg /= 50;
-		for (i=0; i<49; i++) 
+		for (i=0; i<50; i++) 
 		{
 			if (valTable [i] > avg + 20) 
 			{

@@ -469,6 +469,14 @@ public class MusicManager : MonoBehaviour
                     audioChanelMode[chanel] = AudioChanelMode.INACTIVE;
                     audioChanelActive[chanel] = false;
                     Destroy(audioChanelObject[chanel]);
+                    if (chanel == 0)
+                    {
+                        trackIDchanel0 = -1;
+                    }
+                    else
+                    {
+                        trackIDchanel1 = -1;
+                    }
                 }
                 else
                 {

@@ -31,7 +31,9 @@ public class Screenshot : MonoBehaviour
 			RenderTexture.active = null;
 			Destroy (rt);
 			byte[] bytes = screenshot.EncodeToPNG ();
+			Destroy (screenshot);
 			string filename = ScreenShotName (m_width, m_height);
+			Directory.CreateDirectory (Path.GetDirectoryName (filename));
 			System.IO.File.WriteAllBytes (filename, bytes);
 			Debug.Log (string.Format ("Saved screenshot to: {0}", filename));
 		}

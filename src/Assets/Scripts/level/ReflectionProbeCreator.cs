@@ -21,7 +21,7 @@ public class ReflectionProbeCreator : MonoBehaviour {
 
         Transform probes = transform.Find("Probes");
 
-        reflectionProbePositions = new Vector3[probes.childCount];
+        reflectionProbePositions = new Vector3[128];
 
         foreach(Transform probe in probes)
         {

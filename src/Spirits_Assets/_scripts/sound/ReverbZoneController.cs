@@ -13,8 +13,8 @@ public class ReverbZoneController : MonoBehaviour {
 	void Awake () {
 		audioReverbZone = gameObject.GetComponent<AudioReverbZone>();
 		audioReverbZone.enabled = false;
-		// Generate the same number of value entries as the amount of sub-objects
-		reverbZoneDefinitions = new ReverbZoneDefinition[ gameObject.transform.childCount];
+		// Generate one value entry for each room ID a sub-object may have
+		reverbZoneDefinitions = new ReverbZoneDefinition[128];
 		// For all sub Transforms find the containing ReverbZoneDefinition classes
 		foreach( Transform t in transform)
 		{
@@ -64,7 +64,7 @@ public class ReverbZoneController : MonoBehaviour {
 			{
 				currentZone = GameGlobals.roomInfo.roomID;				
 
-				if( currentZone >= 128 )
+				if( currentZone >= 128 || reverbZoneDefinitions[currentZone] == null )
 				{
 					currentZone = 0;
 				}
@@ -80,7 +80,7 @@ public class ReverbZoneController : MonoBehaviour {
 		// Checking for new zones
 		else if( mode == 1 )
 		{
-			if( GameGlobals.roomInfo.roomID < 128)
+			if( GameGlobals.roomInfo.roomID < 128 && reverbZoneDefinitions[GameGlobals.roomInfo.roomID] != null)
 				currentZone = GameGlobals.roomInfo.roomID;
 
 			if(currentZone != lastZone )

@@ -45,7 +45,7 @@ public class SoundFXPlay : MonoBehaviour {
     {
         float vol = 1f;
 
-        if (maxDistance > minDistance)
+        if (maxDistance > minDistance && audioSource.spatialBlend > 0f)
         {
 			float distrange = maxDistance - minDistance;		
 			Vector3 d = transform.position - Camera.main.transform.position;

@@ -89,6 +89,8 @@ public class MainGame : MonoBehaviour
 				
 		if(!Application.isEditor)
 		{
+			QualitySettings.SetQualityLevel((int) Settings.graphicsQuality);
+
 			if(Settings.shadowQuality == ShadowQuality.High)
 			{
 				QualitySettings.shadowResolution = ShadowResolution.VeryHigh;
@@ -105,8 +107,6 @@ public class MainGame : MonoBehaviour
 				QualitySettings.shadowResolution = ShadowResolution.Medium;
 				QualitySettings.shadowCascades = 2;
 			}
-			
-			QualitySettings.SetQualityLevel((int) Settings.graphicsQuality);
 		}
 		
 		Settings.SetLanguage(Settings.language);
@@ -587,6 +587,7 @@ public class MainGame : MonoBehaviour
 				else
 				{
 					GameGlobals.flashlightActive = false;
+					GameGlobals.flashlight.SetActive(false);
 					playerAmbientLight.SetActive(true);
 					ambientLightIntens = playerAmbientLightMax;
 				}
