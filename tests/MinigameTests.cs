@@ -150,6 +150,23 @@ public class MinigameTests
 	}
 
 	[Fact]
+	public void NightfallCutByAPowerFailureGivesTheConsoleBack()
+	{
+		PlayFromSave(9);
+		Atari2600Game01Nightfall nightfall = SwitchOn<Atari2600Game01Nightfall>("item_00_atari_cardridge_01_nightfall");
+		Commands.Run("press RightArrow");
+		Assert.True(GameGlobals.atariNightfallRunning);
+
+		GameGlobals.electricalLightEnabled = false;
+		Commands.Run("wait 0.1");
+		Assert.False(nightfall.gameObject.activeSelf);
+		Assert.False(GameGlobals.atariNightfallRunning || GameGlobals.atariGameIsPlaying || GameGlobals.postFxRealVHS.enabled);
+		Assert.True(GameGlobals.atari2600.GetComponent<BoxCollider>().enabled);
+		Assert.True(Atari().cardridgePos.GetComponentInChildren<BoxCollider>().enabled);
+		Assert.False(nightfall.tresorSchluessel.activeSelf);
+	}
+
+	[Fact]
 	public void FragmanStartsOnACursorKeyEatsCookiesAndPauseLeavesToTheTitle()
 	{
 		Game.Play(0);

@@ -49,6 +49,25 @@ public class Atari2600Game01Nightfall : MonoBehaviour {
     void OnDisable()
     {
         gameMusic.stopNow = true;
+
+        // switched off while the game runs (power gone, cartridge killed): the console is given back
+        if (mode == 2)
+        {
+            mode = 0;
+            GameGlobals.atariGameIsPlaying = false;
+            GameGlobals.postFxRealVHS.enabled = false;
+            GameGlobals.postFxTVArcade.enabled = false;
+
+            GameGlobals.atari2600.GetComponent<BoxCollider>().enabled = true;
+            GameGlobals.atari2600.GetComponent<Atari2600>().cardridgePos.GetComponentInChildren<BoxCollider>().enabled = true;
+
+            GameGlobals.atariNightfallRunning = false;
+
+            if(tresorSchluessel != null)
+            {
+                tresorSchluessel.SetActive(false);
+            }
+        }
     }
 
 	// Update is called once per frame

@@ -493,12 +493,12 @@ public class Atari2600Game02Fragman : MonoBehaviour
 														if(leftIsPossible(i))
 														{
 															ghostMode[i]=4;
-															return;
+															continue;
 														}
 														if(rightIsPossible(i))
 														{
 															ghostMode[i]=3;
-															return;
+															continue;
 														}
 														ghostYPos[i]++;
 														ghostAnimation[i]++;
@@ -560,12 +560,12 @@ public class Atari2600Game02Fragman : MonoBehaviour
 													if(leftIsPossible(i))
 													{
 														ghostMode[i]=4;
-														return;
+														continue;
 													}
 													if(rightIsPossible(i))
 													{
 														ghostMode[i]=3;
-														return;
+														continue;
 													}
 													ghostYPos[i]--;
 													ghostAnimation[i]++;
@@ -619,12 +619,12 @@ public class Atari2600Game02Fragman : MonoBehaviour
 													if(upIsPossible(i))
 													{
 														ghostMode[i]=2;
-														return;
+														continue;
 													}
 													if(downIsPossible(i))
 													{
 														ghostMode[i]=1;
-														return;
+														continue;
 													}
 													ghostXPos[i]++;
 													ghostAnimation[i]++;
@@ -678,12 +678,12 @@ public class Atari2600Game02Fragman : MonoBehaviour
 													if(upIsPossible(i))
 													{
 														ghostMode[i]=2;
-														return;
+														continue;
 													}
 													if(downIsPossible(i))
 													{
 														ghostMode[i]=1;
-														return;
+														continue;
 													}
 													ghostXPos[i]--;
 													ghostAnimation[i]++;
@@ -955,7 +955,7 @@ public class Atari2600Game02Fragman : MonoBehaviour
 				}
 				else
 				{
-					pillDelay[i]-=Time.deltaTime;
+					pillDelay[i]-=0.05f;
 					if(pillDelay[i]<0)
 					{
 						pills[i].SetActive(true);

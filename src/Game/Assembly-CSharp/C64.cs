@@ -162,7 +162,11 @@ public class C64 : MonoBehaviour
 			// C64 Click
 			if (highlightC64.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
 			{
-				if (insertedDisk == C64.Diskette.C64Disk01SecondReal)
+				if (insertedDisk != C64.Diskette.NONE && !GameGlobals.electricalLightEnabled)
+				{
+					mode = 0;
+				}
+				else if (insertedDisk == C64.Diskette.C64Disk01SecondReal)
 				{
 					GameGlobals.disk1Played = true;
 					startDemo(0);

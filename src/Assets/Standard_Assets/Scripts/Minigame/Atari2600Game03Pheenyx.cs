@@ -304,7 +304,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 			createEnemy(1, Random.Range(-3.0f, 3.0f),  0.6f, 0);
 			createEnemy(1, Random.Range(-3.0f, 3.0f),  0.0f, 0);
 			createEnemy(1, Random.Range(-3.0f, 3.0f), -0.6f, 0);
-			createEnemy(1, Random.Range(-3.0f, 3.0f), -0.12f, 0);
+			createEnemy(1, Random.Range(-3.0f, 3.0f), -1.2f, 0);
 			enemiesInLevel = 6;
 		}
 		else if(level == 2)
@@ -326,7 +326,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 			createEnemy(2, Random.Range(-3.0f, 3.0f),  0.6f, 0);
 			createEnemy(2, Random.Range(-3.0f, 3.0f),  0.0f, 0);
 			createEnemy(2, Random.Range(-3.0f, 3.0f), -0.6f, 0);
-			createEnemy(2, Random.Range(-3.0f, 3.0f), -0.12f, 0);
+			createEnemy(2, Random.Range(-3.0f, 3.0f), -1.2f, 0);
 			enemiesInLevel = 6;
 		}
 	}
@@ -878,7 +878,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 					{
 						spriteAnimframe[s] = spriteAnimframe[s-1];
 						
-						if(checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
+						if(spriteMode[s-1] != 2 && checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
 						{
 							spriteRenderer[s].enabled = false;
 							sprites[s].transform.Find("explode").gameObject.SetActive(true);
@@ -912,7 +912,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 					{
 						spriteAnimframe[s] = spriteAnimframe[s-2];
 						
-						if(checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
+						if(spriteMode[s-2] != 2 && checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
 						{
 							spriteRenderer[s].enabled = false;
 							sprites[s].transform.Find("explode").gameObject.SetActive(true);
@@ -1069,7 +1069,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 					{
 						spriteAnimframe[s] = spriteAnimframe[s-1];
 						
-						if(checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
+						if(spriteMode[s-1] != 2 && checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
 						{
 							spriteRenderer[s].enabled = false;
 							sprites[s].transform.Find("explode").gameObject.SetActive(true);
@@ -1103,7 +1103,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 					{
 						spriteAnimframe[s] = spriteAnimframe[s-2];
 						
-						if(checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
+						if(spriteMode[s-2] != 2 && checkCollision(spriteRenderer[s].transform.position.x, spriteRenderer[s].transform.position.y))
 						{
 							spriteRenderer[s].enabled = false;
 							sprites[s].transform.Find("explode").gameObject.SetActive(true);
@@ -1360,6 +1360,17 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 				GameGlobals.inventoryDisabled = false;
 				
 				GameGlobals.atariGameIsPlaying     = false;
+				
+				for(int s = 0; s < numSprites; s++)
+				{
+					if(sprites[s] != null)
+					{
+						Destroy(sprites[s]);
+					}
+				}
+				lifeObjects[0].SetActive(false);
+				lifeObjects[1].SetActive(false);
+				lifeObjects[2].SetActive(false);
 				
 				return;
 			}
