@@ -160,13 +160,9 @@ public class C64 : MonoBehaviour
 			}
 			
 			// C64 Click
-			if (highlightC64.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
+			if (highlightC64.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact") && (GameGlobals.electricalLightEnabled || insertedDisk == C64.Diskette.NONE))
 			{
-				if (insertedDisk != C64.Diskette.NONE && !GameGlobals.electricalLightEnabled)
-				{
-					mode = 0;
-				}
-				else if (insertedDisk == C64.Diskette.C64Disk01SecondReal)
+				if (insertedDisk == C64.Diskette.C64Disk01SecondReal)
 				{
 					GameGlobals.disk1Played = true;
 					startDemo(0);
