@@ -23,25 +23,24 @@ public class ShockBuecherstapel : MonoBehaviour
 				this.mode = 1;
 				if (this.allowExplosion)
 				{
-					float num = 0f;
-					float num2 = 0f;
-					float num3 = 0f;
-					float num4 = 500f;
-					foreach (object obj in this.stapelExplode.transform)
+					float sumX = 0f;
+					float sumY = 0f;
+					float sumZ = 0f;
+					float lowestY = 500f;
+					foreach (Transform buch in this.stapelExplode.transform)
 					{
-						Transform transform = (Transform)obj;
-						if (transform.position.y < num4)
+						if (buch.position.y < lowestY)
 						{
-							num4 = transform.position.y;
+							lowestY = buch.position.y;
 						}
-						num += transform.position.x;
-						num2 += transform.position.y;
-						num3 += transform.position.z;
+						sumX += buch.position.x;
+						sumY += buch.position.y;
+						sumZ += buch.position.z;
 					}
-					num /= (float)this.stapelExplode.transform.childCount;
-					num2 /= (float)this.stapelExplode.transform.childCount;
-					num3 /= (float)this.stapelExplode.transform.childCount;
-					this.stapelPos = new Vector3(num, num2, num3);
+					sumX /= this.stapelExplode.transform.childCount;
+					sumY /= this.stapelExplode.transform.childCount;
+					sumZ /= this.stapelExplode.transform.childCount;
+					this.stapelPos = new Vector3(sumX, sumY, sumZ);
 				}
 			}
 		}
@@ -71,11 +70,10 @@ public class ShockBuecherstapel : MonoBehaviour
 			{
 				if (this.allowExplosion)
 				{
-					foreach (object obj2 in this.stapelExplode.transform)
+					foreach (Transform buch in this.stapelExplode.transform)
 					{
-						Transform transform2 = (Transform)obj2;
-						transform2.GetComponent<Rigidbody>().isKinematic = false;
-						transform2.gameObject.SetActive(true);
+						buch.GetComponent<Rigidbody>().isKinematic = false;
+						buch.gameObject.SetActive(true);
 					}
 					this.mode = 3;
 				}
@@ -87,9 +85,9 @@ public class ShockBuecherstapel : MonoBehaviour
 		}
 		else if (this.mode == 3)
 		{
-			foreach (object obj3 in this.stapelExplode.transform)
+			foreach (Transform buch in this.stapelExplode.transform)
 			{
-				((Transform)obj3).GetComponent<Rigidbody>().AddForce(new Vector3(UnityEngine.Random.Range(-6f, 6f), UnityEngine.Random.Range(0f, 9f), UnityEngine.Random.Range(-6f, 6f)), ForceMode.Impulse);
+				buch.GetComponent<Rigidbody>().AddForce(new Vector3(UnityEngine.Random.Range(-6f, 6f), UnityEngine.Random.Range(0f, 9f), UnityEngine.Random.Range(-6f, 6f)), ForceMode.Impulse);
 			}
 			GameGlobals.hudDisplay.screenFlashValue = 0.3f;
 			GameGlobals.hudDisplay.showScreenFlash = true;

@@ -5,28 +5,26 @@ public class ShockChildCry : MonoBehaviour
 {
 	private void Start()
 	{
-		Transform transform = base.transform.Find("insideList");
-		Transform transform2 = base.transform.Find("outsideList");
-		this.insidePositions = new Vector3[transform.childCount];
-		this.insideRoomIDs = new int[transform.childCount];
-		this.outsidePositions = new Vector3[transform2.childCount];
-		int num = 0;
-		foreach (object obj in transform)
+		Transform insideList = base.transform.Find("insideList");
+		Transform outsideList = base.transform.Find("outsideList");
+		this.insidePositions = new Vector3[insideList.childCount];
+		this.insideRoomIDs = new int[insideList.childCount];
+		this.outsidePositions = new Vector3[outsideList.childCount];
+		int i = 0;
+		foreach (Transform child in insideList)
 		{
-			Transform transform3 = (Transform)obj;
-			this.insidePositions[num] = transform3.position;
-			this.insideRoomIDs[num] = transform3.GetComponent<RoomID>().roomID;
-			num++;
+			this.insidePositions[i] = child.position;
+			this.insideRoomIDs[i] = child.GetComponent<RoomID>().roomID;
+			i++;
 		}
-		num = 0;
-		foreach (object obj2 in transform2)
+		i = 0;
+		foreach (Transform child in outsideList)
 		{
-			Transform transform4 = (Transform)obj2;
-			this.outsidePositions[num] = transform4.position;
-			num++;
+			this.outsidePositions[i] = child.position;
+			i++;
 		}
-		UnityEngine.Object.Destroy(transform.gameObject);
-		UnityEngine.Object.Destroy(transform2.gameObject);
+		UnityEngine.Object.Destroy(insideList.gameObject);
+		UnityEngine.Object.Destroy(outsideList.gameObject);
 		this.delay = UnityEngine.Random.Range(this.minDelay, this.maxDelay);
 		this.mode = 0;
 	}
@@ -44,10 +42,10 @@ public class ShockChildCry : MonoBehaviour
 				case 0:
 					if (this.insideEnabled)
 					{
-						int num = UnityEngine.Random.Range(0, this.insidePositions.Length);
-						if (this.insideRoomIDs[num] != GameGlobals.roomInfo.roomID)
+						int place = UnityEngine.Random.Range(0, this.insidePositions.Length);
+						if (this.insideRoomIDs[place] != GameGlobals.roomInfo.roomID)
 						{
-							MasterAudio.soundInRoomPlayAtPosition("childCryInside", this.insidePositions[num], 1f, 0.01f, this.insideRoomIDs[num]);
+							MasterAudio.soundInRoomPlayAtPosition("childCryInside", this.insidePositions[place], 1f, 0.01f, this.insideRoomIDs[place]);
 						}
 					}
 					break;
