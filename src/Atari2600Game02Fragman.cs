@@ -283,25 +283,25 @@ public class Atari2600Game02Fragman : MonoBehaviour
 
 	void drawSprites()
 	{
-		player.transform.localPosition=new Vector3(xBase+((float)playerXPos)*xStep,yBase-((float)playerYPos)*yStep,4.649f);
-		playerKill.transform.localPosition=new Vector3(xBase+((float)playerXPos)*xStep,yBase-((float)playerYPos)*yStep,4.649f);
+		player.transform.localPosition=new Vector3(xBase+playerXPos*xStep,yBase-playerYPos*yStep,4.649f);
+		playerKill.transform.localPosition=new Vector3(xBase+playerXPos*xStep,yBase-playerYPos*yStep,4.649f);
 		if(playerAnimFrame<4)
 		{
 			player.SetActive(true);
 			playerKill.SetActive(false);
-			playerRenderer.materials[0].mainTextureOffset=new Vector2(((float)playerAnimFrame)*0.25f,0);
+			playerRenderer.materials[0].mainTextureOffset=new Vector2(playerAnimFrame*0.25f,0);
 		}
 		else
 		{
 			player.SetActive(false);
 			playerKill.SetActive(true);
-			playerKillRenderer.materials[0].mainTextureOffset=new Vector2(((float)(playerAnimFrame&3))*0.25f,0);
+			playerKillRenderer.materials[0].mainTextureOffset=new Vector2((playerAnimFrame&3)*0.25f,0);
 		}
 		for (int a=0; a<4; a++)
 		{
-			ghost[a].transform.localPosition=new Vector3(xBase+((float)ghostXPos[a])*xStep,yBase-((float)ghostYPos[a])*yStep,4.691f);
-			ghostBlue[a].transform.localPosition=new Vector3(xBase+((float)ghostXPos[a])*xStep,yBase-((float)ghostYPos[a])*yStep,4.691f);
-			ghostKill[a].transform.localPosition=new Vector3(xBase+((float)ghostXPos[a])*xStep,yBase-((float)ghostYPos[a])*yStep,4.691f);
+			ghost[a].transform.localPosition=new Vector3(xBase+ghostXPos[a]*xStep,yBase-ghostYPos[a]*yStep,4.691f);
+			ghostBlue[a].transform.localPosition=new Vector3(xBase+ghostXPos[a]*xStep,yBase-ghostYPos[a]*yStep,4.691f);
+			ghostKill[a].transform.localPosition=new Vector3(xBase+ghostXPos[a]*xStep,yBase-ghostYPos[a]*yStep,4.691f);
 			if(ghostAnimFrame[a]<4)
 			{
 				if(pillWorkingTime>0)
@@ -309,14 +309,14 @@ public class Atari2600Game02Fragman : MonoBehaviour
 					ghost[a].SetActive(false);
 					ghostBlue[a].SetActive(true);
 					ghostKill[a].SetActive(false);
-					ghostBlueRenderer[a].materials[0].mainTextureOffset=new Vector2(((float)ghostAnimFrame[a])*0.25f,0);
+					ghostBlueRenderer[a].materials[0].mainTextureOffset=new Vector2(ghostAnimFrame[a]*0.25f,0);
 				}
 				else
 				{
 					ghost[a].SetActive(true);
 					ghostBlue[a].SetActive(false);
 					ghostKill[a].SetActive(false);
-					ghostRenderer[a].materials[0].mainTextureOffset=new Vector2(((float)ghostAnimFrame[a])*0.25f,0);
+					ghostRenderer[a].materials[0].mainTextureOffset=new Vector2(ghostAnimFrame[a]*0.25f,0);
 				}
 			}
 			else if(ghostAnimFrame[a]<8)
@@ -324,7 +324,7 @@ public class Atari2600Game02Fragman : MonoBehaviour
 				ghost[a].SetActive(false);
 				ghostBlue[a].SetActive(false);
 				ghostKill[a].SetActive(true);
-				ghostKillRenderer[a].materials[0].mainTextureOffset=new Vector2(((float)(ghostAnimFrame[a]&3))*0.25f,0);
+				ghostKillRenderer[a].materials[0].mainTextureOffset=new Vector2((ghostAnimFrame[a]&3)*0.25f,0);
 			}
 		}
 	}

@@ -340,7 +340,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 				if(sprites[s] == null)
 				{
 					spriteType[s]  = 2;
-					sprites[s]     = Instantiate(sourceEnemy) as GameObject;
+					sprites[s]     = Instantiate(sourceEnemy);
 					sprites[s].SetActive(true);
 					sprites[s].transform.parent = gameObject.transform;
 					spriteAnimframe[s] = 0;
@@ -360,7 +360,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 				if(sprites[s] == null)
 				{
 					spriteType[s]  = 3;
-					sprites[s]     = Instantiate(sourceBirdBlue) as GameObject;
+					sprites[s]     = Instantiate(sourceBirdBlue);
 					sprites[s].SetActive(true);
 					sprites[s].transform.parent = gameObject.transform;
 					
@@ -401,7 +401,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 				if(sprites[s] == null)
 				{
 					spriteType[s]     = 6;
-					sprites[s]        = Instantiate(sourceBirdRed) as GameObject;
+					sprites[s]        = Instantiate(sourceBirdRed);
 					sprites[s].SetActive(true);
 					sprites[s].transform.parent = gameObject.transform;
 					
@@ -446,7 +446,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 				if(sprites[s] == null)
 				{
 					spriteType[s]  = 0;
-					sprites[s]     = Instantiate(shotPlayer) as GameObject;
+					sprites[s]     = Instantiate(shotPlayer);
 					sprites[s].SetActive(true);
 					sprites[s].transform.parent = gameObject.transform;
 					spriteAnimframe[s] = 0;
@@ -464,7 +464,7 @@ public class Atari2600Game03Pheenyx : MonoBehaviour {
 				if(sprites[s] == null)
 				{
 					spriteType[s]  = 1;
-					sprites[s]     = Instantiate(shotEnemy) as GameObject;
+					sprites[s]     = Instantiate(shotEnemy);
 					sprites[s].SetActive(true);
 					sprites[s].transform.parent = gameObject.transform;
 					spriteAnimframe[s] = 0;

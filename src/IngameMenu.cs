@@ -51,16 +51,16 @@ public class IngameMenu : MonoBehaviour {
             Transform anchorCenter = transform.Find("AnchorCenter");
 
             // Warning quality reference
-            warningQuality = (UILabel)anchorCenter.Find("PanelOptionsDialog/WarningQuality").GetComponent<UILabel>();
+            warningQuality = anchorCenter.Find("PanelOptionsDialog/WarningQuality").GetComponent<UILabel>();
             warningQuality.enabled = false;
 
             // Pause menu components
-            m_uiPanelPauseDialog = (UIPanel)anchorCenter.Find("PanelPauseDialog").GetComponent<UIPanel>();
-            m_pauseDialog = (PauseDialog)m_uiPanelPauseDialog.GetComponent<PauseDialog>();
+            m_uiPanelPauseDialog = anchorCenter.Find("PanelPauseDialog").GetComponent<UIPanel>();
+            m_pauseDialog = m_uiPanelPauseDialog.GetComponent<PauseDialog>();
 
             // Options menu components
-            m_uiPanelOptionsDialog = (UIPanel)anchorCenter.Find("PanelOptionsDialog").GetComponent<UIPanel>();
-            m_optionsDialog = (OptionsDialog)m_uiPanelOptionsDialog.GetComponent<OptionsDialog>();
+            m_uiPanelOptionsDialog = anchorCenter.Find("PanelOptionsDialog").GetComponent<UIPanel>();
+            m_optionsDialog = m_uiPanelOptionsDialog.GetComponent<OptionsDialog>();
 
             m_initialized = true;
         }

@@ -123,7 +123,7 @@ public class InventoryController : MonoBehaviour {
 		GameGlobals.itemInInventory[(int)collectedItem] = true;
 
 		// from inventory controller
-		selectedInventoryIcon = (InventoryIcon)collectedItem;
+		selectedInventoryIcon = collectedItem;
 		GameGlobals.currentSelectedInventoryItem = (int)collectedItem;
 
 		if (!GameGlobals.firstTimeInventoryHintDone) {
@@ -244,7 +244,7 @@ public class InventoryController : MonoBehaviour {
 		for(int i = 0; i < 11; i++) {
 			if(currentDisplayList[i] != -1) 
 			{
-				GameObject go = (GameObject)GameObject.Instantiate(inventoryObject[currentDisplayList[i]]);
+				GameObject go = GameObject.Instantiate(inventoryObject[currentDisplayList[i]]);
 				go.transform.parent = itemPos[i];
 				go.transform.localPosition = Vector3.zero;
 				go.transform.localEulerAngles = inventoryObject[currentDisplayList[i]].transform.eulerAngles;

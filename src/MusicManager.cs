@@ -138,7 +138,7 @@ public class MusicManager : MonoBehaviour
     /// so, we can define a basic Chanel Volume and the overall result Volume
     void startChanel(int chanel, int track, float maxVolume, float fadeInTime, bool loop)
     {
-        audioChanelObject[chanel] = (GameObject)GameObject.Instantiate(this.audioTrack) ;
+        audioChanelObject[chanel] = GameObject.Instantiate(this.audioTrack) ;
         audioChanelObject[chanel].name = "audioChanel " + chanel;
         audioChanelObject[chanel].transform.parent = this.gameObject.transform;
         audioChanelObject[chanel].SetActive(true) ;

@@ -142,7 +142,7 @@ public class ShockBallon : MonoBehaviour
 							
 							MasterAudio.soundInRoomPlayClipAtPosition("ballon", "balloon_pop", transform.position, 1.0f, 0.0f, roomID);
 							
-							GameObject instance = Instantiate(explodeEffect) as GameObject;
+							GameObject instance = Instantiate(explodeEffect);
 							instance.transform.parent = gameObject.transform;
 							instance.transform.localPosition = new Vector3(0.0f,0.3f,0.0f);
 							

@@ -101,7 +101,7 @@ public class ShockBallonSchnur : MonoBehaviour
 							
 							MasterAudio.soundInRoomPlayClipAtPosition("ballon", "balloon_pop", transform.position, 1.0f, 0.0f, roomID);
 							
-							GameObject instance = Instantiate(explodeEffect) as GameObject;
+							GameObject instance = Instantiate(explodeEffect);
 							instance.transform.parent = gameObject.transform;
 							instance.transform.position = new Vector3(ballon.transform.position.x, ballon.transform.position.y + 0.3f, ballon.transform.position.z);
 							

@@ -155,7 +155,7 @@ public class ShockHamster : MonoBehaviour {
 						if (Random.Range(0, 2) == 0){
 							GameGlobals.objectHerd.setBackofenInhalt(ObjectHerd.ObjectInOfen.Hamster);
 							
-							hamsterClone = (GameObject) GameObject.Instantiate (ItemHamster);
+							hamsterClone = GameObject.Instantiate (ItemHamster);
 							hamsterClone.transform.parent = hamsterPosBackofen;
 							hamsterClone.transform.localPosition = Vector3.zero;
 							hamsterClone.transform.localEulerAngles = Vector3.zero;
@@ -165,7 +165,7 @@ public class ShockHamster : MonoBehaviour {
 						} else {
 							if (kuehlschrankTuere.mode != 0) kuehlschrankTuere.mode = 3;
 							
-							hamsterClone = (GameObject) GameObject.Instantiate (ItemHamster);
+							hamsterClone = GameObject.Instantiate (ItemHamster);
 							hamsterClone.transform.parent = hamsterPosKuehlschrank;
 							hamsterClone.transform.localPosition = Vector3.zero;
 							hamsterClone.transform.localEulerAngles = Vector3.zero;
@@ -176,7 +176,7 @@ public class ShockHamster : MonoBehaviour {
 					} else {
 						if (kuehlschrankTuere.mode != 0) kuehlschrankTuere.mode = 3;
 							
-						hamsterClone = (GameObject) GameObject.Instantiate (ItemHamster);
+						hamsterClone = GameObject.Instantiate (ItemHamster);
 						hamsterClone.transform.parent = hamsterPosKuehlschrank;
 						hamsterClone.transform.localPosition = Vector3.zero;
 						hamsterClone.transform.localEulerAngles = Vector3.zero;
