@@ -35,8 +35,8 @@ public class LODInside : MonoBehaviour {
 				objRenderer[amount] = tempList[i];
 				
 				if(objRenderer[amount].gameObject.GetComponent<LOD>() == null) {
-					LOD temp = objRenderer[amount].gameObject.AddComponent<LOD>();
-					temp.dist_far = 1000;
+					LOD lod = objRenderer[amount].gameObject.AddComponent<LOD>();
+					lod.dist_far = 1000;
 				}
 				
 				amount++;

@@ -32,9 +32,9 @@ public class ShockBatStart : MonoBehaviour
 		
 		int i = 0;
 		
-		foreach(Transform tran in transform)
+		foreach(Transform child in transform)
 		{	
-			bats[i] = tran.gameObject;
+			bats[i] = child.gameObject;
 			batAnimation[i] = bats[i].GetComponent<Animation>();
 			destPositions[i] = bats[i].transform.Find("destPos").position;
 			direction[i] = (destPositions[i] - bats[i].transform.position).normalized;

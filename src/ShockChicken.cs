@@ -31,10 +31,10 @@ public class ShockChicken : MonoBehaviour
 			}
 			if (!this.chickenAnimation.isPlaying)
 			{
-				int num = UnityEngine.Random.Range(0, 6);
-				if (num != 0)
+				int animChoice = UnityEngine.Random.Range(0, 6);
+				if (animChoice != 0)
 				{
-					if (num != 1)
+					if (animChoice != 1)
 					{
 						this.chickenAnimation.Play("anim1");
 					}

@@ -117,10 +117,10 @@ public class ShockHamster : MonoBehaviour {
 			delay -= Time.deltaTime;
 			if (delay < 0){
 				if (GameGlobals.roomInfo.roomID != 12 && GameGlobals.roomInfo.roomID != 14) {
-					int a = Random.Range(0, hamsterPosList.Length);
+					int newPos = Random.Range(0, hamsterPosList.Length);
 					
-					hamster.transform.position = hamsterPosList[a].position;
-					hamster.transform.rotation = hamsterPosList[a].rotation;
+					hamster.transform.position = hamsterPosList[newPos].position;
+					hamster.transform.rotation = hamsterPosList[newPos].rotation;
 					
 					delay = Random.Range(15f, 60f);
 				} else {
