@@ -99,25 +99,25 @@ public class ObjectDoor : MonoBehaviour
 
 		doorLockedMode = 0;
 
-		Vector3 handlePos;
+		Vector3 center;
 		if(transform.position.x > handleLeft.position.x)
 		{
-			handlePos.x = (transform.position.x - handleLeft.position.x)/2f + handleLeft.position.x;
+			center.x = (transform.position.x - handleLeft.position.x)/2f + handleLeft.position.x;
 		}
 		else
 		{
-			handlePos.x = (handleLeft.position.x - transform.position.x)/2f + transform.position.x;
+			center.x = (handleLeft.position.x - transform.position.x)/2f + transform.position.x;
 		}
 		if(transform.position.z > handleLeft.position.z)
 		{
-			handlePos.z = (transform.position.z - handleLeft.position.z)/2f + handleLeft.position.z;
+			center.z = (transform.position.z - handleLeft.position.z)/2f + handleLeft.position.z;
 		}
 		else
 		{
-			handlePos.z = (handleLeft.position.z - transform.position.z)/2f + transform.position.z;
+			center.z = (handleLeft.position.z - transform.position.z)/2f + transform.position.z;
 		}
 
-		doorCenterPos = new Vector3(handlePos.x, transform.position.y+1f, handlePos.z);
+		doorCenterPos = new Vector3(center.x, transform.position.y+1f, center.z);
 	}
 
 	void Start()

@@ -25,14 +25,14 @@ public class ReflectionProbeCreator : MonoBehaviour {
 
         foreach(Transform probe in probes)
         {
-            int roomID = probe.gameObject.GetComponent<MIVEZOReflectionProbe>().roomID;
-            if (roomID >= 0 && roomID < 128)
+            int probeRoomID = probe.gameObject.GetComponent<MIVEZOReflectionProbe>().roomID;
+            if (probeRoomID >= 0 && probeRoomID < 128)
             {
-                reflectionProbePositions[roomID] = probe.transform.position;
+                reflectionProbePositions[probeRoomID] = probe.transform.position;
             }
             else
             {
-                Debug.LogWarning("Reflectionprobe with wrong Room ID. Room ID = " + roomID);
+                Debug.LogWarning("Reflectionprobe with wrong Room ID. Room ID = " + probeRoomID);
             }
         }
 

@@ -51,13 +51,13 @@ public class ShockPrisonedInHouse : MonoBehaviour
             this.bretterDelay = new float[this.numBretter];
             this.bretterActive = new bool[this.numBretter];
 
-            int cnt3 = 0;
+            int cnt = 0;
             foreach (Transform child in this.transform)
             {
-                this.bretter[cnt3] = child.gameObject;
+                this.bretter[cnt] = child.gameObject;
                 child.gameObject.SetActive(false);
 
-                cnt3++;
+                cnt++;
             }
 
             this.mode = 1;
@@ -155,16 +155,16 @@ public class ShockPrisonedInHouse : MonoBehaviour
             }
 
             //all closed?
-            bool allClosed = false;
+            bool anyOpen = false;
             for (int i = 0; i < this.windowClosed.Length; i++)
             {
                 if (this.windowClosed[i] == false)
                 { 
-                    allClosed = true;
+                    anyOpen = true;
                 }
             }
 
-            if (allClosed == false)
+            if (anyOpen == false)
             {
                 this.mode = 3;
                 this.delay = Random.Range(this.minDelay, this.maxDelay);
@@ -220,16 +220,16 @@ public class ShockPrisonedInHouse : MonoBehaviour
                 }
             }
 
-            bool allActive = false;
+            bool anyInactive = false;
             for (int i = 0; i < this.numBretter; i++)
             {
                 if (this.bretterActive[i] == false)
                 {
-                    allActive = true;
+                    anyInactive = true;
                 }
             }
 
-            if (allActive == false)
+            if (anyInactive == false)
             {
                 GameGlobals.flashlightDistortion = false;
                 GameGlobals.playerUnderPressure = false;
