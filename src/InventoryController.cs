@@ -93,7 +93,7 @@ public class InventoryController : MonoBehaviour {
 			GameGlobals.currentSelectedInventoryItem = -1;
 		}
 
-		collectedItemList = new int[128];
+		collectedItemList = new int[GameGlobals.MAX_ITEMS_TO_SAVE];
 		currentDisplayList = new int[11];
 
 		itemPos = new Transform[11];

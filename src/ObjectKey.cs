@@ -16,7 +16,7 @@ public class ObjectKey : MonoBehaviour
 			Debug.LogError("Key has no ID !!!");
 			return;
 		}
-		else if(keyID >= 64) 
+		else if(keyID >= GameGlobals.MAX_KEYS_TO_SAVE) 
 		{
 			Debug.LogError("Key ID larger than 63 !!!");
 			return;

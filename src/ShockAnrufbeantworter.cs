@@ -405,7 +405,7 @@ public class ShockAnrufbeantworter : MonoBehaviour
 						GameGlobals.hudDisplay.showQuestText = true;
 						
 						GameGlobals.hudDisplay.questText = Localization.Get(message2[textID], true);
-						sound = MasterAudio.vocalPlayAtPosition((VocalManager.VocalSample)(9+textID), anrufbeantworter.transform.position, volumeABCall02);
+						sound = MasterAudio.vocalPlayAtPosition(VocalManager.VocalSample.ID_HUSBAND_CALL_01+textID, anrufbeantworter.transform.position, volumeABCall02);
 						GameGlobals.hudDisplay.questTextSample = sound;
 						
 						GameGlobals.hudDisplay.questTextSampleBasedFadeOut = true;	
