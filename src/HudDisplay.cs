@@ -79,15 +79,15 @@ public class HudDisplay : MonoBehaviour
     private GameObject healthBar;
     private UITexture healthUITexture;
     private GameObject batteryDisplay;
-    private GameObject[] numBatteries;
+    private GameObject[] batteryCountIcons;
     private GameObject[] flashlightPowerOn;
     private GameObject[] flashlightPowerOff;
     private GameObject keyDisplay;
-    private GameObject[] numKeys;
+    private GameObject[] keyCountIcons;
     private GameObject candlesDisplay;
-    private GameObject[] numCandles;
+    private GameObject[] candlesCountIcons;
     private GameObject matchesDisplay;
-    private GameObject[] numMatches;
+    private GameObject[] matchesCountIcons;
     private GameObject questBox;
     private UILabel uiLabelQuestText;
     private int questMode;
@@ -156,14 +156,14 @@ public class HudDisplay : MonoBehaviour
         uiTextureItemMatches = itemMatches.GetComponent<UITexture>();
         uiTextureItemCandles = itemCandles.GetComponent<UITexture>();
         batteryDisplay = transform.Find("AnchorBattery").gameObject;
-        numBatteries = new GameObject[5];
+        batteryCountIcons = new GameObject[5];
         flashlightPowerOn = new GameObject[5];
         flashlightPowerOff = new GameObject[5];
-        numBatteries[0] = batteryDisplay.transform.Find("battery_01").gameObject;
-        numBatteries[1] = batteryDisplay.transform.Find("battery_02").gameObject;
-        numBatteries[2] = batteryDisplay.transform.Find("battery_03").gameObject;
-        numBatteries[3] = batteryDisplay.transform.Find("battery_04").gameObject;
-        numBatteries[4] = batteryDisplay.transform.Find("battery_05").gameObject;
+        batteryCountIcons[0] = batteryDisplay.transform.Find("battery_01").gameObject;
+        batteryCountIcons[1] = batteryDisplay.transform.Find("battery_02").gameObject;
+        batteryCountIcons[2] = batteryDisplay.transform.Find("battery_03").gameObject;
+        batteryCountIcons[3] = batteryDisplay.transform.Find("battery_04").gameObject;
+        batteryCountIcons[4] = batteryDisplay.transform.Find("battery_05").gameObject;
         flashlightPowerOn[0] = batteryDisplay.transform.Find("flashlight_01_on").gameObject;
         flashlightPowerOn[1] = batteryDisplay.transform.Find("flashlight_02_on").gameObject;
         flashlightPowerOn[2] = batteryDisplay.transform.Find("flashlight_03_on").gameObject;
@@ -176,33 +176,33 @@ public class HudDisplay : MonoBehaviour
         flashlightPowerOff[4] = batteryDisplay.transform.Find("flashlight_05_off").gameObject;
         batteryDisplay.SetActive(false);
         matchesDisplay = transform.Find("AnchorMatches").gameObject;
-        numMatches = new GameObject[10];
-        numMatches[0] = matchesDisplay.transform.Find("matches_01").gameObject;
-        numMatches[1] = matchesDisplay.transform.Find("matches_02").gameObject;
-        numMatches[2] = matchesDisplay.transform.Find("matches_03").gameObject;
-        numMatches[3] = matchesDisplay.transform.Find("matches_04").gameObject;
-        numMatches[4] = matchesDisplay.transform.Find("matches_05").gameObject;
-        numMatches[5] = matchesDisplay.transform.Find("matches_06").gameObject;
-        numMatches[6] = matchesDisplay.transform.Find("matches_07").gameObject;
-        numMatches[7] = matchesDisplay.transform.Find("matches_08").gameObject;
-        numMatches[8] = matchesDisplay.transform.Find("matches_09").gameObject;
-        numMatches[9] = matchesDisplay.transform.Find("matches_10").gameObject;
+        matchesCountIcons = new GameObject[10];
+        matchesCountIcons[0] = matchesDisplay.transform.Find("matches_01").gameObject;
+        matchesCountIcons[1] = matchesDisplay.transform.Find("matches_02").gameObject;
+        matchesCountIcons[2] = matchesDisplay.transform.Find("matches_03").gameObject;
+        matchesCountIcons[3] = matchesDisplay.transform.Find("matches_04").gameObject;
+        matchesCountIcons[4] = matchesDisplay.transform.Find("matches_05").gameObject;
+        matchesCountIcons[5] = matchesDisplay.transform.Find("matches_06").gameObject;
+        matchesCountIcons[6] = matchesDisplay.transform.Find("matches_07").gameObject;
+        matchesCountIcons[7] = matchesDisplay.transform.Find("matches_08").gameObject;
+        matchesCountIcons[8] = matchesDisplay.transform.Find("matches_09").gameObject;
+        matchesCountIcons[9] = matchesDisplay.transform.Find("matches_10").gameObject;
         matchesDisplay.SetActive(false);
         keyDisplay = transform.Find("AnchorKeys").gameObject;
-        numKeys = new GameObject[5];
-        numKeys[0] = keyDisplay.transform.Find("key_01").gameObject;
-        numKeys[1] = keyDisplay.transform.Find("key_02").gameObject;
-        numKeys[2] = keyDisplay.transform.Find("key_03").gameObject;
-        numKeys[3] = keyDisplay.transform.Find("key_04").gameObject;
-        numKeys[4] = keyDisplay.transform.Find("key_05").gameObject;
+        keyCountIcons = new GameObject[5];
+        keyCountIcons[0] = keyDisplay.transform.Find("key_01").gameObject;
+        keyCountIcons[1] = keyDisplay.transform.Find("key_02").gameObject;
+        keyCountIcons[2] = keyDisplay.transform.Find("key_03").gameObject;
+        keyCountIcons[3] = keyDisplay.transform.Find("key_04").gameObject;
+        keyCountIcons[4] = keyDisplay.transform.Find("key_05").gameObject;
         keyDisplay.SetActive(false);
         candlesDisplay = transform.Find("AnchorCandles").gameObject;
-        numCandles = new GameObject[5];
-        numCandles[0] = candlesDisplay.transform.Find("candle_01").gameObject;
-        numCandles[1] = candlesDisplay.transform.Find("candle_02").gameObject;
-        numCandles[2] = candlesDisplay.transform.Find("candle_03").gameObject;
-        numCandles[3] = candlesDisplay.transform.Find("candle_04").gameObject;
-        numCandles[4] = candlesDisplay.transform.Find("candle_05").gameObject;
+        candlesCountIcons = new GameObject[5];
+        candlesCountIcons[0] = candlesDisplay.transform.Find("candle_01").gameObject;
+        candlesCountIcons[1] = candlesDisplay.transform.Find("candle_02").gameObject;
+        candlesCountIcons[2] = candlesDisplay.transform.Find("candle_03").gameObject;
+        candlesCountIcons[3] = candlesDisplay.transform.Find("candle_04").gameObject;
+        candlesCountIcons[4] = candlesDisplay.transform.Find("candle_05").gameObject;
         candlesDisplay.SetActive(false);
         questBox = transform.Find("AnchorQuesttext").gameObject;
         uiLabelQuestText = questBox.transform.Find("questText").gameObject.GetComponent<UILabel>();
@@ -563,7 +563,7 @@ public class HudDisplay : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            numBatteries[i].SetActive(false);
+            batteryCountIcons[i].SetActive(false);
             flashlightPowerOn[i].SetActive(false);
             flashlightPowerOff[i].SetActive(false);
         }
@@ -637,7 +637,7 @@ public class HudDisplay : MonoBehaviour
             return;
         }
 
-        numBatteries[GameGlobals.batteries - 1].SetActive(true);
+        batteryCountIcons[GameGlobals.batteries - 1].SetActive(true);
     }
 
     void drawMatchesDisplay()
@@ -662,10 +662,10 @@ public class HudDisplay : MonoBehaviour
 
         for (int i = 0; i < 10; i++)
         {
-            numMatches[i].SetActive(false);
+            matchesCountIcons[i].SetActive(false);
         }
 
-        numMatches[GameGlobals.matches - 1].SetActive(true);
+        matchesCountIcons[GameGlobals.matches - 1].SetActive(true);
     }
 
     void drawKeysDisplay()
@@ -689,10 +689,10 @@ public class HudDisplay : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            numKeys[i].SetActive(false);
+            keyCountIcons[i].SetActive(false);
         }
 
-        numKeys[GameGlobals.keysCollected - 1].SetActive(true);
+        keyCountIcons[GameGlobals.keysCollected - 1].SetActive(true);
     }
 
     void drawCandlesDisplay()
@@ -716,10 +716,10 @@ public class HudDisplay : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            this.numCandles[i].SetActive(false);
+            this.candlesCountIcons[i].SetActive(false);
         }
 
-        numCandles[GameGlobals.candles - 1].SetActive(true);
+        candlesCountIcons[GameGlobals.candles - 1].SetActive(true);
     }
 
     void drawQuestText()
