@@ -90,13 +90,13 @@ public class MusicManager : MonoBehaviour
           ,	FADEOUT		// = 3
     }
 
-    private MasterAudioController masterAudio;
+    private MasterAudioController masterAudioController;
 
     void Awake()
     {
         /// scripting engine setup
         /// set up the MusicManager reference
-        masterAudio = gameObject.transform.parent.GetComponent<MasterAudioController>();
+        masterAudioController = gameObject.transform.parent.GetComponent<MasterAudioController>();
 
         /// audioObject setup
         /// musicTrackFader define the fading update value 
@@ -426,7 +426,7 @@ public class MusicManager : MonoBehaviour
                 if (MasterAudio.busControl.busActive[(int)MasterAudio.BUSNAME.MUSIC] == true)
                 {
                     audioChanelSource[chanel].volume =  audioChanelCurrentVolume[chanel]
-                                                      * masterAudio.musicMasterVolume
+                                                      * masterAudioController.musicMasterVolume
                                                       * MasterAudio.busControl.GetVolume(MasterAudio.BUSNAME.MUSIC)
                                                       * MasterAudio.masterAudioController.musicDuckingVolume;
                 }
@@ -450,7 +450,7 @@ public class MusicManager : MonoBehaviour
                     if (MasterAudio.busControl.busActive[(int)MasterAudio.BUSNAME.MUSIC] == true)
                     {
                         audioChanelSource[chanel].volume =  audioChanelCurrentVolume[chanel] 
-                                                          * masterAudio.musicMasterVolume
+                                                          * masterAudioController.musicMasterVolume
                                                           * MasterAudio.busControl.GetVolume(MasterAudio.BUSNAME.MUSIC)
                                                           * MasterAudio.masterAudioController.musicDuckingVolume;
                     }
@@ -484,7 +484,7 @@ public class MusicManager : MonoBehaviour
                     if (MasterAudio.busControl.busActive[(int)MasterAudio.BUSNAME.MUSIC] == true)
                     {
                         audioChanelSource[chanel].volume =  audioChanelCurrentVolume[chanel] 
-                                                          * masterAudio.musicMasterVolume       
+                                                          * masterAudioController.musicMasterVolume       
                                                           * MasterAudio.busControl.GetVolume(MasterAudio.BUSNAME.MUSIC) 
                                                           * MasterAudio.masterAudioController.musicDuckingVolume;
                     }

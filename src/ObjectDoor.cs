@@ -47,7 +47,7 @@ public class ObjectDoor : MonoBehaviour
 	private float doorClosedAngle;
 	private float doorAngle;
 	private float doorHandleAngle;
-	private float count;
+	private float timer;
 	private int lockedCount;
 	private int doorLockedMode; //Mode for door locked opening/closing handle
 	private HighlightableObject highlightHandleLeft;
@@ -219,7 +219,7 @@ public class ObjectDoor : MonoBehaviour
 									GameGlobals.keysCollected = 0;
 								}
 								doorMode = 6;
-								count = 0f;
+								timer = 0f;
 								switch(doorTyp)
 								{
 									case DoorTyp.WOOD: MasterAudio.soundPlayAtPosition("doorWoodUnlock", handleLeft.position, 1f, 0.01f); break;
@@ -331,7 +331,7 @@ public class ObjectDoor : MonoBehaviour
 			if(doorAngle >= 90f)
 			{
 				doorMode = 3;
-				count = 1f;
+				timer = 1f;
 				doorHalfOpen = false;
 				doorIsOpening = false;
 				doorCollider.enabled = true;
@@ -360,8 +360,8 @@ public class ObjectDoor : MonoBehaviour
 		{
 			if(!interactionDisabled)
 			{
-				count -= Time.deltaTime;
-				if(count <= 0f)
+				timer -= Time.deltaTime;
+				if(timer <= 0f)
 				{
 					if((GameGlobals.player.transform.position - doorCenterPos).sqrMagnitude > 4f) //Player is not in door zone
 					{
@@ -453,8 +453,8 @@ public class ObjectDoor : MonoBehaviour
 		}
 		else if(doorMode == 6) //Door unlocked, wait one second and open door
 		{
-			count += Time.deltaTime;
-			if(count >= 1.2f)
+			timer += Time.deltaTime;
+			if(timer >= 1.2f)
 			{
 				doorMode = 1;
 				doorHandleAngle = 0f;
@@ -510,7 +510,7 @@ public class ObjectDoor : MonoBehaviour
 			if(doorAngle >= 12f)
 			{
 				doorMode = 9;
-				count = 1f;
+				timer = 1f;
 				doorHalfOpen = false;
 				doorIsOpening = false;
 				doorCollider.enabled = true;

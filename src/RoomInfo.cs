@@ -126,7 +126,7 @@ public class RoomInfo : MonoBehaviour
     {
         if (doLightCulling)
         {
-            int roomID = GameGlobals.roomInfo.roomID;
+            int playerRoomID = GameGlobals.roomInfo.roomID;
 
             switch (lightRoomID)
             {
@@ -194,7 +194,7 @@ public class RoomInfo : MonoBehaviour
 
             for (int i = 0; i < roomList.Length; i++)
             {
-                if (roomID == roomList[i])
+                if (playerRoomID == roomList[i])
                 {
                     return true;
                 }
