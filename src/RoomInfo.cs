@@ -292,7 +292,7 @@ public class RoomInfo : MonoBehaviour
             return staticRoomID;
         }
 
-        int stage = -1;
+        int objStage = -1;
 
         if (yStartMaps.Length != 1)
         {
@@ -300,21 +300,21 @@ public class RoomInfo : MonoBehaviour
             {
                 if (objPosition.y + 0.3f >= yStartMaps[i])
                 {
-                    stage++;
+                    objStage++;
                 }
             }
-            if (stage == -1)
+            if (objStage == -1)
             {
                 return -1;
             }
         }
         else
         {
-            stage = 0;
+            objStage = 0;
         }
 
-        int width = roomIdMaps[stage].width;
-        int height = roomIdMaps[stage].height;
+        int width = roomIdMaps[objStage].width;
+        int height = roomIdMaps[objStage].height;
 
         float x = XRANGE - (-MAP_X_LEFT + objPosition.x);
         float z = ZRANGE + (-MAP_Z_BOTTOM + objPosition.z);
@@ -339,123 +339,123 @@ public class RoomInfo : MonoBehaviour
             iZ = 0;
         }
 
-        int roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ).a * 256);
+        int mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ).a * 256);
 
-        if (roomID < 255)
+        if (mapValue < 255)
         {
-            return roomID / roomFactor + StageRoomBaseID[stage];
+            return mapValue / roomFactor + StageRoomBaseID[objStage];
         }
         else
         {
-            roomID = (int)(roomIdMaps[stage].GetPixel(iX + 1, height - iZ).a * 256);
-            if (roomID < 255)
+            mapValue = (int)(roomIdMaps[objStage].GetPixel(iX + 1, height - iZ).a * 256);
+            if (mapValue < 255)
             {
-                return roomID / roomFactor + StageRoomBaseID[stage];
+                return mapValue / roomFactor + StageRoomBaseID[objStage];
             }
             else
             {
-                roomID = (int)(roomIdMaps[stage].GetPixel(iX - 1, height - iZ).a * 256);
-                if (roomID < 255)
+                mapValue = (int)(roomIdMaps[objStage].GetPixel(iX - 1, height - iZ).a * 256);
+                if (mapValue < 255)
                 {
-                    return roomID / roomFactor + StageRoomBaseID[stage];
+                    return mapValue / roomFactor + StageRoomBaseID[objStage];
                 }
                 else
                 {
-                    roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ + 1).a * 256);
-                    if (roomID < 255)
+                    mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ + 1).a * 256);
+                    if (mapValue < 255)
                     {
-                        return roomID / roomFactor + StageRoomBaseID[stage];
+                        return mapValue / roomFactor + StageRoomBaseID[objStage];
                     }
                     else
                     {
-                        roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ - 1).a * 256);
-                        if (roomID < 255)
+                        mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ - 1).a * 256);
+                        if (mapValue < 255)
                         {
-                            return roomID / roomFactor + StageRoomBaseID[stage];
+                            return mapValue / roomFactor + StageRoomBaseID[objStage];
                         }
                         else
                         {
-                            roomID = (int)(roomIdMaps[stage].GetPixel(iX + 2, height - iZ).a * 256);
-                            if (roomID < 255)
+                            mapValue = (int)(roomIdMaps[objStage].GetPixel(iX + 2, height - iZ).a * 256);
+                            if (mapValue < 255)
                             {
-                                return roomID / roomFactor + StageRoomBaseID[stage];
+                                return mapValue / roomFactor + StageRoomBaseID[objStage];
                             }
                             else
                             {
-                                roomID = (int)(roomIdMaps[stage].GetPixel(iX - 2, height - iZ).a * 256);
-                                if (roomID < 255)
+                                mapValue = (int)(roomIdMaps[objStage].GetPixel(iX - 2, height - iZ).a * 256);
+                                if (mapValue < 255)
                                 {
-                                    return roomID / roomFactor + StageRoomBaseID[stage];
+                                    return mapValue / roomFactor + StageRoomBaseID[objStage];
                                 }
                                 else
                                 {
-                                    roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ + 2).a * 256);
-                                    if (roomID < 255)
+                                    mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ + 2).a * 256);
+                                    if (mapValue < 255)
                                     {
-                                        return roomID / roomFactor + StageRoomBaseID[stage];
+                                        return mapValue / roomFactor + StageRoomBaseID[objStage];
                                     }
                                     else
                                     {
-                                        roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ - 2).a * 256);
-                                        if (roomID < 255)
+                                        mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ - 2).a * 256);
+                                        if (mapValue < 255)
                                         {
-                                            return roomID / roomFactor + StageRoomBaseID[stage];
+                                            return mapValue / roomFactor + StageRoomBaseID[objStage];
                                         }
                                         else
                                         {
-                                            roomID = (int)(roomIdMaps[stage].GetPixel(iX + 3, height - iZ).a * 256);
-                                            if (roomID < 255)
+                                            mapValue = (int)(roomIdMaps[objStage].GetPixel(iX + 3, height - iZ).a * 256);
+                                            if (mapValue < 255)
                                             {
-                                                return roomID / roomFactor + StageRoomBaseID[stage];
+                                                return mapValue / roomFactor + StageRoomBaseID[objStage];
                                             }
                                             else
                                             {
-                                                roomID = (int)(roomIdMaps[stage].GetPixel(iX - 3, height - iZ).a * 256);
-                                                if (roomID < 255)
+                                                mapValue = (int)(roomIdMaps[objStage].GetPixel(iX - 3, height - iZ).a * 256);
+                                                if (mapValue < 255)
                                                 {
-                                                    return roomID / roomFactor + StageRoomBaseID[stage];
+                                                    return mapValue / roomFactor + StageRoomBaseID[objStage];
                                                 }
                                                 else
                                                 {
-                                                    roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ + 3).a * 256);
-                                                    if (roomID < 255)
+                                                    mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ + 3).a * 256);
+                                                    if (mapValue < 255)
                                                     {
-                                                        return roomID / roomFactor + StageRoomBaseID[stage];
+                                                        return mapValue / roomFactor + StageRoomBaseID[objStage];
                                                     }
                                                     else
                                                     {
-                                                        roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ - 3).a * 256);
-                                                        if (roomID < 255)
+                                                        mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ - 3).a * 256);
+                                                        if (mapValue < 255)
                                                         {
-                                                            return roomID / roomFactor + StageRoomBaseID[stage];
+                                                            return mapValue / roomFactor + StageRoomBaseID[objStage];
                                                         }
                                                         else
                                                         {
-                                                            roomID = (int)(roomIdMaps[stage].GetPixel(iX + 4, height - iZ).a * 256);
-                                                            if (roomID < 255)
+                                                            mapValue = (int)(roomIdMaps[objStage].GetPixel(iX + 4, height - iZ).a * 256);
+                                                            if (mapValue < 255)
                                                             {
-                                                                return roomID / roomFactor + StageRoomBaseID[stage];
+                                                                return mapValue / roomFactor + StageRoomBaseID[objStage];
                                                             }
                                                             else
                                                             {
-                                                                roomID = (int)(roomIdMaps[stage].GetPixel(iX - 4, height - iZ).a * 256);
-                                                                if (roomID < 255)
+                                                                mapValue = (int)(roomIdMaps[objStage].GetPixel(iX - 4, height - iZ).a * 256);
+                                                                if (mapValue < 255)
                                                                 {
-                                                                    return roomID / roomFactor + StageRoomBaseID[stage];
+                                                                    return mapValue / roomFactor + StageRoomBaseID[objStage];
                                                                 }
                                                                 else
                                                                 {
-                                                                    roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ + 4).a * 256);
-                                                                    if (roomID < 255)
+                                                                    mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ + 4).a * 256);
+                                                                    if (mapValue < 255)
                                                                     {
-                                                                        return roomID / roomFactor + StageRoomBaseID[stage];
+                                                                        return mapValue / roomFactor + StageRoomBaseID[objStage];
                                                                     }
                                                                     else
                                                                     {
-                                                                        roomID = (int)(roomIdMaps[stage].GetPixel(iX, height - iZ - 4).a * 256);
-                                                                        if (roomID < 255)
+                                                                        mapValue = (int)(roomIdMaps[objStage].GetPixel(iX, height - iZ - 4).a * 256);
+                                                                        if (mapValue < 255)
                                                                         {
-                                                                            return roomID / roomFactor + StageRoomBaseID[stage];
+                                                                            return mapValue / roomFactor + StageRoomBaseID[objStage];
                                                                         }
                                                                         else
                                                                         {
