@@ -208,9 +208,9 @@ public class ShockRatRun : MonoBehaviour
 
         Vector3 normal = this.terrain.terrainData.GetInterpolatedNormal(mX, mZ);
         //set position
-        Vector3 temp = rat.transform.position;
-        temp.y = newY + this.groundOffset;
-        rat.transform.position = temp;
+        Vector3 position = rat.transform.position;
+        position.y = newY + this.groundOffset;
+        rat.transform.position = position;
         //aligning with normal
         Vector3 newForward = rat.transform.forward;
         newForward.Normalize();
