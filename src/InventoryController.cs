@@ -93,7 +93,7 @@ public class InventoryController : MonoBehaviour {
 			GameGlobals.currentSelectedInventoryItem = -1;
 		}
 
-		collectedItemList = new int[128];
+		collectedItemList = new int[GameGlobals.MAX_ITEMS_TO_SAVE];
 		currentDisplayList = new int[11];
 
 		itemPos = new Transform[11];
@@ -123,7 +123,7 @@ public class InventoryController : MonoBehaviour {
 		GameGlobals.itemInInventory[(int)collectedItem] = true;
 
 		// from inventory controller
-		selectedInventoryIcon = (InventoryIcon)collectedItem;
+		selectedInventoryIcon = collectedItem;
 		GameGlobals.currentSelectedInventoryItem = (int)collectedItem;
 
 		if (!GameGlobals.firstTimeInventoryHintDone) {
@@ -244,7 +244,7 @@ public class InventoryController : MonoBehaviour {
 		for(int i = 0; i < 11; i++) {
 			if(currentDisplayList[i] != -1) 
 			{
-				GameObject go = (GameObject)GameObject.Instantiate(inventoryObject[currentDisplayList[i]]);
+				GameObject go = GameObject.Instantiate(inventoryObject[currentDisplayList[i]]);
 				go.transform.parent = itemPos[i];
 				go.transform.localPosition = Vector3.zero;
 				go.transform.localEulerAngles = inventoryObject[currentDisplayList[i]].transform.eulerAngles;

@@ -90,13 +90,13 @@ public class MusicManager : MonoBehaviour
           ,	FADEOUT		// = 3
     }
 
-    private MasterAudioController masterAudio;
+    private MasterAudioController masterAudioController;
 
     void Awake()
     {
         /// scripting engine setup
         /// set up the MusicManager reference
-        masterAudio = gameObject.transform.parent.GetComponent<MasterAudioController>();
+        masterAudioController = gameObject.transform.parent.GetComponent<MasterAudioController>();
 
         /// audioObject setup
         /// musicTrackFader define the fading update value 
@@ -138,7 +138,7 @@ public class MusicManager : MonoBehaviour
     /// so, we can define a basic Chanel Volume and the overall result Volume
     void startChanel(int chanel, int track, float maxVolume, float fadeInTime, bool loop)
     {
-        audioChanelObject[chanel] = (GameObject)GameObject.Instantiate(this.audioTrack) ;
+        audioChanelObject[chanel] = GameObject.Instantiate(this.audioTrack) ;
         audioChanelObject[chanel].name = "audioChanel " + chanel;
         audioChanelObject[chanel].transform.parent = this.gameObject.transform;
         audioChanelObject[chanel].SetActive(true) ;
@@ -426,7 +426,7 @@ public class MusicManager : MonoBehaviour
                 if (MasterAudio.busControl.busActive[(int)MasterAudio.BUSNAME.MUSIC] == true)
                 {
                     audioChanelSource[chanel].volume =  audioChanelCurrentVolume[chanel]
-                                                      * masterAudio.musicMasterVolume
+                                                      * masterAudioController.musicMasterVolume
                                                       * MasterAudio.busControl.GetVolume(MasterAudio.BUSNAME.MUSIC)
                                                       * MasterAudio.masterAudioController.musicDuckingVolume;
                 }
@@ -450,7 +450,7 @@ public class MusicManager : MonoBehaviour
                     if (MasterAudio.busControl.busActive[(int)MasterAudio.BUSNAME.MUSIC] == true)
                     {
                         audioChanelSource[chanel].volume =  audioChanelCurrentVolume[chanel] 
-                                                          * masterAudio.musicMasterVolume
+                                                          * masterAudioController.musicMasterVolume
                                                           * MasterAudio.busControl.GetVolume(MasterAudio.BUSNAME.MUSIC)
                                                           * MasterAudio.masterAudioController.musicDuckingVolume;
                     }
@@ -484,7 +484,7 @@ public class MusicManager : MonoBehaviour
                     if (MasterAudio.busControl.busActive[(int)MasterAudio.BUSNAME.MUSIC] == true)
                     {
                         audioChanelSource[chanel].volume =  audioChanelCurrentVolume[chanel] 
-                                                          * masterAudio.musicMasterVolume       
+                                                          * masterAudioController.musicMasterVolume       
                                                           * MasterAudio.busControl.GetVolume(MasterAudio.BUSNAME.MUSIC) 
                                                           * MasterAudio.masterAudioController.musicDuckingVolume;
                     }

@@ -117,10 +117,10 @@ public class ShockHamster : MonoBehaviour {
 			delay -= Time.deltaTime;
 			if (delay < 0){
 				if (GameGlobals.roomInfo.roomID != 12 && GameGlobals.roomInfo.roomID != 14) {
-					int a = Random.Range(0, hamsterPosList.Length);
+					int newPos = Random.Range(0, hamsterPosList.Length);
 					
-					hamster.transform.position = hamsterPosList[a].position;
-					hamster.transform.rotation = hamsterPosList[a].rotation;
+					hamster.transform.position = hamsterPosList[newPos].position;
+					hamster.transform.rotation = hamsterPosList[newPos].rotation;
 					
 					delay = Random.Range(15f, 60f);
 				} else {
@@ -155,7 +155,7 @@ public class ShockHamster : MonoBehaviour {
 						if (Random.Range(0, 2) == 0){
 							GameGlobals.objectHerd.setBackofenInhalt(ObjectHerd.ObjectInOfen.Hamster);
 							
-							hamsterClone = (GameObject) GameObject.Instantiate (ItemHamster);
+							hamsterClone = GameObject.Instantiate (ItemHamster);
 							hamsterClone.transform.parent = hamsterPosBackofen;
 							hamsterClone.transform.localPosition = Vector3.zero;
 							hamsterClone.transform.localEulerAngles = Vector3.zero;
@@ -165,7 +165,7 @@ public class ShockHamster : MonoBehaviour {
 						} else {
 							if (kuehlschrankTuere.mode != 0) kuehlschrankTuere.mode = 3;
 							
-							hamsterClone = (GameObject) GameObject.Instantiate (ItemHamster);
+							hamsterClone = GameObject.Instantiate (ItemHamster);
 							hamsterClone.transform.parent = hamsterPosKuehlschrank;
 							hamsterClone.transform.localPosition = Vector3.zero;
 							hamsterClone.transform.localEulerAngles = Vector3.zero;
@@ -176,7 +176,7 @@ public class ShockHamster : MonoBehaviour {
 					} else {
 						if (kuehlschrankTuere.mode != 0) kuehlschrankTuere.mode = 3;
 							
-						hamsterClone = (GameObject) GameObject.Instantiate (ItemHamster);
+						hamsterClone = GameObject.Instantiate (ItemHamster);
 						hamsterClone.transform.parent = hamsterPosKuehlschrank;
 						hamsterClone.transform.localPosition = Vector3.zero;
 						hamsterClone.transform.localEulerAngles = Vector3.zero;
