@@ -92,15 +92,15 @@ public class ObjectCandleHolder : MonoBehaviour
 			lightStatus = LightStatus.OFF;
 		}
 		kerzenPos = new Transform[base.transform.childCount - 1];
-		var num = 0;
-		foreach (Transform transform in base.transform)
+		var kerzenIndex = 0;
+		foreach (Transform child in base.transform)
 		{
-			if (transform.gameObject.name == "kerzenPos")
+			if (child.gameObject.name == "kerzenPos")
 			{
-				kerzenPos[num] = transform;
-				Destroy(kerzenPos[num].GetComponent<MeshRenderer>());
-				Destroy(kerzenPos[num].GetComponent<MeshFilter>());
-				num++;
+				kerzenPos[kerzenIndex] = child;
+				Destroy(kerzenPos[kerzenIndex].GetComponent<MeshRenderer>());
+				Destroy(kerzenPos[kerzenIndex].GetComponent<MeshFilter>());
+				kerzenIndex++;
 			}
 		}
 		lightTransform = base.transform.Find("light");
@@ -125,102 +125,102 @@ public class ObjectCandleHolder : MonoBehaviour
 
 	private void updateCandles(bool updateOnlyOnChange)
 	{
-		var flag = false;
+		var candlesChanged = false;
 		if (updateOnlyOnChange)
 		{
 			if (lastFrameLightStatus != lightStatus)
 			{
-				flag = true;
+				candlesChanged = true;
 			}
 			if ((lastFrameBrenndauer >= 0.75f && kerzenBrenndauer < 0.75f) || (lastFrameBrenndauer >= 0.5f && kerzenBrenndauer < 0.5f) || (lastFrameBrenndauer >= 0.25f && kerzenBrenndauer < 0.25f) || (lastFrameBrenndauer >= 0f && kerzenBrenndauer < 0f))
 			{
-				flag = true;
+				candlesChanged = true;
 				updateOnlyOnChange = false;
 			}
 		}
 		else
 		{
-			flag = true;
+			candlesChanged = true;
 		}
-		if (flag)
+		if (candlesChanged)
 		{
-			int num;
+			int i;
 			if (lightStatus == LightStatus.ON)
 			{
 				lightSource.gameObject.SetActive(true);
-				for (num = 0; num < kerzenPos.Length; num++)
+				for (i = 0; i < kerzenPos.Length; i++)
 				{
-					if (kerzenPos[num].transform.childCount != 0)
+					if (kerzenPos[i].transform.childCount != 0)
 					{
-						Destroy(kerzenPos[num].transform.GetChild(0).gameObject);
+						Destroy(kerzenPos[i].transform.GetChild(0).gameObject);
 					}
-					GameObject gameObject;
+					GameObject kerze;
 					if (kerzenBrenndauer >= 0.75f)
 					{
-						gameObject = Instantiate(kerzeAnStufe1);
+						kerze = Instantiate(kerzeAnStufe1);
 					}
 					else if (kerzenBrenndauer >= 0.5f)
 					{
-						gameObject = Instantiate(kerzeAnStufe2);
+						kerze = Instantiate(kerzeAnStufe2);
 					}
 					else if (kerzenBrenndauer >= 0.25f)
 					{
-						gameObject = Instantiate(kerzeAnStufe3);
+						kerze = Instantiate(kerzeAnStufe3);
 					}
 					else if (kerzenBrenndauer > 0f)
 					{
-						gameObject = Instantiate(kerzeAnStufe4);
+						kerze = Instantiate(kerzeAnStufe4);
 					}
 					else
 					{
-						gameObject = Instantiate(kerzeAusStufe5);
+						kerze = Instantiate(kerzeAusStufe5);
 					}
-					gameObject.transform.parent = kerzenPos[num];
-					gameObject.transform.localRotation = Quaternion.identity;
-					gameObject.transform.localPosition = Vector3.zero;
-					gameObject.transform.localScale = Vector3.one;
+					kerze.transform.parent = kerzenPos[i];
+					kerze.transform.localRotation = Quaternion.identity;
+					kerze.transform.localPosition = Vector3.zero;
+					kerze.transform.localScale = Vector3.one;
 				}
 			}
 			else
 			{
 				lightSource.gameObject.SetActive(false);
-				for (num = 0; num < kerzenPos.Length; num++)
+				for (i = 0; i < kerzenPos.Length; i++)
 				{
-					if (kerzenPos[num].transform.childCount != 0)
+					if (kerzenPos[i].transform.childCount != 0)
 					{
-						Destroy(kerzenPos[num].transform.GetChild(0).gameObject);
+						Destroy(kerzenPos[i].transform.GetChild(0).gameObject);
 					}
-					GameObject gameObject2;
+					GameObject kerze;
 					if (kerzenBrenndauer >= 0.75f)
 					{
-						gameObject2 = Instantiate(kerzeAusStufe1);
+						kerze = Instantiate(kerzeAusStufe1);
 					}
 					else if (kerzenBrenndauer >= 0.5f)
 					{
-						gameObject2 = Instantiate(kerzeAusStufe2);
+						kerze = Instantiate(kerzeAusStufe2);
 					}
 					else if (kerzenBrenndauer >= 0.25f)
 					{
-						gameObject2 = Instantiate(kerzeAusStufe3);
+						kerze = Instantiate(kerzeAusStufe3);
 					}
 					else if (kerzenBrenndauer > 0f)
 					{
-						gameObject2 = Instantiate(kerzeAusStufe4);
+						kerze = Instantiate(kerzeAusStufe4);
 					}
 					else
 					{
-						gameObject2 = Instantiate(kerzeAusStufe5);
+						kerze = Instantiate(kerzeAusStufe5);
 					}
-					gameObject2.transform.parent = kerzenPos[num];
-					gameObject2.transform.localRotation = Quaternion.identity;
-					gameObject2.transform.localPosition = Vector3.zero;
-					gameObject2.transform.localScale = Vector3.one;
+					kerze.transform.parent = kerzenPos[i];
+					kerze.transform.localRotation = Quaternion.identity;
+					kerze.transform.localPosition = Vector3.zero;
+					kerze.transform.localScale = Vector3.one;
 				}
 			}
 		}
 		lastFrameLightStatus = lightStatus;
 		lastFrameBrenndauer = kerzenBrenndauer;
-		if (lightStatus == LightStatus.ON || flag)
+		if (lightStatus == LightStatus.ON || candlesChanged)
 		{
 			float y;
 			if (kerzenBrenndauer >= 0.75)
@@ -270,16 +270,16 @@ public class ObjectCandleHolder : MonoBehaviour
 
 	private void doLightCulling()
 	{
-		var roomID = GameGlobals.roomInfo.roomID;
-		if (lastRoomID == roomID)
+		var currentRoomID = GameGlobals.roomInfo.roomID;
+		if (lastRoomID == currentRoomID)
 		{
 			return;
 		}
-		if (roomID == 256)
+		if (currentRoomID == 256)
 		{
 			return;
 		}
-		lastRoomID = roomID;
+		lastRoomID = currentRoomID;
 		lightCullingEnabled = GameGlobals.roomInfo.lightOcclusionCulling(this.roomID);
 	}
 
@@ -364,8 +364,8 @@ public class ObjectCandleHolder : MonoBehaviour
 			{
 				lightStatus = LightStatus.OFF;
 			}
-			var num = (Mathf.Sin(index1) * 0.4f + Mathf.Sin(index2) * 0.4f + Mathf.Sin(index3) * 0.4f) / 3f;
-			lightSource.intensity = baseIntensity + num;
+			var flicker = (Mathf.Sin(index1) * 0.4f + Mathf.Sin(index2) * 0.4f + Mathf.Sin(index3) * 0.4f) / 3f;
+			lightSource.intensity = baseIntensity + flicker;
 			index1 = (index1 + Time.deltaTime * 15f) % 360f;
 			index2 = (index2 + Time.deltaTime * 27f) % 360f;
 			index3 = (index3 - Time.deltaTime * 31.8f) % 360f;
