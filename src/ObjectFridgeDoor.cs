@@ -13,9 +13,9 @@ public class ObjectFridgeDoor : MonoBehaviour
 
 	public int mode;
 
-	private Vector3 pos;
+	private Vector3 baseRotation;
 
-	private float movePos;
+	private float moveAngle;
 
 	private float moveRange = 90f;
 
@@ -24,8 +24,8 @@ public class ObjectFridgeDoor : MonoBehaviour
 		this.highlightFridgedoor = base.transform.Find(Highlight_Object_Name).GetComponent<HighlightableObject>();
 		this.colliderFridgedoor = base.transform.Find(Highlight_Object_Name).GetComponent<BoxCollider>();
 		this.colliderFridgedoor.enabled = true;
-		this.pos = base.transform.localEulerAngles;
-		this.movePos = 0f;
+		this.baseRotation = base.transform.localEulerAngles;
+		this.moveAngle = 0f;
 		this.mode = 0;
 	}
 
@@ -36,27 +36,27 @@ public class ObjectFridgeDoor : MonoBehaviour
 			if (this.highlightFridgedoor.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
 			{
 				this.colliderFridgedoor.enabled = false;
-				this.movePos = 0f;
+				this.moveAngle = 0f;
 				MasterAudio.soundPlayAtPosition("fridgeOpen", base.transform.position, 1f, 0.01f);
 				this.mode = 1;
 			}
 		}
 		else if (this.mode == 1)
 		{
-			this.movePos += Time.deltaTime * 90f;
-			if (this.movePos >= this.moveRange)
+			this.moveAngle += Time.deltaTime * 90f;
+			if (this.moveAngle >= this.moveRange)
 			{
-				this.movePos = this.moveRange;
+				this.moveAngle = this.moveRange;
 				this.colliderFridgedoor.enabled = true;
 				this.mode = 2;
 			}
 			if (this.Left)
 			{
-				base.transform.localEulerAngles = new Vector3(0f, this.pos.y + this.movePos, 0f);
+				base.transform.localEulerAngles = new Vector3(0f, this.baseRotation.y + this.moveAngle, 0f);
 			}
 			else
 			{
-				base.transform.localEulerAngles = new Vector3(0f, this.pos.y - this.movePos, 0f);
+				base.transform.localEulerAngles = new Vector3(0f, this.baseRotation.y - this.moveAngle, 0f);
 			}
 		}
 		else if (this.mode == 2)
@@ -70,20 +70,20 @@ public class ObjectFridgeDoor : MonoBehaviour
 		}
 		else if (this.mode == 3)
 		{
-			this.movePos -= Time.deltaTime * 110f;
-			if (this.movePos <= -1f)
+			this.moveAngle -= Time.deltaTime * 110f;
+			if (this.moveAngle <= -1f)
 			{
-				this.movePos = 0f;
+				this.moveAngle = 0f;
 				this.colliderFridgedoor.enabled = true;
 				this.mode = 0;
 			}
 			if (this.Left)
 			{
-				base.transform.localEulerAngles = new Vector3(0f, this.pos.y + this.movePos, 0f);
+				base.transform.localEulerAngles = new Vector3(0f, this.baseRotation.y + this.moveAngle, 0f);
 			}
 			else
 			{
-				base.transform.localEulerAngles = new Vector3(0f, this.pos.y - this.movePos, 0f);
+				base.transform.localEulerAngles = new Vector3(0f, this.baseRotation.y - this.moveAngle, 0f);
 			}
 		}
 	}

@@ -13,7 +13,7 @@ public class ShockFurnitureXChange : MonoBehaviour
 	
 	FurnitureXChangeBlockedRoomList blockedRoomsList;
 	public int mode;
-	int rnd;
+	int groupIndex;
 	
 	void Start() 
 	{
@@ -58,8 +58,8 @@ public class ShockFurnitureXChange : MonoBehaviour
 			delay -= Time.deltaTime;
 			if (delay<0)
 			{
-				rnd = Random.Range(0, numGroups);
-				blockedRoomsList = groupVar1[rnd].GetComponent<FurnitureXChangeBlockedRoomList>();
+				groupIndex = Random.Range(0, numGroups);
+				blockedRoomsList = groupVar1[groupIndex].GetComponent<FurnitureXChangeBlockedRoomList>();
 				mode = 1;
 			}
 		}
@@ -80,19 +80,19 @@ public class ShockFurnitureXChange : MonoBehaviour
 
 			if (xChange)
 			{
-				if (groupVar1[rnd].activeInHierarchy)
+				if (groupVar1[groupIndex].activeInHierarchy)
 				{
-					groupVar1[rnd].SetActive(false);
-					groupVar2[rnd].SetActive(true);
-					GameGlobals.furnitureGroup1Active[rnd] = false;
+					groupVar1[groupIndex].SetActive(false);
+					groupVar2[groupIndex].SetActive(true);
+					GameGlobals.furnitureGroup1Active[groupIndex] = false;
 				}
 				else
 				{
-					groupVar1[rnd].SetActive(true);
-					groupVar2[rnd].SetActive(false);
-					GameGlobals.furnitureGroup1Active[rnd] = true;
+					groupVar1[groupIndex].SetActive(true);
+					groupVar2[groupIndex].SetActive(false);
+					GameGlobals.furnitureGroup1Active[groupIndex] = true;
 				}
-				MasterAudio.soundPlayAtPosition("rumble", groupVar1[rnd].transform.GetChild(0).position, 4f, 0.01f);
+				MasterAudio.soundPlayAtPosition("rumble", groupVar1[groupIndex].transform.GetChild(0).position, 4f, 0.01f);
 				delay = Random.Range(minDelay,maxDelay);
 				mode = 0;
 			}

@@ -183,33 +183,33 @@ public class ShockMassiveSpiderRun : MonoBehaviour {
 	}
 	
 	
-	private void AdjustToTerrain(GameObject rat) {
+	private void AdjustToTerrain(GameObject spider) {
 	
 		Vector3 terrainLocalPos;
 		Vector3 thisRight;
 		Vector3 thisForward;
 		
-		Vector3 ratPos = rat.transform.position;
+		Vector3 spiderPos = spider.transform.position;
 	
 		// get terrain size
 		float terrainWidth = terrain.terrainData.size.x;
 		float terrainDepth = terrain.terrainData.size.z;
 		
 		// get local pos
-		terrainLocalPos = terrain.transform.InverseTransformPoint(ratPos);
+		terrainLocalPos = terrain.transform.InverseTransformPoint(spiderPos);
 		float normalizedPosX = Mathf.Clamp01(terrainLocalPos.x / terrainWidth);
     	float normalizedPosZ = Mathf.Clamp01(terrainLocalPos.z / terrainDepth);
     	
     	// get terrain height
-    	float terrainHeight = terrain.SampleHeight(ratPos) + terrain.GetPosition().y;
+    	float terrainHeight = terrain.SampleHeight(spiderPos) + terrain.GetPosition().y;
     	
  		Vector3 normalVector = terrain.terrainData.GetInterpolatedNormal(normalizedPosX, normalizedPosZ);	
  		
-		ratPos = rat.transform.position;
-		ratPos.y = terrainHeight + groundOffset;
-		rat.transform.position = ratPos;
+		spiderPos = spider.transform.position;
+		spiderPos.y = terrainHeight + groundOffset;
+		spider.transform.position = spiderPos;
   			
- 		thisForward = rat.transform.forward; // the object's forward axis	
+ 		thisForward = spider.transform.forward; // the object's forward axis	
 		thisForward.Normalize();
  		
 		thisRight = Vector3.Cross(normalVector, thisForward); //compute the right vector to the object
@@ -217,9 +217,9 @@ public class ShockMassiveSpiderRun : MonoBehaviour {
 		
 		thisForward = Vector3.Cross(thisRight, normalVector); //compute the new forward vector to the object
 		
-		rat.transform.right = thisRight; //set that object's right axis
-		rat.transform.up = normalVector; //set it's up ais to the terrain normal too
-		rat.transform.forward = thisForward; //and the forward one, to keep it looking normal
+		spider.transform.right = thisRight; //set that object's right axis
+		spider.transform.up = normalVector; //set it's up ais to the terrain normal too
+		spider.transform.forward = thisForward; //and the forward one, to keep it looking normal
 
 	}
 	
