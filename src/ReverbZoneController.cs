@@ -16,15 +16,15 @@ public class ReverbZoneController : MonoBehaviour {
 		// Generate one value entry for each room ID a sub-object may have
 		reverbZoneDefinitions = new ReverbZoneDefinition[128];
 		// For all sub Transforms find the containing ReverbZoneDefinition classes
-		foreach( Transform t in transform)
+		foreach( Transform child in transform)
 		{
-			ReverbZoneDefinition d = t.gameObject.GetComponent<ReverbZoneDefinition>();
-			if( (d.roomID >= 0) && (d.roomID <= 127))
+			ReverbZoneDefinition definition = child.gameObject.GetComponent<ReverbZoneDefinition>();
+			if( (definition.roomID >= 0) && (definition.roomID <= 127))
 			{
-				reverbZoneDefinitions[d.roomID] = d;
+				reverbZoneDefinitions[definition.roomID] = definition;
 			}
 			else
-				Debug.LogWarning("Reverbzone with wrong Room ID. Room ID = "+d.roomID);
+				Debug.LogWarning("Reverbzone with wrong Room ID. Room ID = "+definition.roomID);
 		}
 		lastZone = 0;
 		currentZone = 0;
@@ -40,13 +40,13 @@ public class ReverbZoneController : MonoBehaviour {
 	void setValues()
 	{
 		audioReverbZone.room = (int) Mathf.Lerp( reverbZoneDefinitions[lastZone].room, reverbZoneDefinitions[currentZone].room, fadeValue );
-		audioReverbZone.roomHF = (int) Mathf.Lerp( (float) reverbZoneDefinitions[lastZone].roomHF, (float) reverbZoneDefinitions[currentZone].roomHF, fadeValue );
-		audioReverbZone.roomLF = (int) Mathf.Lerp( (float) reverbZoneDefinitions[lastZone].roomLF, (float) reverbZoneDefinitions[currentZone].roomLF, fadeValue );
+		audioReverbZone.roomHF = (int) Mathf.Lerp( reverbZoneDefinitions[lastZone].roomHF, reverbZoneDefinitions[currentZone].roomHF, fadeValue );
+		audioReverbZone.roomLF = (int) Mathf.Lerp( reverbZoneDefinitions[lastZone].roomLF, reverbZoneDefinitions[currentZone].roomLF, fadeValue );
 		audioReverbZone.decayTime = Mathf.Lerp( reverbZoneDefinitions[lastZone].decayTime, reverbZoneDefinitions[currentZone].decayTime, fadeValue );
 		audioReverbZone.decayHFRatio = Mathf.Lerp( reverbZoneDefinitions[lastZone].decayHRRatio, reverbZoneDefinitions[currentZone].decayHRRatio, fadeValue );
-		audioReverbZone.reflections = (int) Mathf.Lerp( (float) reverbZoneDefinitions[lastZone].reflections, (float) reverbZoneDefinitions[currentZone].reflections, fadeValue );
+		audioReverbZone.reflections = (int) Mathf.Lerp( reverbZoneDefinitions[lastZone].reflections, reverbZoneDefinitions[currentZone].reflections, fadeValue );
 		audioReverbZone.reflectionsDelay = Mathf.Lerp( reverbZoneDefinitions[lastZone].reflectionDelay, reverbZoneDefinitions[currentZone].reflectionDelay, fadeValue );
-		audioReverbZone.reverb = (int) Mathf.Lerp( (float) reverbZoneDefinitions[lastZone].reverb, (float) reverbZoneDefinitions[currentZone].reverb, fadeValue );
+		audioReverbZone.reverb = (int) Mathf.Lerp( reverbZoneDefinitions[lastZone].reverb, reverbZoneDefinitions[currentZone].reverb, fadeValue );
 		audioReverbZone.reverbDelay = Mathf.Lerp( reverbZoneDefinitions[lastZone].reverbDelay, reverbZoneDefinitions[currentZone].reverbDelay, fadeValue );
 		audioReverbZone.HFReference = Mathf.Lerp( reverbZoneDefinitions[lastZone].hFReference, reverbZoneDefinitions[currentZone].hFReference, fadeValue );
 		audioReverbZone.LFReference = Mathf.Lerp( reverbZoneDefinitions[lastZone].lFReference, reverbZoneDefinitions[currentZone].lFReference, fadeValue );
