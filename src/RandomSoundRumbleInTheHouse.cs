@@ -43,19 +43,19 @@ public class RandomSoundRumbleInTheHouse : MonoBehaviour {
 		}
 
 		this.numPositions = 0;
-		foreach (Transform ts in this.transform)
-			if (ts != null)
+		foreach (Transform child in this.transform)
+			if (child != null)
 				this.numPositions++;
 		this.position = new Vector3[this.numPositions];
 
 		this.numPositions = 0;
-		foreach (Transform ts in this.transform) {
-			position [this.numPositions] = ts.position;
+		foreach (Transform child in this.transform) {
+			position [this.numPositions] = child.position;
 			this.numPositions++;
 		}
 
-		foreach (Transform ts in this.transform) {
-			Destroy (ts.gameObject);
+		foreach (Transform child in this.transform) {
+			Destroy (child.gameObject);
 		}
 		
 		this.delay = Random.Range (10.0f, 15.0f);
@@ -70,15 +70,15 @@ public class RandomSoundRumbleInTheHouse : MonoBehaviour {
 			this.delay = Random.Range (minDelay, maxDelay);
 			int posId = Random.Range (0, this.numPositions);
 			
-			int searchTime = 0; // falls back to group 0 if no enabled group was hit within 25 tries
+			int tries = 0; // falls back to group 0 if no enabled group was hit within 25 tries
 			int groupToUse = -1;
 			while (groupToUse == -1) {
 				int group = Random.Range (0, 7);
 				if (this.groupEnabled[group])
 					groupToUse = group;
 				else 
-					searchTime++;
-				if (searchTime > 25)
+					tries++;
+				if (tries > 25)
 					groupToUse = 0;
 			}
 			

@@ -33,9 +33,9 @@ public class RoomCullingSystem : MonoBehaviour {
 		roomVolume = 0.0f;
 		RoomAudioDefinition.ConnectionType type = RoomAudioDefinition.ConnectionType.NONE;
 
-		int curPos = GameGlobals.roomInfo.roomID;
+		int currentRoomID = GameGlobals.roomInfo.roomID;
 		
-		if (soundFXRoomID == curPos)
+		if (soundFXRoomID == currentRoomID)
 		{
 			roomVolume = 1;
 			lowPassCutoff = 22000.0f;
@@ -47,7 +47,7 @@ public class RoomCullingSystem : MonoBehaviour {
 
 		for( int i = 0; i < numConnections; i ++ )
 		{
-			if( roomAudioDefines [soundFXRoomID].roomConnection [i].connectedRoom == curPos)
+			if( roomAudioDefines [soundFXRoomID].roomConnection [i].connectedRoom == currentRoomID)
 			{
 				type = roomAudioDefines [soundFXRoomID].roomConnection [i].connectionType;
 
@@ -78,14 +78,14 @@ public class RoomCullingSystem : MonoBehaviour {
 					{
 						for( k = 0; k < numWindows; k ++ )
 						{
-	                        float val = roomAudioDefines[soundFXRoomID].roomConnection[i].windows[k].windowOpenValue;
-							float d = (GameGlobals.mainCameraTransform.position-roomAudioDefines[soundFXRoomID].roomConnection[i].windows[k].transform.position).sqrMagnitude;
-							if (d > 25)												
-								val = 0;
+	                        float windowOpen = roomAudioDefines[soundFXRoomID].roomConnection[i].windows[k].windowOpenValue;
+							float sqrDistance = (GameGlobals.mainCameraTransform.position-roomAudioDefines[soundFXRoomID].roomConnection[i].windows[k].transform.position).sqrMagnitude;
+							if (sqrDistance > 25)												
+								windowOpen = 0;
 							else
-								val = ( (1.0f/25.0f) * (25.0f-d) ) * val;
+								windowOpen = ( (1.0f/25.0f) * (25.0f-sqrDistance) ) * windowOpen;
 
-							dOpen += val;						
+							dOpen += windowOpen;						
 						}
 					}
 					// clamp to possible 0 - 1 value
@@ -106,7 +106,7 @@ public class RoomCullingSystem : MonoBehaviour {
 					if( numSum > 2 )
 						numSum = 2;
 
-                    roomVolume = (dOpen / (float)numSum) * 0.75f + 0.25f;
+                    roomVolume = (dOpen / numSum) * 0.75f + 0.25f;
 					lowPassCutoff = 20000.0f * ( dOpen ) + 2000.0f;
 					lowPassResonance = 1.0f;
 				}
