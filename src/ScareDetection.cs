@@ -15,8 +15,8 @@ public class ScareDetection : MonoBehaviour
 	private float speed;
 	private float distMax;
 	private float speedMax;
-	private float[] valTable;
-	private int ptrTable;
+	private float[] speedTable;
+	private int speedTableIndex;
 
 	public int keyIndex;
 	public bool[] keyInput;
@@ -53,8 +53,8 @@ public class ScareDetection : MonoBehaviour
 		threshold = 8f;
 		lastMouseX = 0f;
 		lastMouseY = 0f;
-		valTable = new float[50];
-		ptrTable = 0;
+		speedTable = new float[50];
+		speedTableIndex = 0;
 		detectedMouseRise = false;
 		detectedMouseRelease = false;
 		detectedKeyboardRelease = false;
@@ -124,29 +124,29 @@ public class ScareDetection : MonoBehaviour
 		float mouseY = Input.GetAxis ("Mouse Y");
 		float deltaX = Mathf.Abs (lastMouseX - mouseX);
 		float deltaY = Mathf.Abs (lastMouseY - mouseY);
-		distance = Mathf.Sqrt ((float)deltaX*deltaX + deltaY*deltaY);
+		distance = Mathf.Sqrt (deltaX*deltaX + deltaY*deltaY);
 		speed = distance/Time.deltaTime;
-		valTable [ptrTable] = speed;
-		if (ptrTable < 49) 
+		speedTable [speedTableIndex] = speed;
+		if (speedTableIndex < 49) 
 		{
-			ptrTable++;
+			speedTableIndex++;
 		} 
 		else 
 		{
-			ptrTable = 0;
+			speedTableIndex = 0;
 		}
 		float avg = 0.0f;
 		int i = 0;
 		for (i=0; i<50; i++) 
 		{
-			avg += valTable [i];
+			avg += speedTable [i];
 		}
 		avg /= 50;
 		for (i=0; i<50; i++) 
 		{
-			if (valTable [i] > avg + 20) 
+			if (speedTable [i] > avg + 20) 
 			{
-				valTable [i] = avg;
+				speedTable [i] = avg;
 				detectedMouseRise = true;
 			}
 		}
@@ -192,25 +192,25 @@ public class ScareDetection : MonoBehaviour
 			{
 				isBusy = false;
 				scareCalculationTimer = -1;
-				float val = isScared ();
-				val = val * scareIntensity;
+				float scareValue = getScareValue ();
+				scareValue = scareValue * scareIntensity;
 			}
 		}
 	}
 
 
-	private float isScared()
+	private float getScareValue()
 	{
 		int i;
-		int numKeyInputs2 = 0;
+		int numInputsAfter = 0;
 		for (i = 0; i < keyIndex; i++) 
 		{
 			if (keyInput [i])
-				numKeyInputs2++;
+				numInputsAfter++;
 		}
-		float ratio1 = (float)numKeyInputs/(float)INPUT_FRAMES;
-		float ratio2 = (float)numKeyInputs2/(float)keyIndex;
-		if (Mathf.Abs(ratio1 - ratio2) > 0.20f) 
+		float ratioBefore = (float)numKeyInputs/INPUT_FRAMES;
+		float ratioAfter = (float)numInputsAfter/keyIndex;
+		if (Mathf.Abs(ratioBefore - ratioAfter) > 0.20f) 
 		{
 			detectedKeyboardRelease = true;
 		} 
@@ -218,15 +218,15 @@ public class ScareDetection : MonoBehaviour
 		{
 			detectedKeyboardRelease = false;
 		}
-		numKeyInputs2 = 0;
+		numInputsAfter = 0;
 		for (i = 0; i < mouseIndex; i++) 
 		{
 			if (mouseInput [i])
-				numKeyInputs2++;
+				numInputsAfter++;
 		}
-		ratio1 = (float)numMouseInputs/(float)INPUT_FRAMES;
-		ratio2 = (float)numKeyInputs2/(float)mouseIndex;
-		if (Mathf.Abs(ratio1 - ratio2) > 0.30f) 
+		ratioBefore = (float)numMouseInputs/INPUT_FRAMES;
+		ratioAfter = (float)numInputsAfter/mouseIndex;
+		if (Mathf.Abs(ratioBefore - ratioAfter) > 0.30f) 
 		{
 			detectedMouseRelease = true;
 		} 
