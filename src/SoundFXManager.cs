@@ -118,9 +118,9 @@ public class SoundFXManager : MonoBehaviour
 		}
 
 		// Create the game object
-		GameObject obj = (GameObject) GameObject.Instantiate (soundfx);
+		GameObject soundObject = GameObject.Instantiate (soundfx);
 		// Get the AudioSource component
-		AudioSource audioSource=obj.GetComponent<AudioSource>();
+		AudioSource audioSource=soundObject.GetComponent<AudioSource>();
 
 		// Assign the distances and the clip
         audioSource.minDistance = soundgroups[soundGroupIndex].distNear;
@@ -132,13 +132,13 @@ public class SoundFXManager : MonoBehaviour
 		else
 			audioSource.spatialBlend = 1.0f;
 
-		obj.name = "soundfx";
+		soundObject.name = "soundfx";
 		// change the parent
-		obj.transform.parent = parent;
+		soundObject.transform.parent = parent;
 		// and change the localPosition
-		obj.transform.localPosition = localPosition;
+		soundObject.transform.localPosition = localPosition;
 
-        SoundFXPlay playSoundFX = obj.GetComponent<SoundFXPlay>();
+        SoundFXPlay playSoundFX = soundObject.GetComponent<SoundFXPlay>();
 
 		// Make sure this gets played on the right bus
 		playSoundFX.bus = soundgroups[soundGroupIndex].bus;
@@ -146,9 +146,9 @@ public class SoundFXManager : MonoBehaviour
         if (!is2DSound )
         {
             // check for fartest away distance and throw away
-            if ((obj.transform.position - Camera.main.transform.position).sqrMagnitude > soundgroups[soundGroupIndex].distFar * soundgroups[soundGroupIndex].distFar)
+            if ((soundObject.transform.position - Camera.main.transform.position).sqrMagnitude > soundgroups[soundGroupIndex].distFar * soundgroups[soundGroupIndex].distFar)
             {
-                Destroy(obj);
+                Destroy(soundObject);
                 return null;
             }
         }
@@ -162,14 +162,14 @@ public class SoundFXManager : MonoBehaviour
 		playSoundFX.maxDistance = soundgroups[soundGroupIndex].distFar;
 
 		// Modify the lowpass volume...
-		obj.GetComponent<AudioLowPassFilter>().cutoffFrequency = lowPassCutoff;
-		obj.GetComponent<AudioLowPassFilter>().lowpassResonanceQ = 1;
+		soundObject.GetComponent<AudioLowPassFilter>().cutoffFrequency = lowPassCutoff;
+		soundObject.GetComponent<AudioLowPassFilter>().lowpassResonanceQ = 1;
 
 		// Activate it
-		obj.SetActive (true);
-		obj.GetComponent<SoundFXPlay>().StartSound();
+		soundObject.SetActive (true);
+		soundObject.GetComponent<SoundFXPlay>().StartSound();
 
-		return obj;
+		return soundObject;
 	}	
 
     public MIVEZOAudioSource createMIVEZOAudioSource(String groupname, String clipName, Transform parent, Vector3 localPosition, float volume, bool playNow, bool loopSound, float minDist, float maxDist)
@@ -236,12 +236,12 @@ public class SoundFXManager : MonoBehaviour
 			}
 		}
 
-        GameObject vsrc = (GameObject)GameObject.Instantiate(mivezoAudioSource);
-        vsrc.name = "MIVEZOAudioSource_" + clipName;
-        vsrc.transform.parent = parent;
-        vsrc.transform.localPosition = localPosition;
+        GameObject sourceObject = GameObject.Instantiate(mivezoAudioSource);
+        sourceObject.name = "MIVEZOAudioSource_" + clipName;
+        sourceObject.transform.parent = parent;
+        sourceObject.transform.localPosition = localPosition;
 
-        MIVEZOAudioSource aud = vsrc.GetComponent<MIVEZOAudioSource>();
+        MIVEZOAudioSource aud = sourceObject.GetComponent<MIVEZOAudioSource>();
         aud.minDistance = minDist;
         aud.maxDistToCamera = maxDist;
         aud.loopSound = loopSound;
@@ -249,7 +249,7 @@ public class SoundFXManager : MonoBehaviour
         aud.sfxVolume = volume * soundgroups[soundGroupIndex].volume;
 		aud.bus = soundgroups[soundGroupIndex].bus;
 
-        vsrc.SetActive(true);
+        sourceObject.SetActive(true);
 
         if (playNow)
             aud.playOnActivate = true;

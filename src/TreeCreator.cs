@@ -70,7 +70,7 @@ public class TreeCreator : MonoBehaviour {
                     positions[placedCount] = new Vector2(xPos, zPos);
                     int selectedTree = Random.Range(0, treePrefabs.Length);
 
-                    GameObject placedObject = Instantiate(treePrefabs[selectedTree]) as GameObject;
+                    GameObject placedObject = Instantiate(treePrefabs[selectedTree]);
                     placedObject.transform.parent = treeGroup.transform;
                     randomSize = Random.Range(trees_scale_min, trees_scale_max) * treePrefabs[selectedTree].transform.localScale.x;
                     placedObject.transform.localScale = new Vector3(randomSize, randomSize, randomSize);
