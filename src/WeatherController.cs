@@ -104,40 +104,40 @@ public class WeatherController : MonoBehaviour
         softWindVolume = softwindMaxValue;
 
         a = 0;
-        foreach (Transform ct in transform.Find("rainSounds")) {
-            soundRain[a] = ct.GetComponent<MIVEZOAudioSource>();
+        foreach (Transform child in transform.Find("rainSounds")) {
+            soundRain[a] = child.GetComponent<MIVEZOAudioSource>();
             singleRainSoundVolume[a] = soundRain[a].sfxVolume;
             soundRain[a].stopNow = false;
             a++;
         }
 
         a = 0;
-        foreach (Transform ct in transform.Find("thunderstormSoundNear")) {
-            soundThunderstormNear[a] = ct.GetComponent<MIVEZOAudioSource>();
+        foreach (Transform child in transform.Find("thunderstormSoundNear")) {
+            soundThunderstormNear[a] = child.GetComponent<MIVEZOAudioSource>();
             singleThunderstormNearSoundVolume[a] = soundThunderstormNear[a].sfxVolume;
             soundThunderstormNear[a].stopNow = false;
             a++;
         }
 
         a = 0;
-        foreach (Transform ct in transform.Find("thunderstormSoundMed")) {
-            soundThunderstormMed[a] = ct.GetComponent<MIVEZOAudioSource>();
+        foreach (Transform child in transform.Find("thunderstormSoundMed")) {
+            soundThunderstormMed[a] = child.GetComponent<MIVEZOAudioSource>();
             singleThunderstormMedSoundVolume[a] = soundThunderstormMed[a].sfxVolume;
             soundThunderstormMed[a].stopNow = false;
             a++;
         }
 
         a = 0;
-        foreach (Transform ct in transform.Find("thunderstormSoundFar")) {
-            soundThunderstormFar[a] = ct.GetComponent<MIVEZOAudioSource>();
+        foreach (Transform child in transform.Find("thunderstormSoundFar")) {
+            soundThunderstormFar[a] = child.GetComponent<MIVEZOAudioSource>();
             singleThunderstormFarSoundVolume[a] = soundThunderstormFar[a].sfxVolume;
             soundThunderstormFar[a].stopNow = false;
             a++;
         }
 
         a = 0;
-        foreach (Transform ct in transform.Find("softWind")) {
-            soundSoftWind[a] = ct.GetComponent<MIVEZOAudioSource>();
+        foreach (Transform child in transform.Find("softWind")) {
+            soundSoftWind[a] = child.GetComponent<MIVEZOAudioSource>();
             soundSoftWind[a].sfxVolume = softWindVolume;
             a++;
         }
@@ -327,10 +327,10 @@ public class WeatherController : MonoBehaviour
                         thunderDelay = Random.Range(lightningNearDelayMin, lightningNearDelayMax);
                     }
 
-                    GameObject obj = Instantiate(lightning[Random.Range(0, 4)]);
-                    obj.transform.parent = gameObject.transform;
+                    GameObject lightningClone = Instantiate(lightning[Random.Range(0, 4)]);
+                    lightningClone.transform.parent = gameObject.transform;
                     float x = Random.Range(100.0f, 150.0f);
-                    float y = Random.Range(100.0f, 150.0f);
+                    float z = Random.Range(100.0f, 150.0f);
 
                     if (Random.Range(0, 2) == 0) {
                         x = GameGlobals.player.transform.position.x + x;
@@ -339,16 +339,16 @@ public class WeatherController : MonoBehaviour
                     }
 
                     if (Random.Range(0, 2) == 0) {
-                        y = GameGlobals.player.transform.position.z + y;
+                        z = GameGlobals.player.transform.position.z + z;
                     } else {
-                        y = GameGlobals.player.transform.position.z - y;
+                        z = GameGlobals.player.transform.position.z - z;
                     }
-                    obj.transform.position = new Vector3(x, GameGlobals.player.transform.position.y + Random.Range(10.0f, 60.0f), y);
+                    lightningClone.transform.position = new Vector3(x, GameGlobals.player.transform.position.y + Random.Range(10.0f, 60.0f), z);
 
-                    float s = Random.Range(3.0f, 8.0f);
-                    obj.transform.localScale = new Vector3(s, s, s);
-                    obj.transform.eulerAngles = new Vector3(0, GameGlobals.mainCameraTransform.eulerAngles.y, 0);
-                    obj.SetActive(true);
+                    float scale = Random.Range(3.0f, 8.0f);
+                    lightningClone.transform.localScale = new Vector3(scale, scale, scale);
+                    lightningClone.transform.eulerAngles = new Vector3(0, GameGlobals.mainCameraTransform.eulerAngles.y, 0);
+                    lightningClone.SetActive(true);
                 }
             }
 
