@@ -19,7 +19,7 @@ public static class EditorUtil {
 		Quaternion localRot = go.transform.localRotation;
 		
 		// unparent and move the raw asset to origin prior to calculation, otherwise the bounds extents are going to be wrong!
-		Transform p = go.transform.parent;
+		Transform parent = go.transform.parent;
 		go.transform.parent = null;
 		go.transform.root.position = Vector3.zero;
 		go.transform.root.rotation = Quaternion.identity;
@@ -33,7 +33,7 @@ public static class EditorUtil {
 					bounds_ws.Encapsulate( rends[n].bounds );
 			}
 		}
-		go.transform.parent = p;
+		go.transform.parent = parent;
 		go.transform.localPosition = localPos;
 		go.transform.localRotation = localRot;
 

@@ -29,8 +29,8 @@ public class FireworkExplosionFlare : MonoBehaviour {
 				MasterAudio.soundInRoomPlayAtPosition("fireworkExplode", this.transform.position, 1.0f, 0.01f, 0);
 				this.mode = 1.0f;
 			}
-			float tmp = Mathf.Clamp01(this.fireworkLight.intensity/5.0f);
-			this.flareRenderer.materials[0].SetColor("_TintColor", new Color(tmp,tmp,tmp,tmp));
+			float tint = Mathf.Clamp01(this.fireworkLight.intensity/5.0f);
+			this.flareRenderer.materials[0].SetColor("_TintColor", new Color(tint,tint,tint,tint));
 		} else if (this.mode == 1.0f) {
 			this.scale += Time.deltaTime*20.0f;
 			this.transform.localScale = new Vector3 (this.scale, this.scale, this.scale);
@@ -38,8 +38,8 @@ public class FireworkExplosionFlare : MonoBehaviour {
 			if (this.fireworkLight.intensity >= 3.0f) {
 				this.mode = 2.0f;
 			}
-			float tmp = Mathf.Clamp01(this.fireworkLight.intensity/5.0f);
-			this.flareRenderer.materials[0].SetColor("_TintColor", new Color(tmp,tmp,tmp,tmp));
+			float tint = Mathf.Clamp01(this.fireworkLight.intensity/5.0f);
+			this.flareRenderer.materials[0].SetColor("_TintColor", new Color(tint,tint,tint,tint));
 		} else if (this.mode == 2.0f) {
 			this.scale -= Time.deltaTime*16.0f;
 			this.transform.localScale = new Vector3 (this.scale, this.scale, this.scale);
@@ -48,8 +48,8 @@ public class FireworkExplosionFlare : MonoBehaviour {
 				Destroy (this.gameObject);
 				this.mode = -1.0f;
 			}
-			float tmp = Mathf.Clamp01(this.fireworkLight.intensity/5.0f);
-			this.flareRenderer.materials[0].SetColor("_TintColor", new Color(tmp,tmp,tmp,tmp));
+			float tint = Mathf.Clamp01(this.fireworkLight.intensity/5.0f);
+			this.flareRenderer.materials[0].SetColor("_TintColor", new Color(tint,tint,tint,tint));
 		}
 
 	}

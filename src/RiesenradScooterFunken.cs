@@ -17,7 +17,7 @@ public class RiesenradScooterFunken : MonoBehaviour {
 	private Vector3 deactivationPos;
 	
 	private int numFunken;
-	private int rnd;
+	private int funkenIndex;
 	
 	void Awake () {
 		this.funkenList = this.transform.Find ("funkenObjs");
@@ -32,12 +32,12 @@ public class RiesenradScooterFunken : MonoBehaviour {
 			i++;
 		}
 		
-		GameObject tmp = transform.Find ("activationPos").gameObject;
-		this.activationPos = tmp.transform.position;
-		Destroy (tmp);
-		tmp = transform.Find ("deactivationPos").gameObject;
-		this.deactivationPos = tmp.transform.position;
-		Destroy (tmp);
+		GameObject marker = transform.Find ("activationPos").gameObject;
+		this.activationPos = marker.transform.position;
+		Destroy (marker);
+		marker = transform.Find ("deactivationPos").gameObject;
+		this.deactivationPos = marker.transform.position;
+		Destroy (marker);
 		this.mode = 0;
 	}
 	
@@ -53,10 +53,10 @@ public class RiesenradScooterFunken : MonoBehaviour {
 			delay -= Time.deltaTime;
 			if (delay < 0) {
 				delay = 4.0f;
-				rnd = Random.Range (0, this.numFunken);
-				this.funken [rnd].SetActive (true);
-				this.funkenParticles [rnd].Play ();
-				MasterAudio.soundPlayAtPosition ("electroshock", this.funken [rnd].transform.position, 1.0f, 0.01f);
+				funkenIndex = Random.Range (0, this.numFunken);
+				this.funken [funkenIndex].SetActive (true);
+				this.funkenParticles [funkenIndex].Play ();
+				MasterAudio.soundPlayAtPosition ("electroshock", this.funken [funkenIndex].transform.position, 1.0f, 0.01f);
 				this.mode = 2;
 			}
 			if (((GameGlobals.player.transform.position - this.deactivationPos).sqrMagnitude)
@@ -66,7 +66,7 @@ public class RiesenradScooterFunken : MonoBehaviour {
 		} else if (this.mode == 2) {
 			this.delay -= Time.deltaTime;
 			if (this.delay < 0) {
-				this.funken[rnd].SetActive (false);
+				this.funken[funkenIndex].SetActive (false);
 				this.delay = Random.Range (minDelay, maxDelay);
 				this.mode = 1;
 			}

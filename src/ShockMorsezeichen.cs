@@ -29,8 +29,8 @@ public class ShockMorsezeichen : MonoBehaviour {
 	}
 
 	private void flareFlickering () {
-		float val = UnityEngine.Random.Range(0.75f, 0.8f);
-		flareRenderer.materials[0].SetColor ("_TintColor", new Color(val, val, val, val));
+		float tint = UnityEngine.Random.Range(0.75f, 0.8f);
+		flareRenderer.materials[0].SetColor ("_TintColor", new Color(tint, tint, tint, tint));
 	}
 	
 	void Update () {
