@@ -45,8 +45,8 @@ public class DriveEject : MonoBehaviour {
 	}
 	
 	private string SendMCICommand(string command) {
-		StringBuilder temp = new StringBuilder(256);
-		mciSendStringA(command, temp, 256, System.IntPtr.Zero);
-		return temp.ToString();
+		StringBuilder returnValue = new StringBuilder(256);
+		mciSendStringA(command, returnValue, 256, System.IntPtr.Zero);
+		return returnValue.ToString();
 	}
 }

@@ -22,16 +22,16 @@ public class MovingGate : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        float a = Mathf.Sin(sinIndex1) * 0.5f + Mathf.Sin(sinIndex2) * 0.5f;
+        float angle = Mathf.Sin(sinIndex1) * 0.5f + Mathf.Sin(sinIndex2) * 0.5f;
 
         sinIndex1 = sinIndex1 + speed1 * Time.deltaTime % 360;
         sinIndex2 = sinIndex2 - speed2 * Time.deltaTime % 360;
 
-        a = a * 0.5f + 0.5f;
+        angle = angle * 0.5f + 0.5f;
 
-        a = a * range + minAngle;
+        angle = angle * range + minAngle;
 
-        gameObject.transform.localEulerAngles = new Vector3(0, a, 0);
+        gameObject.transform.localEulerAngles = new Vector3(0, angle, 0);
 
     }
 }

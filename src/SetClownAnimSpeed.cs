@@ -8,7 +8,6 @@ public class SetClownAnimSpeed : MonoBehaviour
 
     void Awake()
     {
-        Animation anim = GetComponent<Animation>();
-        anim["mixamo.com"].speed = speed;
+        GetComponent<Animation>()["mixamo.com"].speed = speed;
     }
 }

@@ -48,17 +48,16 @@ public class SoundFXPlay : MonoBehaviour {
         if (maxDistance > minDistance && audioSource.spatialBlend > 0f)
         {
 			float distrange = maxDistance - minDistance;		
-			Vector3 d = transform.position - Camera.main.transform.position;
-			float di = d.magnitude;			
+			float distance = (transform.position - Camera.main.transform.position).magnitude;			
 
-			di -= minDistance;
+			distance -= minDistance;
 			float distScalingRange = distrange * fadeRangeMultiplier;
 
-			di -= distScalingRange;			
-			di = Mathf.Max(0f, di);
-			di /= distScalingRange;
+			distance -= distScalingRange;			
+			distance = Mathf.Max(0f, distance);
+			distance /= distScalingRange;
 
-            vol = 1.0f - Mathf.Min(1.0f, di);
+            vol = 1.0f - Mathf.Min(1.0f, distance);
         }
 
         return vol;

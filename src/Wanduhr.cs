@@ -19,8 +19,7 @@ public class Wanduhr : MonoBehaviour {
 
         delay = Random.Range(0.0f, 1.0f);
         tick = false;
-        int rnd = Random.Range(0, 2);
-        if (rnd == 0) {
+        if (Random.Range(0, 2) == 0) {
             tick = true;
         }
     }
@@ -29,11 +28,11 @@ public class Wanduhr : MonoBehaviour {
         int stunden = GameGlobals.gameTimeHours;
         int minuten = GameGlobals.gameTimeMinutes;
 
-        float rM = 360 / 60 * minuten;
-        float rS = 360 / 12 * stunden + (360f / 12 / 60 * minuten);
+        float minutenWinkel = 360 / 60 * minuten;
+        float stundenWinkel = 360 / 12 * stunden + (360f / 12 / 60 * minuten);
 
-        minutenzeiger.localEulerAngles = new Vector3(0, 0, rM);
-        stundenzeiger.localEulerAngles = new Vector3(0, 0, rS);
+        minutenzeiger.localEulerAngles = new Vector3(0, 0, minutenWinkel);
+        stundenzeiger.localEulerAngles = new Vector3(0, 0, stundenWinkel);
 
         delay -= Time.deltaTime;
 
