@@ -5,7 +5,7 @@ public class CreditsMenu : MonoBehaviour {
 	public string[] creditsTexts;
 	private int textID;
 	private int mode;
-	private float color;
+	private float alpha;
 	private float delay;
 	
 	private	UILabel line1;
@@ -13,13 +13,13 @@ public class CreditsMenu : MonoBehaviour {
 	
 	void Start () {
 		this.textID = 0;
-		this.color = 0.0f;
+		this.alpha = 0.0f;
 		this.mode = 0;
 		this.delay = 0.0f;
 		this.line1 = transform.Find ("UI Camera/anchorCredits/line1").gameObject.GetComponent<UILabel>();
 		this.line2 = transform.Find ("UI Camera/anchorCredits/line2").gameObject.GetComponent<UILabel>();
-		this.line1.color = new Color (1.0f, 1.0f, 1.0f, this.color);
-		this.line2.color = new Color (1.0f, 1.0f, 1.0f, this.color);
+		this.line1.color = new Color (1.0f, 1.0f, 1.0f, this.alpha);
+		this.line2.color = new Color (1.0f, 1.0f, 1.0f, this.alpha);
 	}
 	
 	void Update () {
@@ -36,31 +36,31 @@ public class CreditsMenu : MonoBehaviour {
 			this.delay -= Time.deltaTime;
 			if (this.delay < 0) {
 				this.mode = 2;
-				this.color = 0.0f;
+				this.alpha = 0.0f;
 			}
 		} else if (this.mode == 2) {
 			// Fade-in
-			this.color += Time.deltaTime*0.7f;
-			if (this.color >= 1.0f) {
-				this.color = 1.0f;
+			this.alpha += Time.deltaTime*0.7f;
+			if (this.alpha >= 1.0f) {
+				this.alpha = 1.0f;
 				this.mode = 3;
 				this.delay = 3;
 			}
-			this.line1.color = new Color (0.3f, 0.3f, 0.3f, this.color);
-			this.line2.color = new Color (0.3f, 0.3f, 0.3f, this.color);
+			this.line1.color = new Color (0.3f, 0.3f, 0.3f, this.alpha);
+			this.line2.color = new Color (0.3f, 0.3f, 0.3f, this.alpha);
 		} else if (this.mode == 3) {
 			this.delay -= Time.deltaTime;
 			if (this.delay < 0)
 				this.mode = 4;
 		} else if (this.mode == 4) {
-			this.color -= Time.deltaTime*0.7f;
-			if (this.color <= 0.0f) {
-				this.color = 0.0f;
+			this.alpha -= Time.deltaTime*0.7f;
+			if (this.alpha <= 0.0f) {
+				this.alpha = 0.0f;
 				this.mode = 0;
 				this.delay = 2;
 			}
-			this.line1.color = new Color (0.3f, 0.3f, 0.3f, this.color);
-			this.line2.color = new Color (0.3f, 0.3f, 0.3f, this.color);
+			this.line1.color = new Color (0.3f, 0.3f, 0.3f, this.alpha);
+			this.line2.color = new Color (0.3f, 0.3f, 0.3f, this.alpha);
 		}
 		
 	}
