@@ -108,9 +108,9 @@ public class ObjectElectricalLight : MonoBehaviour
 		if (this.needsLightbulbs)
 		{
 			this.numLamps = 0;
-			foreach (Transform transform in base.transform)
+			foreach (Transform child in base.transform)
 			{
-				if (transform.name == "lampe")
+				if (child.name == "lampe")
 				{
 					this.numLamps++;
 				}
@@ -120,21 +120,21 @@ public class ObjectElectricalLight : MonoBehaviour
 			this.lampScale = new Vector3[this.numLamps];
 			this.lampRot = new Quaternion[this.numLamps];
 			this.numLamps = 0;
-			foreach (Transform transform2 in base.transform)
+			foreach (Transform child in base.transform)
 			{
-				if (transform2.name == "lampe")
+				if (child.name == "lampe")
 				{
-					this.lampPos[this.numLamps] = transform2.transform.localPosition;
-					this.lampRot[this.numLamps] = transform2.transform.rotation;
-					this.lampScale[this.numLamps] = transform2.transform.localScale;
+					this.lampPos[this.numLamps] = child.transform.localPosition;
+					this.lampRot[this.numLamps] = child.transform.rotation;
+					this.lampScale[this.numLamps] = child.transform.localScale;
 					this.numLamps++;
 				}
 			}
-			foreach (Transform transform3 in base.transform)
+			foreach (Transform child in base.transform)
 			{
-				if (transform3.name == "lampe")
+				if (child.name == "lampe")
 				{
-					UnityEngine.Object.Destroy(transform3.gameObject);
+					UnityEngine.Object.Destroy(child.gameObject);
 				}
 			}
 		}
@@ -155,7 +155,7 @@ public class ObjectElectricalLight : MonoBehaviour
 		}
 		this.baseIntensity = this.lightIntensity;
 		this.lastLightStatus = this.lightStatus;
-		if (GameGlobals.numElectricLightsInScene <= 0x3F)
+		if (GameGlobals.numElectricLightsInScene < GameGlobals.MAX_ELECTRICAL_LIGHTS_TO_SAVE)
 		{
 			GameGlobals.electricLightsInScene[GameGlobals.numElectricLightsInScene] = base.gameObject.GetComponent<ObjectElectricalLight>();
 			GameGlobals.numElectricLightsInScene++;
@@ -164,16 +164,16 @@ public class ObjectElectricalLight : MonoBehaviour
 
 	private void doLightCulling()
 	{
-		int roomID = GameGlobals.roomInfo.roomID;
-		if (this.lastRoomID == roomID)
+		int playerRoomID = GameGlobals.roomInfo.roomID;
+		if (this.lastRoomID == playerRoomID)
 		{
 			return;
 		}
-		if (roomID == 0x100)
+		if (playerRoomID == 0x100)
 		{
 			return;
 		}
-		this.lastRoomID = roomID;
+		this.lastRoomID = playerRoomID;
 		this.lightCullingEnabled = GameGlobals.roomInfo.lightOcclusionCulling(this.roomID);
 	}
 
@@ -293,19 +293,18 @@ public class ObjectElectricalLight : MonoBehaviour
 					this.soundDelay -= Time.deltaTime;
 					if (this.soundDelay < 0f)
 					{
-						float num = GameGlobals.weatherController.lightningIntensity * 2f;
-						MasterAudio.soundPlayAtPositionAndFollowTransform("electricAnomaly", base.gameObject.transform, Vector3.zero, num, 0.01f);
+						MasterAudio.soundPlayAtPositionAndFollowTransform("electricAnomaly", base.gameObject.transform, Vector3.zero, GameGlobals.weatherController.lightningIntensity * 2f, 0.01f);
 						this.soundDelay = UnityEngine.Random.Range(0f, 2f);
 					}
 				}
 			}
-			bool flag = false;
+			bool lightIsOn = false;
 			if (this.lightStatus == ObjectElectricalLight.LightStatus.ON)
 			{
-				flag = true;
+				lightIsOn = true;
 			}
 			this.doLightCulling();
-			this.lightSource.enabled = (this.lightCullingEnabled && flag);
+			this.lightSource.enabled = (this.lightCullingEnabled && lightIsOn);
 			if (this.lightCullingEnabled)
 			{
 				this.lightSource.shadows = LightShadows.Soft;

@@ -107,103 +107,103 @@ public class ObjectFeuerwerk : MonoBehaviour
 			if (this.flightTime < 0f)
 			{
 				UnityEngine.Object.Destroy(base.gameObject);
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.explosionLight);
-				gameObject.transform.position = base.transform.position;
-				gameObject.SetActive(true);
+				GameObject explosion = UnityEngine.Object.Instantiate<GameObject>(this.explosionLight);
+				explosion.transform.position = base.transform.position;
+				explosion.SetActive(true);
 				switch (UnityEngine.Random.Range(0, 0xF))
 				{
 				case 0:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallBlue);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallBlue);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 1:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallRed);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallRed);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 2:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallGreen);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallGreen);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 3:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingBlue);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingBlue);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 4:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingRed);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingRed);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 5:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingGreen);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingGreen);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 6:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingBlue);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingRed);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingBlue);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingRed);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 7:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingRed);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingGreen);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingRed);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingGreen);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 8:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingGreen);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingBlue);
-					gameObject.transform.position = base.transform.position;
-					gameObject.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingGreen);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrRingBlue);
+					explosion.transform.position = base.transform.position;
+					explosion.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f), UnityEngine.Random.Range(0f, 180f));
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 9:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallBlue);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallBlue);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 10:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallRed);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallRed);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 11:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallGreen);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallGreen);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 12:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallBlue);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallBlue);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 13:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallRed);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallRed);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				case 14:
-					gameObject = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallGreen);
-					gameObject.transform.position = base.transform.position;
-					UnityEngine.Object.Destroy(gameObject, 5.5f);
+					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallGreen);
+					explosion.transform.position = base.transform.position;
+					UnityEngine.Object.Destroy(explosion, 5.5f);
 					break;
 				}
 				this.mode = -1;
