@@ -4,7 +4,7 @@ public class ChapterController : MonoBehaviour
 {
     public bool chapterDone;
     public int mode;
-    private GameObject currenterChapter;
+    private GameObject currentChapter;
     private ChapterDefines currentChapterDefines;
     private GameObject initSound;
     public bool chapterInitDone;
@@ -27,79 +27,79 @@ public class ChapterController : MonoBehaviour
         GameGlobals.chapterController = gameObject.GetComponent<ChapterController>();
         mode = 0;
 
-        foreach (Transform game_item in transform)
+        foreach (Transform chapter in transform)
         {
-            game_item.gameObject.SetActive(false);
+            chapter.gameObject.SetActive(false);
         }
 
-        currenterChapter = transform.Find("chapter_01").gameObject;
+        currentChapter = transform.Find("chapter_01").gameObject;
 
         switch (GameGlobals.chapterIndex)
         {
             case 0:
-                currenterChapter = transform.Find("chapter_01").gameObject;
+                currentChapter = transform.Find("chapter_01").gameObject;
                 break;
             case 1:
-                currenterChapter = transform.Find("chapter_02").gameObject;
+                currentChapter = transform.Find("chapter_02").gameObject;
                 break;
             case 2:
-                currenterChapter = transform.Find("chapter_03").gameObject;
+                currentChapter = transform.Find("chapter_03").gameObject;
                 break;
             case 3:
-                currenterChapter = transform.Find("chapter_04").gameObject;
+                currentChapter = transform.Find("chapter_04").gameObject;
                 break;
             case 4:
-                currenterChapter = transform.Find("chapter_05").gameObject;
+                currentChapter = transform.Find("chapter_05").gameObject;
                 break;
             case 5:
-                currenterChapter = transform.Find("chapter_06").gameObject;
+                currentChapter = transform.Find("chapter_06").gameObject;
                 break;
             case 6:
-                currenterChapter = transform.Find("chapter_07").gameObject;
+                currentChapter = transform.Find("chapter_07").gameObject;
                 break;
             case 7:
-                currenterChapter = transform.Find("chapter_08").gameObject;
+                currentChapter = transform.Find("chapter_08").gameObject;
                 break;
             case 8:
-                currenterChapter = transform.Find("chapter_09").gameObject;
+                currentChapter = transform.Find("chapter_09").gameObject;
                 break;
             case 9:
-                currenterChapter = transform.Find("chapter_10").gameObject;
+                currentChapter = transform.Find("chapter_10").gameObject;
                 break;
             case 10:
-                currenterChapter = transform.Find("chapter_11").gameObject;
+                currentChapter = transform.Find("chapter_11").gameObject;
                 break;
             case 11:
-                currenterChapter = transform.Find("chapter_12").gameObject;
+                currentChapter = transform.Find("chapter_12").gameObject;
                 break;
             case 12:
-                currenterChapter = transform.Find("chapter_13").gameObject;
+                currentChapter = transform.Find("chapter_13").gameObject;
                 break;
             case 13:
-                currenterChapter = transform.Find("chapter_14").gameObject;
+                currentChapter = transform.Find("chapter_14").gameObject;
                 break;
             case 14:
-                currenterChapter = transform.Find("chapter_15").gameObject;
+                currentChapter = transform.Find("chapter_15").gameObject;
                 break;
             case 15:
-                currenterChapter = transform.Find("chapter_16").gameObject;
+                currentChapter = transform.Find("chapter_16").gameObject;
                 break;
             case 16:
-                currenterChapter = transform.Find("chapter_17").gameObject;
+                currentChapter = transform.Find("chapter_17").gameObject;
                 break;
             case 17:
-                currenterChapter = transform.Find("chapter_18").gameObject;
+                currentChapter = transform.Find("chapter_18").gameObject;
                 break;
             case 18:
-                currenterChapter = transform.Find("chapter_19").gameObject;
+                currentChapter = transform.Find("chapter_19").gameObject;
                 break;
             case 19:
-                currenterChapter = transform.Find("chapter_20").gameObject;
+                currentChapter = transform.Find("chapter_20").gameObject;
                 break;
         }
 
-        currentChapterDefines = currenterChapter.GetComponent<ChapterDefines>();
-        currenterChapter.SetActive(true);
+        currentChapterDefines = currentChapter.GetComponent<ChapterDefines>();
+        currentChapter.SetActive(true);
         GameGlobals.chapterDefines = currentChapterDefines;
 
         GameGlobals.gameTimeSeconds = 0.0F;

@@ -17,9 +17,9 @@ public class ObjectFlasher : MonoBehaviour
 		if (!GameGlobals.playerUnderPressure && !GameGlobals.flashlightDistortion)
 		{
 			base.GetComponent<Renderer>().enabled = true;
-			float a = (Mathf.Sin(this.sinIndex) + 1f) * 0.1f;
+			float alpha = (Mathf.Sin(this.sinIndex) + 1f) * 0.1f;
 			this.sinIndex = (this.sinIndex + Time.deltaTime * 5f) % (2f * Mathf.PI);
-			base.gameObject.transform.GetComponent<Renderer>().materials[0].SetColor("_TintColor", new Color(this.flashColor.r, this.flashColor.g, this.flashColor.b, a));
+			base.gameObject.transform.GetComponent<Renderer>().materials[0].SetColor("_TintColor", new Color(this.flashColor.r, this.flashColor.g, this.flashColor.b, alpha));
 		}
 		else
 		{

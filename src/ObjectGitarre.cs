@@ -7,14 +7,14 @@ public class ObjectGitarre : MonoBehaviour
 
 	private HighlightableObject highlight;
 
-	private BoxCollider klavierCollider;
+	private BoxCollider gitarreCollider;
 
 	private GameObject sound;
 
 	private void Start()
 	{
 		this.highlight = base.GetComponent<HighlightableObject>();
-		this.klavierCollider = base.GetComponent<BoxCollider>();
+		this.gitarreCollider = base.GetComponent<BoxCollider>();
 	}
 
 	private void Update()
@@ -24,13 +24,13 @@ public class ObjectGitarre : MonoBehaviour
 			if (this.highlight.currentState && ReInput.players.GetPlayer(0).GetButtonDown("Interact"))
 			{
 				this.sound = MasterAudio.soundPlayAtPosition("playGuitar", base.transform.position, 1f, 0.01f);
-				this.klavierCollider.enabled = false;
+				this.gitarreCollider.enabled = false;
 				this.mode = 1;
 			}
 		}
 		else if (this.mode == 1 && this.sound == null)
 		{
-			this.klavierCollider.enabled = true;
+			this.gitarreCollider.enabled = true;
 			this.mode = 0;
 		}
 	}

@@ -332,15 +332,15 @@ public class ShockSenso : MonoBehaviour {
                     if ((GameGlobals.roomInfo.roomID == sensoRoomList[sensoPos]) || (senso.GetComponent<Renderer>().isVisible)) {
                         delay = UnityEngine.Random.Range(3f, 5f);
                     } else {
-                        int j = -1;
-                        for (int i = 0; (i < 10) && (j == -1); i++) {
-                            int k = UnityEngine.Random.Range(0, 10);
-                            if (k != sensoPos) {
-                                if (!GameGlobals.roomInfo.isRoomVisibleFromPlayer(sensoRoomList[k])) {
-                                    j = sensoRoomList[k];
-                                    senso.transform.position = sensoPositions[k];
-                                    senso.transform.rotation = sensoRotations[k];
-                                    sensoPos = k;
+                        int newRoomID = -1;
+                        for (int i = 0; (i < 10) && (newRoomID == -1); i++) {
+                            int newSensoPos = UnityEngine.Random.Range(0, 10);
+                            if (newSensoPos != sensoPos) {
+                                if (!GameGlobals.roomInfo.isRoomVisibleFromPlayer(sensoRoomList[newSensoPos])) {
+                                    newRoomID = sensoRoomList[newSensoPos];
+                                    senso.transform.position = sensoPositions[newSensoPos];
+                                    senso.transform.rotation = sensoRotations[newSensoPos];
+                                    sensoPos = newSensoPos;
                                     inRoomDelay = UnityEngine.Random.Range(2f, 5f);
                                 }
                             }
