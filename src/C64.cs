@@ -130,7 +130,7 @@ public class C64 : MonoBehaviour
 		
 		insertedDisk = (C64.Diskette) (1 + id);
 		
-		GameObject diskette = Instantiate(itemDiskette[id]) as GameObject;
+		GameObject diskette = Instantiate(itemDiskette[id]);
 		diskette.transform.parent = diskPos;
 		diskette.transform.localEulerAngles = Vector3.zero;
 		diskette.transform.localPosition = Vector3.zero;

@@ -46,11 +46,11 @@ public class MIVEZOAudioSource : MonoBehaviour
 	[HideInInspector]public GameObject audioSourceObj;
 	[HideInInspector]public AudioSource audioSource;
 	
-	private MasterAudioController masterAudio;
+	private MasterAudioController masterAudioController;
 	
 	void Start ()
 	{
-		masterAudio = MasterAudio.masterAudioController;
+		masterAudioController = MasterAudio.masterAudioController;
 		
 		stopNow    = false;
 		isPlaying  = false;
@@ -97,18 +97,18 @@ public class MIVEZOAudioSource : MonoBehaviour
 	{
 		
 		
-		float val = 1.0f;
+		float rolloff = 1.0f;
 		
 		if(maxDistToCamera>minDistance)
 		{
 			
-			float start = (maxDistToCamera-minDistance);
+			float distanceRange = (maxDistToCamera-minDistance);
 			
 			float dist = (transform.position - Camera.main.transform.position).magnitude;
 			
 			dist = dist - minDistance;
 			
-			float fadeRange = (start)*fadeRangeMultiplier;
+			float fadeRange = (distanceRange)*fadeRangeMultiplier;
 			
 			dist = dist - fadeRange;
 			
@@ -116,11 +116,11 @@ public class MIVEZOAudioSource : MonoBehaviour
 			dist = dist / fadeRange;
 			
 
-			val = 1.0f-Mathf.Min(1.0f, dist);
+			rolloff = 1.0f-Mathf.Min(1.0f, dist);
 		
 		}
 	
-		return(val);
+		return(rolloff);
 		
 	}
 	
@@ -130,7 +130,7 @@ public class MIVEZOAudioSource : MonoBehaviour
    	  audioSourceObj = new GameObject("MIVEZOAudioSource");
 	  audioSource = audioSourceObj.AddComponent<AudioSource>();
 
-	  audioSource.volume = sfxVolume * masterAudio.soundFXMasterVolume*fadeVolume*MasterAudio.busControl.GetVolume(bus)*calculateDistanceRolloff();
+	  audioSource.volume = sfxVolume * masterAudioController.soundFXMasterVolume*fadeVolume*MasterAudio.busControl.GetVolume(bus)*calculateDistanceRolloff();
      audioSource.maxDistance = maxDistToCamera;
 	  audioSource.minDistance = minDistance;
 	  audioSource.clip = soundFile;
@@ -169,8 +169,7 @@ public class MIVEZOAudioSource : MonoBehaviour
 	
 	bool playerInRange()
 	{
-	   bool val = ((gameObject.transform.position - Camera.main.transform.position).sqrMagnitude  < maxDistToCamera*maxDistToCamera);
-	   return(val);
+	   return((gameObject.transform.position - Camera.main.transform.position).sqrMagnitude  < maxDistToCamera*maxDistToCamera);
 	}
 	
 	[Header("Debug Stuff Room Volume Controll")]
@@ -334,7 +333,7 @@ public class MIVEZOAudioSource : MonoBehaviour
 		      {
 		      	calculationRoomSound();
 		      }
-	         audioSource.volume = sfxVolume * masterAudio.soundFXMasterVolume*fadeVolume*MasterAudio.busControl.GetVolume(bus)*calculateDistanceRolloff()*roomVolume;
+	         audioSource.volume = sfxVolume * masterAudioController.soundFXMasterVolume*fadeVolume*MasterAudio.busControl.GetVolume(bus)*calculateDistanceRolloff()*roomVolume;
 		      audioSource.dopplerLevel=dopplerLevel;
 		      audioSource.panStereo=0.0f;//human sounds always stereo pan =0
 		      audioSource.spread = spread;

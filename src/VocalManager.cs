@@ -253,8 +253,7 @@ public class VocalManager : MonoBehaviour {
 		
 		for(int i=0; i<vocalsIDs.Length; i++)
 		{
-			VocalSample s = (VocalSample)i;
-		  	vocalsIDs[i] =  s.ToString();
+		  	vocalsIDs[i] =  ((VocalSample)i).ToString();
 		}
 	  
 	  	vocal = transform.Find("_vocal").gameObject;
@@ -302,31 +301,31 @@ public class VocalManager : MonoBehaviour {
 		   return(lastVocal);
 		}
 		
-		GameObject v = (GameObject)Instantiate(vocal);
-		lastVocal = v;
+		GameObject newVocal = Instantiate(vocal);
+		lastVocal = newVocal;
 		
-		AudioSource audioSource = v.GetComponent<AudioSource>();
+		AudioSource audioSource = newVocal.GetComponent<AudioSource>();
 		audioSource.clip = vocals[vocalID];
-		v.name = "vocal";
+		newVocal.name = "vocal";
 		
-		v.transform.parent = parent;
-		v.transform.position = position;
+		newVocal.transform.parent = parent;
+		newVocal.transform.position = position;
 	
 		if(is3Dsound == true && ignoreDistance == false)
 		{
 		    
 		    //definition: create only near vocals
-		    if((v.transform.position - Camera.main.transform.position).sqrMagnitude > 50.0f*50.0f)
+		    if((newVocal.transform.position - Camera.main.transform.position).sqrMagnitude > 50.0f*50.0f)
 		    {
-		        Destroy(v) ;
+		        Destroy(newVocal) ;
 		        return(null);
 		    }
 		}
 		
 		
-		v.GetComponent<VocalPlay>().audioSource = audioSource;
-		v.GetComponent<VocalPlay>().volume = volume;
-		v.SetActive(true);
+		newVocal.GetComponent<VocalPlay>().audioSource = audioSource;
+		newVocal.GetComponent<VocalPlay>().volume = volume;
+		newVocal.SetActive(true);
 		
 		if(is3Dsound == true)
 		{
@@ -354,7 +353,7 @@ public class VocalManager : MonoBehaviour {
 		
 		
 		
-		return (v);
+		return (newVocal);
 	}
 	
 	public GameObject playListAtSinglePosition(VocalManager.VocalSample[] vocalPlayList, Vector3 localPosition, Transform parent, float volume)
@@ -366,28 +365,28 @@ public class VocalManager : MonoBehaviour {
 	  		
 	  	}
 
-		GameObject v = (GameObject)Instantiate(vocalList);
+		GameObject newVocalList = Instantiate(vocalList);
 	  
 	  
-  	    v.transform.parent = Camera.main.transform;
+  	    newVocalList.transform.parent = Camera.main.transform;
 
-	    v.GetComponent<VocalListPlay>().createListSinglePosition(vocalPlayList,localPosition, parent ,volume);
-	    v.SetActive(true);
+	    newVocalList.GetComponent<VocalListPlay>().createListSinglePosition(vocalPlayList,localPosition, parent ,volume);
+	    newVocalList.SetActive(true);
 
-		return(v);
+		return(newVocalList);
 	}
 	
 	public GameObject playListAtPosition(MasterAudio.VocalListTyp[] vocalPlayList, float volume)
 	{
-		GameObject v = (GameObject)Instantiate(vocalList);
+		GameObject newVocalList = Instantiate(vocalList);
 	  
 	  
-  	    v.transform.parent = Camera.main.transform;
+  	    newVocalList.transform.parent = Camera.main.transform;
 
-	    v.GetComponent<VocalListPlay>().createList(vocalPlayList,volume);
-	    v.SetActive(true);
+	    newVocalList.GetComponent<VocalListPlay>().createList(vocalPlayList,volume);
+	    newVocalList.SetActive(true);
 
-		return(v);
+		return(newVocalList);
 	}
 
 	private int getIDFromString(string vocalName)
