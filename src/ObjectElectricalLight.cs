@@ -169,7 +169,7 @@ public class ObjectElectricalLight : MonoBehaviour
 		{
 			return;
 		}
-		if (playerRoomID == 0x100)
+		if (playerRoomID == 256)
 		{
 			return;
 		}

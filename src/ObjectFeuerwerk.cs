@@ -68,7 +68,7 @@ public class ObjectFeuerwerk : MonoBehaviour
 					MasterAudio.soundInRoomPlayAtPositionAndFollowTransform("fireworkStart", base.transform, Vector3.zero, 1f, 0.01f, 0);
 					GameGlobals.itemCollected[base.gameObject.GetComponent<ItemID>().itemID] = true;
 					GameGlobals.firedRockets++;
-					if (GameGlobals.firedRockets >= 0xA)
+					if (GameGlobals.firedRockets >= 10)
 					{
 						GameGlobals.hudDisplay.showQuestText = true;
 						GameGlobals.hudDisplay.questText = Localization.Get("ID_WIFE_29", true);
@@ -110,7 +110,7 @@ public class ObjectFeuerwerk : MonoBehaviour
 				GameObject explosion = UnityEngine.Object.Instantiate<GameObject>(this.explosionLight);
 				explosion.transform.position = base.transform.position;
 				explosion.SetActive(true);
-				switch (UnityEngine.Random.Range(0, 0xF))
+				switch (UnityEngine.Random.Range(0, 15))
 				{
 				case 0:
 					explosion = UnityEngine.Object.Instantiate<GameObject>(this.feuerwehrBallBlue);
