@@ -12,7 +12,7 @@ public static class GameGlobals
 
 	// Sizes of the saved tables
 	public const int MAX_ROOM_LIGHT_STATUS_TO_SAVE = 128;	// room ids 0..127
-	public const int MAX_ELECTRICAL_LIGHTS_TO_SAVE = 64;	// ObjectElectricalLight registers up to index 0x3F
+	public const int MAX_ELECTRICAL_LIGHTS_TO_SAVE = 64;	// ObjectElectricalLight registers up to index 63
 	public const int MAX_CANDLES_TO_SAVE = 64;				// ObjectCandleHolder registers up to index 63
 	public const int MAX_WINDOWS_TO_SAVE = 64;
 	public const int MAX_DOORS_TO_SAVE = 64;
